@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Makes sure the object has a trigger BoxCollider; entering it does nothing yet.
+/// </summary>
+public class RunPointAI : MonoBehaviour
+{
+    void Awake()
+    {
+        BoxCollider boxCollider = gameObject.GetComponent<BoxCollider>();
+
+        if (boxCollider == null)
+        {
+            boxCollider = gameObject.AddComponent<BoxCollider>();
+        }
+
+        if (boxCollider != null)
+        {
+            boxCollider.isTrigger = true;
+        }
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+    
+    }
+}

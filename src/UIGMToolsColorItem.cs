@@ -1,0 +1,51 @@
+using CommonDelegate;
+using CommonEnum;
+using UnityEngine;
+using UnityEngine.UI;
+
+using DG.Tweening;
+using Renvoro;
+using Renvoro.UI;
+using LM = LuaManager;
+using UnityEngine.EventSystems;
+
+public class UIGMToolsColorItem : MonoBehaviour
+{
+    private IntDelegate _Func;
+    private int _colorId;
+    void Awake()
+    {
+        UIEventListener listener = gameObject.GetComponent<UIEventListener>();
+        UITools.AddOnclick(listener, new EventDelegate.Callback(OnBtnClick));
+    }
+
+    public void SetData(int type, IntDelegate func)
+    {
+        _Func = func;
+        _colorId = type;
+        UITools.setSpriteName(gameObject.GetComponent<UISprite>(), ClientTools.GetColorNameByType(type));
+        // Each new colour starts unselected; the owner marks the chosen one.
+        SetSelect(false);
+    }
+
+    private void OnBtnClick()
+    {
+        // Without a callback a click does nothing; with one it hands back the stored colour id.
+        if (_Func != null)
+        {
+            _Func(_colorId);
+        }
+
+    }
+
+    public int GetColotId()
+    {
+        return _colorId;
+    }
+
+    public void SetSelect(bool isselect)
+    {
+        Transform t = UITools.GetChildComponent<Transform>(gameObject, "select");
+        UITools.setActive(t, isselect);
+    }
+}

@@ -1,0 +1,1220 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Editor state for the tile-template tool, shared through a lazily created singleton. Each side
+/// (Left/Right) keeps its own list of cells keyed by row and column; a cell's input is a comma list
+/// of tile numbers.
+/// </summary>
+public class UIGMToolsManager
+{
+    /// <summary>
+    /// Per-side cell lists that the editor grid shows. A missing key and an empty list both mean
+    /// the side has no cells, and GetDatas treats them the same.
+    /// </summary>
+    public Dictionary<CommonEnum.DirectionType, List<GMToolsData>> _Dic = new Dictionary<CommonEnum.DirectionType, List<GMToolsData>>();
+    /// <summary>
+    /// Per-side cells placed while hovering in BigCube mode. Only OnChangedGMToolsDatas fills it,
+    /// and nothing shown here clears it.
+    /// </summary>
+    public Dictionary<CommonEnum.DirectionType, List<GMToolsData>> _CubeDic = new Dictionary<CommonEnum.DirectionType, List<GMToolsData>>();
+    public List<GMToolsSaveDataDic> _Datas = new List<GMToolsSaveDataDic>();
+    public CommonEnum.onHoverType _onHoverType = CommonEnum.onHoverType.None;
+
+    /// <summary>
+    /// 存储ID 修改编辑器上 用
+    /// </summary>
+    public int _ColorId = 0;
+
+    /// <summary>
+    /// 随机模板没开始 没变化的值 1=LeftIndex=编号起始位
+    /// </summary>
+    public int _LeftIndex = 0;
+    /// <summary>
+    /// Next tile number for the right side. In BigCube mode GetIndex hands it out unchanged, so
+    /// every cell of one block gets the same number.
+    /// </summary>
+    public int _RightIndex = 0;
+    /// <summary>
+    /// 工具打开的标记
+    /// </summary>
+    public bool _IsGMTools = false;
+
+    /// <summary>
+    /// 模板的初始数组
+    /// </summary>
+    public GMToolsSaveDataDic _FistData = null;
+
+    /// <summary>
+    /// 清空 某一侧的 配置
+    /// </summary>
+    /// <param name="type"></param>
+    public void ClearDatasByType(CommonEnum.DirectionType type)
+    {
+        // Removing the key instead of emptying the list makes UpdateBiLi report zero rows for the
+        // side.
+        if (_Dic.ContainsKey(type))
+        {
+            _Dic.Remove(type);
+        }
+
+        if (type == CommonEnum.DirectionType.Left)
+        {
+            _LeftIndex = 0;
+        }
+        else
+        {
+            _RightIndex = 0;
+        }
+
+        // The key was removed above, so this always sets the side's scale to 0.
+        UpdateBiLi(type);
+    }
+
+    /// <summary>
+    /// 复制模板 一侧到 另一侧
+    /// </summary>
+    /// <param name="type"></param>
+    public void FuZhiDatasByType(CommonEnum.DirectionType type)
+    {
+        List<GMToolsData> tempData = null;
+
+        if (type == CommonEnum.DirectionType.Left)
+        {
+            // Shallow copy: both sides get separate lists but share the same GMToolsData objects,
+            // so editing a cell's fields in place on one side also changes the other.
+            tempData = new List<GMToolsData>(GetDatas(CommonEnum.DirectionType.Right));
+
+            if (_Dic.ContainsKey(CommonEnum.DirectionType.Left))
+            {
+                _Dic[CommonEnum.DirectionType.Left] = tempData;
+            }
+            else
+            {
+                _Dic.Add(CommonEnum.DirectionType.Left, tempData);
+            }
+
+            // The copied side takes the source side's next number, so both sides go on numbering
+            // from the same point.
+            _LeftIndex = _RightIndex;
+        }
+        else
+        {
+            tempData = new List<GMToolsData>(GetDatas(CommonEnum.DirectionType.Left));
+
+            if (_Dic.ContainsKey(CommonEnum.DirectionType.Right))
+            {
+                _Dic[CommonEnum.DirectionType.Right] = tempData;
+            }
+            else
+            {
+                _Dic.Add(CommonEnum.DirectionType.Right, tempData);
+            }
+            _RightIndex = _LeftIndex;
+        }
+    }
+
+    /// <summary>
+    /// 打开工具的 初始化
+    /// </summary>
+    public void Init()
+    {
+        _IsGMTools = true;
+        _FistData = null;
+        // Reloads saved templates every time the tool opens. The last entry in the list is taken
+        // as the starting template, and on an empty or null list _FistData stays null.
+        _Datas = PlayerPrefsManager.GetInstance().getTemplateList();
+
+        if (_Datas != null && _Datas.Count > 0)
+        {
+            _FistData = _Datas[_Datas.Count - 1];
+        }
+    }
+
+    /// <summary>
+    /// 通过工具找到名字包括的 数据
+    /// </summary>
+    /// <param name="name"></param>
+    /// <returns></returns>
+    public List<GMToolsSaveDataDic> GetDatasByInput(string name)
+    {
+        List<GMToolsSaveDataDic> tempS = new List<GMToolsSaveDataDic>();
+
+        // A null or empty query returns an empty list instead of matching every template.
+        if (string.IsNullOrEmpty(name))
+        {
+            return tempS;
+        }
+
+        if (_Datas != null && _Datas.Count > 0)
+        {
+            for (int i = 0; i < _Datas.Count; i++)
+            {
+                if (_Datas[i] != null)
+                {
+                    if (_Datas[i].template.Contains(name))
+                    {
+                        // Shallow copy: a new wrapper, but it shares the same list of saved sides
+                        // with _Datas.
+                        tempS.Add(new GMToolsSaveDataDic(_Datas[i]));//防止创建虚拟数据
+                    }
+                }
+            }
+        }
+
+        return tempS;
+    }
+
+
+    /// <summary>
+    /// 给编辑器初始化数据 
+    /// </summary>
+    /// <param name="curtype"></param>
+    /// <param name="index"></param>
+    /// <param name="color"></param>
+    /// <param name="datas"></param>
+    public void InitData(CommonEnum.DirectionType curtype, int index, int color, List<GMToolsData> datas)
+    {
+        // Loads one side from a saved template. The list is copied, but the cell objects are
+        // shared with the caller.
+        _ColorId = color;
+        if (curtype == CommonEnum.DirectionType.Left)
+        {
+            _LeftIndex = index;
+        }
+        else
+        {
+            _RightIndex = index;
+        }
+
+        List<GMToolsData> tempData = new List<GMToolsData>(datas);
+
+        if (_Dic.ContainsKey(curtype))
+        {
+            _Dic[curtype] = tempData;
+        }
+        else
+        {
+            _Dic.Add(curtype, tempData);
+        }
+    }
+
+    /// <summary>
+    /// 计算的时候 一侧磁砖 要用的内容
+    /// </summary>
+    /// <param name="type"></param>
+    /// <param name="isshowlog"></param>
+    public List<GMToolsDataJiSuan> GetDatasUsedChang(CommonEnum.DirectionType type, bool isshowlog = false)
+    {
+        //key 指的是每种类型 列表是从左到右从小到大
+        Dictionary<int, List<GMToolsData>> _Output = new Dictionary<int, List<GMToolsData>>();
+        // Result: a single entry for each number that forms a full block, then each cell with
+        // those block numbers taken out, and cells that have no block numbers stay as they are.
+        List<GMToolsDataJiSuan> arr_new = new List<GMToolsDataJiSuan>();
+        Dictionary<int, List<GMToolsData>> _OutputCheckH = new Dictionary<int, List<GMToolsData>>();
+
+        //从工具读取数据
+        List<GMToolsData> rarr1 = GetDatas(type);
+        //log与生成
+        if (rarr1 != null && rarr1.Count > 0)
+        {
+            for (int i = 0; i < rarr1.Count; i++)
+            {
+                if (rarr1[i] != null)
+                {
+                    GMToolsDataJiSuan temp = new GMToolsDataJiSuan(rarr1[i], Vector3.zero);
+
+                    // A cell listing several numbers, such as "3,5", goes under both keys, so one
+                    // cell can belong to more than one block.
+                    List<int> tempvalues = rarr1[i].GetList();
+                    //原有的磁砖 分类需要重新整理
+                    for (int j = 0; j < tempvalues.Count; j++)
+                    {
+                        int ii = tempvalues[j];
+                        if (_Output.ContainsKey(ii))
+                        {
+                            _Output[ii].Add(rarr1[i]);
+                        }
+                        else
+                        {
+                            List<GMToolsData> addValues = new List<GMToolsData>();
+                            addValues.Add(rarr1[i]);
+
+                            _Output.Add(ii, addValues);
+                        }
+
+
+                        // This builds the same grouping as _Output. _Output is used only for the
+                        // log, and this copy feeds the block search.
+                        if (!_OutputCheckH.ContainsKey(tempvalues[j]))
+                        {
+                            _OutputCheckH[tempvalues[j]] = new List<GMToolsData>();
+                        }
+                        _OutputCheckH[tempvalues[j]].Add(rarr1[i]);
+                    }
+
+                }
+            }
+        }
+
+        //优化1：记录已经成功的大砖块index值
+        List<int> check = new List<int>();
+        foreach (var item in _OutputCheckH)
+        {
+            var numlist = item.Value;
+
+            if (numlist == null || numlist.Count == 0)
+            {
+                continue;
+            }
+            // A number used by only one cell never counts as a block; that cell goes through the
+            // second pass unchanged.
+            if (numlist.Count > 1)
+            {
+                Vector3 vec;
+                GMToolsData leftDownItem;
+                if (OnCalculationCube(numlist, out vec, out leftDownItem))
+                {
+                    if (leftDownItem != null)
+                    {
+                        int index = item.Key;
+                        // Changes the shared source cell: its num becomes the block number, and
+                        // that value stays in _Dic after this call.
+                        leftDownItem.num = index;
+                        GMToolsDataJiSuan temp = new GMToolsDataJiSuan(leftDownItem, vec);
+                        arr_new.Add(temp);
+
+                        check.Add(index);
+                    }
+                }
+            }
+        }
+
+        //优化2: 记录不是大砖块index值
+        if (rarr1 != null && rarr1.Count > 0)
+        {
+            for (int i = 0; i < rarr1.Count; i++)
+            {
+                if (rarr1[i] != null)
+                {
+                    // Two separate parses of the input: left2 is edited while left is iterated, so
+                    // removing items does not break the loop.
+                    List<int> left2 = rarr1[i].GetList();
+                    List<int> left = rarr1[i].GetList();
+
+                    bool isremove = false;
+                    for (int j = 0; j < left.Count; j++)
+                    {
+                        if (check.Contains(left[j]))
+                        {
+                            //三合一不包含的 再导出 3223
+                            left2.Remove(left[j]);
+                            isremove = true;
+                        }
+                    }
+                    if (isremove)
+                    {
+                        // If every number of a cell belonged to a block, the cell is dropped; the
+                        // block entry already stands for it.
+                        if (left2.Count > 0)
+                        {
+                            string tempstr = "";
+                            for (int j = 0; j < left2.Count; j++)
+                            {
+                                tempstr += left2[j].ToString();
+                                if (j < left2.Count - 1)
+                                {
+                                    tempstr += ",";
+                                }
+                            }
+
+                            // Rebuilds the cell with only its leftover numbers and num 0. For
+                            // example "3,5" with 3 a block gives "5". num 0 marks it as a cell
+                            // IsCheckDatas may append missing numbers to.
+                            GMToolsDataJiSuan qj = new GMToolsDataJiSuan(new GMToolsData(rarr1[i].row, rarr1[i].column, tempstr, rarr1[i].colorId, 0), Vector3.zero);
+                            arr_new.Add(qj);
+                        }
+                    }
+                    else
+                    {
+                        //都不重合
+                        GMToolsDataJiSuan temp2 = new GMToolsDataJiSuan(rarr1[i], Vector3.zero);
+                        arr_new.Add(temp2);
+                    }
+                }
+            }
+        }
+
+
+        //log第二部分 临时 log 判断两侧个数差不多
+        //提示 那边数量大 另一边需要补充的 切割 内容
+        if (isshowlog)
+        {
+            if (_Output == null)
+            {
+                _Output = new Dictionary<int, List<GMToolsData>>();
+            }
+
+            // Logs only the number of distinct tile numbers. showlog2 is built but never written
+            // to the log.
+            string showlog = _Output.Keys.Count.ToString();
+            string showlog2 = "";
+            int gg = 0;
+            foreach (int item in _Output.Keys)
+            {
+                List<GMToolsData> temp = _Output[item];
+                if (temp != null && temp.Count > 0)
+                {
+                    if (gg == 0)
+                    {
+                        showlog2 = string.Format("{0},{1}个", item, temp.Count);
+                    }
+                    else
+                    {
+                        showlog2 = string.Format("{2};{0},{1}个", item, temp.Count, showlog2);
+                    }
+                    gg++;
+                }
+            }
+
+            if (string.IsNullOrEmpty(showlog2))
+            {
+                showlog2 = "NULL";
+            }
+
+            if (type == CommonEnum.DirectionType.Left)
+            {
+                Debug.LogError(string.Format("左侧（{0})", showlog));
+            }
+            else
+            {
+                Debug.LogError(string.Format("右侧（{0}）", showlog));
+            }
+        }
+
+        return arr_new;
+    }
+
+    public List<GMToolsData> GetDatas(CommonEnum.DirectionType type)
+    {
+        List<GMToolsData> datas = null;
+
+        if (_Dic.ContainsKey(type))
+        {
+            datas = _Dic[type];
+        }
+        if (datas == null)
+        {
+            datas = new List<GMToolsData>();
+        }
+
+        return datas;
+    }
+
+    /// <summary>
+    /// 通过行列找到 一个数值
+    /// </summary>
+    /// <param name="type"></param>
+    /// <param name="row"></param>
+    /// <param name="column"></param>
+    /// <returns></returns>
+    public GMToolsData GetOneData(CommonEnum.DirectionType type, int row, int column)
+    {
+        List<GMToolsData> datas = GetDatas(type);
+        if (datas != null && datas.Count > 0)
+        {
+            for (int i = 0; i < datas.Count; i++)
+            {
+                GMToolsData temp = datas[i];
+                if (temp != null)
+                {
+                    if (temp.column == column && temp.row == row)
+                    {
+                        return temp;
+                    }
+                }
+            }
+        }
+
+        return null;
+    }
+
+    /// <summary>
+    /// 检查两边数据是否相等 
+    /// </summary>
+    /// <param name="left"></param>
+    /// <param name="right"></param>
+    /// <returns></returns>
+    public bool IsCheckDatas(List<GMToolsDataJiSuan> left, List<GMToolsDataJiSuan> right, out List<GMToolsDataJiSuan> newleft, out List<GMToolsDataJiSuan> newright)
+    {
+        // The returned lists are the same instances as the inputs, so the numbers appended below
+        // also change the caller's lists.
+        newleft = left;
+        newright = right;
+        Dictionary<CommonEnum.DirectionType, List<GMToolsDataJiSuan>> tempD = new Dictionary<CommonEnum.DirectionType, List<GMToolsDataJiSuan>>();
+        tempD.Add(CommonEnum.DirectionType.Left, left);
+        tempD.Add(CommonEnum.DirectionType.Right, right);
+
+        // Only the keys matter: each side's set of distinct numbers in ascending order, so the
+        // "missing" strings come out sorted.
+        SortedDictionary<int, int> tempSortLeft = new SortedDictionary<int, int>();
+        SortedDictionary<int, int> tempSortRight = new SortedDictionary<int, int>();
+
+        int leftmax = 0, rightmax = 0;
+        foreach (CommonEnum.DirectionType item in tempD.Keys)
+        {
+            List<GMToolsDataJiSuan> temp2 = tempD[item];
+            if (temp2 != null && temp2.Count > 0)
+            {
+                for (int i = 0; i < temp2.Count; i++)
+                {
+                    if (temp2[i] != null && temp2[i]._data != null)
+                    {
+                        List<int> datas = temp2[i]._data.GetList();
+                        if (datas != null && datas.Count > 0)
+                        {
+                            for (int j = 0; j < datas.Count; j++)
+                            {
+                                int value = datas[j];
+                                if (item == CommonEnum.DirectionType.Left)
+                                {
+                                    if (value > leftmax)
+                                    {
+                                        leftmax = value;
+                                    }
+                                    if (tempSortLeft.ContainsKey(value))
+                                    {
+                                        tempSortLeft[value] = value;
+                                    }
+                                    else
+                                    {
+                                        tempSortLeft.Add(value, value);
+                                    }
+                                }
+                                else
+                                {
+                                    if (value > rightmax)
+                                    {
+                                        rightmax = value;
+                                    }
+
+                                    if (tempSortRight.ContainsKey(value))
+                                    {
+                                        tempSortRight[value] = value;
+                                    }
+                                    else
+                                    {
+                                        tempSortRight.Add(value, value);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        int leftmax2 = tempSortLeft.Count;
+        int rightmax2 = tempSortRight.Count;
+        // With nothing on either side, returns before any comparison.
+        if (leftmax2 == 0 && rightmax2 == 0)
+        {
+            Debug.LogError(string.Format("您暂未填写数据，请添加后再生成！"));
+            return false;
+        }
+
+        // A mismatch here only logs; the set comparison below decides the result.
+        if (leftmax2 != rightmax2)
+        {
+            Debug.LogError(string.Format("两边编号数量不一致! 左：{0},右：{1} -- 需要强制添加数据！", leftmax2, rightmax2));
+        }
+
+        //过滤map
+        string rightstr = "";
+        List<int> rightlistRemove = new List<int>();
+        int tempfor = 0;
+        // Numbers on the left but not the right, such as left {1,2,3} and right {1,3}, give
+        // rightstr "2".
+        foreach (int item in tempSortLeft.Keys)
+        {
+            if (!tempSortRight.ContainsKey(item))
+            {
+                rightlistRemove.Add(item);
+                if (tempfor == 0)
+                {
+                    rightstr = string.Format("{0}", item);
+                }
+                else
+                {
+                    rightstr = string.Format("{0},{1}", rightstr, item);
+                }
+                tempfor++;
+            }
+        }
+
+        string leftstr = "";
+        tempfor = 0;
+        List<int> leftlistRemove = new List<int>();
+        foreach (int item in tempSortRight.Keys)
+        {
+            if (!tempSortLeft.ContainsKey(item))
+            {
+                leftlistRemove.Add(item);
+                if (tempfor == 0)
+                {
+                    leftstr = string.Format("{0}", item);
+                }
+                else
+                {
+                    leftstr = string.Format("{0},{1}", leftstr, item);
+                }
+                tempfor++;
+            }
+        }
+
+        bool leftIsRight = true;
+        bool rightIsRight = true;
+
+        if (leftlistRemove != null && leftlistRemove.Count > 0)
+        {
+            Debug.LogError(string.Format("左边缺少：{0} ", leftstr));
+            leftIsRight = false;
+            //额外寻找 隐藏的 补齐数据
+            for (int i = 0; i < left.Count; i++)
+            {
+                // Appends every missing number to the first num-0 cell on that side and then
+                // counts the side as complete. For example input "4" with leftstr "2,5" becomes
+                // "4,2,5".
+                if (left[i] != null && left[i]._data != null && left[i]._data.num == 0)
+                {
+                    left[i]._data.input = string.Format("{0},{1}", left[i]._data.input, leftstr);
+                    Debug.LogError(string.Format("额外补齐:{0}", leftstr));
+                    leftIsRight = true;
+                    break;
+                }
+            }
+        }
+        if (rightlistRemove != null && rightlistRemove.Count > 0)
+        {
+            rightIsRight = false;
+            Debug.LogError(string.Format("右边缺少：{0}", rightstr));
+
+            for (int i = 0; i < right.Count; i++)
+            {
+                if (right[i] != null && right[i]._data != null && right[i]._data.num == 0)
+                {
+                    right[i]._data.input = string.Format("{0},{1}", right[i]._data.input, rightstr);
+                    Debug.LogError(string.Format("额外补齐:{0}", rightstr));
+                    rightIsRight = true;
+                    break;
+                }
+            }
+        }
+
+        newleft = left;
+        newright = right;
+
+        // False if a side was missing numbers and had no num-0 cell to append them to.
+        if (rightIsRight == false || leftIsRight == false)
+        {
+            return false;
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// 修改工具的内容 一侧添加 删除 行 或者列
+    /// </summary>
+    /// <param name="type"></param>
+    /// <param name="changedHeight"></param>
+    public void OnChangedGMToolsDatas(CommonEnum.DirectionType type, int changedHeight, int width = 0)
+    {
+        //遍历所有数据 然后修改行列偏移
+        if (_Dic.ContainsKey(type))
+        {
+            List<GMToolsData> tempdd = _Dic[type];
+            if (tempdd != null && tempdd.Count > 0)
+            {
+                for (int i = 0; i < tempdd.Count; i++)
+                {
+                    if (tempdd[i] != null)
+                    {
+                        GMToolsData temp = new GMToolsData(tempdd[i].row + width, tempdd[i].column + changedHeight, tempdd[i].input, tempdd[i].colorId, tempdd[i].num);
+                        _Dic[type][i] = temp;
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// 修改编辑器的内容 input为0 空表示删除的时候 删除这个 格子内容
+    /// </summary>
+    /// <param name="type"></param>
+    /// <param name="row"></param>
+    /// <param name="column"></param>
+    /// <param name="input"></param>
+    public void OnChangedGMToolsDatas(CommonEnum.DirectionType type, int row, int column, string input, int color)
+    {
+        // Only in BigCube mode does a cell get a non-zero num, the side's current index. Cells
+        // placed in other modes keep num 0.
+        int num = 0;
+        if (_onHoverType == CommonEnum.onHoverType.BigCube)
+        {
+            num = GetInstance().GetIndex(type);
+        }
+
+        GMToolsData temp = new GMToolsData(row, column, input, color, num);
+
+        //Cube整合用的
+        if (_onHoverType == CommonEnum.onHoverType.BigCube)
+        {
+            // _CubeDic goes through the same upsert/delete as _Dic below: an empty input deletes
+            // the cell at (row, column), any other input replaces it or adds it.
+            if (_CubeDic.ContainsKey(type))
+            {
+                bool hasOne = false;
+                var templist = _CubeDic[type];
+                if (templist != null && templist.Count > 0)
+                {
+                    for (int i = 0; i < templist.Count; i++)
+                    {
+                        GMToolsData oneData = templist[i];
+                        if (oneData != null)
+                        {
+                            if (oneData.row == row && oneData.column == column)
+                            {
+                                hasOne = true;
+                                if (string.IsNullOrEmpty(input))
+                                {
+                                    _CubeDic[type].RemoveAt(i);
+                                    break;
+                                }
+                                else
+                                {
+                                    _CubeDic[type][i] = temp;
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+                if (hasOne == false)
+                {
+                    if (!string.IsNullOrEmpty(input))
+                    {
+                        if (templist == null)
+                        {
+                            templist = new List<GMToolsData>();
+                        }
+                        templist.Add(temp);
+                        _CubeDic[type] = templist;
+                    }
+                }
+            }
+            else
+            {
+                if (string.IsNullOrEmpty(input) == false)
+                {
+                    List<GMToolsData> temp2 = new List<GMToolsData>();
+                    temp2.Add(temp);
+                    _CubeDic.Add(type, temp2);
+                }
+            }
+        }
+
+        // The same cell is written to both dictionaries, so in BigCube mode one object is shared
+        // by both.
+        if (_Dic.ContainsKey(type))
+        {
+            bool hasOne = false;
+            var tempDic_list = _Dic[type];
+            if (tempDic_list != null && tempDic_list.Count > 0)
+            {
+                for (int i = 0; i < tempDic_list.Count; i++)
+                {
+                    GMToolsData oneData = tempDic_list[i];
+                    if (oneData != null)
+                    {
+                        if (oneData.row == row && oneData.column == column)
+                        {
+                            hasOne = true;
+
+                            if (string.IsNullOrEmpty(input))
+                            {
+                                _Dic[type].RemoveAt(i);
+                                break;
+                            }
+                            else
+                            {
+                                _Dic[type][i] = temp;
+                                break;
+                            }
+                        }
+                    }
+                }
+            }
+            if (hasOne == false)
+            {
+                if (!string.IsNullOrEmpty(input))
+                {
+                    if (tempDic_list == null)
+                    {
+                        tempDic_list = new List<GMToolsData>();
+                    }
+                    tempDic_list.Add(temp);
+                    _Dic[type] = tempDic_list;
+                }
+            }
+        }
+        else
+        {
+            if (string.IsNullOrEmpty(input) == false)
+            {
+                List<GMToolsData> temp2 = new List<GMToolsData>();
+                temp2.Add(temp);
+                _Dic.Add(type, temp2);
+            }
+        }
+
+        // Only a delete recomputes the next number, because it can open a gap below the current
+        // index.
+        if (string.IsNullOrEmpty(input))
+        {
+            OnCalculationMaxIndex(type);
+        }
+        UpdateBiLi(type);
+    }
+
+    /// <summary>
+    /// 计算是否是 大块 及大小
+    /// </summary>
+    /// <param name="list"></param>
+    /// <param name="vec"></param>
+    /// <param name="leftDownItem"> 这个Cube 的起始坐标</param>
+    public bool OnCalculationCube(List<GMToolsData> list, out Vector3 vec, out GMToolsData leftDownItem)
+    {
+        vec = Vector3.zero;
+
+        if (list == null || list.Count == 0)
+        {
+            leftDownItem = null;
+            return false;
+        }
+        int xmax = 0, ymax = 0;
+        // 9999 is the starting minimum, so coordinates at or above it would never become the
+        // minimum.
+        int xmin = 9999, ymin = 9999;
+        for (int i = 0; i < list.Count; i++)
+        {
+            if (list[i] != null)
+            {
+                // xmax and ymin come from columns, ymax and xmin from rows.
+                if (xmax < list[i].column)
+                {
+                    xmax = list[i].column;
+                }
+                if (ymax < list[i].row)
+                {
+                    ymax = list[i].row;
+                }
+
+                if (xmin > list[i].row)
+                {
+                    xmin = list[i].row;
+                }
+                if (ymin > list[i].column)
+                {
+                    ymin = list[i].column;
+                }
+            }
+        }
+        // The origin is the cell in the smallest row and the largest column.
+        int targetOriginX = xmax;
+        int targetOriginZ = xmin;
+
+
+        bool isHasLeftTop = false;
+        int SizeX = 0;
+        int SizeZ = 0;
+        string sstr = "";
+        GMToolsData ttempdata = null;
+        for (int i = 0; i < list.Count; i++)
+        {
+            if (list[i] != null)
+            {
+                sstr = list[i].input;
+
+                // Only checks that the origin cell exists. Holes inside the bounding box are not
+                // detected, so a filled L shape also counts as a block.
+                if (list[i].row == targetOriginZ && list[i].column == targetOriginX)
+                {
+                    isHasLeftTop = true;
+
+                    ttempdata = list[i];
+                }
+            }
+        }
+
+        // Bounding box size: rows 2..4 and columns 5..6 give SizeX 3 and SizeZ 2.
+        SizeX = ymax - xmin + 1;
+        SizeZ = xmax - ymin + 1;
+
+        string str1 = string.Format("原点 x: {0}  y: {1}", targetOriginZ, targetOriginX);
+        string str2 = string.Format(" 数量 x: {0}  y: {1}", SizeX, SizeZ);
+        Debug.Log(string.Format("{0} {1}   {2}", sstr, str1, str2));
+
+        vec = new Vector3(SizeX, SizeZ, 0);
+
+        if (isHasLeftTop == false)
+        {
+            Debug.LogError("亲，错了，不是矩形啊！！！！！！！ 因为没有 " + str1);
+            leftDownItem = null;
+            return false;
+        }
+
+        leftDownItem = ttempdata;
+        return true;
+    }
+
+
+    /// <summary>
+    /// 更新比例尺
+    /// </summary>
+    /// <param name="type"></param>
+    public void UpdateBiLi(CommonEnum.DirectionType type)
+    {
+        // A side with no key gets scale 0. Otherwise the scale is the largest row among its cells,
+        // and 0 if it has none.
+        if (!_Dic.ContainsKey(type))
+        {
+            UIGMTools.SetBiLi(type, 0);
+            return;
+        }
+
+        var row1 = _Dic[type];
+        int row = 0;
+        if (row1 != null && row1.Count > 0)
+        {
+            for (int i = 0; i < row1.Count; i++)
+            {
+                GMToolsData temp = row1[i];
+                if (temp != null)
+                {
+                    if (temp.row > row)
+                    {
+                        row = temp.row;
+                    }
+                }
+            }
+        }
+        UIGMTools.SetBiLi(type, row);
+    }
+
+    //每次添加修改数据时 都会判断这侧是否数据总数+1
+    public void OnCalculationMaxIndex(CommonEnum.DirectionType type)
+    {
+        // Computes the next number as the end of the run 1,2,3... in the side's used numbers, not
+        // as the largest number plus one. For example {1,2,4} gives 3 and {2,3} gives 1.
+        if (!_Dic.ContainsKey(type))
+        {
+            if (type == CommonEnum.DirectionType.Left)
+            {
+                _LeftIndex = 1;
+            }
+            else
+            {
+                _RightIndex = 1;
+            }
+            return;
+        }
+
+        if (type == CommonEnum.DirectionType.Left)
+        {
+            _LeftIndex = 1;
+        }
+        else
+        {
+            _RightIndex = 1;
+        }
+
+        var row1 = _Dic[type];
+        List<int> arr_num = new List<int>();
+
+        if (row1 != null && row1.Count > 0)
+        {
+            for (int i = 0; i < row1.Count; i++)
+            {
+                GMToolsData temp = row1[i];
+                if (temp != null)
+                {
+                    List<int> tempvalue = temp.GetList();
+                    if (tempvalue != null && tempvalue.Count > 0)
+                    {
+                        arr_num.AddRange(tempvalue);
+                    }
+                }
+            }
+        }
+
+        if (arr_num != null && arr_num.Count > 0)
+        {
+            //排序
+            arr_num.Sort(delegate (int a, int b)
+            {
+                if (a > b)
+                {
+                    return 1;
+                }
+                else if (a == b)
+                {
+                    return 0;
+                }
+                else
+                {
+                    return -1;
+                }
+            });
+            int jin = 1;
+            int next = 1;
+            for (int i = 0; i < arr_num.Count; i++)
+            {
+                // Numbers below next are repeats already counted, so they are skipped; the first
+                // number above next ends the run.
+                if (arr_num[i] == next)
+                {
+                    jin = next;
+                    next += 1;
+                }
+                else
+                {
+                    if (arr_num[i] < next)
+                    { }
+                    else
+                    {
+                        break;
+                    }
+                }
+            }
+
+            jin = next;
+            if (type == CommonEnum.DirectionType.Left)
+            {
+                _LeftIndex = jin;
+            }
+            else
+            {
+                _RightIndex = jin;
+            }
+        }
+    }
+
+    /// <summary>
+    /// 获取要 用的编号
+    /// </summary>
+    /// <param name="type"></param>
+    /// <returns></returns>
+    public int GetIndex(CommonEnum.DirectionType type)
+    {
+        // BigCube mode keeps the stored index so a whole block shares one number. Every other mode
+        // recomputes it on each call.
+        if (_onHoverType == CommonEnum.onHoverType.BigCube)
+        {
+            if (type == CommonEnum.DirectionType.Left)
+            {
+                return _LeftIndex;
+            }
+            else
+            {
+                return _RightIndex;
+            }
+        }
+        else
+        {
+            if (type == CommonEnum.DirectionType.Left)
+            {
+                OnCalculationMaxIndex(CommonEnum.DirectionType.Left);
+                return _LeftIndex;
+            }
+            else
+            {
+                OnCalculationMaxIndex(CommonEnum.DirectionType.Right);
+                return _RightIndex;
+            }
+        }
+    }
+
+    private static UIGMToolsManager m_Manager;
+    /// <summary>
+    /// Lazy singleton with no locking; access is expected from the Unity main thread only.
+    /// </summary>
+    public static UIGMToolsManager GetInstance()
+    {
+        if (m_Manager == null)
+        {
+            m_Manager = new UIGMToolsManager();
+        }
+        return m_Manager;
+    }
+}
+
+public class GMToolsCubeDatas
+{
+    public string input;
+    public List<GMToolsCubeData> list;
+    public GMToolsCubeDatas()
+    {
+    }
+
+    public GMToolsCubeDatas(string rowI, List<GMToolsCubeData> l)
+    {
+        input = rowI;
+        list = l;
+    }
+}
+
+public class GMToolsCubeData
+{
+    public int row;
+    public int column;
+    public string input;
+    public GMToolsCubeData()
+    {
+    }
+    public GMToolsCubeData(int rowI, int columnI, string inputS)
+    {
+        row = rowI;
+        column = columnI;
+        input = inputS;
+    }
+}
+
+/// <summary>
+/// One computed result: a cell or block origin plus its size, with the size zero for a single cell.
+/// </summary>
+public class GMToolsDataJiSuan
+{
+    public GMToolsData _data;
+    public Vector3 _vec = Vector3.zero;
+    public GMToolsDataJiSuan() { }
+    public GMToolsDataJiSuan(GMToolsData data, Vector3 v)
+    {
+        _data = data;
+        _vec = v;
+    }
+}
+
+/// <summary>
+/// One editor cell. num is 0 except for cells placed in BigCube mode or chosen as a block origin.
+/// </summary>
+public class GMToolsData
+{
+    public int row;
+    public int column;
+    public string input;
+    public int num;
+    public int colorId;
+
+    public GMToolsData()
+    {
+    }
+
+    public GMToolsData(int rowI, int columnI, string inputS, int colorI, int cubeindex)
+    {
+        row = rowI;
+        column = columnI;
+        input = inputS;
+        colorId = colorI;
+        num = cubeindex;
+    }
+
+    public int GetNum()
+    {
+        int temp = 0;
+        // Returns 0 if the input is not one integer, for example "3,5".
+        int.TryParse(input, out temp);
+
+        return temp;
+    }
+    public List<int> GetList()
+    {
+        return ClientTools.GetIntListByString(input, ',');
+    }
+}
+
+public class GMToolsSaveData
+{
+    public int type;
+    public List<GMToolsData> datas;
+    public GMToolsSaveData()
+    {
+    }
+
+    public GMToolsSaveData(int t, List<GMToolsData> list)
+    {
+        type = t;
+        datas = list;
+    }
+}
+
+
+public class GMToolsSaveDataDic
+{
+    public string template;
+    public string suoshuname;
+    public int consttime;
+    public string bili;
+    public int colorId;
+
+    public int leftWidth;
+    public int Height;
+    public int rightWidth;
+
+    public int leftIndex;
+    public int rightIndex;
+
+    public List<GMToolsSaveData> list;
+    public GMToolsSaveDataDic()
+    {
+    }
+
+    public GMToolsSaveDataDic(GMToolsSaveDataDic data)
+    {
+        this.template = data.template;
+        this.suoshuname = data.suoshuname;
+        this.consttime = data.consttime;
+        this.bili = data.bili;
+        this.colorId = data.colorId;
+
+        this.leftWidth = data.leftWidth;
+        this.Height = data.Height;
+        this.rightWidth = data.rightWidth;
+
+        this.leftIndex = data.leftIndex;
+        this.rightIndex = data.rightIndex;
+
+        // The side list is shared rather than copied, so changing it through one instance also
+        // changes the other.
+        this.list = data.list;
+    }
+
+    public GMToolsSaveDataDic(string template, List<GMToolsSaveData> datas, int left, int right, string namestr, int timef, string bilif,
+        int colori, int leftw, int rightw, int heighth)
+    {
+        this.template = template;
+        this.list = datas;
+        this.leftIndex = left;
+        this.rightIndex = right;
+
+        this.suoshuname = namestr;
+        this.consttime = timef;
+        this.bili = bilif;
+
+        this.colorId = colori;
+        this.leftWidth = leftw;
+        this.Height = heighth;
+        this.rightWidth = rightw;
+    }
+
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Remove-ads offer panel. The buy button only closes the panel.
+/// </summary>
+public class UIRemoveGuangGao : UIPanelBase
+{
+    private UIRemoveGuangGaoView _View;
+
+    private void Awake()
+    {
+        _View = gameObject.AddComponent<UIRemoveGuangGaoView>();
+
+        UITools.AddOnclick(_View.Anchor_btn_UIButton, OnBuyBtn);
+        UITools.AddOnclick(_View.bg_btn_closed_UIEventListener, OnClsoedBtn);
+    }
+
+    public override void OnShow(params object[] paramsList)
+    {
+        SetData();
+    }
+
+    public override void OnClose()
+    {
+
+    }
+    private void Clear()
+    {
+
+        UITools.SetLabText(_View.bg_title_UILabel, StringManager.GetInstance().GetValue("txt_title_yichuguanggao"));
+        UITools.SetLabText(_View.Anchor_desc_UILabel, StringManager.GetInstance().GetValue("txt_yichuguanggao_desc"));
+        UITools.SetLabText(_View.btn_lab_UILabel, StringManager.GetInstance().GetValue("txt_zhixianxianzai"));
+        UITools.SetLabText(_View.Anchor_lab_1_UILabel, StringManager.GetInstance().GetValueEx("txt_gengduodehuaxing", "更多的滑行"));
+        UITools.SetLabText(_View.Anchor_lab_2_UILabel, StringManager.GetInstance().GetValueEx("txt_gengshaodeguanggao", "更少的广告"));
+        UITools.ClearLab(_View.btn_num_UILabel);
+
+    }
+    private void SetData()
+    {
+        Clear();
+        // The configured whole-number price is shown with a fixed ".00", e.g. 18 shows as "18.00".
+        UITools.SetLabText(_View.btn_num_UILabel, string.Format("{0}.00", ConstValueDataManager.GetInstance().GetIntValueEx("guanggaoprice", 18)));
+    }
+    private void OnBuyBtn()
+    {
+        CloseWithAni();
+    }
+    private void OnClsoedBtn()
+    {
+        CloseWithAni();
+    }
+}
