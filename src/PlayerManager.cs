@@ -463,7 +463,7 @@ public class PlayerManager
             num = 0;
         }
         _PlayerData.pipeiPlayTime = num;
-        CarManager.GetInstance().UpdataCarsByType(CommonEnum.BuyCarType.PiPeiTime,true);
+        CarManager.GetInstance().UpdataCarsByType(CommonEnum.BuyCarType.PiPeiTimeCount,true);
         if (save)
             GetInstance().writeArchive();
     }
@@ -512,7 +512,7 @@ public class PlayerManager
             num = 0;
         }
         _PlayerData.exp = num;
-        CarManager.GetInstance().UpdataCarsByType(CommonEnum.BuyCarType.DuanWei, true);
+        CarManager.GetInstance().UpdataCarsByType(CommonEnum.BuyCarType.BattleTimeCount, true);
         if (save)
             GetInstance().writeArchive();
 

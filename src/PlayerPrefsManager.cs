@@ -457,7 +457,7 @@ public class PlayerRankManager
     /// </summary>
     public int GetCountyIdByRankType(int type)
     {
-        if (type == (int)CommonEnum.RankType.World)
+        if (type == (int)CommonEnum.RankType.QuanQiu)
         {
             return 0;
         }
@@ -529,7 +529,7 @@ public class PlayerRankManager
 
     public void OnTryGetRanks(int mapid)
     {
-        int type = (int)CommonEnum.RankType.World;
+        int type = (int)CommonEnum.RankType.QuanQiu;
         // Each board is requested only if no server reply for it is cached yet, so repeat calls
         // don't resend.
         if (!IsHaveRankByMapAndType(mapid, type))
@@ -584,7 +584,7 @@ public class PlayerRankManager
         if (_rankDic.ContainsKey(map))
         {
             Dictionary<int, PlayerRankDatas> dic = _rankDic[map];
-            int worldguojia = PlayerRankManager.GetInstance().GetCountyIdByRankType((int)CommonEnum.RankType.World);
+            int worldguojia = PlayerRankManager.GetInstance().GetCountyIdByRankType((int)CommonEnum.RankType.QuanQiu);
             // Adds an empty world board so the update loop below also records this run there.
             if (!dic.ContainsKey(worldguojia))
             {

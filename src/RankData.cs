@@ -1,5 +1,4 @@
 using UnityEngine;
-using Message.Response;
 
 /// <summary>
 /// One racer's row on the result page: rank, time and distance, rewards and the multipliers applied

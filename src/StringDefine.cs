@@ -1,4 +1,3 @@
-using DG.DemiLib;
 using UnityEngine;
 
 /// <summary>
@@ -163,5 +162,19 @@ public class StringDefine
     public const string GetRankList = @"FlyCar:GetRankList";
     public const string EditPlayerName = @"Flycar:EditPlayerName";
     public const string ClearData = @"Flycar:clearData";
+    #endregion
+    #region 物体标签
+    /// <summary>
+    /// Unity tags of track triggers and prefabs (objType 2 takes its tag from the map data).
+    /// </summary>
+    public const string Obstacles = @"Obstacles";
+    public const string LeftArea = @"LeftArea";
+    public const string RightArea = @"RightArea";
+    public const string QuickenArea = @"QuickenArea";
+    public const string SlowArea = @"SlowArea";
+    public const string SlowArea2 = @"SlowArea2";
+    public const string Finish = @"Finish";
+    public const string Gold = @"Gold";
+    public const string Strike = @"Strike";
     #endregion
 }

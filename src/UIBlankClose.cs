@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.DemiLib;
 
 /// <summary>
 /// 点击UI界面 黑色背景自动关闭

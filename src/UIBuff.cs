@@ -123,7 +123,7 @@ public class UIBuff : UIPanelBase
         {
             return;
         }
-        if (e.m_type == GameEventArgs.GameEventType.OnUpdateOnePlayerBuff)
+        if (e.m_type == GameEventArgs.GameEventType.OnUpdateBuffType)
         {
             UpdateOneItem(e._Int);
         }

@@ -561,7 +561,7 @@ public class UIGMTools : UIPanelBase
         bool isLeft = true;
         if (type == CommonEnum.DirectionType.Left)
         {
-            if (_leftType == CommonEnum.DirectionType.Right)
+            if (this._leftType == CommonEnum.DirectionType.Right)
             {
                 isLeft = false;
             }

@@ -1,13 +1,7 @@
 using CommonDelegate;
 using CommonEnum;
 using UnityEngine;
-using UnityEngine.UI;
 
-using DG.Tweening;
-using Renvoro;
-using Renvoro.UI;
-using LM = LuaManager;
-using UnityEngine.EventSystems;
 
 public class UIGMToolsColorItem : MonoBehaviour
 {

@@ -1,13 +1,7 @@
 using UnityEngine;
-using UnityEngine.UI;
 using BestHTTP;
-using ProtoBuf;
-using Client;
-using LuaInterface;
-using Common;
 using CommonEnum;
 using CommonDelegate;
-using LM = LuaManager;
 public class UIGMToolsInput : UIPanelBase
 {
     private UIInput _uiInput_left;

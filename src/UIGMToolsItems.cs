@@ -1,14 +1,9 @@
 using UnityEngine;
-using UnityEngine.Networking;
 using CommonEnum;
 using CommonDelegate;
 #if UNITY_ANDROID
-using LM = com.MoblieLua.LuaManager;
 #else
-using LM = LuaManager;
 #endif
-using DG.Tweening;
-using LuaInterface;
 using System.Collections.Generic;
 public class UIGMToolsItems : MonoBehaviour
 {

@@ -1,14 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using BestHTTP;
-using ProtoBuf;
-using Client;
-using LuaInterface;
-using Common;
-using DG.Tweening;
-using Renvoro;
-using Renvoro.UI;
-using LM = LuaManager;
 using CommonEnum;
 using CommonDelegate;
 public class UIGMToolsOneItem : MonoBehaviour

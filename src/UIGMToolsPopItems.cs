@@ -1,15 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using BestHTTP;
-using ProtoBuf;
-using Client;
-using LuaInterface;
-using Common;
-using DG.Tweening;
-using Renvoro;
-using Renvoro.UI;
-using LM = LuaManager;
-using UnityEngine.EventSystems;
 using CommonEnum;
 using CommonDelegate;
 public class UIGMToolsPopItems : MonoBehaviour

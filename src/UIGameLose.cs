@@ -138,7 +138,7 @@ public class UIGameLose : UIPanelBase
     void OnMainBtnClick()
     {
 		SDKManager.GetInstance().TryShowInterstitialAd("InterstitialAd_UIGameLose_Menu",() => {
-			ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.MainMenu);
+			ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.GameMenu);
 		});
     }
 

@@ -63,7 +63,7 @@ public class UIGameMatchResult : UIPanelBase
         {
             if (_GameResultType == CommonEnum.GameResultType.Win)
             {
-                BattleManager.GetInstance().OnTryLogByAdjustMap(BattleManager.GetInstance().BattleData._mapId);
+                BattleManager.GetInstance().OnTryLogByAdjustMap(BattleManager.GetInstance().BattleData._mapId, false);
                 //调用QUEST_COMPLETE
                 SDKManager.GetInstance().LogQuestCompleted(BattleManager.GetInstance().BattleData._mapId);
                 
@@ -114,7 +114,7 @@ public class UIGameMatchResult : UIPanelBase
     {
         SDKManager.GetInstance().TryShowInterstitialAd("InterstitialAd_UIPiPei_MainMenu",() => {
             this.CloseWithAni();
-            ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.MainMenu);
+            ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.GameMenu);
         });
     }
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using UUnit;
-using MsgPBMessageInfo = MS.Net.MsgPBMessageInfo;
-using DG.Tweening;
 
 /// <summary>
 /// UIGameMatchResultView is auto generated from ui.

@@ -48,7 +48,7 @@ public class UIGamePause : UIPanelBase
     {
         // Going to the main menu does not resume the robots or the music, and the scene load
         // starts before the panel closes.
-        ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.MainMenu);
+        ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.GameMenu);
 
         this.CloseWithAni();
     }

@@ -215,7 +215,7 @@ public class UIGameWin : UIPanelBase
     {
         CloseWithAni();
 
-        ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.MainMenu);
+        ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.GameMenu);
     }
 
     void OnNextLevelBtnClick()

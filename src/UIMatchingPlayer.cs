@@ -496,7 +496,7 @@ public class UIMatchingPlayer : UIPanelBase
         if(ScenesManager.GetInstance()._CurSceneType == CommonEnum.SceneType.GamePlay)
         {
             BattleManager.GetInstance().GamePatternType = CommonEnum.GamePatternType.PiPei;
-            ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.MainMenu);
+            ScenesManager.GetInstance().LoadScene(CommonEnum.SceneType.GameMenu);
             return;
         }
         CloseWithAni();

@@ -1,4 +1,3 @@
-using Msg.ClientMessage;
 using System;
 using UnityEngine;
 
@@ -82,7 +81,7 @@ public class UIMatchingPlayerItem : MonoBehaviour
         UITools.setActive(_jindulab, !isMySelf);
 
         // Car preview render texture; the meaning of 500 is not shown here.
-        PelneZo.SingletonMono<RenderManager>.GetInstance().SetRenderTex(_Tex, data.useCarId, 500);
+        NTFrame.SingletonMono<RenderManager>.GetInstance().SetRenderTex(_Tex, data.useCarId, 500);
     }
     private bool isCalculationExit;
     private void Update()

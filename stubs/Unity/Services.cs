@@ -1,0 +1,253 @@
+// Stand-in for the Unity engine (UnityEngine, UnityEngine.SceneManagement): Input, Screen, Resources, TextAsset,
+// PlayerPrefs, SystemInfo, Application, SceneManager, GUI.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public static class Input
+    {
+        internal class State
+        {
+            public readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+            public readonly HashSet<int> buttons = new HashSet<int>();
+            public Vector3 mouse;
+            public Touch[] touches = new Touch[0];
+            public float scroll;
+        }
+
+        static State s_Prev = new State(), s_Now = new State();
+        internal static State s_Next = new State();
+
+        internal static void NextFrame()
+        {
+            s_Prev = s_Now;
+            s_Now = s_Next;
+            s_Next = new State { mouse = s_Now.mouse };
+        }
+        internal static void Reset() => s_Prev = s_Now = s_Next = new State();
+
+        public static bool GetKey(KeyCode key) => s_Now.keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => s_Now.keys.Contains(key) && !s_Prev.keys.Contains(key);
+        public static bool GetKeyUp(KeyCode key) => !s_Now.keys.Contains(key) && s_Prev.keys.Contains(key);
+        public static bool GetMouseButton(int button) => s_Now.buttons.Contains(button);
+        public static bool GetMouseButtonDown(int button) => s_Now.buttons.Contains(button) && !s_Prev.buttons.Contains(button);
+        public static bool GetMouseButtonUp(int button) => !s_Now.buttons.Contains(button) && s_Prev.buttons.Contains(button);
+        public static Vector3 mousePosition => s_Now.mouse;
+        public static Touch[] touches => (Touch[])s_Now.touches.Clone();
+        public static int touchCount => s_Now.touches.Length;
+        public static Touch GetTouch(int index) => s_Now.touches[index];
+        public static float GetAxis(string axisName) => axisName == "Mouse ScrollWheel" ? s_Now.scroll : 0;
+    }
+
+    public static class Screen
+    {
+        public static int width => 720;
+        public static int height => 1280;
+    }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] m_Bytes;
+        internal TextAsset() { m_Bytes = new byte[0]; }
+        internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; m_Name = name; }
+        public byte[] bytes => m_Bytes;
+        public string text
+        {
+            get
+            {
+                string s = Encoding.UTF8.GetString(m_Bytes);
+                return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
+            }
+        }
+        public override string ToString() => text;
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone => true;
+    }
+
+    public static class Resources
+    {
+        static readonly string[] s_TextExtensions = { ".json", ".txt", ".bytes" };
+        static readonly Dictionary<(string, Type), Object> s_Placeholders = new Dictionary<(string, Type), Object>();
+
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string name = Path.GetFileName(path);
+            if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+                foreach (string ext in s_TextExtensions)
+                {
+                    string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
+                    if (File.Exists(file)) return new TextAsset(File.ReadAllBytes(file), name);
+                }
+            Type type = systemTypeInstance == typeof(Object) ? typeof(GameObject) : systemTypeInstance;
+            if (!s_Placeholders.TryGetValue((path, type), out Object asset) || asset == null)
+                s_Placeholders[(path, type)] = asset = Placeholder(name, type);
+            return asset;
+        }
+
+        // Missing art: a blank object of the asked type that carries the name.
+        static Object Placeholder(string name, Type type)
+        {
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                var go = new GameObject(name, true) { m_IsPlaceholder = true };
+                return type == typeof(GameObject) ? go : go.GetComponent(type);
+            }
+            var o = (Object)Activator.CreateInstance(type, true);
+            o.m_Name = name;
+            return o;
+        }
+
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
+
+        internal static void Reset() => s_Placeholders.Clear();
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> s_Values;
+        static string s_File;
+
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                string file = Path.Combine(Player.DataDir, "playerprefs.txt");
+                if (s_Values != null && file == s_File) return s_Values;
+                s_File = file;
+                s_Values = new Dictionary<string, object>();
+                if (File.Exists(file))
+                    foreach (string line in File.ReadAllLines(file, Encoding.UTF8))
+                    {
+                        string[] p = line.Split('\t');
+                        if (p.Length != 3) continue;
+                        string key = Unescape(p[1]), v = Unescape(p[2]);
+                        s_Values[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture)
+                            : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+                    }
+                return s_Values;
+            }
+        }
+
+        static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
+        static string Unescape(string s)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] != '\\' || i + 1 == s.Length) { sb.Append(s[i]); continue; }
+                char c = s[++i];
+                sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
+            }
+            return sb.ToString();
+        }
+
+        public static void Save()
+        {
+            var sb = new StringBuilder();
+            foreach (var kv in Values)
+            {
+                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+                string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+                sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
+            }
+            string tmp = s_File + ".tmp";
+            File.WriteAllText(tmp, sb.ToString());
+            File.Move(tmp, s_File, true);
+        }
+
+        static void Set(string key, object value)
+        {
+            Values[key] = value;
+            Save();
+        }
+
+        public static void SetInt(string key, int value) => Set(key, value);
+        public static void SetFloat(string key, float value) => Set(key, value);
+        public static void SetString(string key, string value) => Set(key, value ?? "");
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+        public static void DeleteKey(string key)
+        {
+            if (Values.Remove(key)) Save();
+        }
+        public static void DeleteAll()
+        {
+            Values.Clear();
+            Save();
+        }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                string file = Path.Combine(Player.DataDir, "device_id.txt");
+                if (File.Exists(file)) return File.ReadAllText(file).Trim();
+                string id = Guid.NewGuid().ToString("N");
+                File.WriteAllText(file, id);
+                return id;
+            }
+        }
+    }
+
+    public static class Application
+    {
+        public static string dataPath => Player.DataDir;
+        public static string persistentDataPath => Player.DataDir;
+        public static void OpenURL(string url) => Player.LastOpenedUrl = url;
+    }
+
+    public static class GUI
+    {
+        public static bool Button(Rect position, string text) => false;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        internal static string s_ActiveScene;
+
+        public static void LoadScene(string sceneName)
+        {
+            if (Player.HasScene(sceneName)) Player.RequestScene(sceneName);
+            else Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
+        }
+    }
+}
