@@ -5,6 +5,10 @@ using UnityEngine.StandIn;
 
 public static class Program
 {
+    // Without GAME_SERVER_URL the game talks to no server, never to the address written in its code:
+    // nothing can listen on port 0, so each request fails at once and the game runs on its local save.
+    public const string NoServerUrl = "http://127.0.0.1:0/";
+
     public static int Main(string[] args)
     {
         string scene = "01_GameMenu";
@@ -18,7 +22,7 @@ public static class Program
             return 2;
         }
         string serverUrl = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
-        if (!string.IsNullOrEmpty(serverUrl)) PlayerManager.SERVER_URL = serverUrl;
+        PlayerManager.SERVER_URL = string.IsNullOrEmpty(serverUrl) ? NoServerUrl : serverUrl;
 
         Scenes.Register();
         Player.Start(scene);

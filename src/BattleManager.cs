@@ -455,12 +455,12 @@ public class BattleManager
 
 
     /// <summary>
-    /// Single-race mode finishes on the first arrival. Other modes add the laps and finish once the
-    /// configured count is reached; with the default 3, the third lap returns true.
+    /// A finish ends that car's race in both the single-race and the match mode (a finish is
+    /// terminal). Only a lap mode would add the laps up to the configured count.
     /// </summary>
     public bool OnGameTryWin(int time = 1)
     {
-        if (_GamePatternType == CommonEnum.GamePatternType.ChuangGuan)
+        if (_GamePatternType == CommonEnum.GamePatternType.ChuangGuan || _GamePatternType == CommonEnum.GamePatternType.PiPei)
         {
             return true;
         }
@@ -969,11 +969,11 @@ public class BattleManager
 
 
     /// <summary>
-    /// A match means more than one other racer is recorded.
+    /// A match means at least one other racer is recorded (as GamePlay.initAllCar counts it).
     /// </summary>
     public bool isMatch()
     {
-        return RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict().Count > 1;
+        return RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict().Count > 0;
     }
 
 

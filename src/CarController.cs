@@ -134,16 +134,16 @@ public class CarController : MonoBehaviour
             {
                 // Sideways moves keep full float precision as strings, so the replay adds back the
                 // same offsets.
-                ep.x = rightV3.x.ToString();
-                ep.z = rightV3.z.ToString();
+                ep.x = rightV3.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                ep.z = rightV3.z.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (trackType == HoldShift || trackType == ReleaseShift)
             {
                 Vector3 curPos = this.transform.position;
                 // Drift start and end store the car position rounded to two decimals. The replay
                 // snaps the robot to it with MovePosition.
-                ep.x = curPos.x.ToString("#0.00");
-                ep.z = curPos.z.ToString("#0.00");
+                ep.x = curPos.x.ToString("#0.00", System.Globalization.CultureInfo.InvariantCulture);
+                ep.z = curPos.z.ToString("#0.00", System.Globalization.CultureInfo.InvariantCulture);
             }
             this.traceRecordList.Add(ep);
         }
@@ -166,12 +166,12 @@ public class CarController : MonoBehaviour
                 bool isX = (Mathf.Round(localVector3.x) != 0) ? true : false;
                 if (isX)
                 {
-                    targetVal = Convert.ToSingle(ep.x);
+                    targetVal = Convert.ToSingle(ep.x, System.Globalization.CultureInfo.InvariantCulture);
                     curVal = this.transform.position.x;
                 }
                 else
                 {
-                    targetVal = Convert.ToSingle(ep.z);
+                    targetVal = Convert.ToSingle(ep.z, System.Globalization.CultureInfo.InvariantCulture);
                     curVal = this.transform.position.z;
                 }
 
@@ -205,18 +205,18 @@ public class CarController : MonoBehaviour
                 isRemove = true;
                 if (ep.t == LeftRightMove)
                 {
-                    horMove.x = Convert.ToSingle(ep.x);
-                    horMove.z = Convert.ToSingle(ep.z);
+                    horMove.x = Convert.ToSingle(ep.x, System.Globalization.CultureInfo.InvariantCulture);
+                    horMove.z = Convert.ToSingle(ep.z, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else if (ep.t == HoldShift)
                 {
-                    Vector3 newPos = new Vector3(Convert.ToSingle(ep.x), this.transform.position.y, Convert.ToSingle(ep.z));
+                    Vector3 newPos = new Vector3(Convert.ToSingle(ep.x, System.Globalization.CultureInfo.InvariantCulture), this.transform.position.y, Convert.ToSingle(ep.z, System.Globalization.CultureInfo.InvariantCulture));
                     this.carRigidbody.MovePosition(newPos);
                     this.setHoldShifting(true);
                 }
                 else if (ep.t == ReleaseShift)
                 {
-                    Vector3 newPos = new Vector3(Convert.ToSingle(ep.x), this.transform.position.y, Convert.ToSingle(ep.z));
+                    Vector3 newPos = new Vector3(Convert.ToSingle(ep.x, System.Globalization.CultureInfo.InvariantCulture), this.transform.position.y, Convert.ToSingle(ep.z, System.Globalization.CultureInfo.InvariantCulture));
                     this.carRigidbody.MovePosition(newPos);
                     this.setIsShifing(false);
                     this.setHoldShifting(false);
@@ -384,7 +384,7 @@ public class CarController : MonoBehaviour
                 // In match mode coins stay visible for the other cars.
                 if (!this.isMatch)
                     UITools.setActive(other.transform, false);
-                GamePlay.GetInstance().AddObjToEatMoneyTrans(this.gameObject);
+                GamePlay.GetInstance().AddObjToEatMoneyTrans(other.gameObject);
                 if (!this.isRobot)
                 {
                     MusicManager.GetInstance().PlaySoundEffect(CarParam.EAT_GOLD);
@@ -681,8 +681,8 @@ public class CarController : MonoBehaviour
                 {
                     if (this.endQuickenTime == 0)
                     {
-                        this.calcBuffAddition(BUFF_TYPE.BUF_TYPE_6);
-                        this.openOrCloseQuicken(true, 1, CarParam.get().quickenTime);
+                        int quickenTime = (int)this.calcBuffAddition(BUFF_TYPE.BUF_TYPE_6);
+                        this.openOrCloseQuicken(true, 1, CarParam.get().quickenTime + quickenTime);
                     }
                 }
                 break;
@@ -1344,6 +1344,8 @@ public class CarController : MonoBehaviour
         this.curMapId = curMapId;
         this.curCarId = curCarId;
         this.buffDict = buffDict;
+        if (!this.isRobot)//开启引擎
+            MusicManager.GetInstance().PlayMutextSoundEffect(CarParam.ENGINE_SOUND, CarParam.ENGINE_SOUND);
         if (this.mainCamera != null)
         {
             this.cameraFollow = mainCamera.GetComponent<CameraFollow>();
@@ -1485,8 +1487,6 @@ public class CarController : MonoBehaviour
         rrWheelCollider = ClientTools.GetChildComponent<WheelCollider>(this.gameObject, "WheelColliders/WheelRRCollider", false);
         // Front-left brake torque.
         flWheelCollider.brakeTorque = 1000;
-        if (!this.isRobot)//开启引擎
-            MusicManager.GetInstance().PlayMutextSoundEffect(CarParam.ENGINE_SOUND, CarParam.ENGINE_SOUND);
     }
 
     void createChild()

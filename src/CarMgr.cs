@@ -239,9 +239,8 @@ public class CarManager
             {
                 info = new CardInfo(id, ishave, time);
             }
-            // Always shows with CheckOpenState's own panel, so an ad-unlock car that becomes owned
-            // here can raise the panel and purchase event twice when isshowUI is true.
-            info.CheckOpenState(true);
+            // The panel and the purchase event follow below, once.
+            info.CheckOpenState();
             _CarList[id] = info;
         
             if (info._have && isshowUI)

@@ -134,12 +134,13 @@ namespace CommonEnum
     }
 
     /// <summary>
-    /// Goods whose purchase replies SendEventManager handles, by their XiaoMiType key.
+    /// Billing replies SendEventManager handles itself, by their XiaoMiType key: JiaoyiVip is the
+    /// subscription state (not the purchase, which must reach UIHuiYuan).
     /// </summary>
     public enum BuyWaysType
     {
         JieBi = XiaoMiType.NoAd,
-        JiaoyiVip = XiaoMiType.Subscribe,
+        JiaoyiVip = XiaoMiType.State,
     }
 
     /// <summary>

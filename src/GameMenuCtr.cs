@@ -19,15 +19,13 @@ public class GameMenuCtr : MonoBehaviour
 
     void Start()
     {
-        // GameUIManager outlives the scene and InitDatas throws on a second registration, so the
-        // registry is emptied first; the screens of the old scene are gone anyway.
-        GameUIManager.GetInstance().Clear();
-        GameUIManager.GetInstance().InitDatas();
+        // The screen registry outlives the scene: it is filled once, with the loading that runs once.
         if (PlayerManager.GetInstance()._IsLoadingSucc)
         {
             GameUIManager.GetInstance().ShowPanel("UIMainMenu");
             return;
         }
+        GameUIManager.GetInstance().InitDatas();
         GameUIManager.GetInstance().ShowPanel("UILoading", new CommonDelegate.VoidDelegate(OnLoadingSucc));
     }
 

@@ -30,7 +30,6 @@ public class MapManager
 
 
     public  int                  _MaxMapId;
-    public int _AllStar;
 
 
     public MapInfo GetDataByIndex(int index)
@@ -389,12 +388,12 @@ public class MapManager
     {
       if (_MapInfos.ContainsKey(newId))
       {
-         _MapInfos[newId].UpdataMapOpenByWatchTVTime(_MapInfos[newId].wt + time, _AllStar);
+         _MapInfos[newId].UpdataMapOpenByWatchTVTime(_MapInfos[newId].wt + time, GetAllStar());
       }
       else
       {
           MapInfo info = new MapInfo(newId, 0, 0);
-          info.UpdataMapOpenByWatchTVTime(time, _AllStar);
+          info.UpdataMapOpenByWatchTVTime(time, GetAllStar());
           _MapInfos.Add(newId, info);
           Debug.LogError("数据错误");
       }
@@ -482,10 +481,6 @@ public class MapManager
 
     }
 
-    /// <summary>
-    /// Successors are reassigned by key while the values are enumerated; this stays valid only
-    /// because every id is already a key.
-    /// </summary>
     private void OnCheckMapOpen()
     {
         int allStar = GetAllStar();
@@ -507,7 +502,6 @@ public class MapManager
                                 if (!nextInfo.IsOpen())
                                 {
                                     nextInfo.UpdataMapOpen(allStar);
-                                    _MapInfos[id] = nextInfo;
                                 }
                             }
                         }

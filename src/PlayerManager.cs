@@ -86,7 +86,7 @@ public class PlayerManager
 
         int maxLimiCount = ConstValueDataManager.GetInstance().GetIntValueEx("reward_limit_playtime", 3);
 
-        return haveCount <= maxLimiCount;
+        return haveCount < maxLimiCount;
     }
 
     public int GetRewardsCount()
@@ -671,6 +671,7 @@ public class PlayerManager
                 MapManager.GetInstance().OnUpdataMaxMapIdBySigin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
 
                 _PlayerData.name = curName;
+                localVersion = call.data.archive.version;
 
                 updateLocalArchive();
             }

@@ -364,8 +364,8 @@ public class PlayerPrefsManager           //本地数据储存管理类
         }
 
         // The file name comes from the template name, so a matching name overwrites the same file.
-        // Needs the folder to exist; WriteAllText throws if it is missing.
         string tempfileUrl = string.Format(Application.dataPath + "/guanqia_part/temlateFile/{0}_temlate.json", data.template);
+        System.IO.Directory.CreateDirectory(Application.dataPath + "/guanqia_part/temlateFile");
         string json = JsonMapper.ToJson(data);
         System.IO.File.WriteAllText(tempfileUrl, json, System.Text.Encoding.UTF8);
     }

@@ -114,12 +114,11 @@ public class RankData
     }
 
     /// <summary>
-    /// The rank icon is looked up from _duanweiid through the by-exp lookup; a missing entry gives
-    /// an empty icon name.
+    /// The rank icon of the rank id _duanweiid; a missing entry gives an empty icon name.
     /// </summary>
     public string GetDuanWeiRes()
     {
-        DuanWeiData data = DuanWeiManager.GetInstance().GetDataByExp(_duanweiid);
+        DuanWeiData data = DuanWeiManager.GetInstance().GetDataById(_duanweiid);
         if (data != null)
             return data.icon;
         return "";

@@ -23,7 +23,7 @@ public class SendEventManager
 
         if (data.code == 0)
         {
-            // The membership purchase is handled here and never reaches subscribers.
+            // The membership state reply is handled here and never reaches subscribers.
             if (data.key == GooglepayGoodsManager.GetInstance().GetGooglePayBuyKey((int)CommonEnum.BuyWaysType.JiaoyiVip))
             {
 

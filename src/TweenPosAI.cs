@@ -9,10 +9,6 @@ public class TweenPosAI : MonoBehaviour
     public List<Vector3> _List = new List<Vector3>();
     public float speed = 1f;
 
-    /// <summary>
-    /// Index starts at -1 and only PlayAnim sets it to 0, but nothing calls PlayAnim, so _List[-1]
-    /// in Update throws.
-    /// </summary>
     private int _curIndex = -1;
 
     private Vector3 _from;
@@ -28,6 +24,7 @@ public class TweenPosAI : MonoBehaviour
     }
     void Start()
     {
+        PlayAnim();
     }
 
     void OnGameChangeHandler(object obj, GameEventArgs e)

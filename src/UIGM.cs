@@ -25,6 +25,7 @@ public class UIGM : UIPanelBase
         _expUIInput = _View.duanweijifen_duanweijifen_input_UIInput;
         _jibiUIInput = _View.jinbi_jinbi_input_UIInput;
         _mapUIInput = _View.map_map_input_UIInput;
+        _carUIInput = _View.car_car_input_UIInput;
         _carJieSuoUIInput = _View.car_carjiesuo_input_UIInput;
 
 
@@ -55,6 +56,7 @@ public class UIGM : UIPanelBase
     public override void OnShow(params object[] paramsList)
     {
         SetWuDiState();
+        SetTestState();
         UITools.ClearInput(_jibiUIInput);
         UITools.ClearInput(_fuhuoitem_input);
         UITools.ClearInput(_mapUIInput);
@@ -253,7 +255,7 @@ public class UIGM : UIPanelBase
             CarManager.GetInstance()._CarList.Add(key, newCarInfo);
         }
 
-        PlayerManager.GetInstance().SetCarsInfos(lowList);
+        PlayerManager.GetInstance().SetCarsInfos(lowList, true);
 
         ClientTools.ShowTips("获得所有car信息成功，请滑动下car界面，查看！");
     }
@@ -271,7 +273,7 @@ public class UIGM : UIPanelBase
                 airCarInfo = CarManager.GetInstance().GetCardInfoByID(carId);
                 // Only a car that is not yet owned is updated, so owning it already changes
                 // nothing.
-                if (!airCarInfo.IsHave())
+                if (airCarInfo != null && !airCarInfo.IsHave())
                 {
                     CarManager.GetInstance().UpdataCarsByInfo(carId, true, 0, true);
                 }

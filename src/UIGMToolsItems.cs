@@ -39,13 +39,13 @@ public class UIGMToolsItems : MonoBehaviour
                 }
                 if (item != null)
                 {
+                    item.InitData(i, column, _Type);
                     if (isclear)
                     {
                         item.UpdateData("", UIGMToolsManager.GetInstance()._ColorId, true, false);
                     }
                     else
                     {
-                        item.InitData(i, column, _Type);
                         GMToolsData data = UIGMToolsManager.GetInstance().GetOneData(_Type, item._rowIndex, item._columnIndex);
                         string datastr = "";
                         int colorid = 1;

@@ -24,7 +24,7 @@ public class UIGameWinEffect : UIPanelBase
             UITools.setActive(_WinLabEffectObj, false);
             UITools.SetTransformPosition(_WinLabEffectObj, Vector3.zero);
             UITools.SetTransformRotation(_WinLabEffectObj, Vector3.zero);
-            UITools.SetTransformRotation(_WinLabEffectObj, Vector3.one);
+            UITools.SetTransformScale(_WinLabEffectObj, Vector3.one);
             _WinLabEffectObj.name = "effect_chuangguanchengong";
             UITools.setActive(_WinLabEffectObj, false);
 

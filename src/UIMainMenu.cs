@@ -47,6 +47,8 @@ public class UIMainMenu : UIPanelBase
         UITools.AddOnclick(_View.topbtns_btn_qiandao_UIEventListener, OnQianDaoBtnClick);
         UITools.AddOnclick(_View.topbtns_btn_zhuanpan_UIEventListener, OnZhuanPanBtnClick);
         UITools.AddOnclick(_View.top_btn_addmoney_UIEventListener, OnAddMoneyBtnClick);
+        // The buff screen has no button in the generated view; it sits with the top buttons.
+        UITools.AddOnclick(UITools.GetChildComponent<UIEventListener>(gameObject, "Anchor/top_left/topbtns/btn_buff", false), OnBuffBtnClick);
         UITools.AddOnclick(_View.bg_level_btn_gaiming_UIEventListener, OnGaiMingBtnClick);
     }
 
@@ -510,6 +512,11 @@ public class UIMainMenu : UIPanelBase
     private void OnAddMoneyBtnClick()
     {
         GameUIManager.GetInstance().ShowPanel("UIShop");
+    }
+
+    private void OnBuffBtnClick()
+    {
+        GameUIManager.GetInstance().ShowPanel("UIBuff");
     }
 
     private void OnGaiMingBtnClick()

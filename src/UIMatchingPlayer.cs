@@ -38,15 +38,14 @@ public class UIMatchingPlayer : UIPanelBase
     /// </summary>
     int cangetplayercount = 2;
     /// <summary>
-    /// Total wait before giving up. Compared against whole seconds of elapsed time, so the 20000
-    /// default is in seconds.
+    /// Total wait before giving up, in whole seconds (configured in milliseconds).
     /// </summary>
     private int _allwaitTime;
 
     private void Awake()
     {
         // The refetch interval (default 5 s) and the total timeout are both config driven.
-        _allwaitTime = ConstValueDataManager.GetInstance().GetIntValueEx("time_allpipei", 20000);
+        _allwaitTime = ConstValueDataManager.GetInstance().GetIntValueEx("time_allpipei", 20000) / 1000;
         _updateTime = ConstValueDataManager.GetInstance().GetFloatValueEx("time_intervalGetpipeiwanjiaData", 5);
         _View = gameObject.AddComponent<UIMatchingPlayerView>();
         UITools.AddOnclick(_View.Anchor_btn_closed_UIEventListener, OnClsoedBtnClick);
@@ -387,7 +386,8 @@ public class UIMatchingPlayer : UIPanelBase
             return;
         }
 
-        // Snapshots every player received in this search for the race.
+        // Snapshots every player received in this search and still in a slot (not dropped out) for the race.
+        _List.RemoveAll(p => !_Items.Exists(go => go != null && go.GetComponent<UIMatchingPlayerItem>().GetData() == p));
         MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {
@@ -467,6 +467,7 @@ public class UIMatchingPlayer : UIPanelBase
         }
 
         _IsEndUpdate = true;
+        _List.RemoveAll(p => !_Items.Exists(go => go != null && go.GetComponent<UIMatchingPlayerItem>().GetData() == p));
         MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {

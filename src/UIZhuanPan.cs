@@ -74,7 +74,7 @@ public class UIZhuanPan : UIPanelBase
         UITools.AddOnclick(_playbtn, OnGOBtnClick);
 
         // Each ';' entry is read as type,num,min,max: type 1 is coins, 2 is a car, 3 is revive
-        // items. min..max is the angle range the wheel lands in for that slot.
+        // items. min..max is the slot's share of the draw 1..100.
         List<TurntableRewardData> list2 = ClientTools.GetTurntableRewardDatasByStr(ConstValueDataManager.GetInstance().GetStringValueEx("turntable_reward", "1,100,1,20;2,230,21,40;1,500,41,45;1,400,46,53;1,0,54,68;1,1000,69,70;1,100,71,90;1,300,91,100"));
         _datas.Clear();
 
@@ -267,9 +267,15 @@ public class UIZhuanPan : UIPanelBase
         {
             this.StopCoroutine(_TurnCor);
         }
-        // The slot is picked first, and the wheel angle is then drawn from that slot's min..max,
-        // so the landing is made to match the reward.
-        _RewardIndex = ClientTools.GetRandomNumber(1, 8);
+        // The slot is drawn by its weight: min..max is its share of 1..100.
+        int lucky = ClientTools.GetRandomNumber(1, 100);
+        foreach (int key in _datas.Keys)
+        {
+            if (_datas[key].IsChoice(lucky))
+            {
+                _RewardIndex = key;
+            }
+        }
         if (_CurSelectItemIndex <= 0)
         {
             _CurSelectItemIndex = 1;
@@ -284,12 +290,13 @@ public class UIZhuanPan : UIPanelBase
         else
             return;
 
-        float angel = UnityEngine.Random.Range(data.min, data.max);
+        // Slot n sits (n-1) eighths of a turn clockwise from the pointer.
+        float angel = (_RewardIndex - 1) * 360f / _Dic.Count;
         TweenRotation rotation1 = UITools.GetChildComponent<Transform>(gameObject, "Anchor/items").GetComponent<TweenRotation>();
         TweenRotation rotation2 = UITools.GetChildComponent<Transform>(gameObject, "Anchor/items").gameObject.AddComponent<TweenRotation>();
         rotation2.from = new Vector3(0, 0, 0);
-        // Five full turns backwards (-1800°), plus the slot angle. With an angle of 30, the target
-        // is -1770°.
+        // Five full turns backwards (-1800°), plus the slot angle. With an angle of 45, the target
+        // is -1755°.
         rotation2.to = new Vector3(0, 0, -1800 + angel);
         rotation2.duration = 5f;
         // A fresh tween is added per spin and destroyed in DesTween, so tweens never pile up. The

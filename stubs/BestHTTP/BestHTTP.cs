@@ -1,9 +1,9 @@
-// Stand-in for BestHTTP (HTTP client plugin): sends each request with System.Net.Http on a background task and
-// delivers the finished callback on the game's main thread during a frame; a failed request gives a null response.
+// Stand-in for BestHTTP (HTTP client plugin): sends each request with System.Net.Http as it is made, and delivers
+// the finished callback on the game's main thread in the next frame, so that game time does not outrun the answer;
+// a failed request gives a null response.
 using System;
 using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
 
 namespace BestHTTP
 {
@@ -16,7 +16,7 @@ namespace BestHTTP
 
     public class HTTPRequest
     {
-        private static readonly HttpClient m_Client = new HttpClient();
+        private static readonly HttpClient m_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
         private readonly Uri m_Uri;
         private readonly HTTPMethods m_Method;
@@ -37,27 +37,24 @@ namespace BestHTTP
 
         public HTTPRequest Send()
         {
-            Task.Run(async () =>
+            HTTPResponse response = null;
+            try
             {
-                HTTPResponse response = null;
-                try
+                var message = new HttpRequestMessage(new HttpMethod(m_Method.ToString().ToUpperInvariant()), m_Uri);
+                message.Content = new ByteArrayContent(RawData ?? new byte[0]);
+                using (HttpResponseMessage reply = m_Client.Send(message))
                 {
-                    var message = new HttpRequestMessage(new HttpMethod(m_Method.ToString().ToUpperInvariant()), m_Uri);
-                    message.Content = new ByteArrayContent(RawData ?? new byte[0]);
-                    using (HttpResponseMessage reply = await m_Client.SendAsync(message))
-                    {
-                        response = new HTTPResponse(await reply.Content.ReadAsByteArrayAsync());
-                    }
+                    response = new HTTPResponse(reply.Content.ReadAsByteArrayAsync().Result);
                 }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine("BestHTTP: " + m_Uri + " failed: " + e.Message);
-                }
-                if (m_Callback != null)
-                {
-                    UnityEngine.StandIn.Player.Post(() => m_Callback(this, response));
-                }
-            });
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("BestHTTP: " + m_Uri + " failed: " + e.Message);
+            }
+            if (m_Callback != null)
+            {
+                UnityEngine.StandIn.Player.Post(() => m_Callback(this, response));
+            }
             return this;
         }
     }

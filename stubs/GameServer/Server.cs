@@ -74,29 +74,28 @@ namespace GameServerStandIn
         {
             while (m_Listener.IsListening)
             {
-                HttpListenerContext context;
                 try
                 {
-                    context = await m_Listener.GetContextAsync();
+                    HttpListenerContext context = await m_Listener.GetContextAsync();
+                    JsonObject reply;
+                    try
+                    {
+                        string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                        reply = Handle(JsonNode.Parse(body).AsObject());
+                    }
+                    catch (Exception e)
+                    {
+                        reply = Reply(1, null, e.Message);
+                    }
+                    byte[] bytes = Encoding.UTF8.GetBytes(reply.ToJsonString());
+                    context.Response.ContentType = "application/json";
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
                 }
                 catch (Exception)
                 {
-                    return;
+                    // A client that went away mid-request; the next one is served.
                 }
-                JsonObject reply;
-                try
-                {
-                    string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                    reply = Handle(JsonNode.Parse(body).AsObject());
-                }
-                catch (Exception e)
-                {
-                    reply = Reply(1, null, e.Message);
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes(reply.ToJsonString());
-                context.Response.ContentType = "application/json";
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
             }
         }
 

@@ -72,9 +72,10 @@ public class UICamera : MonoBehaviour
         if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj);
     }
 
-    // Host input: a finger goes down on (true) or up from (false) the object.
+    // Host input: a finger goes down on (true) or up from (false) the object; while it is down, so is mouse button 0.
     public static void Press(GameObject go, bool isPressed)
     {
+        Input.Hold(0, isPressed);
         s_Pressed.RemoveAll(p => p == null || p == go);
         if (isPressed) s_Pressed.Add(go);
         Notify(go, "OnPress", isPressed);

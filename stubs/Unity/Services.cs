@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine, UnityEngine.SceneManagement): Input, Screen, Resources, TextAsset,
-// PlayerPrefs, SystemInfo, Application, SceneManager, GUI.
+// Stand-in for the Unity engine (UnityEngine): Input, Screen, Resources, TextAsset, PlayerPrefs, SystemInfo, Application,
+// GUI, and SceneManager (UnityEngine.SceneManagement).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -43,14 +43,35 @@ namespace UnityEngine
 
         static State s_Prev = new State(), s_Now = new State();
         internal static State s_Next = new State();
+        static readonly HashSet<int> s_Held = new HashSet<int>();
 
         internal static void NextFrame()
         {
             s_Prev = s_Now;
             s_Now = s_Next;
             s_Next = new State { mouse = s_Now.mouse };
+            s_Next.buttons.UnionWith(s_Held);
         }
-        internal static void Reset() => s_Prev = s_Now = s_Next = new State();
+        internal static void Reset()
+        {
+            s_Prev = s_Now = s_Next = new State();
+            s_Held.Clear();
+        }
+
+        // A button that stays down from the next frame on until it is let go (a finger resting on the screen).
+        internal static void Hold(int button, bool held)
+        {
+            if (held)
+            {
+                s_Held.Add(button);
+                s_Next.buttons.Add(button);
+            }
+            else
+            {
+                s_Held.Remove(button);
+                s_Next.buttons.Remove(button);
+            }
+        }
 
         public static bool GetKey(KeyCode key) => s_Now.keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => s_Now.keys.Contains(key) && !s_Prev.keys.Contains(key);

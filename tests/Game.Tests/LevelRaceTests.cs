@@ -1,0 +1,381 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// Level races from the level list to the win and lose screens. Races that drive run in-process, in a fresh load
+// of the game each, and give the road pieces and the car body the box colliders of their missing art.
+public class LevelRaceTests
+{
+    const string Ui = "UI Root/Camera/";
+    const string Card = Ui + "UIMapInfo/Anchor/parent/top_center/";
+    const string Battle = Ui + "UIBattle/Anchor/chuangguan/";
+    const string DriftButton = Ui + "UIBattle/Anchor/piaoyi/piaoyi";
+    const string ToLevels = "wait 3; click " + Ui + "UIMainMenu/Anchor/items/items/gamestart/have/btn_start";
+    const string Tile = Ui + "UIMap/Anchor/ScrollView/Grid/item(Clone)";
+    const string Start = "click " + Card + "map_open/btn_start";
+
+    static bool s_Fresh = false;
+
+    [Fact]
+    public void TheLevelListShowsTheStarsAndLocksAndATileOpensItsCard()
+    {
+        using var host = new HostRun();
+        string[] shows = host.Run(ToLevels + "; show; click " + Tile + "#3; show; click " + Tile + "; show").Split(Ui + "UIMainMenu\n");
+        Assert.Contains(Ui + "UIMap/Anchor/top_center/star/num  label \"0\"", shows[1]);
+        Assert.Contains(Tile + "#3/Label  label \"3\"", shows[1]);
+        Assert.Contains(Tile + "#2/lock  sprite", shows[1]);
+        Assert.DoesNotContain(Tile + "/lock", shows[1]);
+        Assert.Contains(Ui + "UITips/Anchor/item(Clone)/lab  label \"Not open yet\"", shows[2]);
+        Assert.DoesNotContain("UIMapInfo", shows[2]);
+        Assert.Contains(Card + "UITask/Grid/taskItem(Clone)#2/lab  label \"Collect 5 gold\"", shows[3]);
+        Assert.Contains(Card + "UITask/Grid/taskItem(Clone)#3/lab  label \"Make 1 perfect drifts\"", shows[3]);
+        Assert.Contains(Card + "map_open/lab_title  label \"Rookie track: learn to steer and drift.\"", shows[3]);
+        Assert.Contains(Ui + "UIMapInfo/Anchor/parent/UIRank/nohave/null/Label  label \"No data yet\"", shows[3]);
+    }
+
+    [Fact]
+    public void ALockedLevelOpensAtTheConfiguredNumberOfWatchedAds()
+    {
+        using HostRun host = Saved(1, -1, -1);
+        string ad = "click " + Card + "map_closed/btn_tv";
+        string[] shows = host.Run(ToLevels + "; click " + Tile + "#2; " + ad + "; " + ad + "; show; " + ad + "; wait 0.1; show").Split(Ui + "UIMainMenu\n");
+        Assert.Contains(Card + "map_closed/btn_tv/Label  label \"Watch 1 videos to unlock\"", shows[1]);
+        Assert.DoesNotContain(Card + "map_open", shows[1]);
+        Assert.Contains(Card + "map_open/btn_start", shows[2]);
+        Assert.Contains("{\"id\":2,\"io\":true,\"s\":0,\"wt\":3}", host.Pref(host.PlayerId));
+    }
+
+    [Fact]
+    public void TheAdUnlockCountsTheStarsAlreadyEarned()
+    {
+        using HostRun host = Saved(3, -1, -1);
+        string output = host.Run(ToLevels + "; click " + Tile + "#2; click " + Card + "map_closed/btn_tv; wait 0.1; show");
+        Assert.Contains(Card + "map_open/btn_start", output);
+        Assert.Contains("{\"id\":2,\"io\":true,\"s\":0,\"wt\":1}", host.Pref(host.PlayerId));
+    }
+
+    [Fact]
+    public void StartingALevelCountsDownThenShowsTheBattleScreenWithTheGoalsAndTheBestTime()
+    {
+        using HostRun host = Saved(1, -1, -1);
+        File.AppendAllText(host.PrefsFile, "i\tbestCostTime1\t41250\n");
+        string output = host.Run(ToLevels + "; click " + Tile + "; " + Start + "; wait 0.5; show; wait 2.5; show");
+        int countdown = output.IndexOf(Ui + "UIGameCDTime/Anchor/time  texture \"num_3\"");
+        int battle = output.IndexOf(Battle + "top/level  label \"1\"");
+        Assert.True(countdown >= 0 && battle > countdown, output);
+        Assert.Contains(Battle + "jinbi/num  label \"[FFFFFF]0[-][FFFFFF]/5\"", output);
+        Assert.Contains(Battle + "Grid/piaoyi/num  label \"[FFFFFF]0[-][FFFFFF]/1\"", output);
+        Assert.Contains(Battle + "lab_zuijia  label \"(41.25s)\"", output);
+        Assert.DoesNotContain("UIGuide", output);
+    }
+
+    [Fact]
+    public void LeavingTheRoadLosesOneAdReviveIsAllowedAndTheMenuButtonGoesBackToTheMenu()
+    {
+        using var host = new HostRun();
+        string lose = Ui + "UIGameLose/Anchor/center/Grid/";
+        string output = host.Run(ToLevels + "; click " + Tile + "; " + Start + "; wait 3; show; click " + lose + "btn_fuhuo_shipin; wait 0.5; show; wait 3; show; click " + lose + "btns/btn_mainscene; wait 1; show");
+        int lost = output.IndexOf(lose + "btn_fuhuo_shipin/desc  label \"Revive?\"");
+        int revive = output.IndexOf(Ui + "UIGameCDTimeByFuHuo/Anchor/time  texture");
+        int lostAgain = output.IndexOf(lose + "title  label \"0% done\"", revive);
+        int menu = output.IndexOf(Ui + "UIMainMenu\n", lostAgain);
+        Assert.True(lost >= 0 && revive > lost && lostAgain > revive && menu > lostAgain, output);
+        Assert.DoesNotContain("btn_fuhuo_shipin", output.Substring(lostAgain));
+        Assert.DoesNotContain("UILoading", output.Substring(menu));
+        Assert.DoesNotContain("UIGameLose", output.Substring(menu));
+        Assert.Contains("\"watchVideosTime\":1", host.Pref(host.PlayerId));
+    }
+
+    [Fact]
+    public void DrivingTakesTheCoinsBoostAndDriftZonesPausesAndStreamsTheTrackInAndOut()
+    {
+        if (Again()) return;
+        using HostRun save = Saved(1, -1, -1);
+        Race(save, Tile);
+        Drive(90);
+        Assert.Equal("Part_0 Part_1 Part_2", Parts());
+        Drive(3000, () => Car.transform.position.z > 90);
+        string shown = Show();
+        Assert.Contains(Battle + "jinbi/num  label \"[FFFFFF]5/5\"", shown);
+        Assert.Contains(Ui + "UIEnergyTip/Anchor/nofull/slider_tex", shown);
+
+        Do("click " + Ui + "UIBattle/Anchor/btn_pause");
+        float z = Car.transform.position.z;
+        Drive(30);
+        Assert.Equal(z, Car.transform.position.z);
+        Do("click " + Ui + "UIGamePause/Anchor/operation/btn_click; click " + Ui + "UIGamePause/Anchor/btn_jixu");
+        Assert.Contains("{\"_type\":2,", save.Pref(save.PlayerId + "caozuo_data"));
+        Drive(3000, () => Car.transform.position.z > 320);
+        Assert.Contains(Battle + "Grid/jiasudai/num  label \"1\"", Show());
+        Assert.Equal("Part_2 Part_3", Parts());
+
+        Drive(3000, InZone);
+        Do("press " + DriftButton);
+        Drive(Perfect / 2);
+        Assert.Contains(Ui + "UICarDriftTip/Anchor/bg", Show());
+        Drive(Perfect - Perfect / 2);
+        Do("release " + DriftButton);
+        Drive(10);
+        shown = Show();
+        Assert.Contains(Battle + "Grid/piaoyi/num  label \"[FFFFFF]1/1\"", shown);
+        Assert.Contains(Ui + "UIBattle/Anchor/effect_perfect(Clone)/num1", shown);
+        Assert.Equal(270f, Car.transform.eulerAngles.y, 0.01f);
+        DriftThrough(Perfect);
+        Assert.Equal(0f, Car.transform.eulerAngles.y, 0.01f);
+        Assert.Equal("Part_2 Part_3 Part_4 Part_5", Parts());
+    }
+
+    [Fact]
+    public void CrossingTheFinishWinsStarsCoinsAndTheNextLevelAndTheMenuButtonGoesBack()
+    {
+        if (Again()) return;
+        using HostRun save = Saved(1, -1, -1);
+        Race(save, Tile);
+        DriftThrough(Perfect);
+        DriftThrough(Perfect);
+        Drive(3000, () => Car.curCarState == CarState.Fnish);
+        Drive(5);
+        Transform effect = Player.FindPath(Ui + "UIGameWinEffect/Anchor/effect_chuangguanchengong").transform;
+        Assert.True(effect.gameObject.activeInHierarchy);
+        Assert.Equal(Vector3.zero, effect.localEulerAngles);
+        Assert.Equal(Vector3.one, effect.localScale);
+        Drive(50);
+        Assert.Contains(Ui + "UIGameWinMoney/Anchor/money  label \"100\"", Show());
+        Do("click " + Ui + "UIGameWinMoney/Anchor/btn_no");
+        string shown = Show();
+        Assert.Contains(Ui + "UIGameWin/Anchor/money  label \"100\"", shown);
+        Assert.Contains(Ui + "UIGameWin/Anchor/btns/btn_nextlevel", shown);
+        Assert.DoesNotContain("btn_nextlevel_gray", shown);
+        string archive = save.Pref(save.PlayerId);
+        Assert.Contains("\"gold\":1100,\"maxChuangGuanMapid\":2,", archive);
+        Assert.Contains("{\"id\":1,\"io\":true,\"s\":3,\"wt\":0},{\"id\":2,\"io\":true,\"s\":0,\"wt\":0}", archive);
+        Assert.Equal(BattleManager.GetInstance().BattleData._time.ToString(), save.Pref("bestCostTime1"));
+
+        Do("click " + Ui + "UIGameWin/Anchor/btns/btn_main; wait 1");
+        shown = Show();
+        Assert.StartsWith(Ui + "UIMainMenu\n", shown);
+        Assert.DoesNotContain("UILoading", shown);
+    }
+
+    [Fact]
+    public void AWinThatLeavesTheNextLevelLockedStillPaysAndSavesAndKeepsTheBestTime()
+    {
+        if (Again()) return;
+        using HostRun save = Saved(1, -1, -1);
+        File.AppendAllText(save.PrefsFile, "i\tbestCostTime1\t1000\n");
+        Race(save, Tile);
+        DriftThrough(Wide);
+        DriftThrough(Wide);
+        Drive(3000, () => Car.curCarState == CarState.Fnish);
+        Drive(55);
+        Assert.Contains(Ui + "UIGameWinMoney/Anchor/money  label \"50\"", Show());
+        string archive = save.Pref(save.PlayerId);
+        Assert.Contains("\"gold\":1050,", archive);
+        Assert.Contains("{\"id\":1,\"io\":true,\"s\":2,\"wt\":0},{\"id\":2,\"io\":false,\"s\":0,\"wt\":0}", archive);
+        Assert.Equal("1000", save.Pref("bestCostTime1"));
+    }
+
+    [Fact]
+    public void ThreeStarsOnTheLevelThatHoldsACarGiveThatCar()
+    {
+        if (Again()) return;
+        using HostRun save = Saved(3, 3, 0);
+        Race(save, Tile + "#3");
+        DriftThrough(Perfect);
+        DriftThrough(Perfect);
+        Drive(3000, () => Car.curCarState == CarState.Fnish);
+        Drive(5);
+        Assert.Contains(Ui + "UIShowGetCar/Anchor/name  label \"Viper\"", Show());
+        Assert.Contains("{\"id\":104,\"time\":0,\"_have\":true}", save.Pref(save.PlayerId));
+    }
+
+    [Fact]
+    public void AnItemReviveAfterACrashGoesOnFromTheRevivePoint()
+    {
+        if (Again()) return;
+        using HostRun save = Saved(1, -1, -1);
+        Edit(save, "\"_fuhuoItemCount\":0", "\"_fuhuoItemCount\":1");
+        Race(save, Tile);
+        Drive(3000, () => Car.curCarState == CarState.Over);
+        float crashedAt = Car.transform.position.z;
+        RevivePoint point = Car.getRevivePoint();
+        Drive(10);
+        string lose = Ui + "UIGameLose/Anchor/center/Grid/";
+        Assert.Contains(lose + "btn_fuhuo_item/num  label \"1/1\"", Show());
+        Do("click " + lose + "btn_fuhuo_item");
+        Assert.Contains(Ui + "UIGameCDTimeByFuHuo/Anchor/time  texture", Show());
+        Vector3 at = Car.transform.position;
+        Assert.Equal(point.p, at);
+        Assert.Equal(0f, at.x);
+        Assert.InRange(at.z, 300f, crashedAt - 10f);
+        Assert.Equal(point.distance, Car.getPassDistance());
+        Assert.Contains("\"_fuhuoItemCount\":0,", save.Pref(save.PlayerId));
+        Drive(90);
+        Assert.True(Car.transform.position.z > at.z + 5f);
+        Assert.Equal(CarState.NotInArea, Car.curCarState);
+    }
+
+    [Fact]
+    public void TheTutorialHoldsTheRaceForItsHintsAndGoesOnAfterTheTapAndTheLongPress()
+    {
+        if (Again()) return;
+        using HostRun save = Saved(0, -1, -1);
+        string guide = Ui + "UIGuide/Anchor/";
+        Race(save, Tile);
+        Drive(15);
+        Assert.Contains(guide + "item_move/Label  label \"Swipe left or right to steer\"", Show());
+        Drive(3000, InZone);
+        Drive(5);
+        Assert.Contains(guide + "item_IKnowBtn/desc  label \"[0D0A1A]A turn! Hold the screen to drift![-]\"", Show());
+        Vector3 held = Car.transform.position;
+        Drive(30);
+        Assert.Equal(held, Car.transform.position);
+
+        Do("click " + guide + "item_IKnowBtn/btn; press " + DriftButton);
+        Assert.Contains(guide + "item_Finger/desc  label \"Now press and hold to drift.\"", Show());
+        Drive(30);
+        Assert.Equal(held, Car.transform.position);
+        Drive(3000, () => Show().Contains(guide + "item_IKnowBtn/desc"));
+        Assert.Contains("[0D0A1A]Perfect drift! Let go at a wide angle for a boost.[-]", Show());
+        Assert.Equal(273f, Car.transform.eulerAngles.y, 0.01f);
+        Do("release " + DriftButton + "; click " + guide + "item_IKnowBtn/btn");
+        Drive(30);
+        Assert.DoesNotContain("UIGuide", Show());
+        Assert.Contains(Battle + "Grid/piaoyi/num  label \"[FFFFFF]1/1\"", Show());
+        Assert.Equal(270f, Car.transform.eulerAngles.y, 0.01f);
+    }
+
+    const int Perfect = 17, Wide = 15;
+
+    static CarController Car => GameObject.Find("Car1")?.GetComponent<CarController>();
+
+    // Drives into the next drift zone and holds the drift button there for `frames` frames (17 make a perfect drift).
+    static void DriftThrough(int frames)
+    {
+        Drive(3000, InZone);
+        Do("press " + DriftButton);
+        Drive(frames);
+        Do("release " + DriftButton);
+        Drive(3000, () => !InZone());
+    }
+
+    static void Race(HostRun save, string tile)
+    {
+        Boot(save);
+        Do(ToLevels + "; click " + tile + "; " + Start);
+    }
+
+    // The track's parts that are in use (freed parts go back to the pool, inactive).
+    static string Parts() =>
+        string.Join(" ", Player.FindPath("map_1").transform.Cast<Transform>().Where(p => p.gameObject.activeSelf).Select(p => p.name).Order());
+
+    static bool InZone() => Car != null && (Car.curCarState == CarState.LeftShiting || Car.curCarState == CarState.RightShiting);
+
+    // The save of a first start with the level progress replaced: the stars of each level in turn, -1 for a locked one.
+    static HostRun Saved(params int[] stars)
+    {
+        var host = new HostRun();
+        host.Run("wait 3");
+        string progress = string.Join(",", stars.Select((s, i) => $"{{\"id\":{i + 1},\"io\":{(s >= 0 ? "true" : "false")},\"s\":{Math.Max(s, 0)},\"wt\":0}}"));
+        Edit(host, "{\"id\":1,\"io\":true,\"s\":0,\"wt\":0},{\"id\":2,\"io\":false,\"s\":0,\"wt\":0},{\"id\":3,\"io\":false,\"s\":0,\"wt\":0}", progress);
+        Edit(host, "\"maxChuangGuanMapid\":0", "\"maxChuangGuanMapid\":" + stars.Count(s => s >= 0));
+        return host;
+    }
+
+    static void Edit(HostRun host, string from, string to)
+    {
+        string text = File.ReadAllText(host.PrefsFile);
+        Assert.Contains(from, text);
+        File.WriteAllText(host.PrefsFile, text.Replace(from, to));
+    }
+
+    static void Boot(HostRun host)
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", host.DataDir);
+        Scenes.Register();
+        Player.Start("01_GameMenu");
+    }
+
+    static void Do(string commands)
+    {
+        var output = new StringWriter();
+        foreach (string line in commands.Split("; ")) Commands.Run(line, output);
+        Assert.Equal("", output.ToString());
+    }
+
+    static string Show()
+    {
+        var output = new StringWriter();
+        Commands.Run("show", output);
+        return output.ToString();
+    }
+
+    // Frames of play, until `until` holds; the road pieces and the car get their colliders as the track builds.
+    static void Drive(int frames, Func<bool> until = null)
+    {
+        for (int i = 0; i < frames && (until == null || !until()); i++)
+        {
+            Pave();
+            Player.RunFrames(1);
+        }
+    }
+
+    static void Pave()
+    {
+        foreach (GameObject root in Player.Roots())
+        {
+            if (root.name == "Car1" && Child(root.transform, "body") == null)
+            {
+                BoxCollider body = AddBox(root.transform, "body");
+                body.center = new Vector3(0, 1, 0);
+                body.size = new Vector3(2, 1, 4);
+            }
+            foreach (Transform part in root.transform)
+                foreach (Transform group in part)
+                    if (group.name == "RoadGroup")
+                        foreach (Transform piece in group)
+                            if (char.IsDigit(piece.name[0]) && piece.childCount == 0) AddBox(piece, "road");
+        }
+    }
+
+    static BoxCollider AddBox(Transform parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        return go.AddComponent<BoxCollider>();
+    }
+
+    static Transform Child(Transform t, string name)
+    {
+        foreach (Transform c in t) if (c.name == name) return c;
+        return null;
+    }
+
+    // Runs the calling test again in a fresh load of the game, whose statics start blank as at a new start of the
+    // program; true in the caller, false in the fresh run.
+    static bool Again([CallerMemberName] string test = null)
+    {
+        if (s_Fresh) return false;
+        Type type = new FreshLoad().LoadFromAssemblyPath(typeof(LevelRaceTests).Assembly.Location).GetType(nameof(LevelRaceTests));
+        type.GetField(nameof(s_Fresh), BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+        try { type.GetMethod(test).Invoke(Activator.CreateInstance(type), null); }
+        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        finally { Environment.SetEnvironmentVariable("GAME_DATA_DIR", null); }
+        return true;
+    }
+
+    class FreshLoad : AssemblyLoadContext
+    {
+        static readonly string[] Own = { "Game", "Stubs", "Host", "Game.Tests" };
+
+        protected override Assembly Load(AssemblyName name) =>
+            Own.Contains(name.Name) ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
+    }
+}

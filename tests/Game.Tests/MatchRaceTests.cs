@@ -1,0 +1,350 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// Match races: tiers, matchmaking on the server stand-in, the race against other players' recorded runs and the
+// result. Races run in-process, in a fresh load of the game each, with box colliders for the road art and the cars;
+// the opponents' runs are recorded by a level race first and then uploaded for other players as the game uploads.
+public class MatchRaceTests
+{
+    const string Ui = "UI Root/Camera/";
+    const string Menu = Ui + "UIMainMenu/Anchor/";
+    const string Tiers = Ui + "UIMatching/Anchor/ScrollView/Grid/";
+    const string Room = Ui + "UIMatchingPlayer/Anchor/";
+    const string Rows = Ui + "UIGameMatchResult/Anchor/Grid/item(Clone)";
+    const string Tip = Ui + "UITips/Anchor/item(Clone)/lab";
+    const string OpenTiers = "wait 3; click " + Menu + "items/btns/btn_pipei; click " + Menu + "items/items/gamestart/have/btn_start; wait 1";
+    const string EnterRookie = "click " + Menu + "items/btns/btn_pipei; click " + Menu + "items/items/gamestart/have/btn_start; click " + Tiers + "item(Clone)";
+
+    static readonly StringWriter s_Log = new StringWriter();
+    static bool s_Fresh;
+
+    [Fact]
+    public void TheTiersAreListedAndOnlyAnOpenTierEntersMatchmaking()
+    {
+        using var server = new StandInServer();
+        using var host = new HostRun { ServerUrl = server.Url };
+        string[] shows = host.Run(OpenTiers + "; show; click " + Tiers + "item(Clone)#2; wait 0.2; show; click " + Tiers + "item(Clone); wait 1; show").Split(Ui + "UIMainMenu\n");
+        Assert.Contains(Tiers + "item(Clone)/name  label \"Rookie\"", shows[1]);
+        Assert.Contains(Tiers + "item(Clone)/menpiao  label \"Ticket：100\"", shows[1]);
+        Assert.Contains(Tiers + "item(Clone)/desc  label \"Open to all ranks\"", shows[1]);
+        Assert.Contains(Tiers + "item(Clone)#2/name  label \"Advanced\"", shows[1]);
+        Assert.Contains(Tiers + "item(Clone)#2/desc  label \"Unlocks when level 3 is open\"", shows[1]);
+        Assert.Equal(2, shows[1].Split('\n').Count(l => l.Contains("/item(Clone)#2/Grid/starItem")));
+        Assert.Contains(Tiers + "item(Clone)#2/mask", shows[1]);
+        Assert.Contains(Tip + "  label \"Unlocks when level 3 is open\"", shows[2]);
+        Assert.DoesNotContain("UIMatchingPlayer", shows[2]);
+        Assert.Contains(Room + "my/have/name  label \"Player1\"", shows[3]);
+        Assert.Contains(Room + "Grid/item(Clone)#4/nohave", shows[3]);
+    }
+
+    [Fact]
+    public void WithNobodyToMeetMatchmakingTimesOutAfterTheConfiguredMilliseconds()
+    {
+        using var server = new StandInServer();
+        using var host = new HostRun { ServerUrl = server.Url };
+        string[] shows = host.Run(OpenTiers + "; click " + Tiers + "item(Clone); wait 19; show; wait 1.5; show").Split(Ui + "UIMainMenu\n");
+        Assert.Contains(Room + "title  label \"Matching... 19s\"", shows[1]);
+        Assert.DoesNotContain("Matching failed", shows[1]);
+        Assert.Contains(Tip + "  label \"Matching failed\"", shows[2]);
+        Assert.DoesNotContain("UIBattle", shows[2]);
+    }
+
+    // The room fills from the runs on the tier's maps (moving off a map with nobody, when it picked one) and asks
+    // again for the empty slot, leaving out the names it has.
+    [Fact]
+    public void MatchmakingFillsTheSlotsAsRunsArriveAndAsksAgainForTheEmptyOnes()
+    {
+        if (Again()) return;
+        using var server = new StandInServer();
+        using HostRun save = Saved(server, "{\"id\":2,\"io\":false,\"s\":0", "{\"id\":2,\"io\":true,\"s\":1");
+        Boot(save, server);
+        string run = LevelRace(server, Perfect, false);
+        foreach (string name in new[] { "Ann", "Bob", "Cid" }) Upload(server, name, run);
+        Do(EnterRookie);
+        Wait(2);
+        string shown = Show();
+        foreach (string name in new[] { "Ann", "Bob", "Cid" }) Assert.Contains("/have/name  label \"" + name + "\"", shown);
+        Assert.Single(Regex.Matches(shown, Room + @"Grid/item\(Clone\)(#\d)?/nohave"));
+        Upload(server, "Dan", run);
+        Wait(3.5f);
+        shown = Show();
+        Assert.Contains("/have/name  label \"Dan\"", shown);
+        Assert.Equal(Regex.Matches(shown, "/have/name  label \"(\\w+)\"").Select(m => m.Groups[1].Value).Distinct().Count(), Regex.Matches(shown, "/have/name  label").Count);
+    }
+
+    // Recorded under a comma-decimal culture, the runs replay anywhere: the opponents drive them to the finish, the
+    // faster run first, while the player, who does not steer, crashes and comes back at once. The first finish starts
+    // the end countdown; the finishers rank first in their order, then the distance decides.
+    [Fact]
+    public void TheOpponentsReplayTheirRunsAndTheFinishersRankFirstInOrderWithTheLosersPenaltyWaivable()
+    {
+        if (Again()) return;
+        using var server = new StandInServer();
+        using HostRun save = Saved(server);
+        Boot(save, server);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        string fast = LevelRace(server, Perfect, false);
+        string slow = LevelRace(server, Wide, false);
+        CultureInfo.CurrentCulture = culture;
+        Assert.Matches("\"x\":\"-?\\d+\\.\\d\\d\"", fast);
+        Upload(server, "Ann", fast);
+        Upload(server, "Bob", fast);
+        Upload(server, "Cid", slow);
+        Upload(server, "Dan", slow);
+        int gold = Gold(save);
+        Do(EnterRookie);
+        Wait(30, () => GameObject.Find("Car5") != null);
+
+        var ranks = new List<string>();
+        var finished = new List<string>();
+        string endCountdown = null, battle = null;
+        GameObject first = Car(1).gameObject;
+        bool revived = false;
+        for (int i = 0; i < 3000 && !Show().Contains("UIGameMatchResult"); i++)
+        {
+            Drive(1);
+            if (i % 10 == 0) ranks.Add(Regex.Match(Show(), @"rank_num_(\d)_me").Groups[1].Value);
+            if (battle == null && Show().Contains("UIBattle/Anchor/pipei/rank/Grid")) battle = Show();
+            revived |= Car(1) != null && Car(1).gameObject != first;
+            for (int k = 2; k <= 5; k++)
+                if (Car(k)?.curCarState == CarState.Fnish && !finished.Contains(Name(k))) finished.Add(Name(k));
+            if (finished.Count > 0 && endCountdown == null) endCountdown = Show();
+        }
+        Assert.Contains(Ui + "UIBattle/Anchor/pipei/pipeiTop/level  label \"1\"", battle);
+        foreach (string name in new[] { "Player1", "Ann", "Bob", "Cid", "Dan" })
+            Assert.Matches("/name  label \"\\[[0-9A-F]{6}\\]" + name + "\\[-\\]\"", battle);
+        ranks.RemoveAll(r => r == "");
+        Assert.Equal("1", ranks[0]);
+        Assert.Equal("5", ranks[^1]);
+        Assert.True(revived);
+        Assert.Equal(new[] { "Ann", "Bob" }, finished.Take(2).OrderBy(n => n));
+        Assert.Equal(new[] { "Cid", "Dan" }, finished.Skip(2).OrderBy(n => n));
+        Assert.Contains(Ui + "UIWaitTime/Anchor/time  texture \"num_3\"", endCountdown);
+
+        string result = Show();
+        string[] names = Regex.Matches(result, Regex.Escape(Rows) + @"(#\d)?/name  label ""(\w+)""").Select(m => m.Groups[2].Value).ToArray();
+        Assert.Equal(finished.Append("Player1"), names);
+        Assert.Contains(Rows + "/jinbi/num  label \"+300\"", result);
+        Assert.Contains(Rows + "#3/star/num  label \"+10\"", result);
+        Assert.Contains(Rows + "#5/jinbi/num  label \"-100\"", result);
+        Assert.Contains(Rows + "#5/star/num  label \"-20\"", result);
+        Assert.Contains(Ui + "UIGameMatchResult/Anchor/tex  texture \"tex_pipei_lose\"", result);
+        Assert.DoesNotContain(Rows + "#5/btn_money", result);
+
+        Do("click " + Rows + "#5/btn_chufa; wait 0.2");
+        Assert.Contains(Tip + "  label \"Penalty removed!\"", Show());
+        Assert.DoesNotContain(Rows + "#5/btn_chufa", Show());
+        Do("click " + Ui + "UIGameMatchResult/Anchor/btns/btn_main; wait 3");
+        Assert.Contains(Menu + "top_right/num  label \"" + gold + "\"", Show());
+        Assert.Equal(gold, Gold(save));
+        Assert.Contains("\"exp\":20,", save.Pref(save.PlayerId));
+        Assert.Contains("\"pipeiPlayTime\":1,", save.Pref(save.PlayerId));
+    }
+
+    // The player, who drives the drifts, beats opponents whose run crashed once (they crash there too and come back
+    // after their countdown): the player's finish alone starts the end countdown and wins the first prize, and the
+    // player's rank icon is looked up by its id.
+    [Fact]
+    public void TheFirstFinishEndsTheMatchAndTheWinnersPrizeIsCreditedAndDoubledByAd()
+    {
+        if (Again()) return;
+        using var server = new StandInServer();
+        using HostRun save = Saved(server, "\"exp\":0,", "\"exp\":150,");
+        Boot(save, server);
+        string run = LevelRace(server, Perfect, true);
+        foreach (string name in new[] { "Ann", "Bob", "Cid", "Dan" }) Upload(server, name, run);
+        int gold = Gold(save);
+        Do(EnterRookie);
+        Wait(30, () => GameObject.Find("Car5") != null);
+        GameObject crashed = Car(2).gameObject;
+        DriveToFinish(Perfect);
+        Assert.True(crashed == null && Car(2) != null);
+        Drive(4);
+        Assert.Contains(Ui + "UIWaitTime/Anchor/time", Show());
+        Assert.True(Enumerable.Range(2, 4).All(k => Car(k).curCarState != CarState.Fnish));
+        Drive(150, () => Show().Contains("UIGameMatchResult"), true);
+
+        string result = Show();
+        Assert.Contains(Rows + "/name  label \"Player1\"", result);
+        Assert.Contains(Rows + "/rank  sprite \"\"  label \"[0D0A1A]1[-]\"", result);
+        Assert.Contains(Rows + "/duanwei/icon  sprite \"duanwei_2\"", result);
+        Assert.Contains(Rows + "/star/num  label \"+30\"", result);
+        Assert.Contains(Rows + "#2/jinbi/num  label \"+200\"", result);
+        Assert.Contains(Ui + "UIGameMatchResult/Anchor/tex  texture \"tex_pipei_win\"", result);
+        Do("click " + Rows + "/btn_money; wait 0.2");
+        Assert.Contains(Tip + "  label \"Double reward claimed!\"", Show());
+        Assert.Equal(gold + 600, Gold(save));
+        Assert.Contains("\"exp\":210,", save.Pref(save.PlayerId));
+
+        Do("click " + Ui + "UIGameMatchResult/Anchor/btns/btn_playagain; wait 1");
+        Assert.Contains(Room + "my/have/name  label \"Player1\"", Show());
+    }
+
+    const int Perfect = 17, Wide = 15;
+
+    static string Name(int orderId) => RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict()[orderId].GetName();
+
+    static CarController Car(int orderId) => GameObject.Find("Car" + orderId)?.GetComponent<CarController>();
+
+    static bool InZone() => Car(1) != null && (Car(1).curCarState == CarState.LeftShiting || Car(1).curCarState == CarState.RightShiting);
+
+    static int Gold(HostRun save) => int.Parse(Regex.Match(save.Pref(save.PlayerId), "\"gold\":(\\d+)").Groups[1].Value);
+
+    // A first start's save on the server, with level 1 played (no guide) and the given "from", "to" edits.
+    static HostRun Saved(StandInServer server, params string[] edits)
+    {
+        var host = new HostRun { ServerUrl = server.Url };
+        host.Run("wait 3");
+        string text = File.ReadAllText(host.PrefsFile).Replace("{\"id\":1,\"io\":true,\"s\":0", "{\"id\":1,\"io\":true,\"s\":1");
+        for (int i = 0; i < edits.Length; i += 2) text = text.Replace(edits[i], edits[i + 1]);
+        File.WriteAllText(host.PrefsFile, text);
+        return host;
+    }
+
+    static void Boot(HostRun save, StandInServer server)
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", save.DataDir);
+        PlayerManager.SERVER_URL = server.Url;
+        Scenes.Register();
+        Player.Start("01_GameMenu");
+        Wait(3);
+    }
+
+    // Races level 1 with the given drifts (after missing the first one and reviving by ad, if asked), goes back to the
+    // menu and returns the run the game uploaded.
+    static string LevelRace(StandInServer server, int drift, bool crashFirst)
+    {
+        Do("click " + Menu + "items/items/gamestart/have/btn_start; click " + Ui + "UIMap/Anchor/ScrollView/Grid/item(Clone); click " + Ui + "UIMapInfo/Anchor/parent/top_center/map_open/btn_start");
+        DriveToFinish(drift, crashFirst);
+        Wait(2);
+        Do("click " + Ui + "UIGameWinMoney/Anchor/btn_no; click " + Ui + "UIGameWin/Anchor/btns/btn_main");
+        Wait(3);
+        string reply = server.Ask("{\"action\":\"FlyCar:GetRealPlayerOperateList\",\"token\":\"\",\"mapId\":1,\"minGrading\":0,\"maxGrading\":9,\"needCount\":1,\"exclue\":\"\"}");
+        return ZipHelper.GetDatasetByString((string)JsonNode.Parse(reply)["data"]["otherOperateArr"][0]["operate"]);
+    }
+
+    // Drives the player's car to the finish, holding each drift for `drift` frames (17 make a perfect drift).
+    static void DriveToFinish(int drift, bool crashFirst = false)
+    {
+        Drive(3000, () => Car(1) != null, true);
+        while (Drive(3000, () => Car(1)?.curCarState == CarState.Fnish || InZone(), true) >= 0 && InZone())
+        {
+            if (crashFirst)
+            {
+                Drive(3000, () => Show().Contains("btn_fuhuo_shipin"), true);
+                Do("click " + Ui + "UIGameLose/Anchor/center/Grid/btn_fuhuo_shipin");
+                Drive(150);
+                crashFirst = false;
+                continue;
+            }
+            Do("press " + Ui + "UIBattle/Anchor/piaoyi/piaoyi");
+            Drive(drift);
+            Do("release " + Ui + "UIBattle/Anchor/piaoyi/piaoyi");
+            Drive(3000, () => !InZone(), true);
+        }
+    }
+
+    // Another player's archive and newest run on level 1, sent as the game sends its own.
+    static void Upload(StandInServer server, string name, string run)
+    {
+        server.Ask("{\"action\":\"Flycar:WriteArchive\",\"token\":\"" + name + "\",\"data\":{\"name\":\"" + name + "\",\"country\":2,\"version\":1}}");
+        RobotTraceData record = LitJson.JsonMapper.ToObject<RobotTraceData>(run);
+        var data = new BaseSendServerData("FlyCar:UpdateOperateRecord", name, 1) { operate = ZipHelper.GetStringByDataset(run), costTime = record.costTime, useCarId = record.carId };
+        server.Ask(LitJson.JsonMapper.ToJson(data));
+    }
+
+    static void Do(string commands)
+    {
+        foreach (string line in commands.Split("; ")) Commands.Run(line, s_Log);
+    }
+
+    static string Show()
+    {
+        var output = new StringWriter();
+        Commands.Run("show", output);
+        return output.ToString();
+    }
+
+    // Game seconds, giving the server's replies the moments they take.
+    static void Wait(float seconds, Func<bool> until = null)
+    {
+        for (int i = 0; i < seconds * 30 && (until == null || !until()); i++)
+        {
+            Drive(1);
+            Thread.Sleep(2);
+        }
+    }
+
+    // Frames of play, until `until` holds (which it must, if `must`); the road pieces and the cars get their
+    // colliders as the track builds. Returns the frames run.
+    static int Drive(int frames, Func<bool> until = null, bool must = false)
+    {
+        int i = 0;
+        for (; i < frames && (until == null || !until()); i++)
+        {
+            Pave();
+            Player.RunFrames(1);
+        }
+        Assert.True(!must || until(), s_Log.ToString() + Show());
+        return i;
+    }
+
+    static void Pave()
+    {
+        foreach (GameObject root in Player.Roots())
+        {
+            if (root.name.StartsWith("Car") && !root.transform.Cast<Transform>().Any(c => c.name == "body"))
+            {
+                BoxCollider body = AddBox(root.transform, "body");
+                body.center = new Vector3(0, 1, 0);
+                body.size = new Vector3(2, 1, 4);
+            }
+            foreach (Transform part in root.transform)
+                foreach (Transform group in part)
+                    if (group.name == "RoadGroup")
+                        foreach (Transform piece in group)
+                            if (char.IsDigit(piece.name[0]) && piece.childCount == 0) AddBox(piece, "road");
+        }
+    }
+
+    static BoxCollider AddBox(Transform parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        return go.AddComponent<BoxCollider>();
+    }
+
+    // Runs the calling test again in a fresh load of the game, whose statics start blank as at a new start of the
+    // program; true in the caller, false in the fresh run.
+    static bool Again([CallerMemberName] string test = null)
+    {
+        if (s_Fresh) return false;
+        Type type = new FreshLoad().LoadFromAssemblyPath(typeof(MatchRaceTests).Assembly.Location).GetType(nameof(MatchRaceTests));
+        type.GetField(nameof(s_Fresh), BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+        try { type.GetMethod(test).Invoke(Activator.CreateInstance(type), null); }
+        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        return true;
+    }
+
+    class FreshLoad : AssemblyLoadContext
+    {
+        static readonly string[] Own = { "Game", "Stubs", "Host", "Game.Tests" };
+
+        protected override Assembly Load(AssemblyName name) =>
+            Own.Contains(name.Name) ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
+    }
+}

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using UnityEngine.StandIn;
+using Xunit;
+
+// The game server stand-in, started in-process on a free loopback port.
+sealed class StandInServer : IDisposable
+{
+    public readonly string Url;
+    readonly GameServerStandIn.Server m_Server;
+
+    public StandInServer()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        Url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+        probe.Stop();
+        m_Server = new GameServerStandIn.Server(Url);
+        m_Server.Start();
+    }
+
+    // What the stand-in answers to a request, as the game would send it.
+    public string Ask(string json)
+    {
+        using var client = new HttpClient();
+        return client.PostAsync(Url, new StringContent(json)).Result.Content.ReadAsStringAsync().Result;
+    }
+
+    public string Archive(string token) => Ask("{\"action\":\"Flycar:ReadArchive\",\"token\":\"" + token + "\",\"data\":{\"version\":-1}}");
+
+    public void Dispose() => m_Server.Stop();
+
+    // In-process tests run the game without the host's Main: there too, no server rather than the address in the code.
+    [ModuleInitializer]
+    internal static void NoServer() => PlayerManager.SERVER_URL = Program.NoServerUrl;
+}
+
+public class ServerTests
+{
+    const string Menu = "UI Root/Camera/UIMainMenu/Anchor/";
+    const string OpenLevelCard = "click " + Menu + "items/items/gamestart/have/btn_start; click UI Root/Camera/UIMap/Anchor/ScrollView/Grid/item(Clone); wait 1";
+    const string Rank = "UI Root/Camera/UIMapInfo/Anchor/parent/UIRank/";
+
+    static int Version(string save) => int.Parse(Regex.Match(save, "\"version\":(\\d+)").Groups[1].Value);
+
+    [Fact]
+    public void ANewPlayerIsNamedByTheServerWhichKeepsItsArchive()
+    {
+        using var server = new StandInServer();
+        using var host = new HostRun { ServerUrl = server.Url };
+        string output = host.Run("wait 3; show");
+        Assert.Equal(Menu + "top_left/bg_level/name  label \"Player1\"", HostRun.Line(output, Menu + "top_left/bg_level/name"));
+        string save = host.Pref(host.PlayerId);
+        Assert.Contains("\"name\":\"Player1\"", save);
+        string kept = server.Archive(host.PlayerId);
+        Assert.Contains("\"name\":\"Player1\"", kept);
+        Assert.Equal(Version(save), Version(kept));
+    }
+
+    [Fact]
+    public void TheNewerOfTheLocalAndTheServerCopyWinsAndTheVersionFollowsIt()
+    {
+        using var server = new StandInServer();
+        using var host = new HostRun { ServerUrl = server.Url };
+        host.Run("wait 3");
+        string id = host.PlayerId;
+        int version = Version(host.Pref(id));
+        string file = File.ReadAllText(host.PrefsFile);
+
+        // An older local copy is replaced by the server's, and takes its version.
+        File.WriteAllText(host.PrefsFile, file.Replace("\"gold\":1000", "\"gold\":4321").Replace($"\"version\":{version},", "\"version\":0,"));
+        host.Run("wait 3");
+        Assert.Contains("\"gold\":1000", host.Pref(id));
+        Assert.Equal(version, Version(host.Pref(id)));
+
+        // A newer local copy is written to the server.
+        File.WriteAllText(host.PrefsFile, file.Replace("\"gold\":1000", "\"gold\":4321").Replace($"\"version\":{version},", "\"version\":50,"));
+        host.Run("wait 3");
+        string kept = server.Archive(id);
+        Assert.Contains("\"gold\":4321", kept);
+        Assert.Equal(50, Version(kept));
+    }
+
+    [Fact]
+    public void ARunRecordIsRankedOnTheLevelCardOnTheCountryAndTheWorldBoard()
+    {
+        using var server = new StandInServer();
+        server.Ask("{\"action\":\"Flycar:WriteArchive\",\"token\":\"rival\",\"data\":{\"version\":1,\"name\":\"Rival\",\"country\":2}}");
+        server.Ask("{\"action\":\"FlyCar:UpdateOperateRecord\",\"token\":\"rival\",\"mapId\":1,\"isBest\":true,\"costTime\":39000}");
+        string dir = Directory.CreateTempSubdirectory("game-test-").FullName;
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        PlayerManager.SERVER_URL = server.Url;
+        try
+        {
+            var w = new StringWriter();
+            bool loaded = PlayerManager.GetInstance()._IsLoadingSucc;
+            Scenes.Register();
+            Player.Start("01_GameMenu");
+            Commands.Run("wait 3", w);
+            if (loaded)
+            {
+                // An earlier in-process test loaded its player: load this folder's.
+                PlayerManager.GetInstance().readArchive();
+                Commands.Run("wait 1", w);
+            }
+            // The upload a finished level race makes (CarController.SendRobotData).
+            PlayerPrefsManager.GetInstance().SaveNewlyCarTrackByMap(new RobotTraceData(5, 1, 101, 0, 41257, new List<EventPart>(), new string[0], 0));
+            Commands.Run("wait 1", w);
+            foreach (string c in OpenLevelCard.Split("; ")) Commands.Run(c, w);
+            Commands.Run("show", w);
+            string country = w.ToString();
+            Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:1\"", country);
+            Assert.Contains(Rank + "myRank/lab_time  label \"Finish time:41.26s\"", country);
+            Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/time  label \"[FFF04E]41.26s[-]\"", country);
+            Assert.DoesNotContain("Rival", country);
+
+            Commands.Run("click " + Rank + "btns/btn_quanqiu", w);
+            Commands.Run("wait 1", w);
+            Commands.Run("show", w);
+            string world = w.ToString().Substring(country.Length);
+            Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:2\"", world);
+            Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFFFFF]Rival[-]\"", world);
+            Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)#2/time  label \"[FFF04E]41.26s[-]\"", world);
+        }
+        finally
+        {
+            PlayerManager.SERVER_URL = Program.NoServerUrl;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            Directory.Delete(dir, true);
+        }
+    }
+
+    [Fact]
+    public void ARenameIgnoresAnEmptyOrTheSameNameAndShowsAndKeepsANewOne()
+    {
+        using var server = new StandInServer();
+        using var host = new HostRun { ServerUrl = server.Url };
+        const string Panel = "UI Root/Camera/UIPlayerName/Anchor/";
+        string[] shows = host.Run("wait 3; click " + Menu + "top_left/bg_level/btn_gaiming; click " + Panel + "btn; show; type " + Panel
+            + "Input Player1; click " + Panel + "btn; show; type " + Panel + "Input New Racer; click " + Panel + "btn; show").Split("UI Root/Camera/UIMainMenu\n");
+        Assert.Contains(Panel + "Input", shows[1]);
+        Assert.Contains(Panel + "Input  sprite \"\"  input \"Player1\"", shows[2]);
+        Assert.DoesNotContain(Panel, shows[3]);
+        Assert.Contains(Menu + "top_left/bg_level/name  label \"NewRacer\"", shows[3]);
+        Assert.Contains("\"name\":\"NewRacer\"", host.Pref(host.PlayerId));
+        Assert.Contains("\"name\":\"NewRacer\"", server.Archive(host.PlayerId));
+    }
+
+    [Fact]
+    public void WithoutAServerTheGameRunsOnItsLocalSaveAndTheBoardIsEmpty()
+    {
+        using var host = new HostRun();
+        string output = host.Run("wait 3; " + OpenLevelCard + "; show");
+        Assert.Contains(Menu + "top_left/bg_level/name  label \"\"", output);
+        Assert.Contains(Rank + "nohave/null/Label  label \"No data yet\"", output);
+        Assert.DoesNotContain(Rank + "myRank", output);
+        Assert.Contains("\"gold\":1000", host.Pref(host.PlayerId));
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// Settings and its picker, the consent and rating prompts, and the cheat panel (UIGM).
+public class SettingsTests
+{
+    const string Menu = "UI Root/Camera/UIMainMenu/Anchor/";
+    const string Set = "UI Root/Camera/UISet/Anchor/";
+    const string Pick = "UI Root/Camera/UISetSelect/Anchor/";
+    const string GM = "UI Root/Camera/UIGM/Anchor/";
+    const string Name = "UI Root/Camera/UIPlayerName/Anchor/";
+
+    static string Rename(string name) => $"click {Menu}top_left/bg_level/btn_gaiming; type {Name}Input {name}; click {Name}btn";
+
+    static string Choose(string button, int item, string confirm) =>
+        $"click {Set}{button}; click {Pick}ScrollView/Grid/item(Clone){(item > 1 ? "#" + item : "")}; click {Pick}{confirm}";
+
+    // The game in this test process (statics persist between such tests), on a fresh data folder.
+    static StringWriter InProcess()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("game-test-").FullName);
+        Scenes.Register();
+        Player.Start("01_GameMenu");
+        var w = new StringWriter();
+        Commands.Run("wait 3", w);
+        return w;
+    }
+
+    [Fact]
+    public void SettingsSwitchSoundAndChangeLanguageAndCountryWhileCancelChangesNothing()
+    {
+        using var host = new HostRun();
+        string output = host.Run($"wait 3; click {Menu}top_left/topbtns/btn_set; click {Set}yinxiao/yinyue/btn_yinyue; " +
+            $"click {Set}yinxiao/yinxiao/btn_yinxiao; {Choose("language/btn_yuyan", 1, "btn_queding")}; " +
+            $"{Choose("country/btn_guojia", 3, "btn_queding")}; {Choose("country/btn_guojia", 5, "btn_quxiao")}; show");
+        Assert.Contains(Set + "bg/title  label \"设置\"", output);
+        Assert.Contains(Set + "language/btn_yuyan/lab  label \"简体中文\"", output);
+        Assert.Contains(Set + "country/btn_guojia/lab  label \"日本\"", output);
+        Assert.Contains(Menu + "top_left/bg_level/guojia  label \"日本\"", output);
+        Assert.NotNull(HostRun.Line(output, Set + "yinxiao/yinyue/btn_yinyue/closed"));
+        Assert.NotNull(HostRun.Line(output, Set + "yinxiao/yinxiao/btn_yinxiao/closed"));
+        Assert.Null(HostRun.Line(output, "UI Root/Camera/UISetSelect"));
+        Assert.Contains("\"country\":3,\"language\":1", host.Pref(host.PlayerId));
+        Assert.Equal("-1", host.Pref(host.PlayerId + "music"));
+        Assert.Equal("-1", host.Pref(host.PlayerId + "yinxiao"));
+    }
+
+    [Fact]
+    public void TheMusicSwitchStopsAndRestartsTheRaceMusic()
+    {
+        StringWriter w = InProcess();
+        MusicManager.GetInstance().PlayBacksound("bgm_map_1", 1f);
+        AudioSource music = MusicManager.GetInstance().GetComponent<AudioSource>();
+        bool on = PlayerPrefsManager.GetInstance().IsCanPlayBgMusic();
+        Assert.Equal(on, music.isPlaying);
+        Commands.Run($"click {Menu}top_left/topbtns/btn_set", w);
+        Commands.Run($"click {Set}yinxiao/yinyue/btn_yinyue", w);
+        Assert.Equal(!on, music.isPlaying);
+        Commands.Run($"click {Set}yinxiao/yinyue/btn_yinyue", w);
+        Assert.Equal(on, music.isPlaying);
+    }
+
+    [Fact]
+    public void TheConsentDialogStaysUntilAgreedAndTheAgreementIsSaved()
+    {
+        using var host = new HostRun();
+        const string Dialog = "UI Root/Camera/UIShouQuan";
+        string output = host.Run($"wait 3; click {Dialog}/Anchor/btn_xieyi; show; click {Dialog}/Anchor/btn_agree; show");
+        string[] shows = output.Split("UI Root/Camera/UIMainMenu\n");
+        Assert.NotNull(HostRun.Line(shows[1], Dialog));
+        Assert.Null(HostRun.Line(shows[2], Dialog));
+        Assert.Contains("\"isAgaree\":true", host.Pref(host.PlayerId));
+        Assert.Null(HostRun.Line(host.Run("wait 3; show"), Dialog));
+    }
+
+    [Fact]
+    public void AWinOffersTheRatingOnceADayUntilYesOpensTheStore()
+    {
+        StringWriter w = InProcess();
+        PlayerData data = PlayerManager.GetInstance().GetPlayerData();
+        data.isStarRating = false;
+        data.starRatingDate = 0;
+        BattleManager.GetInstance().BattleData = new BattleData(1, 101);
+        Func<bool> win = () =>
+        {
+            GameUIManager.GetInstance().ClosePanel("UIStarRating");
+            GameUIManager.GetInstance().ClosePanel("UIGameWin");
+            GameUIManager.GetInstance().ShowPanel("UIGameWin");
+            return GameUIManager.GetInstance().GetPanel("UIStarRating").gameObject.activeSelf;
+        };
+        Assert.True(win());
+        Commands.Run("click UI Root/Camera/UIStarRating/Anchor/btn_no", w);
+        Assert.False(GameUIManager.GetInstance().GetPanel("UIStarRating").gameObject.activeSelf);
+        Assert.False(win());
+        data.starRatingDate = 0;
+        Assert.True(win());
+        Commands.Run("click UI Root/Camera/UIStarRating/Anchor/btn_yes", w);
+        Assert.Equal("https://play.google.com/store/apps/details?id=com.example.game", Player.LastOpenedUrl);
+        Assert.Contains("\"isStarRating\":true", PlayerPrefs.GetString(PlayerManager.GetInstance().GetDefaultPlayerId()));
+        data.starRatingDate = 0;
+        Assert.False(win());
+    }
+
+    [Fact]
+    public void TheCheatPanelFromTheRenameBoxSetsProgressGoldExpAndReviveItems()
+    {
+        using var host = new HostRun();
+        string open = Rename("ma66qa");
+        string output = host.Run($"wait 3; {open}; type {GM}map/map_input 3; click {GM}map/map_btn; " +
+            $"{open}; type {GM}jinbi/jinbi_input -1; click {GM}jinbi/jinbi_btn; type {GM}jinbi/jinbi_input 5000; click {GM}jinbi/jinbi_btn; " +
+            $"{open}; type {GM}duanweijifen/duanweijifen_input 250; click {GM}duanweijifen/duanweijifen_btn; " +
+            $"{open}; type {GM}fuhuo_item/input 7; click {GM}fuhuo_item/btn; show");
+        Assert.Contains(Menu + "top_right/num  label \"5000\"", output);
+        Assert.Contains(Menu + "top_left/bg_level/exp/lab  label \"250/300\"", output);
+        Assert.Contains("label \"GM 开启关卡3成功\"", output);
+        Assert.Contains("label \"GM 更改复活item数量成功！\"", output);
+        Assert.Null(HostRun.Line(output, "UI Root/Camera/UIGM"));
+        string save = host.Pref(host.PlayerId);
+        Assert.Contains("\"exp\":250", save);
+        Assert.Contains("\"gold\":5000", save);
+        Assert.Contains("\"maxChuangGuanMapid\":3", save);
+        Assert.Contains("{\"id\":3,\"io\":true,\"s\":3,\"wt\":0}", save);
+        Assert.Contains("\"_fuhuoItemCount\":7", save);
+    }
+
+    [Fact]
+    public void TheCheatPanelUnlocksOneOrAllCarsAndResetsThem()
+    {
+        using var host = new HostRun();
+        string open = Rename("ma66qa");
+        string output = host.Run($"wait 3; {open}; type {GM}car_jiesuo/car_jiesuo_input 999; click {GM}car_jiesuo/car_jiesuo_btn; " +
+            $"{open}; type {GM}car_jiesuo/car_jiesuo_input 102; click {GM}car_jiesuo/car_jiesuo_btn; show");
+        Assert.DoesNotContain("Exception", host.Error);
+        Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Hornet\"", output);
+        Assert.Contains("{\"id\":102,\"time\":0,\"_have\":true}", host.Pref(host.PlayerId));
+        host.Run($"wait 3; {open}; click {GM}car_jiesuo/car_jiesuoall_btn");
+        Assert.DoesNotContain("\"_have\":false", host.Pref(host.PlayerId));
+        Assert.DoesNotContain("/lock", host.Run("wait 3; show"));
+        host.Run($"wait 3; {open}; click {GM}car/car_btn");
+        Assert.DoesNotContain("\"_have\":true", host.Pref(host.PlayerId));
+    }
+
+    [Fact]
+    public void InARacePageDownOpensTheCheatPanelToSwitchInvincibilityAndTestMode()
+    {
+        using var host = new HostRun();
+        string output = host.Run($"wait 3; click {Menu}items/items/gamestart/have/btn_start; click UI Root/Camera/UIMap/Anchor/ScrollView/Grid/item(Clone); " +
+            "click UI Root/Camera/UIMapInfo/Anchor/parent/top_center/map_open/btn_start; wait 0.5; key PageDown; wait 0.1; key PageDown; wait 0.1; " +
+            $"click {GM}btn_wudi; click {GM}btn_test; show");
+        Assert.NotNull(HostRun.Line(output, GM + "btn_wudi/open"));
+        Assert.NotNull(HostRun.Line(output, GM + "btn_test/open"));
+        Assert.Contains(GM + "car/car_input  sprite \"\"  input \"清空car\"", output);
+    }
+
+    [Fact]
+    public void TheNameMa66qqSwitchesTheTestModeAndClearingAllDataStartsAfresh()
+    {
+        using var host = new HostRun();
+        string output = host.Run($"wait 3; {Rename("ma66qq")}; {Rename("ma66qa")}; show; type {GM}jinbi/jinbi_input 5000; click {GM}jinbi/jinbi_btn; " +
+            $"{Rename("ma66qa")}; click {GM}clear/clear_btn; show");
+        Assert.NotNull(HostRun.Line(output, GM + "btn_test/open"));
+        Assert.Contains("label \"清空数据成功，请重启游戏！！！\"", output);
+        Assert.Null(host.Pref(host.PlayerId));
+        Assert.Contains(Menu + "top_right/num  label \"1000\"", host.Run("wait 3; show"));
+    }
+}
