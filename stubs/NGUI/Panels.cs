@@ -40,7 +40,7 @@ public class UIPanel : UIRect
     }
 
     // Bottom-left, top-left, top-right, bottom-right of the clip rectangle.
-    public Vector3[] localCorners
+    public override Vector3[] localCorners
     {
         get
         {
@@ -50,16 +50,6 @@ public class UIPanel : UIRect
             float x1 = x0 + cr.z;
             float y1 = y0 + cr.w;
             return new[] { new Vector3(x0, y0, 0f), new Vector3(x0, y1, 0f), new Vector3(x1, y1, 0f), new Vector3(x1, y0, 0f) };
-        }
-    }
-
-    public Vector3[] worldCorners
-    {
-        get
-        {
-            Vector3[] corners = localCorners;
-            for (int i = 0; i < 4; i++) corners[i] = transform.TransformPoint(corners[i]);
-            return corners;
         }
     }
 

@@ -6,6 +6,18 @@ public abstract class UIRect : MonoBehaviour
 {
     public abstract float alpha { get; set; }
 
+    public abstract Vector3[] localCorners { get; }
+
+    public Vector3[] worldCorners
+    {
+        get
+        {
+            Vector3[] corners = localCorners;
+            for (int i = 0; i < 4; i++) corners[i] = transform.TransformPoint(corners[i]);
+            return corners;
+        }
+    }
+
     public Transform cachedTransform
     {
         get { return transform; }
@@ -61,7 +73,7 @@ public class UIWidget : UIRect
     }
 
     // Bottom-left, top-left, top-right, bottom-right, in the widget's own space.
-    public Vector3[] localCorners
+    public override Vector3[] localCorners
     {
         get
         {
@@ -71,16 +83,6 @@ public class UIWidget : UIRect
             float x1 = x0 + mWidth;
             float y1 = y0 + mHeight;
             return new[] { new Vector3(x0, y0, 0f), new Vector3(x0, y1, 0f), new Vector3(x1, y1, 0f), new Vector3(x1, y0, 0f) };
-        }
-    }
-
-    public Vector3[] worldCorners
-    {
-        get
-        {
-            Vector3[] corners = localCorners;
-            for (int i = 0; i < 4; i++) corners[i] = transform.TransformPoint(corners[i]);
-            return corners;
         }
     }
 

@@ -1,13 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.ExceptionServices;
-using System.Runtime.Loader;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static InProcess;
 
 // Level races from the level list to the win and lose screens. Races that drive run in-process, in a fresh load
 // of the game each, and give the road pieces and the car body the box colliders of their missing art.
@@ -16,12 +13,9 @@ public class LevelRaceTests
     const string Ui = "UI Root/Camera/";
     const string Card = Ui + "UIMapInfo/Anchor/parent/top_center/";
     const string Battle = Ui + "UIBattle/Anchor/chuangguan/";
-    const string DriftButton = Ui + "UIBattle/Anchor/piaoyi/piaoyi";
     const string ToLevels = "wait 3; click " + Ui + "UIMainMenu/Anchor/items/items/gamestart/have/btn_start";
     const string Tile = Ui + "UIMap/Anchor/ScrollView/Grid/item(Clone)";
     const string Start = "click " + Card + "map_open/btn_start";
-
-    static bool s_Fresh = false;
 
     [Fact]
     public void TheLevelListShowsTheStarsAndLocksAndATileOpensItsCard()
@@ -96,7 +90,7 @@ public class LevelRaceTests
     [Fact]
     public void DrivingTakesTheCoinsBoostAndDriftZonesPausesAndStreamsTheTrackInAndOut()
     {
-        if (Again()) return;
+        if (Again(typeof(LevelRaceTests))) return;
         using HostRun save = Saved(1, -1, -1);
         Race(save, Tile);
         Drive(90);
@@ -135,12 +129,10 @@ public class LevelRaceTests
     [Fact]
     public void CrossingTheFinishWinsStarsCoinsAndTheNextLevelAndTheMenuButtonGoesBack()
     {
-        if (Again()) return;
+        if (Again(typeof(LevelRaceTests))) return;
         using HostRun save = Saved(1, -1, -1);
         Race(save, Tile);
-        DriftThrough(Perfect);
-        DriftThrough(Perfect);
-        Drive(3000, () => Car.curCarState == CarState.Fnish);
+        DriveToFinish(Perfect);
         Drive(5);
         Transform effect = Player.FindPath(Ui + "UIGameWinEffect/Anchor/effect_chuangguanchengong").transform;
         Assert.True(effect.gameObject.activeInHierarchy);
@@ -167,13 +159,11 @@ public class LevelRaceTests
     [Fact]
     public void AWinThatLeavesTheNextLevelLockedStillPaysAndSavesAndKeepsTheBestTime()
     {
-        if (Again()) return;
+        if (Again(typeof(LevelRaceTests))) return;
         using HostRun save = Saved(1, -1, -1);
         File.AppendAllText(save.PrefsFile, "i\tbestCostTime1\t1000\n");
         Race(save, Tile);
-        DriftThrough(Wide);
-        DriftThrough(Wide);
-        Drive(3000, () => Car.curCarState == CarState.Fnish);
+        DriveToFinish(Wide);
         Drive(55);
         Assert.Contains(Ui + "UIGameWinMoney/Anchor/money  label \"50\"", Show());
         string archive = save.Pref(save.PlayerId);
@@ -185,12 +175,10 @@ public class LevelRaceTests
     [Fact]
     public void ThreeStarsOnTheLevelThatHoldsACarGiveThatCar()
     {
-        if (Again()) return;
+        if (Again(typeof(LevelRaceTests))) return;
         using HostRun save = Saved(3, 3, 0);
         Race(save, Tile + "#3");
-        DriftThrough(Perfect);
-        DriftThrough(Perfect);
-        Drive(3000, () => Car.curCarState == CarState.Fnish);
+        DriveToFinish(Perfect);
         Drive(5);
         Assert.Contains(Ui + "UIShowGetCar/Anchor/name  label \"Viper\"", Show());
         Assert.Contains("{\"id\":104,\"time\":0,\"_have\":true}", save.Pref(save.PlayerId));
@@ -199,7 +187,7 @@ public class LevelRaceTests
     [Fact]
     public void AnItemReviveAfterACrashGoesOnFromTheRevivePoint()
     {
-        if (Again()) return;
+        if (Again(typeof(LevelRaceTests))) return;
         using HostRun save = Saved(1, -1, -1);
         Edit(save, "\"_fuhuoItemCount\":0", "\"_fuhuoItemCount\":1");
         Race(save, Tile);
@@ -225,7 +213,7 @@ public class LevelRaceTests
     [Fact]
     public void TheTutorialHoldsTheRaceForItsHintsAndGoesOnAfterTheTapAndTheLongPress()
     {
-        if (Again()) return;
+        if (Again(typeof(LevelRaceTests))) return;
         using HostRun save = Saved(0, -1, -1);
         string guide = Ui + "UIGuide/Anchor/";
         Race(save, Tile);
@@ -252,31 +240,17 @@ public class LevelRaceTests
         Assert.Equal(270f, Car.transform.eulerAngles.y, 0.01f);
     }
 
-    const int Perfect = 17, Wide = 15;
-
-    static CarController Car => GameObject.Find("Car1")?.GetComponent<CarController>();
-
-    // Drives into the next drift zone and holds the drift button there for `frames` frames (17 make a perfect drift).
-    static void DriftThrough(int frames)
-    {
-        Drive(3000, InZone);
-        Do("press " + DriftButton);
-        Drive(frames);
-        Do("release " + DriftButton);
-        Drive(3000, () => !InZone());
-    }
+    static CarController Car => InProcess.Car(1);
 
     static void Race(HostRun save, string tile)
     {
-        Boot(save);
+        Boot(save.DataDir);
         Do(ToLevels + "; click " + tile + "; " + Start);
     }
 
     // The track's parts that are in use (freed parts go back to the pool, inactive).
     static string Parts() =>
         string.Join(" ", Player.FindPath("map_1").transform.Cast<Transform>().Where(p => p.gameObject.activeSelf).Select(p => p.name).Order());
-
-    static bool InZone() => Car != null && (Car.curCarState == CarState.LeftShiting || Car.curCarState == CarState.RightShiting);
 
     // The save of a first start with the level progress replaced: the stars of each level in turn, -1 for a locked one.
     static HostRun Saved(params int[] stars)
@@ -294,88 +268,5 @@ public class LevelRaceTests
         string text = File.ReadAllText(host.PrefsFile);
         Assert.Contains(from, text);
         File.WriteAllText(host.PrefsFile, text.Replace(from, to));
-    }
-
-    static void Boot(HostRun host)
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", host.DataDir);
-        Scenes.Register();
-        Player.Start("01_GameMenu");
-    }
-
-    static void Do(string commands)
-    {
-        var output = new StringWriter();
-        foreach (string line in commands.Split("; ")) Commands.Run(line, output);
-        Assert.Equal("", output.ToString());
-    }
-
-    static string Show()
-    {
-        var output = new StringWriter();
-        Commands.Run("show", output);
-        return output.ToString();
-    }
-
-    // Frames of play, until `until` holds; the road pieces and the car get their colliders as the track builds.
-    static void Drive(int frames, Func<bool> until = null)
-    {
-        for (int i = 0; i < frames && (until == null || !until()); i++)
-        {
-            Pave();
-            Player.RunFrames(1);
-        }
-    }
-
-    static void Pave()
-    {
-        foreach (GameObject root in Player.Roots())
-        {
-            if (root.name == "Car1" && Child(root.transform, "body") == null)
-            {
-                BoxCollider body = AddBox(root.transform, "body");
-                body.center = new Vector3(0, 1, 0);
-                body.size = new Vector3(2, 1, 4);
-            }
-            foreach (Transform part in root.transform)
-                foreach (Transform group in part)
-                    if (group.name == "RoadGroup")
-                        foreach (Transform piece in group)
-                            if (char.IsDigit(piece.name[0]) && piece.childCount == 0) AddBox(piece, "road");
-        }
-    }
-
-    static BoxCollider AddBox(Transform parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go.AddComponent<BoxCollider>();
-    }
-
-    static Transform Child(Transform t, string name)
-    {
-        foreach (Transform c in t) if (c.name == name) return c;
-        return null;
-    }
-
-    // Runs the calling test again in a fresh load of the game, whose statics start blank as at a new start of the
-    // program; true in the caller, false in the fresh run.
-    static bool Again([CallerMemberName] string test = null)
-    {
-        if (s_Fresh) return false;
-        Type type = new FreshLoad().LoadFromAssemblyPath(typeof(LevelRaceTests).Assembly.Location).GetType(nameof(LevelRaceTests));
-        type.GetField(nameof(s_Fresh), BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-        try { type.GetMethod(test).Invoke(Activator.CreateInstance(type), null); }
-        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-        finally { Environment.SetEnvironmentVariable("GAME_DATA_DIR", null); }
-        return true;
-    }
-
-    class FreshLoad : AssemblyLoadContext
-    {
-        static readonly string[] Own = { "Game", "Stubs", "Host", "Game.Tests" };
-
-        protected override Assembly Load(AssemblyName name) =>
-            Own.Contains(name.Name) ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
     }
 }

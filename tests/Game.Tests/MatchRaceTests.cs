@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.ExceptionServices;
-using System.Runtime.Loader;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static InProcess;
 
 // Match races: tiers, matchmaking on the server stand-in, the race against other players' recorded runs and the
 // result. Races run in-process, in a fresh load of the game each, with box colliders for the road art and the cars;
@@ -27,9 +23,6 @@ public class MatchRaceTests
     const string Tip = Ui + "UITips/Anchor/item(Clone)/lab";
     const string OpenTiers = "wait 3; click " + Menu + "items/btns/btn_pipei; click " + Menu + "items/items/gamestart/have/btn_start; wait 1";
     const string EnterRookie = "click " + Menu + "items/btns/btn_pipei; click " + Menu + "items/items/gamestart/have/btn_start; click " + Tiers + "item(Clone)";
-
-    static readonly StringWriter s_Log = new StringWriter();
-    static bool s_Fresh;
 
     [Fact]
     public void TheTiersAreListedAndOnlyAnOpenTierEntersMatchmaking()
@@ -67,19 +60,19 @@ public class MatchRaceTests
     [Fact]
     public void MatchmakingFillsTheSlotsAsRunsArriveAndAsksAgainForTheEmptyOnes()
     {
-        if (Again()) return;
+        if (Again(typeof(MatchRaceTests))) return;
         using var server = new StandInServer();
         using HostRun save = Saved(server, "{\"id\":2,\"io\":false,\"s\":0", "{\"id\":2,\"io\":true,\"s\":1");
         Boot(save, server);
         string run = LevelRace(server, Perfect, false);
         foreach (string name in new[] { "Ann", "Bob", "Cid" }) Upload(server, name, run);
         Do(EnterRookie);
-        Wait(2);
+        Drive(60);
         string shown = Show();
         foreach (string name in new[] { "Ann", "Bob", "Cid" }) Assert.Contains("/have/name  label \"" + name + "\"", shown);
         Assert.Single(Regex.Matches(shown, Room + @"Grid/item\(Clone\)(#\d)?/nohave"));
         Upload(server, "Dan", run);
-        Wait(3.5f);
+        Drive(105);
         shown = Show();
         Assert.Contains("/have/name  label \"Dan\"", shown);
         Assert.Equal(Regex.Matches(shown, "/have/name  label \"(\\w+)\"").Select(m => m.Groups[1].Value).Distinct().Count(), Regex.Matches(shown, "/have/name  label").Count);
@@ -91,7 +84,7 @@ public class MatchRaceTests
     [Fact]
     public void TheOpponentsReplayTheirRunsAndTheFinishersRankFirstInOrderWithTheLosersPenaltyWaivable()
     {
-        if (Again()) return;
+        if (Again(typeof(MatchRaceTests))) return;
         using var server = new StandInServer();
         using HostRun save = Saved(server);
         Boot(save, server);
@@ -107,22 +100,23 @@ public class MatchRaceTests
         Upload(server, "Dan", slow);
         int gold = Gold(save);
         Do(EnterRookie);
-        Wait(30, () => GameObject.Find("Car5") != null);
+        Drive(900, () => GameObject.Find("Car5") != null, true);
 
         var ranks = new List<string>();
         var finished = new List<string>();
         string endCountdown = null, battle = null;
         GameObject first = Car(1).gameObject;
         bool revived = false;
-        for (int i = 0; i < 3000 && !Show().Contains("UIGameMatchResult"); i++)
+        for (string shown = ""; !shown.Contains("UIGameMatchResult"); shown = Show())
         {
             Drive(1);
-            if (i % 10 == 0) ranks.Add(Regex.Match(Show(), @"rank_num_(\d)_me").Groups[1].Value);
-            if (battle == null && Show().Contains("UIBattle/Anchor/pipei/rank/Grid")) battle = Show();
+            ranks.Add(Regex.Match(shown, @"rank_num_(\d)_me").Groups[1].Value);
+            if (battle == null && shown.Contains("UIBattle/Anchor/pipei/rank/Grid")) battle = shown;
             revived |= Car(1) != null && Car(1).gameObject != first;
             for (int k = 2; k <= 5; k++)
                 if (Car(k)?.curCarState == CarState.Fnish && !finished.Contains(Name(k))) finished.Add(Name(k));
             if (finished.Count > 0 && endCountdown == null) endCountdown = Show();
+            Assert.True(ranks.Count < 3000);
         }
         Assert.Contains(Ui + "UIBattle/Anchor/pipei/pipeiTop/level  label \"1\"", battle);
         foreach (string name in new[] { "Player1", "Ann", "Bob", "Cid", "Dan" })
@@ -161,7 +155,7 @@ public class MatchRaceTests
     [Fact]
     public void TheFirstFinishEndsTheMatchAndTheWinnersPrizeIsCreditedAndDoubledByAd()
     {
-        if (Again()) return;
+        if (Again(typeof(MatchRaceTests))) return;
         using var server = new StandInServer();
         using HostRun save = Saved(server, "\"exp\":0,", "\"exp\":150,");
         Boot(save, server);
@@ -169,10 +163,10 @@ public class MatchRaceTests
         foreach (string name in new[] { "Ann", "Bob", "Cid", "Dan" }) Upload(server, name, run);
         int gold = Gold(save);
         Do(EnterRookie);
-        Wait(30, () => GameObject.Find("Car5") != null);
-        GameObject crashed = Car(2).gameObject;
+        Drive(900, () => GameObject.Find("Car5") != null, true);
+        GameObject car2 = Car(2).gameObject;
         DriveToFinish(Perfect);
-        Assert.True(crashed == null && Car(2) != null);
+        Assert.True(car2 == null && Car(2) != null);
         Drive(4);
         Assert.Contains(Ui + "UIWaitTime/Anchor/time", Show());
         Assert.True(Enumerable.Range(2, 4).All(k => Car(k).curCarState != CarState.Fnish));
@@ -194,35 +188,9 @@ public class MatchRaceTests
         Assert.Contains(Room + "my/have/name  label \"Player1\"", Show());
     }
 
-    const int Perfect = 17, Wide = 15;
-
     static string Name(int orderId) => RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict()[orderId].GetName();
 
-    static CarController Car(int orderId) => GameObject.Find("Car" + orderId)?.GetComponent<CarController>();
-
-    static bool InZone() => Car(1) != null && (Car(1).curCarState == CarState.LeftShiting || Car(1).curCarState == CarState.RightShiting);
-
     static int Gold(HostRun save) => int.Parse(Regex.Match(save.Pref(save.PlayerId), "\"gold\":(\\d+)").Groups[1].Value);
-
-    // A first start's save on the server, with level 1 played (no guide) and the given "from", "to" edits.
-    static HostRun Saved(StandInServer server, params string[] edits)
-    {
-        var host = new HostRun { ServerUrl = server.Url };
-        host.Run("wait 3");
-        string text = File.ReadAllText(host.PrefsFile).Replace("{\"id\":1,\"io\":true,\"s\":0", "{\"id\":1,\"io\":true,\"s\":1");
-        for (int i = 0; i < edits.Length; i += 2) text = text.Replace(edits[i], edits[i + 1]);
-        File.WriteAllText(host.PrefsFile, text);
-        return host;
-    }
-
-    static void Boot(HostRun save, StandInServer server)
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", save.DataDir);
-        PlayerManager.SERVER_URL = server.Url;
-        Scenes.Register();
-        Player.Start("01_GameMenu");
-        Wait(3);
-    }
 
     // Races level 1 with the given drifts (after missing the first one and reviving by ad, if asked), goes back to the
     // menu and returns the run the game uploaded.
@@ -230,32 +198,11 @@ public class MatchRaceTests
     {
         Do("click " + Menu + "items/items/gamestart/have/btn_start; click " + Ui + "UIMap/Anchor/ScrollView/Grid/item(Clone); click " + Ui + "UIMapInfo/Anchor/parent/top_center/map_open/btn_start");
         DriveToFinish(drift, crashFirst);
-        Wait(2);
+        Drive(60);
         Do("click " + Ui + "UIGameWinMoney/Anchor/btn_no; click " + Ui + "UIGameWin/Anchor/btns/btn_main");
-        Wait(3);
+        Drive(90);
         string reply = server.Ask("{\"action\":\"FlyCar:GetRealPlayerOperateList\",\"token\":\"\",\"mapId\":1,\"minGrading\":0,\"maxGrading\":9,\"needCount\":1,\"exclue\":\"\"}");
         return ZipHelper.GetDatasetByString((string)JsonNode.Parse(reply)["data"]["otherOperateArr"][0]["operate"]);
-    }
-
-    // Drives the player's car to the finish, holding each drift for `drift` frames (17 make a perfect drift).
-    static void DriveToFinish(int drift, bool crashFirst = false)
-    {
-        Drive(3000, () => Car(1) != null, true);
-        while (Drive(3000, () => Car(1)?.curCarState == CarState.Fnish || InZone(), true) >= 0 && InZone())
-        {
-            if (crashFirst)
-            {
-                Drive(3000, () => Show().Contains("btn_fuhuo_shipin"), true);
-                Do("click " + Ui + "UIGameLose/Anchor/center/Grid/btn_fuhuo_shipin");
-                Drive(150);
-                crashFirst = false;
-                continue;
-            }
-            Do("press " + Ui + "UIBattle/Anchor/piaoyi/piaoyi");
-            Drive(drift);
-            Do("release " + Ui + "UIBattle/Anchor/piaoyi/piaoyi");
-            Drive(3000, () => !InZone(), true);
-        }
     }
 
     // Another player's archive and newest run on level 1, sent as the game sends its own.
@@ -265,86 +212,5 @@ public class MatchRaceTests
         RobotTraceData record = LitJson.JsonMapper.ToObject<RobotTraceData>(run);
         var data = new BaseSendServerData("FlyCar:UpdateOperateRecord", name, 1) { operate = ZipHelper.GetStringByDataset(run), costTime = record.costTime, useCarId = record.carId };
         server.Ask(LitJson.JsonMapper.ToJson(data));
-    }
-
-    static void Do(string commands)
-    {
-        foreach (string line in commands.Split("; ")) Commands.Run(line, s_Log);
-    }
-
-    static string Show()
-    {
-        var output = new StringWriter();
-        Commands.Run("show", output);
-        return output.ToString();
-    }
-
-    // Game seconds, giving the server's replies the moments they take.
-    static void Wait(float seconds, Func<bool> until = null)
-    {
-        for (int i = 0; i < seconds * 30 && (until == null || !until()); i++)
-        {
-            Drive(1);
-            Thread.Sleep(2);
-        }
-    }
-
-    // Frames of play, until `until` holds (which it must, if `must`); the road pieces and the cars get their
-    // colliders as the track builds. Returns the frames run.
-    static int Drive(int frames, Func<bool> until = null, bool must = false)
-    {
-        int i = 0;
-        for (; i < frames && (until == null || !until()); i++)
-        {
-            Pave();
-            Player.RunFrames(1);
-        }
-        Assert.True(!must || until(), s_Log.ToString() + Show());
-        return i;
-    }
-
-    static void Pave()
-    {
-        foreach (GameObject root in Player.Roots())
-        {
-            if (root.name.StartsWith("Car") && !root.transform.Cast<Transform>().Any(c => c.name == "body"))
-            {
-                BoxCollider body = AddBox(root.transform, "body");
-                body.center = new Vector3(0, 1, 0);
-                body.size = new Vector3(2, 1, 4);
-            }
-            foreach (Transform part in root.transform)
-                foreach (Transform group in part)
-                    if (group.name == "RoadGroup")
-                        foreach (Transform piece in group)
-                            if (char.IsDigit(piece.name[0]) && piece.childCount == 0) AddBox(piece, "road");
-        }
-    }
-
-    static BoxCollider AddBox(Transform parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go.AddComponent<BoxCollider>();
-    }
-
-    // Runs the calling test again in a fresh load of the game, whose statics start blank as at a new start of the
-    // program; true in the caller, false in the fresh run.
-    static bool Again([CallerMemberName] string test = null)
-    {
-        if (s_Fresh) return false;
-        Type type = new FreshLoad().LoadFromAssemblyPath(typeof(MatchRaceTests).Assembly.Location).GetType(nameof(MatchRaceTests));
-        type.GetField(nameof(s_Fresh), BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-        try { type.GetMethod(test).Invoke(Activator.CreateInstance(type), null); }
-        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-        return true;
-    }
-
-    class FreshLoad : AssemblyLoadContext
-    {
-        static readonly string[] Own = { "Game", "Stubs", "Host", "Game.Tests" };
-
-        protected override Assembly Load(AssemblyName name) =>
-            Own.Contains(name.Name) ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
     }
 }

@@ -157,7 +157,7 @@ public class MenuRewardTests
     [Fact]
     public void TheWheelStopsOnTheSlotItPays()
     {
-        StringWriter w = Boot();
+        StringWriter w = InProcess.AtMenu();
         PlayerManager.GetInstance().GetPlayerData().zhuanpanData = null;
         string[] slots = ConstValueDataManager.GetInstance().GetStringValueEx("turntable_reward", "").Split(';');
         Commands.Run("click " + Menu + "top_left/topbtns/btn_zhuanpan", w);
@@ -180,7 +180,7 @@ public class MenuRewardTests
     [Fact]
     public void ACarWonByAdsInARaceIsAnnouncedOnceBackInTheMenu()
     {
-        StringWriter w = Boot();
+        StringWriter w = InProcess.AtMenu();
         GameUIManager.GetInstance().ClosePanel("UIShowGetCar");
         CarManager.GetInstance().GetCarIds.Clear();
         CarManager.GetInstance().UpdataCarsByInfo(230, false);
@@ -194,15 +194,5 @@ public class MenuRewardTests
         Commands.Run("wait 1", w);
         Commands.Run("show", w);
         Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Comet\"", w.ToString());
-    }
-
-    static StringWriter Boot()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("menu-").FullName);
-        Scenes.Register();
-        Player.Start("01_GameMenu");
-        StringWriter w = new StringWriter();
-        Commands.Run("wait 3", w);
-        return w;
     }
 }

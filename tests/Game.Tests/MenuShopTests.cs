@@ -33,7 +33,7 @@ public class MenuShopTests
     [Fact]
     public void TheShopSellsGoldThroughBillingAndGivesTheFreeItemForAnAd()
     {
-        using var game = new InProcess();
+        using var game = new MenuGame();
         game.Run($"click {Menu}top_right/btn_addmoney");
         int gold = PlayerManager.GetInstance().GetGoldCoinCount();
         int bought = ShopManager.GetInstance().GetBuyTime(2);
@@ -59,7 +59,7 @@ public class MenuShopTests
     [Fact]
     public void APaidSubscriptionOpensTheVipRewardWhichPaysOnceADay()
     {
-        using var game = new InProcess();
+        using var game = new MenuGame();
         string output = game.Run($"click {Menu}top_left/topbtns/btn_noad; show; click UI Root/Camera/UIRemoveGuangGao/Anchor/bg/btn_closed");
         Assert.Contains("UI Root/Camera/UIRemoveGuangGao/Anchor/btn/num  label \"18.00\"", output);
         Assert.Contains("UI Root/Camera/UIRemoveGuangGao/Anchor/lab_2  label \"Fewer ads\"", output);
@@ -94,11 +94,11 @@ public class MenuShopTests
     }
 
     // The menu scene in this process, on its own data folder (game statics stay from earlier tests).
-    sealed class InProcess : IDisposable
+    sealed class MenuGame : IDisposable
     {
         readonly string m_Dir = Directory.CreateTempSubdirectory("shop-").FullName;
 
-        public InProcess()
+        public MenuGame()
         {
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", m_Dir);
             Scenes.Register();

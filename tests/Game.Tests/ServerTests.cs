@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using UnityEngine.StandIn;
 using Xunit;
+using static InProcess;
 
 // The game server stand-in, started in-process on a free loopback port.
 sealed class StandInServer : IDisposable
@@ -133,6 +134,33 @@ public class ServerTests
             PlayerManager.SERVER_URL = Program.NoServerUrl;
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
             Directory.Delete(dir, true);
+        }
+    }
+
+    // A finished level race uploads its run: the win screen's board shows the player's place, and the server ranks
+    // the player on that map with the race's time.
+    [Fact]
+    public void AFinishedLevelRaceIsRankedOnTheWinScreenAndByTheServer()
+    {
+        if (Again(typeof(ServerTests))) return;
+        using var server = new StandInServer();
+        using HostRun save = Saved(server);
+        try
+        {
+            Boot(save, server);
+            Do(OpenLevelCard + "; click UI Root/Camera/UIMapInfo/Anchor/parent/top_center/map_open/btn_start");
+            DriveToFinish(Perfect);
+            Drive(60);
+            Do("click UI Root/Camera/UIGameWinMoney/Anchor/btn_no; wait 1");
+            string shown = Show();
+            Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/myRank/lab_rank  label \"My rank:1\"", shown);
+            Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFF04E]Player1[-]\"", shown);
+            string ranks = server.Ask(LitJson.JsonMapper.ToJson(new BaseSendServerData("FlyCar:GetRankList", save.PlayerId, 1)));
+            Assert.Contains("\"myRank\":{\"isSelf\":true,\"rank\":1,\"name\":\"Player1\",\"costTime\":" + BattleManager.GetInstance().BattleData._time + ",", ranks);
+        }
+        finally
+        {
+            PlayerManager.SERVER_URL = Program.NoServerUrl;
         }
     }
 

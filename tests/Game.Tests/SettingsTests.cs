@@ -18,17 +18,6 @@ public class SettingsTests
     static string Choose(string button, int item, string confirm) =>
         $"click {Set}{button}; click {Pick}ScrollView/Grid/item(Clone){(item > 1 ? "#" + item : "")}; click {Pick}{confirm}";
 
-    // The game in this test process (statics persist between such tests), on a fresh data folder.
-    static StringWriter InProcess()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("game-test-").FullName);
-        Scenes.Register();
-        Player.Start("01_GameMenu");
-        var w = new StringWriter();
-        Commands.Run("wait 3", w);
-        return w;
-    }
-
     [Fact]
     public void SettingsSwitchSoundAndChangeLanguageAndCountryWhileCancelChangesNothing()
     {
@@ -51,7 +40,7 @@ public class SettingsTests
     [Fact]
     public void TheMusicSwitchStopsAndRestartsTheRaceMusic()
     {
-        StringWriter w = InProcess();
+        StringWriter w = InProcess.AtMenu();
         MusicManager.GetInstance().PlayBacksound("bgm_map_1", 1f);
         AudioSource music = MusicManager.GetInstance().GetComponent<AudioSource>();
         bool on = PlayerPrefsManager.GetInstance().IsCanPlayBgMusic();
@@ -79,7 +68,7 @@ public class SettingsTests
     [Fact]
     public void AWinOffersTheRatingOnceADayUntilYesOpensTheStore()
     {
-        StringWriter w = InProcess();
+        StringWriter w = InProcess.AtMenu();
         PlayerData data = PlayerManager.GetInstance().GetPlayerData();
         data.isStarRating = false;
         data.starRatingDate = 0;
