@@ -53,8 +53,8 @@ public static class Commands
 
     static void Tap(string path, TextWriter output, Action<GameObject> deliver)
     {
-        GameObject go = FindActive(path, output);
-        if (go == null) return;
+        GameObject go = Find(path);
+        if (!Usable(go, path, output)) return;
         deliver(go);
         Player.RunFrames(1);
     }
@@ -68,20 +68,15 @@ public static class Commands
         for (int i = rest.Length - 1; go == null && i > 0; i--)
         {
             if (rest[i] != ' ') continue;
-            path = rest.Substring(0, i).Trim();
-            value = rest.Substring(i + 1);
-            go = Find(path);
+            string prefix = rest.Substring(0, i).Trim();
+            go = Find(prefix);
+            if (go != null)
+            {
+                path = prefix;
+                value = rest.Substring(i + 1);
+            }
         }
-        if (go == null)
-        {
-            output.WriteLine("error: no object at " + rest.Trim());
-            return;
-        }
-        if (!go.activeInHierarchy)
-        {
-            output.WriteLine("error: " + path + " is not active");
-            return;
-        }
+        if (!Usable(go, path, output)) return;
         UIInput[] inputs = go.GetComponents<UIInput>();
         if (inputs.Length == 0)
         {
@@ -180,19 +175,19 @@ public static class Commands
         return k > 1 ? t.name + "#" + k : t.name;
     }
 
-    static GameObject FindActive(string path, TextWriter output)
+    // The object found at PATH can take input: it exists and is active; else says why not.
+    static bool Usable(GameObject go, string path, TextWriter output)
     {
-        GameObject go = Find(path);
         if (go == null)
         {
             output.WriteLine("error: no object at " + path);
-            return null;
+            return false;
         }
         if (!go.activeInHierarchy)
         {
             output.WriteLine("error: " + path + " is not active");
-            return null;
+            return false;
         }
-        return go;
+        return true;
     }
 }

@@ -143,9 +143,9 @@ public static class ClientTools
     public static Vector3 GetVector3ByString(string str)
     {
         List<string> parts = GetStringListByString(str, ',');
-        float x = parts.Count > 0 ? ParseFloat(parts[0]) : 0f;
-        float y = parts.Count > 1 ? ParseFloat(parts[1]) : 0f;
-        float z = parts.Count > 2 ? ParseFloat(parts[2]) : 0f;
+        float x = parts.Count > 0 ? UITools.ParseFloat(parts[0]) : 0f;
+        float y = parts.Count > 1 ? UITools.ParseFloat(parts[1]) : 0f;
+        float z = parts.Count > 2 ? UITools.ParseFloat(parts[2]) : 0f;
         return new Vector3(x, y, z);
     }
 
@@ -274,26 +274,19 @@ public static class ClientTools
         }
         return list;
     }
-
-    private static float ParseFloat(string str)
-    {
-        float value = 0f;
-        float.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-        return value;
-    }
     #endregion
 
     #region 排序
     /// <summary>
-    /// A new list in ascending key order; equal keys keep their order and nulls go last.
+    /// A new list in ascending key order; equal keys keep their order.
     /// </summary>
-    private static List<T> SortBy<T>(List<T> list, Func<T, int> key) where T : class
+    private static List<T> SortBy<T>(List<T> list, Func<T, int> key)
     {
         if (list == null)
         {
             return null;
         }
-        return list.OrderBy(x => x == null ? 1 : 0).ThenBy(x => x == null ? 0 : key(x)).ToList();
+        return list.OrderBy(key).ToList();
     }
 
     /// <summary>

@@ -82,8 +82,8 @@ namespace CommonEnum
     }
 
     /// <summary>
-    /// Rank board sent as a "type"; country ids (1..9) are passed the same way, so the global board
-    /// is 0 (the world's country id) and the national tab 2 (the first tab UIMapInfo/UIGameWin open).
+    /// Rank board "type"; country ids are passed the same way, so the global board is 0 and
+    /// QuanGuo the national tab UIMapInfo/UIGameWin open first.
     /// </summary>
     public enum RankType
     {
@@ -134,8 +134,7 @@ namespace CommonEnum
     }
 
     /// <summary>
-    /// Billing replies SendEventManager handles itself, by their XiaoMiType key: JiaoyiVip is the
-    /// subscription state (not the purchase, which must reach UIHuiYuan).
+    /// Billing replies SendEventManager handles itself; JiaoyiVip is the subscription state reply.
     /// </summary>
     public enum BuyWaysType
     {

@@ -218,7 +218,6 @@ public class UIMainMenu : UIPanelBase
         for (int i = 0; i < list.Count; i++)
         {
             GameObject go = UITools.GetOneCached(_Items, _View.ScrollView_Grid_UIGrid.gameObject, _View.Grid_item_Transform.gameObject);
-            UITools.setActive(go, true);
             UICardItem item = go.GetComponent<UICardItem>();
             if (item == null)
             {

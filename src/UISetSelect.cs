@@ -45,7 +45,6 @@ public class UISetSelect : UIPanelBase
         for (int i = 0; i < list.Count; i++)
         {
             GameObject go = UITools.GetOneCached(_Items, _View.ScrollView_Grid_UIGrid.gameObject, _View.Grid_item_UIWidget.gameObject);
-            UITools.setActive(go, true);
             _ItemDatas[go] = list[i];
             UITools.SetLabText(UITools.GetChildComponent<UILabel>(go, "lab", false), list[i].GetNameByYuyanOrGuoJia(_IsYuYan));
             if (target == null || list[i].id == _CurId)

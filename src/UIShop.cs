@@ -46,7 +46,6 @@ public class UIShop : UIPanelBase
         for (int i = 0; i < list.Count; i++)
         {
             GameObject go = UITools.GetOneCached(_Items, _UIGrid.gameObject, _Item.gameObject);
-            UITools.setActive(go, true);
             // Pooled entries keep their listener, so it is added only when the entry is new.
             if (!_ItemDatas.ContainsKey(go))
             {

@@ -205,9 +205,7 @@ public static class UITools
 
     public static float getInputFloat(UIInput input)
     {
-        float num = 0f;
-        float.TryParse(getInputText(input).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out num);
-        return num;
+        return ParseFloat(getInputText(input));
     }
     #endregion
 
@@ -455,8 +453,7 @@ public static class UITools
     }
 
     /// <summary>
-    /// worldPositionStays as in Transform.SetParent; by default the child keeps its local values,
-    /// so a new effect lands at its prefab offset under the parent.
+    /// By default the child keeps its local position, rotation and scale.
     /// </summary>
     public static void setTransParent(Transform child, Transform parent, bool worldPositionStays = false)
     {
@@ -467,14 +464,17 @@ public static class UITools
     }
 
     /// <summary>
-    /// Parses the three strings of a DiyV3 (invariant culture); a bad part gives 0.
+    /// Parses the three strings of a DiyV3; a bad part gives 0.
     /// </summary>
     public static Vector3 converV3(string x, string y, string z)
     {
         return new Vector3(ParseFloat(x), ParseFloat(y), ParseFloat(z));
     }
 
-    private static float ParseFloat(string str)
+    /// <summary>
+    /// Invariant culture; null, empty or bad text gives 0.
+    /// </summary>
+    internal static float ParseFloat(string str)
     {
         float value = 0f;
         if (!string.IsNullOrEmpty(str))
@@ -587,13 +587,10 @@ public static class UITools
                 {
                     continue;
                 }
-                string baseName = mats[j].name.Replace(" (Instance)", "");
-                if (baseName.EndsWith(suffix))
-                {
-                    baseName = baseName.Substring(0, baseName.Length - suffix.Length);
-                }
+                string curName = mats[j].name.Replace(" (Instance)", "");
+                string baseName = curName.EndsWith(suffix) ? curName.Substring(0, curName.Length - suffix.Length) : curName;
                 string matName = isSuffix ? baseName + suffix : baseName;
-                if (matName == mats[j].name.Replace(" (Instance)", ""))
+                if (matName == curName)
                 {
                     continue;
                 }

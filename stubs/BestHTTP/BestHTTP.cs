@@ -63,7 +63,7 @@ namespace BestHTTP
     {
         private readonly byte[] m_Data;
 
-        public HTTPResponse(byte[] data)
+        internal HTTPResponse(byte[] data)
         {
             m_Data = data;
         }

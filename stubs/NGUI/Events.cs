@@ -45,12 +45,6 @@ public class EventDelegate
         return added;
     }
 
-    public static void Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(new EventDelegate(callback));
-    }
 }
 
 public class UICamera : MonoBehaviour
@@ -87,6 +81,7 @@ public class UIEventListener : MonoBehaviour
     public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
 
+    // The host sends OnClick and OnPress; nothing here double-clicks or hovers.
     public VoidDelegate onClick;
     public VoidDelegate onDoubleClick;
     public BoolDelegate onPress;
@@ -100,35 +95,19 @@ public class UIEventListener : MonoBehaviour
     }
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
-    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
 }
 
 public class UIButton : MonoBehaviour
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    // Enabled, and its collider (if it has one) accepts taps.
-    public bool isEnabled
-    {
-        get
-        {
-            if (!enabled) return false;
-            Collider col = GetComponent<Collider>();
-            return col == null || col.enabled;
-        }
-        set
-        {
-            Collider col = GetComponent<Collider>();
-            if (col != null) col.enabled = value;
-            else enabled = value;
-        }
-    }
-
+    // Runs onClick when enabled and its collider (if it has one) accepts taps.
     void OnClick()
     {
-        if (isEnabled) EventDelegate.Execute(onClick);
+        if (!enabled) return;
+        Collider col = GetComponent<Collider>();
+        if (col == null || col.enabled) EventDelegate.Execute(onClick);
     }
 }
 

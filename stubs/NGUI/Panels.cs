@@ -74,7 +74,7 @@ public class UIPanel : UIRect
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
 
     UIPanel mPanel;
 
@@ -92,12 +92,12 @@ public class UIScrollView : MonoBehaviour
 
     public bool canMoveHorizontally
     {
-        get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; }
+        get { return movement == Movement.Horizontal; }
     }
 
     public bool canMoveVertically
     {
-        get { return movement == Movement.Vertical || movement == Movement.Unrestricted; }
+        get { return movement == Movement.Vertical; }
     }
 
     // Bounds of the active widgets below, in the scroll view's space (NGUIMath.CalculateRelativeWidgetBounds).
@@ -128,26 +128,18 @@ public class UIScrollView : MonoBehaviour
     {
     }
 
-    // Shows the top-left of the content.
+    // Shows the top-left of the content (NGUI's SetDragAmount(0, 0)).
     public void ResetPosition()
     {
-        if (enabled && gameObject.activeInHierarchy) SetDragAmount(0f, 0f, false);
-    }
-
-    // x, y: 0..1 from the left / top end of the content to the right / bottom end.
-    public void SetDragAmount(float x, float y, bool updateScrollbars)
-    {
         UIPanel p = panel;
-        if (p == null) return;
+        if (!enabled || !gameObject.activeInHierarchy || p == null) return;
         SpringPanel sp = GetComponent<SpringPanel>();
         if (sp != null) sp.enabled = false;
         Bounds b = bounds;
         if (b.min.x == b.max.x || b.min.y == b.max.y) return;
         Vector4 clip = p.finalClipRegion;
-        float hx = clip.z * 0.5f;
-        float hy = clip.w * 0.5f;
-        float ox = Mathf.Lerp(b.min.x + hx, b.max.x - hx, x);
-        float oy = Mathf.Lerp(b.max.y - hy, b.min.y + hy, y);
+        float ox = b.min.x + clip.z * 0.5f;
+        float oy = b.max.y - clip.w * 0.5f;
         Vector3 pos = transform.localPosition;
         if (canMoveHorizontally) { pos.x += clip.x - ox; clip.x = ox; }
         if (canMoveVertically) { pos.y += clip.y - oy; clip.y = oy; }
@@ -170,14 +162,15 @@ public class UIScrollView : MonoBehaviour
 // Eases a panel's position to a target and moves its clip region the other way, so the content scrolls.
 public class SpringPanel : MonoBehaviour
 {
-    public Vector3 target = Vector3.zero;
+    Vector3 mTarget = Vector3.zero;
+
     public float strength = 10f;
 
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
     {
         SpringPanel sp = go.GetComponent<SpringPanel>();
         if (sp == null) sp = go.AddComponent<SpringPanel>();
-        sp.target = pos;
+        sp.mTarget = pos;
         sp.strength = strength;
         sp.enabled = true;
         return sp;
@@ -186,13 +179,13 @@ public class SpringPanel : MonoBehaviour
     void Update()
     {
         // NGUIMath.SpringLerp: one lerp of strength/1000 per millisecond.
-        int ms = Mathf.RoundToInt(Mathf.Min(Time.unscaledDeltaTime, 1f) * 1000f);
+        int ms = Mathf.RoundToInt(Mathf.Min(Time.deltaTime, 1f) * 1000f);
         float keep = (float)Math.Pow(1f - Mathf.Clamp01(strength * 0.001f), ms);
         Vector3 before = transform.localPosition;
-        Vector3 after = target + (before - target) * keep;
-        if ((after - target).sqrMagnitude < 0.01f)
+        Vector3 after = mTarget + (before - mTarget) * keep;
+        if ((after - mTarget).sqrMagnitude < 0.01f)
         {
-            after = target;
+            after = mTarget;
             enabled = false;
         }
         transform.localPosition = after;
@@ -207,15 +200,11 @@ public class SpringPanel : MonoBehaviour
     }
 }
 
-// Lays the active children out in cells, top-left first, as NGUI's UIGrid with its default top-left pivot.
+// Lays the active children out in one row of cells from the left, as NGUI's UIGrid with its defaults (horizontal,
+// cells 200 wide, no line limit, top-left pivot).
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public int maxPerLine = 0;
+    const float CellWidth = 200f;
 
     void Start()
     {
@@ -225,19 +214,11 @@ public class UIGrid : MonoBehaviour
     public void Reposition()
     {
         int x = 0;
-        int y = 0;
         foreach (Transform t in transform)
         {
             if (!t.gameObject.activeSelf) continue;
-            float z = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, z)
-                : new Vector3(cellWidth * y, -cellHeight * x, z);
-            if (++x >= maxPerLine && maxPerLine > 0)
-            {
-                x = 0;
-                ++y;
-            }
+            t.localPosition = new Vector3(CellWidth * x, 0f, t.localPosition.z);
+            x++;
         }
     }
 }
@@ -247,20 +228,15 @@ public class UICenterOnChild : MonoBehaviour
 {
     public delegate void OnCenterCallback(GameObject centeredObject);
 
-    GameObject mCenteredObject;
+    const float SpringStrength = 8f;
 
-    public float springStrength = 8f;
     public OnCenterCallback onCenter;
-
-    public GameObject centeredObject
-    {
-        get { return mCenteredObject; }
-    }
 
     public void CenterOn(Transform target)
     {
         UIScrollView sv = GetComponentInParent<UIScrollView>();
         UIPanel panel = sv != null ? sv.panel : null;
+        GameObject centered = null;
         if (target != null && panel != null)
         {
             Vector3[] corners = panel.worldCorners;
@@ -270,14 +246,10 @@ public class UICenterOnChild : MonoBehaviour
             if (!sv.canMoveHorizontally) localOffset.x = 0f;
             if (!sv.canMoveVertically) localOffset.y = 0f;
             localOffset.z = 0f;
-            SpringPanel.Begin(panel.gameObject, panelTrans.localPosition - localOffset, springStrength);
-            mCenteredObject = target.gameObject;
+            SpringPanel.Begin(panel.gameObject, panelTrans.localPosition - localOffset, SpringStrength);
+            centered = target.gameObject;
         }
-        else
-        {
-            mCenteredObject = null;
-        }
-        if (onCenter != null) onCenter(mCenteredObject);
+        if (onCenter != null) onCenter(centered);
     }
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for NGUI (Tasharen's UI toolkit): UITweener and the tweens the game uses (TweenPosition,
 // TweenRotation, TweenScale, TweenAlpha). They run over their duration in Update, as in NGUI, and a Once tween
-// calls onFinished and then callWhenFinished on eventReceiver when it ends.
+// calls onFinished when it ends.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,17 +9,15 @@ public abstract class UITweener : MonoBehaviour
     public enum Style { Once, Loop, PingPong }
 
     bool mStarted;
-    float mStartTime;
     float mDuration;
     float mAmountPerDelta = 1000f;
     float mFactor;
 
     public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
-    public float delay;
     public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-    public GameObject eventReceiver;
+    // NGUI sends it to eventReceiver, which the game never sets, so it is only kept.
     public string callWhenFinished;
 
     // Signed progress per second: positive plays forward, negative in reverse.
@@ -37,23 +35,14 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
-
     void Update()
     {
-        float delta = Time.unscaledDeltaTime;
-        float time = Time.unscaledTime;
+        float delta = Time.deltaTime;
         if (!mStarted)
         {
             delta = 0f;
             mStarted = true;
-            mStartTime = time + delay;
         }
-        if (time < mStartTime) return;
 
         mFactor += duration == 0f ? 1f : amountPerDelta * delta;
         if (style == Style.Loop)
@@ -81,7 +70,6 @@ public abstract class UITweener : MonoBehaviour
             Sample(mFactor, true);
             enabled = false;
             EventDelegate.Execute(new List<EventDelegate>(onFinished));
-            if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this);
         }
         else
         {
@@ -110,7 +98,7 @@ public abstract class UITweener : MonoBehaviour
         Play(false);
     }
 
-    public void Play(bool forward)
+    void Play(bool forward)
     {
         mAmountPerDelta = Mathf.Abs(amountPerDelta);
         if (!forward) mAmountPerDelta = -mAmountPerDelta;
@@ -120,13 +108,6 @@ public abstract class UITweener : MonoBehaviour
             mStarted = false;
         }
         Update();
-    }
-
-    public void ResetToBeginning()
-    {
-        mStarted = false;
-        mFactor = amountPerDelta < 0f ? 1f : 0f;
-        Sample(mFactor, false);
     }
 
     protected abstract void OnUpdate(float factor, bool isFinished);

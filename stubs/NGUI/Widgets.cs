@@ -31,14 +31,11 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
-
     Color mColor = Color.white;
     int mWidth = 100;
     int mHeight = 100;
 
     public int depth;
-    public Pivot pivot = Pivot.Center;
     public bool autoResizeBoxCollider;
 
     public Color color { get { return mColor; } set { mColor = value; } }
@@ -61,15 +58,10 @@ public class UIWidget : UIRect
         set { mHeight = value; if (autoResizeBoxCollider) ResizeCollider(); }
     }
 
-    // Share of the size that lies left of / below the pivot (NGUIMath.GetPivotOffset).
+    // Share of the size that lies left of / below the pivot: NGUI's default centre pivot, which the game keeps.
     public Vector2 pivotOffset
     {
-        get
-        {
-            int column = (int)pivot % 3;
-            int row = (int)pivot / 3;
-            return new Vector2(column * 0.5f, 1f - row * 0.5f);
-        }
+        get { return new Vector2(0.5f, 0.5f); }
     }
 
     // Bottom-left, top-left, top-right, bottom-right, in the widget's own space.

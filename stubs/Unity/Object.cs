@@ -9,7 +9,7 @@ using UnityEngine.StandIn;
 namespace UnityEngine
 {
     public enum Space { World, Self }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Cube = 3 }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
@@ -47,22 +47,11 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !IsNull(o);
 
-        public static void Destroy(Object obj) => Destroy(obj, 0);
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
-            if (!IsNull(obj)) World.ScheduleDestroy(obj, t);
-        }
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj)) World.DestroyNow(obj);
-        }
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.m_KeepOnLoad = true;
+            if (!IsNull(obj)) World.ScheduleDestroy(obj);
         }
 
-        public static Object Instantiate(Object original) => Cloner.Clone(original);
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original);
     }
 
@@ -77,7 +66,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObject.GetComponentsInParent<T>(includeInactive);
     }
 
     public class Behaviour : Component
@@ -129,10 +117,6 @@ namespace UnityEngine
         {
             foreach (var c in m_Coroutines.ToArray()) if (c.m_MethodName == methodName) c.Stop();
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in m_Coroutines.ToArray()) if (c.m_Routine == routine) c.Stop();
-        }
         public void StopCoroutine(Coroutine routine) => routine?.Stop();
         public void StopAllCoroutines()
         {
@@ -144,10 +128,6 @@ namespace UnityEngine
         {
             m_Invokes.Add(new Invocation { m_Method = methodName, m_Due = Time.time + time, m_Repeat = repeatRate });
         }
-        public void CancelInvoke() => m_Invokes.Clear();
-        public void CancelInvoke(string methodName) => m_Invokes.RemoveAll(i => i.m_Method == methodName);
-        public bool IsInvoking() => m_Invokes.Count > 0;
-        public bool IsInvoking(string methodName) => m_Invokes.Exists(i => i.m_Method == methodName);
     }
 
     internal class Invocation
@@ -160,7 +140,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> m_Components = new List<Component>();
         internal Transform m_Transform;
-        internal bool m_ActiveSelf = true, m_KeepOnLoad, m_IsPlaceholder, m_IsAsset;
+        internal bool m_ActiveSelf = true, m_IsPlaceholder, m_IsAsset;
         internal string m_Tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -191,9 +171,8 @@ namespace UnityEngine
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             var go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
             go.AddComponent<MeshRenderer>().material = new Material { name = "Default-Material" };
-            if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
+            go.AddComponent<BoxCollider>();
             return go;
         }
 
@@ -247,11 +226,11 @@ namespace UnityEngine
             foreach (Transform child in go.m_Transform.m_Children) Collect(child.gameObject, list, includeInactive);
         }
         public T GetComponentInParent<T>() => GetComponentsInParent<T>().FirstOrDefault();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        public T[] GetComponentsInParent<T>()
         {
             var list = new List<T>();
             for (Transform t = m_Transform; t != null; t = t.m_Parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
+                if (t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
             return list.ToArray();
         }
 
@@ -386,7 +365,6 @@ namespace UnityEngine
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
 
-        public void Translate(Vector3 v) => Translate(v, Space.Self);
         public void Translate(Vector3 v, Space space) => position += space == Space.World ? v : rotation * v;
         public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
         public void Rotate(Vector3 euler, Space space)

@@ -13,12 +13,6 @@ namespace UnityEngine
         None = 0, FreezeRotationY = 32, FreezeRotationZ = 64,
     }
 
-    public static class LayerMask
-    {
-        static readonly string[] s_Builtin = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public static int NameToLayer(string layerName) => Array.IndexOf(s_Builtin, layerName);
-    }
-
     public class Rigidbody : Component
     {
         internal Vector3? m_MoveTo;
@@ -33,7 +27,6 @@ namespace UnityEngine
         public RigidbodyConstraints constraints { get; set; }
         public Vector3 centerOfMass { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void MovePosition(Vector3 position) => m_MoveTo = position;
         public void MoveRotation(Quaternion rot) => m_RotateTo = rot;
     }
@@ -97,7 +90,6 @@ namespace UnityEngine
 
     public class WheelCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         public float suspensionDistance { get; set; } = 0.3f;
         public float brakeTorque { get; set; }
@@ -107,9 +99,9 @@ namespace UnityEngine
             hit = new WheelHit();
             if (!enabled || !gameObject.activeInHierarchy) return false;
             Rigidbody own = attachedRigidbody;
-            bool found = Physics.Cast(transform.TransformPoint(center), -transform.up, radius + suspensionDistance,
+            bool found = Physics.Cast(transform.position, -transform.up, radius + suspensionDistance,
                 c => !c.isTrigger && (own == null || c.attachedRigidbody != own), out RaycastHit r);
-            if (found) hit = new WheelHit { collider = r.collider, point = r.point, normal = r.normal };
+            if (found) hit = new WheelHit { collider = r.collider };
             return found;
         }
     }
@@ -117,16 +109,12 @@ namespace UnityEngine
     public struct WheelHit
     {
         public Collider collider { get; set; }
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform => collider?.transform;
     }
 
@@ -134,7 +122,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider.transform;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public static class Physics
@@ -171,7 +158,7 @@ namespace UnityEngine
                 if (along < -reach || along > best + reach || (toBox - dir * along).sqrMagnitude > reach * reach) continue;
                 if (!b.enabled || !b.gameObject.activeInHierarchy || !accept(b)) continue;
                 float tin = float.NegativeInfinity, tout = float.PositiveInfinity;
-                Vector3 normal = Vector3.zero, p = origin - box.c;
+                Vector3 p = origin - box.c;
                 bool miss = false;
                 for (int i = 0; i < 3 && !miss; i++)
                 {
@@ -179,13 +166,13 @@ namespace UnityEngine
                     if (Math.Abs(f) < 1e-8f) { miss = Math.Abs(e) > h; continue; }
                     float t1 = (-h - e) / f, t2 = (h - e) / f;
                     if (t1 > t2) (t1, t2) = (t2, t1);
-                    if (t1 > tin) { tin = t1; normal = box.axes[i] * (f > 0 ? -1 : 1); }
+                    tin = Math.Max(tin, t1);
                     tout = Math.Min(tout, t2);
                     miss = tin > tout;
                 }
                 if (miss || tin < 0 || tin > best) continue;
                 best = tin;
-                hit = new RaycastHit { collider = b, point = origin + dir * tin, normal = normal, distance = tin };
+                hit = new RaycastHit { collider = b, point = origin + dir * tin };
             }
             return hit.collider != null;
         }
@@ -213,7 +200,7 @@ namespace UnityEngine
                          .SelectMany(g => g.m_Components.OfType<Rigidbody>()).ToArray())
             {
                 if (rb.m_MoveTo.HasValue) rb.position = rb.m_MoveTo.Value;
-                if (rb.m_RotateTo.HasValue) rb.rotation = rb.m_RotateTo.Value;
+                if (rb.m_RotateTo.HasValue) rb.transform.rotation = rb.m_RotateTo.Value;
                 rb.m_MoveTo = null;
                 rb.m_RotateTo = null;
                 if (!rb.isKinematic) rb.position += rb.velocity * Time.fixedDeltaTime;

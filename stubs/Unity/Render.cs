@@ -1,11 +1,11 @@
 // Stand-in for the Unity engine (UnityEngine): rendering and sound only keep the state they are set to
-// (Camera, Renderer, ParticleSystem, Material, Texture, RenderTexture, Sprite, Light, AudioSource, AudioClip, Bounds).
+// (Camera, Renderer, ParticleSystem, Material, Texture, RenderTexture, Light, AudioSource, AudioClip, Bounds).
 using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public enum LightType { Spot, Directional, Point, Area }
+    public enum CameraClearFlags { SolidColor = 2 }
+    public enum LightType { Spot }
     public enum RenderTextureFormat { ARGB32 = 0 }
 
     public class Camera : Behaviour
@@ -13,7 +13,7 @@ namespace UnityEngine
         public static Camera main => World.s_Objects.ToArray()
             .Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
             .SelectMany(g => g.m_Components.OfType<Camera>()).FirstOrDefault(c => c.enabled && !c.m_Destroyed);
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public CameraClearFlags clearFlags { get; set; }
         public int cullingMask { get; set; } = -1;
         public float fieldOfView { get; set; } = 60;
         public float orthographicSize { get; set; } = 5;
@@ -23,7 +23,7 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
+        public LightType type { get; set; }
         public float range { get; set; } = 10;
         public float spotAngle { get; set; } = 30;
         public float intensity { get; set; } = 1;
@@ -48,17 +48,6 @@ namespace UnityEngine
     {
         Material[] m_Materials = new Material[0];
         bool m_Instanced;
-        public bool enabled { get; set; } = true;
-        public Material sharedMaterial
-        {
-            get => m_Materials.FirstOrDefault();
-            set => m_Materials = new[] { value };
-        }
-        public Material[] sharedMaterials
-        {
-            get => (Material[])m_Materials.Clone();
-            set => m_Materials = (Material[])value.Clone();
-        }
         // As in Unity, reading material(s) gives this renderer its own copies.
         public Material[] materials
         {
@@ -80,11 +69,11 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public enum ParticleSystemScalingMode { Hierarchy, Local, Shape }
+    public enum ParticleSystemScalingMode { Hierarchy }
 
     public class ParticleSystem : Component
     {
-        ParticleSystemScalingMode m_ScalingMode = ParticleSystemScalingMode.Local;
+        ParticleSystemScalingMode m_ScalingMode;
         public MainModule main => new MainModule(this);
 
         public struct MainModule
@@ -98,38 +87,19 @@ namespace UnityEngine
             }
         }
     }
-    public class MeshFilter : Component { }
 
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
-        internal Texture2D() { }
-    }
+    public class Texture : Object { }
 
     public class RenderTexture : Texture
     {
-        internal RenderTexture() { }
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-        public int depth { get; set; }
+        public RenderTexture(int width, int height, int depth) { }
         public RenderTextureFormat format { get; set; }
-    }
-
-    public class Sprite : Object
-    {
-        internal Sprite() { }
     }
 
     public class AudioClip : Object
     {
         internal AudioClip() { }
     }
-
-    public class AudioListener : Behaviour { }
 
     public class AudioSource : Behaviour
     {
@@ -148,7 +118,6 @@ namespace UnityEngine
     {
         public Vector3 center, extents;
         public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-        public Vector3 size { get => extents * 2; set => extents = value * 0.5f; }
         public Vector3 min => center - extents;
         public Vector3 max => center + extents;
     }

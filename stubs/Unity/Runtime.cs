@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -24,7 +23,6 @@ namespace UnityEngine
         internal readonly MonoBehaviour m_Owner;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal readonly string m_MethodName;
-        internal readonly IEnumerator m_Routine;
         internal object m_Wait;
         internal int m_ReadyFrame;
         internal float m_ReadyTime;
@@ -34,7 +32,6 @@ namespace UnityEngine
         {
             m_Owner = owner;
             m_MethodName = methodName;
-            m_Routine = routine;
             m_Stack.Push(routine);
         }
 
@@ -82,20 +79,15 @@ namespace UnityEngine
     {
         internal const float FrameStep = 1f / 30f;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float fixedTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale { get; set; } = 1;
-        public static int frameCount { get; internal set; }
+        public static float fixedDeltaTime => 0.02f;
+        internal static float fixedTime;
+        internal static int frameCount;
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = fixedTime = realtimeSinceStartup = 0;
-            fixedDeltaTime = 0.02f;
-            timeScale = 1;
+            deltaTime = time = fixedTime = realtimeSinceStartup = 0;
             frameCount = 0;
         }
     }
@@ -114,7 +106,7 @@ namespace UnityEngine
         internal enum Phase { Fixed, Update, EndOfFrame }
 
         internal static readonly List<GameObject> s_Objects = new List<GameObject>();
-        static readonly List<(Object obj, float due)> s_PendingDestroys = new List<(Object, float)>();
+        static readonly List<Object> s_PendingDestroys = new List<Object>();
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo FindMethod(Type type, string name, int paramCount)
@@ -178,7 +170,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float delay) => s_PendingDestroys.Add((obj, Time.time + delay));
+        internal static void ScheduleDestroy(Object obj) => s_PendingDestroys.Add(obj);
 
         internal static void DestroyNow(Object obj)
         {
@@ -255,21 +247,18 @@ namespace UnityEngine
             StandIn.Player.BeginFrame();
             float dt = Time.FrameStep;
             Time.frameCount++;
-            Time.unscaledDeltaTime = dt;
-            Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledTime += dt;
+            Time.deltaTime = dt;
             Time.realtimeSinceStartup += dt;
-            Time.time += Time.deltaTime;
+            Time.time += dt;
 
-            while (Time.timeScale > 0 && Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
+            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
             {
                 Time.fixedTime += Time.fixedDeltaTime;
-                float frameDelta = Time.deltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 Broadcast("FixedUpdate", true);
                 Physics.Step();
                 RunCoroutines(Phase.Fixed);
-                Time.deltaTime = frameDelta;
+                Time.deltaTime = dt;
             }
 
             Broadcast("Start", false);
@@ -279,12 +268,9 @@ namespace UnityEngine
             Broadcast("LateUpdate", true);
             RunCoroutines(Phase.EndOfFrame);
 
-            foreach (var d in s_PendingDestroys.ToArray())
-                if (d.due <= Time.time + 1e-5f)
-                {
-                    s_PendingDestroys.Remove(d);
-                    DestroyNow(d.obj);
-                }
+            Object[] pending = s_PendingDestroys.ToArray();
+            s_PendingDestroys.Clear();
+            foreach (Object obj in pending) DestroyNow(obj);
         }
 
         internal static void Reset()
@@ -429,13 +415,7 @@ namespace UnityEngine.StandIn
             lock (s_Posted) s_Posted.Clear();
             s_PendingScene = null;
             Input.Reset();
-            BuildScene(firstScene);
-        }
-
-        static void BuildScene(string name)
-        {
-            SceneManager.s_ActiveScene = name;
-            s_Scenes[name]();
+            s_Scenes[firstScene]();
         }
 
         internal static void RequestScene(string name) => s_PendingScene = name;
@@ -497,9 +477,8 @@ namespace UnityEngine.StandIn
             {
                 string name = s_PendingScene;
                 s_PendingScene = null;
-                foreach (GameObject go in Roots())
-                    if (!go.m_KeepOnLoad) Object.DestroyImmediate(go);
-                BuildScene(name);
+                foreach (GameObject go in Roots()) World.DestroyNow(go);
+                s_Scenes[name]();
             }
             Input.NextFrame();
             Action[] posted;

@@ -20,13 +20,11 @@ namespace UnityEngine
         RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -73,23 +71,19 @@ namespace UnityEngine
             }
         }
 
-        public static bool GetKey(KeyCode key) => s_Now.keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => s_Now.keys.Contains(key) && !s_Prev.keys.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => !s_Now.keys.Contains(key) && s_Prev.keys.Contains(key);
         public static bool GetMouseButton(int button) => s_Now.buttons.Contains(button);
         public static bool GetMouseButtonDown(int button) => s_Now.buttons.Contains(button) && !s_Prev.buttons.Contains(button);
         public static bool GetMouseButtonUp(int button) => !s_Now.buttons.Contains(button) && s_Prev.buttons.Contains(button);
         public static Vector3 mousePosition => s_Now.mouse;
         public static Touch[] touches => (Touch[])s_Now.touches.Clone();
         public static int touchCount => s_Now.touches.Length;
-        public static Touch GetTouch(int index) => s_Now.touches[index];
         public static float GetAxis(string axisName) => axisName == "Mouse ScrollWheel" ? s_Now.scroll : 0;
     }
 
     public static class Screen
     {
         public static int width => 720;
-        public static int height => 1280;
     }
 
     public class TextAsset : Object
@@ -97,7 +91,6 @@ namespace UnityEngine
         readonly byte[] m_Bytes;
         internal TextAsset() { m_Bytes = new byte[0]; }
         internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; m_Name = name; }
-        public byte[] bytes => m_Bytes;
         public string text
         {
             get
@@ -109,10 +102,7 @@ namespace UnityEngine
         public override string ToString() => text;
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => true;
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public static class Resources
     {
@@ -173,8 +163,7 @@ namespace UnityEngine
                         string[] p = line.Split('\t');
                         if (p.Length != 3) continue;
                         string key = Unescape(p[1]), v = Unescape(p[2]);
-                        s_Values[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture)
-                            : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+                        s_Values[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)v;
                     }
                 return s_Values;
             }
@@ -193,13 +182,13 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        public static void Save()
+        static void Save()
         {
             var sb = new StringBuilder();
             foreach (var kv in Values)
             {
-                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-                string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+                string type = kv.Value is int ? "i" : "s";
+                string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
                 sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
             }
             string tmp = s_File + ".tmp";
@@ -214,16 +203,9 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Save();
-        }
+        public static int GetInt(string key) => Values.TryGetValue(key, out object v) && v is int i ? i : 0;
+        public static string GetString(string key) => Values.TryGetValue(key, out object v) && v is string s ? s : "";
         public static void DeleteAll()
         {
             Values.Clear();
@@ -249,7 +231,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string dataPath => Player.DataDir;
-        public static string persistentDataPath => Player.DataDir;
         public static void OpenURL(string url) => Player.LastOpenedUrl = url;
     }
 
@@ -263,8 +244,6 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        internal static string s_ActiveScene;
-
         public static void LoadScene(string sceneName)
         {
             if (Player.HasScene(sceneName)) Player.RequestScene(sceneName);

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
 
 // Runs the host program as a player would: a fresh process, its own data folder, commands on standard input.
 public sealed class HostRun : IDisposable
@@ -35,6 +37,25 @@ public sealed class HostRun : IDisposable
     public string PlayerId => File.ReadAllText(Path.Combine(DataDir, "device_id.txt")).Trim();
 
     public string PrefsFile => Path.Combine(DataDir, "playerprefs.txt");
+
+    // The player's saved record.
+    public string Save => Pref(PlayerId);
+
+    // Replaces text of the save, as the next start reads it.
+    public void Edit(string from, string to)
+    {
+        string text = File.ReadAllText(PrefsFile);
+        Assert.Contains(from, text);
+        File.WriteAllText(PrefsFile, text.Replace(from, to));
+    }
+
+    // Sets a number field of the save.
+    public void Set(string field, long value)
+    {
+        string text = File.ReadAllText(PrefsFile), number = $"\"{field}\":(-?\\d+|null)";
+        Assert.Matches(number, text);
+        File.WriteAllText(PrefsFile, Regex.Replace(text, number, $"\"{field}\":{value}"));
+    }
 
     // The saved value of a PlayerPrefs key, as the Unity stand-in keeps it in the data folder.
     public string Pref(string key)

@@ -26,32 +26,46 @@ static class InProcess
         Player.Start("01_GameMenu");
     }
 
-    // The menu after 3 s on a fresh data folder (game statics persist between such tests unless run Again).
-    public static StringWriter AtMenu()
+    // The menu after 3 s on the fresh data folder of the HostRun returned (game statics persist between such tests
+    // unless run Again).
+    public static HostRun AtMenu()
     {
-        Boot(Directory.CreateTempSubdirectory("game-test-").FullName);
-        var w = new StringWriter();
-        Commands.Run("wait 3", w);
-        return w;
+        var save = new HostRun();
+        Boot(save.DataDir);
+        Do("wait 3");
+        return save;
     }
 
-    // A first start's save on the server, with level 1 played (no guide) and the given "from", "to" edits.
+    // A first start's save (on the server, if one is given), with level 1 played (no guide) and the given "from", "to"
+    // edits.
     public static HostRun Saved(StandInServer server, params string[] edits)
     {
-        var host = new HostRun { ServerUrl = server.Url };
+        var host = new HostRun { ServerUrl = server?.Url };
         host.Run("wait 3");
-        string text = File.ReadAllText(host.PrefsFile).Replace("{\"id\":1,\"io\":true,\"s\":0", "{\"id\":1,\"io\":true,\"s\":1");
-        for (int i = 0; i < edits.Length; i += 2) text = text.Replace(edits[i], edits[i + 1]);
-        File.WriteAllText(host.PrefsFile, text);
+        host.Edit("{\"id\":1,\"io\":true,\"s\":0", "{\"id\":1,\"io\":true,\"s\":1");
+        for (int i = 0; i < edits.Length; i += 2) host.Edit(edits[i], edits[i + 1]);
         return host;
     }
 
-    // Starts the menu scene on that save with the server, and gives it 3 s.
+    // Starts the menu scene on that save (with the server, if one is given), and gives it 3 s.
     public static void Boot(HostRun save, StandInServer server)
     {
-        PlayerManager.SERVER_URL = server.Url;
+        PlayerManager.SERVER_URL = server?.Url ?? Program.NoServerUrl;
         Boot(save.DataDir);
         Drive(90);
+    }
+
+    // From the menu, level 1's card and its start button.
+    public const string StartLevel1 = "click UI Root/Camera/UIMainMenu/Anchor/items/items/gamestart/have/btn_start; " +
+        "click UI Root/Camera/UIMap/Anchor/ScrollView/Grid/item(Clone); click UI Root/Camera/UIMapInfo/Anchor/parent/top_center/map_open/btn_start";
+
+    // Races level 1 from the menu to the win screen, as DriveToFinish drives.
+    public static void WinLevel1(int drift, bool crashFirst = false)
+    {
+        Do(StartLevel1);
+        DriveToFinish(drift, crashFirst);
+        Drive(60);
+        Do("click UI Root/Camera/UIGameWinMoney/Anchor/btn_no");
     }
 
     // Host commands, "; " between them; none may fail.

@@ -34,8 +34,9 @@ public class LevelRaceTests
         Assert.Contains(Ui + "UIMapInfo/Anchor/parent/UIRank/nohave/null/Label  label \"No data yet\"", shows[3]);
     }
 
+    // The watched ads count up to the configured number; once the stars earned reach a level's own, one ad opens it.
     [Fact]
-    public void ALockedLevelOpensAtTheConfiguredNumberOfWatchedAds()
+    public void ALockedLevelOpensAtTheConfiguredNumberOfWatchedAdsOrByTheStarsEarned()
     {
         using HostRun host = Saved(1, -1, -1);
         string ad = "click " + Card + "map_closed/btn_tv";
@@ -43,16 +44,13 @@ public class LevelRaceTests
         Assert.Contains(Card + "map_closed/btn_tv/Label  label \"Watch 1 videos to unlock\"", shows[1]);
         Assert.DoesNotContain(Card + "map_open", shows[1]);
         Assert.Contains(Card + "map_open/btn_start", shows[2]);
-        Assert.Contains("{\"id\":2,\"io\":true,\"s\":0,\"wt\":3}", host.Pref(host.PlayerId));
-    }
+        Assert.Contains("{\"id\":2,\"io\":true,\"s\":0,\"wt\":3}", host.Save);
 
-    [Fact]
-    public void TheAdUnlockCountsTheStarsAlreadyEarned()
-    {
-        using HostRun host = Saved(3, -1, -1);
-        string output = host.Run(ToLevels + "; click " + Tile + "#2; click " + Card + "map_closed/btn_tv; wait 0.1; show");
+        host.Edit("{\"id\":1,\"io\":true,\"s\":1", "{\"id\":1,\"io\":true,\"s\":2");
+        host.Edit("{\"id\":2,\"io\":true,\"s\":0", "{\"id\":2,\"io\":true,\"s\":3");
+        string output = host.Run(ToLevels + "; click " + Tile + "#3; " + ad + "; wait 0.1; show");
         Assert.Contains(Card + "map_open/btn_start", output);
-        Assert.Contains("{\"id\":2,\"io\":true,\"s\":0,\"wt\":1}", host.Pref(host.PlayerId));
+        Assert.Contains("{\"id\":3,\"io\":true,\"s\":0,\"wt\":1}", host.Save);
     }
 
     [Fact]
@@ -84,7 +82,7 @@ public class LevelRaceTests
         Assert.DoesNotContain("btn_fuhuo_shipin", output.Substring(lostAgain));
         Assert.DoesNotContain("UILoading", output.Substring(menu));
         Assert.DoesNotContain("UIGameLose", output.Substring(menu));
-        Assert.Contains("\"watchVideosTime\":1", host.Pref(host.PlayerId));
+        Assert.Contains("\"watchVideosTime\":1", host.Save);
     }
 
     [Fact]
@@ -145,7 +143,7 @@ public class LevelRaceTests
         Assert.Contains(Ui + "UIGameWin/Anchor/money  label \"100\"", shown);
         Assert.Contains(Ui + "UIGameWin/Anchor/btns/btn_nextlevel", shown);
         Assert.DoesNotContain("btn_nextlevel_gray", shown);
-        string archive = save.Pref(save.PlayerId);
+        string archive = save.Save;
         Assert.Contains("\"gold\":1100,\"maxChuangGuanMapid\":2,", archive);
         Assert.Contains("{\"id\":1,\"io\":true,\"s\":3,\"wt\":0},{\"id\":2,\"io\":true,\"s\":0,\"wt\":0}", archive);
         Assert.Equal(BattleManager.GetInstance().BattleData._time.ToString(), save.Pref("bestCostTime1"));
@@ -156,18 +154,20 @@ public class LevelRaceTests
         Assert.DoesNotContain("UILoading", shown);
     }
 
+    // The bought Gold Rush buff (+10%) adds to the pay.
     [Fact]
-    public void AWinThatLeavesTheNextLevelLockedStillPaysAndSavesAndKeepsTheBestTime()
+    public void AWinThatLeavesTheNextLevelLockedPaysWithTheGoldBuffSavesAndKeepsTheBestTime()
     {
         if (Again(typeof(LevelRaceTests))) return;
         using HostRun save = Saved(1, -1, -1);
+        save.Edit("{\"type\":11,\"id\":0}", "{\"type\":11,\"id\":1020}");
         File.AppendAllText(save.PrefsFile, "i\tbestCostTime1\t1000\n");
         Race(save, Tile);
         DriveToFinish(Wide);
         Drive(55);
-        Assert.Contains(Ui + "UIGameWinMoney/Anchor/money  label \"50\"", Show());
-        string archive = save.Pref(save.PlayerId);
-        Assert.Contains("\"gold\":1050,", archive);
+        Assert.Contains(Ui + "UIGameWinMoney/Anchor/money  label \"55\"", Show());
+        string archive = save.Save;
+        Assert.Contains("\"gold\":1055,", archive);
         Assert.Contains("{\"id\":1,\"io\":true,\"s\":2,\"wt\":0},{\"id\":2,\"io\":false,\"s\":0,\"wt\":0}", archive);
         Assert.Equal("1000", save.Pref("bestCostTime1"));
     }
@@ -181,7 +181,7 @@ public class LevelRaceTests
         DriveToFinish(Perfect);
         Drive(5);
         Assert.Contains(Ui + "UIShowGetCar/Anchor/name  label \"Viper\"", Show());
-        Assert.Contains("{\"id\":104,\"time\":0,\"_have\":true}", save.Pref(save.PlayerId));
+        Assert.Contains("{\"id\":104,\"time\":0,\"_have\":true}", save.Save);
     }
 
     [Fact]
@@ -189,7 +189,7 @@ public class LevelRaceTests
     {
         if (Again(typeof(LevelRaceTests))) return;
         using HostRun save = Saved(1, -1, -1);
-        Edit(save, "\"_fuhuoItemCount\":0", "\"_fuhuoItemCount\":1");
+        save.Set("_fuhuoItemCount", 1);
         Race(save, Tile);
         Drive(3000, () => Car.curCarState == CarState.Over);
         float crashedAt = Car.transform.position.z;
@@ -204,7 +204,7 @@ public class LevelRaceTests
         Assert.Equal(0f, at.x);
         Assert.InRange(at.z, 300f, crashedAt - 10f);
         Assert.Equal(point.distance, Car.getPassDistance());
-        Assert.Contains("\"_fuhuoItemCount\":0,", save.Pref(save.PlayerId));
+        Assert.Contains("\"_fuhuoItemCount\":0,", save.Save);
         Drive(90);
         Assert.True(Car.transform.position.z > at.z + 5f);
         Assert.Equal(CarState.NotInArea, Car.curCarState);
@@ -214,7 +214,7 @@ public class LevelRaceTests
     public void TheTutorialHoldsTheRaceForItsHintsAndGoesOnAfterTheTapAndTheLongPress()
     {
         if (Again(typeof(LevelRaceTests))) return;
-        using HostRun save = Saved(0, -1, -1);
+        using var save = new HostRun();
         string guide = Ui + "UIGuide/Anchor/";
         Race(save, Tile);
         Drive(15);
@@ -252,21 +252,9 @@ public class LevelRaceTests
     static string Parts() =>
         string.Join(" ", Player.FindPath("map_1").transform.Cast<Transform>().Where(p => p.gameObject.activeSelf).Select(p => p.name).Order());
 
-    // The save of a first start with the level progress replaced: the stars of each level in turn, -1 for a locked one.
-    static HostRun Saved(params int[] stars)
-    {
-        var host = new HostRun();
-        host.Run("wait 3");
-        string progress = string.Join(",", stars.Select((s, i) => $"{{\"id\":{i + 1},\"io\":{(s >= 0 ? "true" : "false")},\"s\":{Math.Max(s, 0)},\"wt\":0}}"));
-        Edit(host, "{\"id\":1,\"io\":true,\"s\":0,\"wt\":0},{\"id\":2,\"io\":false,\"s\":0,\"wt\":0},{\"id\":3,\"io\":false,\"s\":0,\"wt\":0}", progress);
-        Edit(host, "\"maxChuangGuanMapid\":0", "\"maxChuangGuanMapid\":" + stars.Count(s => s >= 0));
-        return host;
-    }
-
-    static void Edit(HostRun host, string from, string to)
-    {
-        string text = File.ReadAllText(host.PrefsFile);
-        Assert.Contains(from, text);
-        File.WriteAllText(host.PrefsFile, text.Replace(from, to));
-    }
+    // The save of a first start with the stars of each level in turn, -1 for a locked one.
+    static HostRun Saved(params int[] stars) => InProcess.Saved(null,
+        "{\"id\":1,\"io\":true,\"s\":1,\"wt\":0},{\"id\":2,\"io\":false,\"s\":0,\"wt\":0},{\"id\":3,\"io\":false,\"s\":0,\"wt\":0}",
+        string.Join(",", stars.Select((s, i) => $"{{\"id\":{i + 1},\"io\":{(s >= 0 ? "true" : "false")},\"s\":{Math.Max(s, 0)},\"wt\":0}}")),
+        "\"maxChuangGuanMapid\":0", "\"maxChuangGuanMapid\":" + stars.Count(s => s >= 0));
 }

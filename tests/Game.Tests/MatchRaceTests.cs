@@ -1,12 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using UnityEngine.StandIn;
 using Xunit;
 using static InProcess;
 
@@ -145,8 +142,8 @@ public class MatchRaceTests
         Do("click " + Ui + "UIGameMatchResult/Anchor/btns/btn_main; wait 3");
         Assert.Contains(Menu + "top_right/num  label \"" + gold + "\"", Show());
         Assert.Equal(gold, Gold(save));
-        Assert.Contains("\"exp\":20,", save.Pref(save.PlayerId));
-        Assert.Contains("\"pipeiPlayTime\":1,", save.Pref(save.PlayerId));
+        Assert.Contains("\"exp\":20,", save.Save);
+        Assert.Contains("\"pipeiPlayTime\":1,", save.Save);
     }
 
     // The player, who drives the drifts, beats opponents whose run crashed once (they crash there too and come back
@@ -182,7 +179,7 @@ public class MatchRaceTests
         Do("click " + Rows + "/btn_money; wait 0.2");
         Assert.Contains(Tip + "  label \"Double reward claimed!\"", Show());
         Assert.Equal(gold + 600, Gold(save));
-        Assert.Contains("\"exp\":210,", save.Pref(save.PlayerId));
+        Assert.Contains("\"exp\":210,", save.Save);
 
         Do("click " + Ui + "UIGameMatchResult/Anchor/btns/btn_playagain; wait 1");
         Assert.Contains(Room + "my/have/name  label \"Player1\"", Show());
@@ -190,16 +187,14 @@ public class MatchRaceTests
 
     static string Name(int orderId) => RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict()[orderId].GetName();
 
-    static int Gold(HostRun save) => int.Parse(Regex.Match(save.Pref(save.PlayerId), "\"gold\":(\\d+)").Groups[1].Value);
+    static int Gold(HostRun save) => int.Parse(Regex.Match(save.Save, "\"gold\":(\\d+)").Groups[1].Value);
 
     // Races level 1 with the given drifts (after missing the first one and reviving by ad, if asked), goes back to the
     // menu and returns the run the game uploaded.
     static string LevelRace(StandInServer server, int drift, bool crashFirst)
     {
-        Do("click " + Menu + "items/items/gamestart/have/btn_start; click " + Ui + "UIMap/Anchor/ScrollView/Grid/item(Clone); click " + Ui + "UIMapInfo/Anchor/parent/top_center/map_open/btn_start");
-        DriveToFinish(drift, crashFirst);
-        Drive(60);
-        Do("click " + Ui + "UIGameWinMoney/Anchor/btn_no; click " + Ui + "UIGameWin/Anchor/btns/btn_main");
+        WinLevel1(drift, crashFirst);
+        Do("click " + Ui + "UIGameWin/Anchor/btns/btn_main");
         Drive(90);
         string reply = server.Ask("{\"action\":\"FlyCar:GetRealPlayerOperateList\",\"token\":\"\",\"mapId\":1,\"minGrading\":0,\"maxGrading\":9,\"needCount\":1,\"exclue\":\"\"}");
         return ZipHelper.GetDatasetByString((string)JsonNode.Parse(reply)["data"]["otherOperateArr"][0]["operate"]);

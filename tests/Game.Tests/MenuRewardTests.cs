@@ -1,9 +1,8 @@
 using System;
-using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static InProcess;
 
 // Main menu rewards: car unlocks, daily sign-in, prize wheel and free coins. Day changes are made by
 // moving the saved days back, since the game reads the wall clock.
@@ -21,15 +20,6 @@ public class MenuRewardTests
 
     static long Now => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
-    static string Save(HostRun host) => host.Pref(host.PlayerId);
-
-    // Sets a number field of the saved player record, as the next start reads it.
-    static void Set(HostRun host, string field, long value)
-    {
-        string text = File.ReadAllText(host.PrefsFile);
-        File.WriteAllText(host.PrefsFile, Regex.Replace(text, $"\"{field}\":(-?\\d+|null)", $"\"{field}\":{value}"));
-    }
-
     [Fact]
     public void AnUnownedCarIsBoughtWithGoldOnlyWhenThereIsEnough()
     {
@@ -38,14 +28,14 @@ public class MenuRewardTests
         string output = host.Run(buy);
         Assert.Contains($"{NoHave}no1_jinbi/lab  label \"2000\"", output);
         Assert.Contains("label \"Not enough gold\"", output);
-        Assert.Contains("\"id\":102,\"time\":0,\"_have\":false", Save(host));
+        Assert.Contains("\"id\":102,\"time\":0,\"_have\":false", host.Save);
 
-        Set(host, "gold", 5000);
+        host.Set("gold", 5000);
         output = host.Run(buy);
         Assert.Contains($"{Menu}top_right/num  label \"3000\"", output);
         Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Hornet\"", output);
         Assert.NotNull(HostRun.Line(output, Menu + "items/items/gamestart/have/btn_start"));
-        Assert.Contains("\"id\":102,\"time\":0,\"_have\":true", Save(host));
+        Assert.Contains("\"id\":102,\"time\":0,\"_have\":true", host.Save);
     }
 
     [Fact]
@@ -55,12 +45,12 @@ public class MenuRewardTests
         string output = host.Run($"wait 3; click {QianDao}btn_reward; wait 0.2; show");
         Assert.Contains($"{Menu}top_right/num  label \"1100\"", output);
         Assert.NotNull(HostRun.Line(output, QianDao + "Grid/item(Clone)/yesget"));
-        Assert.Contains("\"curSigninDay\":1", Save(host));
+        Assert.Contains("\"curSigninDay\":1", host.Save);
 
         output = host.Run($"wait 3; click {Menu}top_left/topbtns/btn_qiandao; click {QianDao}btn_reward; wait 0.2; show");
         Assert.Contains("label \"Already claimed.\"", output);
         Assert.Contains($"{Menu}top_right/num  label \"1100\"", output);
-        Assert.Contains("\"gold\":1100", Save(host));
+        Assert.Contains("\"gold\":1100", host.Save);
     }
 
     [Fact]
@@ -69,53 +59,30 @@ public class MenuRewardTests
         using var host = new HostRun();
         host.Run("wait 3");
         string claim = $"wait 3; click {QianDao}btn_reward; wait 0.2; show";
-        Set(host, "curSigninDay", 1);
-        Set(host, "lastSigninTime", Now - Day);
+        host.Set("curSigninDay", 1);
+        host.Set("lastSigninTime", Now - Day);
         string output = host.Run(claim);
         Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Aurora\"", output);
-        Assert.Contains("\"curSigninDay\":2", Save(host));
-        Assert.Contains("\"id\":260,\"time\":0,\"_have\":true", Save(host));
+        Assert.Contains("\"curSigninDay\":2", host.Save);
+        Assert.Contains("\"id\":260,\"time\":0,\"_have\":true", host.Save);
 
-        Set(host, "curSigninDay", 7);
-        Set(host, "lastSigninTime", Now - Day);
+        host.Set("curSigninDay", 7);
+        host.Set("lastSigninTime", Now - Day);
         output = host.Run(claim.Replace("btn_reward", "btn_reward2"));
         Assert.Contains($"{Menu}top_right/num  label \"1200\"", output);
-        Assert.Contains("\"curSigninDay\":1", Save(host));
+        Assert.Contains("\"curSigninDay\":1", host.Save);
         Assert.Null(HostRun.Line(output, QianDao + "Grid/item(Clone)#2/yesget"));
     }
 
     [Fact]
-    public void TheFreeSpinPaysThePrizeTheResultShowsAndIsCounted()
-    {
-        using var host = new HostRun();
-        string output = host.Run(Spin + $"click {ZhuanPan}btn_GO; wait 6; show; click {ZhuanPan}btn_GO; wait 0.2; show");
-        string money = HostRun.Line(output, "UI Root/Camera/UIZhuanPanResult/Anchor/reward/money/num");
-        int gold = int.Parse(Regex.Match(Save(host), "\"gold\":(\\d+)").Groups[1].Value);
-        if (money != null) Assert.EndsWith($"label \"{ClientTools.GetCountStrByK(gold - 1000)}\"", money);
-        else Assert.Contains("\"id\":230,\"time\":0,\"_have\":true", Save(host));
-        Assert.Contains($"{ZhuanPan}btns/desc  label \"1/5\"", output);
-        Assert.Contains("label \"Watch an ad to get a spin\"", output);
-        Assert.Contains("\"playZhuanpPanTime\":1}", Save(host));
-    }
-
-    [Fact]
-    public void AdSpinsStopAtTheDailyLimitAndTheNextDayIsFreeAgain()
+    public void TheNextDayTheWheelIsFreeAgain()
     {
         using var host = new HostRun();
         host.Run("wait 3");
-        File.WriteAllText(host.PrefsFile, File.ReadAllText(host.PrefsFile).Replace("\"zhuanpanData\":null", $"\"zhuanpanData\":{{\"date\":{Now},\"playZhuanpPanTime\":4}}"));
-        string output = host.Run(Spin + $"show; click {ZhuanPan}btns/btn_shipin; wait 6; click {ZhuanPan}btn_GO; wait 0.2; show");
-        Assert.Contains($"{ZhuanPan}btns/desc  label \"4/5\"", output);
-        Assert.Contains($"{ZhuanPan}desc  label \"All spins used today\"", output);
-        Assert.Contains("label \"No spins left today. Come back tomorrow!\"", output);
-        Assert.Contains("\"playZhuanpPanTime\":5}", Save(host));
-        Assert.Contains("\"watchVideosTime\":1", Save(host));
-
-        Set(host, "date", Now - Day);
-        output = host.Run(Spin + $"show; click {ZhuanPan}btn_GO; wait 6");
+        host.Edit("\"zhuanpanData\":null", $"\"zhuanpanData\":{{\"date\":{Now - Day},\"playZhuanpPanTime\":5}}");
+        string output = host.Run(Spin + $"show; click {ZhuanPan}btn_GO; wait 6");
         Assert.Contains($"{ZhuanPan}desc  label \"This spin is free\\nLog in daily for 1 free spin\"", output);
-        Assert.Contains("\"playZhuanpPanTime\":1}", Save(host));
-        Assert.Contains("\"watchVideosTime\":1", Save(host));
+        Assert.Contains("\"playZhuanpPanTime\":1}", host.Save);
     }
 
     [Fact]
@@ -128,7 +95,7 @@ public class MenuRewardTests
         Assert.Matches($"{Reward}time  label \"Time left 0[12]:[0-9][0-9]\"", output);
         Assert.Contains("UI Root/Camera/UIRewardShow/Anchor/moneynum  label \"+100\"", output);
         Assert.Contains($"{Menu}top_right/num  label \"1100\"", output);
-        Assert.Contains("\"playChouJiangTimeByMeiDay\":1", Save(host));
+        Assert.Contains("\"playChouJiangTimeByMeiDay\":1", host.Save);
     }
 
     [Fact]
@@ -136,43 +103,66 @@ public class MenuRewardTests
     {
         using var host = new HostRun();
         host.Run("wait 3");
-        Set(host, "playChouJiangTimeByMeiDay", 2);
-        Set(host, "playChouJiangDay", Now);
+        host.Set("playChouJiangTimeByMeiDay", 2);
+        host.Set("playChouJiangDay", Now);
         string output = host.Run(Started + $"wait 1; click {Menu}top_left/btn_reward; wait 1.1; click {Reward}btn; click {Reward}btn; wait 1.5; " +
             "click UI Root/Camera/UIRewardShow/Anchor/btn_double; wait 0.2; show");
         Assert.Contains($"{Menu}top_right/num  label \"1200\"", output);
         Assert.Null(HostRun.Line(output, Menu + "top_left/btn_reward"));
-        Assert.Contains("\"playChouJiangTimeByMeiDay\":3", Save(host));
+        Assert.Contains("\"playChouJiangTimeByMeiDay\":3", host.Save);
 
         output = host.Run(Started + "show");
         Assert.Null(HostRun.Line(output, Menu + "top_left/btn_reward"));
 
-        Set(host, "playChouJiangDay", Now - Day);
+        host.Set("playChouJiangDay", Now - Day);
         output = host.Run(Started + "show");
         Assert.NotNull(HostRun.Line(output, Menu + "top_left/btn_reward/closed"));
     }
 
-    // In-process: the wheel's turn is read from its transform. Earlier tests in this process may have
-    // left their player in memory, so the spins of the day are cleared first.
+    // In-process, as the wheel's turn is read from its transform: the free spin, then the ad spins up to the day's limit,
+    // each stops on the slot it pays and is counted. Earlier tests in this process may have left their player in
+    // memory, so the spins of the day are cleared first.
     [Fact]
-    public void TheWheelStopsOnTheSlotItPays()
+    public void EachSpinStopsOnTheSlotItPaysUpToTheDailyLimit()
     {
-        StringWriter w = InProcess.AtMenu();
-        PlayerManager.GetInstance().GetPlayerData().zhuanpanData = null;
+        using HostRun game = AtMenu();
+        PlayerData data = PlayerManager.GetInstance().GetPlayerData();
+        data.zhuanpanData = null;
+        int ads = data.watchVideosTime;
         string[] slots = ConstValueDataManager.GetInstance().GetStringValueEx("turntable_reward", "").Split(';');
-        Commands.Run("click " + Menu + "top_left/topbtns/btn_zhuanpan", w);
-        for (int i = 0; i < 5; i++)
+        Do($"click {Menu}top_left/topbtns/btn_zhuanpan");
+        for (int spin = 1; spin <= 5; spin++)
         {
-            Commands.Run(i == 0 ? "click " + ZhuanPan + "btn_GO" : "click " + ZhuanPan + "btns/btn_shipin", w);
-            Commands.Run("wait 6", w);
-            float z = GameObject.Find("UI Root/Camera/UIZhuanPan/Anchor/items").transform.localEulerAngles.z;
+            int gold = PlayerManager.GetInstance().GetGoldCoinCount();
+            Do($"click {ZhuanPan}{(spin == 1 ? "btn_GO" : "btns/btn_shipin")}; wait 6");
+            float z = GameObject.Find(ZhuanPan + "items").transform.localEulerAngles.z;
             string[] slot = slots[Mathf.RoundToInt(z / 45f) % 8].Split(',');
-            w.GetStringBuilder().Clear();
-            Commands.Run("show", w);
-            string output = w.ToString();
-            if (slot[0] == "1") Assert.Contains($"/reward/money/num  label \"{ClientTools.GetCountStrByK(int.Parse(slot[1]))}\"", output);
-            else Assert.NotNull(HostRun.Line(output, "UI Root/Camera/UIZhuanPanResult/Anchor/reward/car"));
+            int prize = int.Parse(slot[1]);
+            string shown = Show();
+            if (slot[0] == "1")
+            {
+                Assert.Contains($"UI Root/Camera/UIZhuanPanResult/Anchor/reward/money/num  label \"{ClientTools.GetCountStrByK(prize)}\"", shown);
+                Assert.Equal(gold + prize, PlayerManager.GetInstance().GetGoldCoinCount());
+            }
+            else
+            {
+                Assert.NotNull(HostRun.Line(shown, "UI Root/Camera/UIZhuanPanResult/Anchor/reward/car"));
+                Assert.True(CarManager.GetInstance().GetCardInfoByID(prize).IsHave());
+            }
+            Assert.Contains($"\"playZhuanpPanTime\":{spin}}}", game.Save);
+            if (spin == 1)
+            {
+                Do($"click {ZhuanPan}btn_GO; wait 0.2");
+                shown = Show();
+                Assert.Contains($"{ZhuanPan}btns/desc  label \"1/5\"", shown);
+                Assert.Contains("label \"Watch an ad to get a spin\"", shown);
+            }
         }
+        Do($"click {ZhuanPan}btn_GO; wait 0.2");
+        string used = Show();
+        Assert.Contains($"{ZhuanPan}desc  label \"All spins used today\"", used);
+        Assert.Contains("label \"No spins left today. Come back tomorrow!\"", used);
+        Assert.Equal(ads + 4, data.watchVideosTime);
     }
 
     // In-process: a race's revive ad (UIGameLose) counts with isbattle; the car it wins is announced
@@ -180,19 +170,17 @@ public class MenuRewardTests
     [Fact]
     public void ACarWonByAdsInARaceIsAnnouncedOnceBackInTheMenu()
     {
-        StringWriter w = InProcess.AtMenu();
+        using HostRun game = AtMenu();
         GameUIManager.GetInstance().ClosePanel("UIShowGetCar");
         CarManager.GetInstance().GetCarIds.Clear();
         CarManager.GetInstance().UpdataCarsByInfo(230, false);
         PlayerManager.GetInstance().SetWatchVideosTime(true, 3);
-        Commands.Run("wait 0.1", w);
-        Commands.Run("show", w);
-        Assert.DoesNotContain("UIShowGetCar/Anchor/name", w.ToString());
+        Do("wait 0.1");
+        Assert.DoesNotContain("UIShowGetCar/Anchor/name", Show());
         Assert.True(CarManager.GetInstance().GetCardInfoByID(230).IsHave());
 
         Player.Start("01_GameMenu");
-        Commands.Run("wait 1", w);
-        Commands.Run("show", w);
-        Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Comet\"", w.ToString());
+        Do("wait 1");
+        Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Comet\"", Show());
     }
 }

@@ -1,12 +1,9 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
-using UnityEngine.StandIn;
 using Xunit;
 using static InProcess;
 
@@ -57,7 +54,7 @@ public class ServerTests
         using var host = new HostRun { ServerUrl = server.Url };
         string output = host.Run("wait 3; show");
         Assert.Equal(Menu + "top_left/bg_level/name  label \"Player1\"", HostRun.Line(output, Menu + "top_left/bg_level/name"));
-        string save = host.Pref(host.PlayerId);
+        string save = host.Save;
         Assert.Contains("\"name\":\"Player1\"", save);
         string kept = server.Archive(host.PlayerId);
         Assert.Contains("\"name\":\"Player1\"", kept);
@@ -70,20 +67,20 @@ public class ServerTests
         using var server = new StandInServer();
         using var host = new HostRun { ServerUrl = server.Url };
         host.Run("wait 3");
-        string id = host.PlayerId;
-        int version = Version(host.Pref(id));
-        string file = File.ReadAllText(host.PrefsFile);
+        int version = Version(host.Save);
 
         // An older local copy is replaced by the server's, and takes its version.
-        File.WriteAllText(host.PrefsFile, file.Replace("\"gold\":1000", "\"gold\":4321").Replace($"\"version\":{version},", "\"version\":0,"));
+        host.Set("gold", 4321);
+        host.Set("version", 0);
         host.Run("wait 3");
-        Assert.Contains("\"gold\":1000", host.Pref(id));
-        Assert.Equal(version, Version(host.Pref(id)));
+        Assert.Contains("\"gold\":1000", host.Save);
+        Assert.Equal(version, Version(host.Save));
 
         // A newer local copy is written to the server.
-        File.WriteAllText(host.PrefsFile, file.Replace("\"gold\":1000", "\"gold\":4321").Replace($"\"version\":{version},", "\"version\":50,"));
+        host.Set("gold", 4321);
+        host.Set("version", 50);
         host.Run("wait 3");
-        string kept = server.Archive(id);
+        string kept = server.Archive(host.PlayerId);
         Assert.Contains("\"gold\":4321", kept);
         Assert.Equal(50, Version(kept));
     }
@@ -92,49 +89,20 @@ public class ServerTests
     public void ARunRecordIsRankedOnTheLevelCardOnTheCountryAndTheWorldBoard()
     {
         using var server = new StandInServer();
+        using var host = new HostRun { ServerUrl = server.Url };
+        // A first start puts the player on the server; then the player's run and a rival's from another country are kept.
+        host.Run("wait 3");
         server.Ask("{\"action\":\"Flycar:WriteArchive\",\"token\":\"rival\",\"data\":{\"version\":1,\"name\":\"Rival\",\"country\":2}}");
-        server.Ask("{\"action\":\"FlyCar:UpdateOperateRecord\",\"token\":\"rival\",\"mapId\":1,\"isBest\":true,\"costTime\":39000}");
-        string dir = Directory.CreateTempSubdirectory("game-test-").FullName;
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-        PlayerManager.SERVER_URL = server.Url;
-        try
-        {
-            var w = new StringWriter();
-            bool loaded = PlayerManager.GetInstance()._IsLoadingSucc;
-            Scenes.Register();
-            Player.Start("01_GameMenu");
-            Commands.Run("wait 3", w);
-            if (loaded)
-            {
-                // An earlier in-process test loaded its player: load this folder's.
-                PlayerManager.GetInstance().readArchive();
-                Commands.Run("wait 1", w);
-            }
-            // The upload a finished level race makes (CarController.SendRobotData).
-            PlayerPrefsManager.GetInstance().SaveNewlyCarTrackByMap(new RobotTraceData(5, 1, 101, 0, 41257, new List<EventPart>(), new string[0], 0));
-            Commands.Run("wait 1", w);
-            foreach (string c in OpenLevelCard.Split("; ")) Commands.Run(c, w);
-            Commands.Run("show", w);
-            string country = w.ToString();
-            Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:1\"", country);
-            Assert.Contains(Rank + "myRank/lab_time  label \"Finish time:41.26s\"", country);
-            Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/time  label \"[FFF04E]41.26s[-]\"", country);
-            Assert.DoesNotContain("Rival", country);
-
-            Commands.Run("click " + Rank + "btns/btn_quanqiu", w);
-            Commands.Run("wait 1", w);
-            Commands.Run("show", w);
-            string world = w.ToString().Substring(country.Length);
-            Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:2\"", world);
-            Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFFFFF]Rival[-]\"", world);
-            Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)#2/time  label \"[FFF04E]41.26s[-]\"", world);
-        }
-        finally
-        {
-            PlayerManager.SERVER_URL = Program.NoServerUrl;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            Directory.Delete(dir, true);
-        }
+        foreach ((string token, int time) in new[] { ("rival", 39000), (host.PlayerId, 41257) })
+            server.Ask($"{{\"action\":\"FlyCar:UpdateOperateRecord\",\"token\":\"{token}\",\"mapId\":1,\"isBest\":true,\"costTime\":{time}}}");
+        string[] shows = host.Run("wait 3; " + OpenLevelCard + "; show; click " + Rank + "btns/btn_quanqiu; wait 1; show").Split("UI Root/Camera/UIMainMenu\n");
+        Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:1\"", shows[1]);
+        Assert.Contains(Rank + "myRank/lab_time  label \"Finish time:41.26s\"", shows[1]);
+        Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/time  label \"[FFF04E]41.26s[-]\"", shows[1]);
+        Assert.DoesNotContain("Rival", shows[1]);
+        Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:2\"", shows[2]);
+        Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFFFFF]Rival[-]\"", shows[2]);
+        Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)#2/time  label \"[FFF04E]41.26s[-]\"", shows[2]);
     }
 
     // A finished level race uploads its run: the win screen's board shows the player's place, and the server ranks
@@ -145,23 +113,14 @@ public class ServerTests
         if (Again(typeof(ServerTests))) return;
         using var server = new StandInServer();
         using HostRun save = Saved(server);
-        try
-        {
-            Boot(save, server);
-            Do(OpenLevelCard + "; click UI Root/Camera/UIMapInfo/Anchor/parent/top_center/map_open/btn_start");
-            DriveToFinish(Perfect);
-            Drive(60);
-            Do("click UI Root/Camera/UIGameWinMoney/Anchor/btn_no; wait 1");
-            string shown = Show();
-            Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/myRank/lab_rank  label \"My rank:1\"", shown);
-            Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFF04E]Player1[-]\"", shown);
-            string ranks = server.Ask(LitJson.JsonMapper.ToJson(new BaseSendServerData("FlyCar:GetRankList", save.PlayerId, 1)));
-            Assert.Contains("\"myRank\":{\"isSelf\":true,\"rank\":1,\"name\":\"Player1\",\"costTime\":" + BattleManager.GetInstance().BattleData._time + ",", ranks);
-        }
-        finally
-        {
-            PlayerManager.SERVER_URL = Program.NoServerUrl;
-        }
+        Boot(save, server);
+        WinLevel1(Perfect);
+        Do("wait 1");
+        string shown = Show();
+        Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/myRank/lab_rank  label \"My rank:1\"", shown);
+        Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFF04E]Player1[-]\"", shown);
+        string ranks = server.Ask(LitJson.JsonMapper.ToJson(new BaseSendServerData("FlyCar:GetRankList", save.PlayerId, 1)));
+        Assert.Contains("\"myRank\":{\"isSelf\":true,\"rank\":1,\"name\":\"Player1\",\"costTime\":" + BattleManager.GetInstance().BattleData._time + ",", ranks);
     }
 
     [Fact]
@@ -176,7 +135,7 @@ public class ServerTests
         Assert.Contains(Panel + "Input  sprite \"\"  input \"Player1\"", shows[2]);
         Assert.DoesNotContain(Panel, shows[3]);
         Assert.Contains(Menu + "top_left/bg_level/name  label \"NewRacer\"", shows[3]);
-        Assert.Contains("\"name\":\"NewRacer\"", host.Pref(host.PlayerId));
+        Assert.Contains("\"name\":\"NewRacer\"", host.Save);
         Assert.Contains("\"name\":\"NewRacer\"", server.Archive(host.PlayerId));
     }
 
@@ -188,6 +147,6 @@ public class ServerTests
         Assert.Contains(Menu + "top_left/bg_level/name  label \"\"", output);
         Assert.Contains(Rank + "nohave/null/Label  label \"No data yet\"", output);
         Assert.DoesNotContain(Rank + "myRank", output);
-        Assert.Contains("\"gold\":1000", host.Pref(host.PlayerId));
+        Assert.Contains("\"gold\":1000", host.Save);
     }
 }

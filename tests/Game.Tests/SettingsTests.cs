@@ -1,8 +1,8 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static InProcess;
 
 // Settings and its picker, the consent and rating prompts, and the cheat panel (UIGM).
 public class SettingsTests
@@ -12,6 +12,7 @@ public class SettingsTests
     const string Pick = "UI Root/Camera/UISetSelect/Anchor/";
     const string GM = "UI Root/Camera/UIGM/Anchor/";
     const string Name = "UI Root/Camera/UIPlayerName/Anchor/";
+    const string Rating = "UI Root/Camera/UIStarRating";
 
     static string Rename(string name) => $"click {Menu}top_left/bg_level/btn_gaiming; type {Name}Input {name}; click {Name}btn";
 
@@ -32,7 +33,7 @@ public class SettingsTests
         Assert.NotNull(HostRun.Line(output, Set + "yinxiao/yinyue/btn_yinyue/closed"));
         Assert.NotNull(HostRun.Line(output, Set + "yinxiao/yinxiao/btn_yinxiao/closed"));
         Assert.Null(HostRun.Line(output, "UI Root/Camera/UISetSelect"));
-        Assert.Contains("\"country\":3,\"language\":1", host.Pref(host.PlayerId));
+        Assert.Contains("\"country\":3,\"language\":1", host.Save);
         Assert.Equal("-1", host.Pref(host.PlayerId + "music"));
         Assert.Equal("-1", host.Pref(host.PlayerId + "yinxiao"));
     }
@@ -40,15 +41,14 @@ public class SettingsTests
     [Fact]
     public void TheMusicSwitchStopsAndRestartsTheRaceMusic()
     {
-        StringWriter w = InProcess.AtMenu();
+        using HostRun game = AtMenu();
         MusicManager.GetInstance().PlayBacksound("bgm_map_1", 1f);
         AudioSource music = MusicManager.GetInstance().GetComponent<AudioSource>();
         bool on = PlayerPrefsManager.GetInstance().IsCanPlayBgMusic();
         Assert.Equal(on, music.isPlaying);
-        Commands.Run($"click {Menu}top_left/topbtns/btn_set", w);
-        Commands.Run($"click {Set}yinxiao/yinyue/btn_yinyue", w);
+        Do($"click {Menu}top_left/topbtns/btn_set; click {Set}yinxiao/yinyue/btn_yinyue");
         Assert.Equal(!on, music.isPlaying);
-        Commands.Run($"click {Set}yinxiao/yinyue/btn_yinyue", w);
+        Do($"click {Set}yinxiao/yinyue/btn_yinyue");
         Assert.Equal(on, music.isPlaying);
     }
 
@@ -61,35 +61,36 @@ public class SettingsTests
         string[] shows = output.Split("UI Root/Camera/UIMainMenu\n");
         Assert.NotNull(HostRun.Line(shows[1], Dialog));
         Assert.Null(HostRun.Line(shows[2], Dialog));
-        Assert.Contains("\"isAgaree\":true", host.Pref(host.PlayerId));
+        Assert.Contains("\"isAgaree\":true", host.Save);
         Assert.Null(HostRun.Line(host.Run("wait 3; show"), Dialog));
     }
 
+    // A real win offers the rating; the win screen shown again stands for the next wins, today and on a later day.
     [Fact]
     public void AWinOffersTheRatingOnceADayUntilYesOpensTheStore()
     {
-        StringWriter w = InProcess.AtMenu();
+        if (Again(typeof(SettingsTests))) return;
+        using HostRun save = Saved(null);
+        Boot(save, null);
+        WinLevel1(Perfect);
+        Assert.NotNull(HostRun.Line(Show(), Rating));
+        Assert.DoesNotContain("\"starRatingDate\":0", save.Save);
+        Do($"click {Rating}/Anchor/btn_no");
+        Assert.Null(HostRun.Line(Show(), Rating));
         PlayerData data = PlayerManager.GetInstance().GetPlayerData();
-        data.isStarRating = false;
-        data.starRatingDate = 0;
-        BattleManager.GetInstance().BattleData = new BattleData(1, 101);
         Func<bool> win = () =>
         {
-            GameUIManager.GetInstance().ClosePanel("UIStarRating");
             GameUIManager.GetInstance().ClosePanel("UIGameWin");
             GameUIManager.GetInstance().ShowPanel("UIGameWin");
-            return GameUIManager.GetInstance().GetPanel("UIStarRating").gameObject.activeSelf;
+            return HostRun.Line(Show(), Rating) != null;
         };
-        Assert.True(win());
-        Commands.Run("click UI Root/Camera/UIStarRating/Anchor/btn_no", w);
-        Assert.False(GameUIManager.GetInstance().GetPanel("UIStarRating").gameObject.activeSelf);
         Assert.False(win());
-        data.starRatingDate = 0;
+        data.starRatingDate -= 86400;
         Assert.True(win());
-        Commands.Run("click UI Root/Camera/UIStarRating/Anchor/btn_yes", w);
+        Do($"click {Rating}/Anchor/btn_yes");
         Assert.Equal("https://play.google.com/store/apps/details?id=com.example.game", Player.LastOpenedUrl);
-        Assert.Contains("\"isStarRating\":true", PlayerPrefs.GetString(PlayerManager.GetInstance().GetDefaultPlayerId()));
-        data.starRatingDate = 0;
+        Assert.Contains("\"isStarRating\":true", save.Save);
+        data.starRatingDate -= 86400;
         Assert.False(win());
     }
 
@@ -107,7 +108,7 @@ public class SettingsTests
         Assert.Contains("label \"GM 开启关卡3成功\"", output);
         Assert.Contains("label \"GM 更改复活item数量成功！\"", output);
         Assert.Null(HostRun.Line(output, "UI Root/Camera/UIGM"));
-        string save = host.Pref(host.PlayerId);
+        string save = host.Save;
         Assert.Contains("\"exp\":250", save);
         Assert.Contains("\"gold\":5000", save);
         Assert.Contains("\"maxChuangGuanMapid\":3", save);
@@ -124,12 +125,12 @@ public class SettingsTests
             $"{open}; type {GM}car_jiesuo/car_jiesuo_input 102; click {GM}car_jiesuo/car_jiesuo_btn; show");
         Assert.DoesNotContain("Exception", host.Error);
         Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Hornet\"", output);
-        Assert.Contains("{\"id\":102,\"time\":0,\"_have\":true}", host.Pref(host.PlayerId));
+        Assert.Contains("{\"id\":102,\"time\":0,\"_have\":true}", host.Save);
         host.Run($"wait 3; {open}; click {GM}car_jiesuo/car_jiesuoall_btn");
-        Assert.DoesNotContain("\"_have\":false", host.Pref(host.PlayerId));
+        Assert.DoesNotContain("\"_have\":false", host.Save);
         Assert.DoesNotContain("/lock", host.Run("wait 3; show"));
         host.Run($"wait 3; {open}; click {GM}car/car_btn");
-        Assert.DoesNotContain("\"_have\":true", host.Pref(host.PlayerId));
+        Assert.DoesNotContain("\"_have\":true", host.Save);
     }
 
     [Fact]
@@ -152,7 +153,7 @@ public class SettingsTests
             $"{Rename("ma66qa")}; click {GM}clear/clear_btn; show");
         Assert.NotNull(HostRun.Line(output, GM + "btn_test/open"));
         Assert.Contains("label \"清空数据成功，请重启游戏！！！\"", output);
-        Assert.Null(host.Pref(host.PlayerId));
+        Assert.Null(host.Save);
         Assert.Contains(Menu + "top_right/num  label \"1000\"", host.Run("wait 3; show"));
     }
 }

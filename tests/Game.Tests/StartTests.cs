@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,8 +22,7 @@ public class StartTests
         using var host = new HostRun();
         host.Run("wait 3");
         string id = host.PlayerId;
-        Assert.Contains("\"gold\":1000", host.Pref(id));
-        File.WriteAllText(host.PrefsFile, File.ReadAllText(host.PrefsFile).Replace("\"gold\":1000", "\"gold\":4321"));
+        host.Edit("\"gold\":1000", "\"gold\":4321");
         string output = host.Run("wait 3; show");
         Assert.Equal(id, host.PlayerId);
         Assert.Contains("UI Root/Camera/UIMainMenu/Anchor/top_right/num  label \"4321\"", output);
