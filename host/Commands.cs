@@ -1,6 +1,8 @@
-// The host's commands, one a line: wait, click, press, release, type, key, show. Taps reach the game
-// as NGUI delivers them, by message to every component of the object (UICamera.Notify). click, press, release
-// and type then run one frame, so that what they start (new panels' Start, destroys) has happened.
+// The host's commands, one a line: wait, click, press, release, point, scroll, type, key, show. Taps reach the game
+// as NGUI delivers them, by message to every component of the object (UICamera.Notify); two clicks within 0.35 s are a
+// double-click. point puts the pointer at screen pixels or over an object (hover), scroll turns the wheel, and key
+// Mouse1 is the right mouse button. click, press, release, point, scroll, type and key then run one frame, so that
+// what they start (new panels' Start, destroys) has happened.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,9 +26,11 @@ public static class Commands
             switch (name)
             {
                 case "wait": Wait(rest.Trim(), output); break;
-                case "click": Tap(rest.Trim(), output, go => UICamera.Notify(go, "OnClick", null)); break;
+                case "click": Tap(rest.Trim(), output, UICamera.Click); break;
                 case "press": Tap(rest.Trim(), output, go => UICamera.Press(go, true)); break;
                 case "release": Tap(rest.Trim(), output, go => UICamera.Press(go, false)); break;
+                case "point": Point(rest.Trim(), output); break;
+                case "scroll": Scroll(rest.Trim(), output); break;
                 case "type": Type(rest, output); break;
                 case "key": Key(rest.Trim(), output); break;
                 case "show": Show(output); break;
@@ -56,6 +60,36 @@ public static class Commands
         GameObject go = Find(path);
         if (!Usable(go, path, output)) return;
         deliver(go);
+        Player.RunFrames(1);
+    }
+
+    static GameObject s_Hovered;
+
+    // "point X Y" puts the pointer at those screen pixels; "point PATH" puts it over that object, which NGUI tells
+    // by OnHover (and the object it left by OnHover(false)).
+    static void Point(string arg, TextWriter output)
+    {
+        string[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        GameObject go = null;
+        if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+            && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+            Player.Mouse(new Vector3(x, y, 0));
+        else if (!Usable(go = Find(arg), arg, output)) return;
+        if (s_Hovered != go) UICamera.Notify(s_Hovered, "OnHover", false);
+        if (go != null && s_Hovered != go) UICamera.Notify(go, "OnHover", true);
+        s_Hovered = go;
+        Player.RunFrames(1);
+    }
+
+    static void Scroll(string arg, TextWriter output)
+    {
+        float delta;
+        if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out delta))
+        {
+            output.WriteLine("error: scroll needs a wheel turn, not " + arg);
+            return;
+        }
+        Player.Scroll(delta);
         Player.RunFrames(1);
     }
 

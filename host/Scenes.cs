@@ -1,5 +1,6 @@
 // The scenes of the game as the host builds them: each holds the objects that the game's code finds by name,
 // and the scene's start component last, so that it wakes in a complete scene.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 
@@ -11,6 +12,7 @@ public static class Scenes
 
     public static void Register()
     {
+        Player.EachFrame = Pave;
         Player.RegisterScene("01_GameMenu", () =>
         {
             BuildCommon();
@@ -30,9 +32,10 @@ public static class Scenes
         });
     }
 
-    // UI Root/Camera (panels), scene UI Root/Camera (scene pictures) and Main Camera; returns the scene UI camera.
+    // UI Root/Camera (panels), scene UI Root/Camera (scene pictures), Main Camera and GM; returns the scene UI camera.
     static GameObject BuildCommon()
     {
+        AddStart<GM>();
         AddUIRoot("UI Root").AddComponent<UICamera>();
         GameObject sceneCamera = AddUIRoot("scene UI Root");
         GameObject mainCamera = new GameObject("Main Camera");
@@ -58,6 +61,32 @@ public static class Scenes
         go.layer = parent.gameObject.layer;
         go.transform.SetParent(parent, false);
         return go;
+    }
+
+    // The missing art's colliders, given as the track streams in: a box for each road piece and for each car's body.
+    static void Pave()
+    {
+        foreach (GameObject root in Player.Roots())
+        {
+            if (root.name.StartsWith("Car") && !root.transform.Cast<Transform>().Any(c => c.name == "body"))
+            {
+                BoxCollider body = AddBox(root.transform, "body");
+                body.center = new Vector3(0, 1, 0);
+                body.size = new Vector3(2, 1, 4);
+            }
+            foreach (Transform part in root.transform)
+                foreach (Transform group in part)
+                    if (group.name == "RoadGroup")
+                        foreach (Transform piece in group)
+                            if (char.IsDigit(piece.name[0]) && piece.childCount == 0) AddBox(piece, "road");
+        }
+    }
+
+    static BoxCollider AddBox(Transform parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        return go.AddComponent<BoxCollider>();
     }
 
     // The scene's start component, on its own root object.

@@ -26,12 +26,15 @@ public static class ClientTools
     #endregion
 
     #region 时间
+    private static readonly long s_StartTimeStamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - (long)Time.realtimeSinceStartup;
+
     /// <summary>
-    /// Unix time in seconds; it is saved (sign-in days, timers), so it follows the clock.
+    /// Unix time in seconds; it is saved (sign-in days, timers), so it is the clock at start-up plus
+    /// the time since, which follows the game's frames.
     /// </summary>
     public static int GetLocalTimeStamp()
     {
-        return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        return (int)(s_StartTimeStamp + (long)Time.realtimeSinceStartup);
     }
 
     /// <summary>

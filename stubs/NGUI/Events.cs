@@ -1,6 +1,6 @@
 // Stand-in for NGUI (Tasharen's UI toolkit): input and callbacks (EventDelegate, UICamera, UIEventListener,
 // UIButton, UIButtonScale, UIInput, UIProgressBar, UISlider). UICamera delivers the host's taps as NGUI does: by message
-// (OnClick, OnPress) to every component of the touched object.
+// (OnClick, OnDoubleClick, OnPress, OnHover) to every component of the touched object.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -66,6 +66,16 @@ public class UICamera : MonoBehaviour
         if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj);
     }
 
+    static float s_ClickTime = -1f;
+
+    // Host input: a tap on the object; a second one within 0.35 s is also a double-click, as in NGUI.
+    public static void Click(GameObject go)
+    {
+        Notify(go, "OnClick", null);
+        if (Time.realtimeSinceStartup < s_ClickTime + 0.35f) Notify(go, "OnDoubleClick", null);
+        s_ClickTime = Time.realtimeSinceStartup;
+    }
+
     // Host input: a finger goes down on (true) or up from (false) the object; while it is down, so is mouse button 0.
     public static void Press(GameObject go, bool isPressed)
     {
@@ -81,7 +91,7 @@ public class UIEventListener : MonoBehaviour
     public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
 
-    // The host sends OnClick and OnPress; nothing here double-clicks or hovers.
+    // The host sends OnClick, OnDoubleClick, OnPress and OnHover.
     public VoidDelegate onClick;
     public VoidDelegate onDoubleClick;
     public BoolDelegate onPress;
@@ -96,6 +106,8 @@ public class UIEventListener : MonoBehaviour
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
+    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
 }
 
 public class UIButton : MonoBehaviour

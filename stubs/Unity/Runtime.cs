@@ -407,6 +407,9 @@ namespace UnityEngine.StandIn
         static string s_PendingScene;
 
         public static void RegisterScene(string name, Action build) => s_Scenes[name] = build;
+
+        // The host's own work at the start of every frame, before the frame's physics.
+        public static Action EachFrame;
         internal static bool HasScene(string name) => s_Scenes.ContainsKey(name);
 
         public static void Start(string firstScene)
@@ -428,12 +431,14 @@ namespace UnityEngine.StandIn
         public static void RunSeconds(float seconds) => RunFrames((int)Math.Ceiling(seconds * 30 - 1e-4));
 
         // Each input call describes the next frame only.
-        public static void KeyDown(KeyCode key) => Input.s_Next.keys.Add(key);
-        public static void Mouse(Vector3 position, params int[] heldButtons)
+        // A mouse key (Mouse0, Mouse1, ...) is that mouse button too, as in Unity.
+        public static void KeyDown(KeyCode key)
         {
-            Input.s_Next.mouse = position;
-            foreach (int b in heldButtons) Input.s_Next.buttons.Add(b);
+            Input.s_Next.keys.Add(key);
+            if (key >= KeyCode.Mouse0) Input.s_Next.buttons.Add(key - KeyCode.Mouse0);
         }
+        // The pointer stays where it is put until it is moved.
+        public static void Mouse(Vector3 position) => Input.s_Next.mouse = position;
         public static void Touches(params Touch[] touches) => Input.s_Next.touches = touches;
         public static void Scroll(float delta) => Input.s_Next.scroll = delta;
 
@@ -492,6 +497,7 @@ namespace UnityEngine.StandIn
                 try { a(); }
                 catch (Exception e) { Debug.LogException(e); }
             }
+            EachFrame?.Invoke();
         }
     }
 }

@@ -9,8 +9,8 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The game run in the test process: started at the menu, driven by host commands and by frames of play (with box
-// colliders for the missing art of the road pieces and the cars), and a test run again in a fresh load of the game.
+// The game run in the test process: started at the menu, driven by host commands and by frames of play, and a test
+// run again in a fresh load of the game.
 static class InProcess
 {
     public const string DriftButton = "UI Root/Camera/UIBattle/Anchor/piaoyi/piaoyi";
@@ -83,15 +83,10 @@ static class InProcess
         return output.ToString();
     }
 
-    // Frames of play, until `until` holds (which it must, if `must`); the road pieces and the cars get their
-    // colliders as the track builds.
+    // Frames of play, until `until` holds (which it must, if `must`).
     public static void Drive(int frames, Func<bool> until = null, bool must = false)
     {
-        for (int i = 0; i < frames && (until == null || !until()); i++)
-        {
-            Pave();
-            Player.RunFrames(1);
-        }
+        for (int i = 0; i < frames && (until == null || !until()); i++) Player.RunFrames(1);
         Assert.True(!must || until(), Show());
     }
 
@@ -128,31 +123,6 @@ static class InProcess
             }
             DriftThrough(drift);
         }
-    }
-
-    static void Pave()
-    {
-        foreach (GameObject root in Player.Roots())
-        {
-            if (root.name.StartsWith("Car") && !root.transform.Cast<Transform>().Any(c => c.name == "body"))
-            {
-                BoxCollider body = AddBox(root.transform, "body");
-                body.center = new Vector3(0, 1, 0);
-                body.size = new Vector3(2, 1, 4);
-            }
-            foreach (Transform part in root.transform)
-                foreach (Transform group in part)
-                    if (group.name == "RoadGroup")
-                        foreach (Transform piece in group)
-                            if (char.IsDigit(piece.name[0]) && piece.childCount == 0) AddBox(piece, "road");
-        }
-    }
-
-    static BoxCollider AddBox(Transform parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go.AddComponent<BoxCollider>();
     }
 
     // Runs the calling test of `tests` again in a fresh load of the game, whose statics start blank as at a new start
