@@ -1,8 +1,9 @@
 // The host's commands, one a line: wait, click, press, release, point, scroll, type, key, show. Taps reach the game
-// as NGUI delivers them, by message to every component of the object (UICamera.Notify); two clicks within 0.35 s are a
-// double-click. point puts the pointer at screen pixels or over an object (hover), scroll turns the wheel, and key
-// Mouse1 is the right mouse button. click, press, release, point, scroll, type and key then run one frame, so that
-// what they start (new panels' Start, destroys) has happened.
+// as NGUI delivers them, by message to every component of the object (UICamera.Notify); two clicks on an object
+// within 0.35 s are a double-click; press and release with no PATH touch the bare screen. point puts the pointer at
+// screen pixels or over an object (hover), scroll turns the wheel, and key Mouse1 is the right mouse button. click,
+// press, release, point, scroll, type and key then run one frame, so that what they start (new panels' Start,
+// destroys) has happened.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,8 +28,8 @@ public static class Commands
             {
                 case "wait": Wait(rest.Trim(), output); break;
                 case "click": Tap(rest.Trim(), output, UICamera.Click); break;
-                case "press": Tap(rest.Trim(), output, go => UICamera.Press(go, true)); break;
-                case "release": Tap(rest.Trim(), output, go => UICamera.Press(go, false)); break;
+                case "press": Tap(rest.Trim(), output, go => UICamera.Press(go, true), true); break;
+                case "release": Tap(rest.Trim(), output, go => UICamera.Press(go, false), true); break;
                 case "point": Point(rest.Trim(), output); break;
                 case "scroll": Scroll(rest.Trim(), output); break;
                 case "type": Type(rest, output); break;
@@ -55,10 +56,10 @@ public static class Commands
         Player.RunSeconds(seconds);
     }
 
-    static void Tap(string path, TextWriter output, Action<GameObject> deliver)
+    static void Tap(string path, TextWriter output, Action<GameObject> deliver, bool onScreen = false)
     {
         GameObject go = Find(path);
-        if (!Usable(go, path, output)) return;
+        if (!(onScreen && path.Length == 0) && !Usable(go, path, output)) return;
         deliver(go);
         Player.RunFrames(1);
     }
@@ -75,9 +76,12 @@ public static class Commands
             && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
             Player.Mouse(new Vector3(x, y, 0));
         else if (!Usable(go = Find(arg), arg, output)) return;
-        if (s_Hovered != go) UICamera.Notify(s_Hovered, "OnHover", false);
-        if (go != null && s_Hovered != go) UICamera.Notify(go, "OnHover", true);
-        s_Hovered = go;
+        if (s_Hovered != go)
+        {
+            UICamera.Notify(s_Hovered, "OnHover", false);
+            UICamera.Notify(go, "OnHover", true);
+            s_Hovered = go;
+        }
         Player.RunFrames(1);
     }
 

@@ -66,13 +66,15 @@ public class UICamera : MonoBehaviour
         if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj);
     }
 
-    static float s_ClickTime = -1f;
+    static GameObject s_Clicked;
+    static float s_ClickTime;
 
-    // Host input: a tap on the object; a second one within 0.35 s is also a double-click, as in NGUI.
+    // Host input: a tap on the object; a second one on it within 0.35 s is also a double-click, as in NGUI.
     public static void Click(GameObject go)
     {
         Notify(go, "OnClick", null);
-        if (Time.realtimeSinceStartup < s_ClickTime + 0.35f) Notify(go, "OnDoubleClick", null);
+        if (go == s_Clicked && Time.realtimeSinceStartup < s_ClickTime + 0.35f) Notify(go, "OnDoubleClick", null);
+        s_Clicked = go;
         s_ClickTime = Time.realtimeSinceStartup;
     }
 

@@ -55,6 +55,19 @@ public class EditorTests
         Assert.Contains(R + "2/2-2  input \"7\"", shows[2]);
     }
 
+    // The right mouse button turns add painting on and off, Right Ctrl erase painting: a hovered cell takes the next
+    // number or is cleared. A double-click appends the next number.
+    [Fact]
+    public void HoveredCellsArePaintedInTheAddAndEraseModesAndADoubleClickAppends()
+    {
+        using var host = new HostRun();
+        string output = host.Run($"wait 1; {Grid("left", 3, 1)}; key Mouse1; point {L}1/1-1; point {L}1/1-2; key Mouse1; point {L}1/1-3; " +
+            $"key RightControl; point {L}1/1-1; key RightControl; click {L}1/1-3; click {L}1/1-3; show", "GMTools");
+        Assert.Contains(L + "1/1-1  input \"\"", output);
+        Assert.Contains(L + "1/1-2  input \"2\"", output);
+        Assert.Contains(L + "1/1-3  input \",1\"", output);
+    }
+
     [Fact]
     public void ASavedTemplateReadsBackAsTheSameGrid()
     {

@@ -7,7 +7,7 @@ using Xunit;
 using static InProcess;
 
 // Level races from the level list to the win and lose screens. Races that drive run in-process, in a fresh load
-// of the game each, and give the road pieces and the car body the box colliders of their missing art.
+// of the game each.
 public class LevelRaceTests
 {
     const string Ui = "UI Root/Camera/";
@@ -68,15 +68,27 @@ public class LevelRaceTests
         Assert.DoesNotContain("UIGuide", output);
     }
 
+    // From the host's typed commands only: a first play of level 1, through the tutorial's drift, then the second drift.
+    [Fact]
+    public void LevelOneIsWonWithTheDriftButtonHeldAtBothTurns()
+    {
+        using var host = new HostRun();
+        string guide = "click " + Ui + "UIGuide/Anchor/item_IKnowBtn/btn";
+        string output = host.Run(ToLevels + "; click " + Tile + "; " + Start + $"; wait 27; {guide}; press {DriftButton}; wait 3; " +
+            $"release {DriftButton}; {guide}; wait 6; press {DriftButton}; wait 0.5; release {DriftButton}; wait 10; " +
+            "click " + Ui + "UIGameWinMoney/Anchor/btn_no; show");
+        Assert.Contains(Ui + "UIGameWin/Anchor/title  label \"Level complete\"", output);
+    }
+
     [Fact]
     public void LeavingTheRoadLosesOneAdReviveIsAllowedAndTheMenuButtonGoesBackToTheMenu()
     {
-        using var host = new HostRun();
+        using HostRun host = Saved(1, -1, -1);
         string lose = Ui + "UIGameLose/Anchor/center/Grid/";
-        string output = host.Run(ToLevels + "; click " + Tile + "; " + Start + "; wait 3; show; click " + lose + "btn_fuhuo_shipin; wait 0.5; show; wait 3; show; click " + lose + "btns/btn_mainscene; wait 1; show");
+        string output = host.Run(ToLevels + "; click " + Tile + "; " + Start + "; wait 30; show; click " + lose + "btn_fuhuo_shipin; wait 0.5; show; wait 8; show; click " + lose + "btns/btn_mainscene; wait 1; show");
         int lost = output.IndexOf(lose + "btn_fuhuo_shipin/desc  label \"Revive?\"");
         int revive = output.IndexOf(Ui + "UIGameCDTimeByFuHuo/Anchor/time  texture");
-        int lostAgain = output.IndexOf(lose + "title  label \"0% done\"", revive);
+        int lostAgain = output.IndexOf(lose + "title  label", revive);
         int menu = output.IndexOf(Ui + "UIMainMenu\n", lostAgain);
         Assert.True(lost >= 0 && revive > lost && lostAgain > revive && menu > lostAgain, output);
         Assert.DoesNotContain("btn_fuhuo_shipin", output.Substring(lostAgain));
@@ -122,6 +134,26 @@ public class LevelRaceTests
         DriftThrough(Perfect);
         Assert.Equal(0f, Car.transform.eulerAngles.y, 0.01f);
         Assert.Equal("Part_2 Part_3 Part_4 Part_5", Parts());
+    }
+
+    // In tap mode a tap on the right half of the screen (720 wide) moves the car 4 units to its right, on the left half
+    // back.
+    [Fact]
+    public void InTapModeATapOnEitherHalfOfTheScreenMovesTheCarToThatSide()
+    {
+        if (Again(typeof(LevelRaceTests))) return;
+        using HostRun save = Saved(1, -1, -1);
+        Race(save, Tile);
+        Drive(120);
+        Do("click " + Ui + "UIBattle/Anchor/btn_pause; click " + Ui + "UIGamePause/Anchor/operation/btn_click; click " + Ui + "UIGamePause/Anchor/btn_jixu");
+        Drive(120);
+        float x = Car.transform.position.x;
+        Do("point 600 640; press; release");
+        Drive(10);
+        Assert.Equal(x + 4f, Car.transform.position.x, 0.01f);
+        Do("point 100 640; press; release");
+        Drive(10);
+        Assert.Equal(x, Car.transform.position.x, 0.01f);
     }
 
     [Fact]

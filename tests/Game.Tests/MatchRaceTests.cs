@@ -8,8 +8,7 @@ using Xunit;
 using static InProcess;
 
 // Match races: tiers, matchmaking on the server stand-in, the race against other players' recorded runs and the
-// result. Races run in-process, in a fresh load of the game each, with box colliders for the road art and the cars;
-// the opponents' runs are recorded by a level race first and then uploaded for other players as the game uploads.
+// result. Races run in-process, in a fresh load of the game each; the opponents' runs are recorded by a level race first and then uploaded for other players as the game uploads.
 public class MatchRaceTests
 {
     const string Ui = "UI Root/Camera/";

@@ -5,7 +5,7 @@ using Xunit;
 using static InProcess;
 
 // Main menu rewards: car unlocks, daily sign-in, prize wheel and free coins. Day changes are made by
-// moving the saved days back, since the game reads the wall clock.
+// moving the saved days back, rather than waiting a day.
 public class MenuRewardTests
 {
     const string Menu = "UI Root/Camera/UIMainMenu/Anchor/";
@@ -96,6 +96,14 @@ public class MenuRewardTests
         Assert.Contains("UI Root/Camera/UIRewardShow/Anchor/moneynum  label \"+100\"", output);
         Assert.Contains($"{Menu}top_right/num  label \"1100\"", output);
         Assert.Contains("\"playChouJiangTimeByMeiDay\":1", host.Save);
+    }
+
+    [Fact]
+    public void TheFreeCoinsOpenWhenTheCountdownHasRunWithTheGame()
+    {
+        using var host = new HostRun();
+        string output = host.Run(Started + "wait 120; show");
+        Assert.NotNull(HostRun.Line(output, Menu + "top_left/btn_reward/open"));
     }
 
     [Fact]
