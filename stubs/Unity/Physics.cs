@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): plain physics. Rigidbodies move by MovePosition/MoveRotation and
-// by their velocity each fixed step (no gravity, no collision response); raycasts, wheel ground hits and
+// by their velocity each fixed step (no gravity, no collision response), after which their wheels on the ground
+// take the velocity's sideways part away (and its forward part at a braked wheel); raycasts, wheel ground hits and
 // trigger/collision messages are computed against enabled BoxColliders (oriented boxes).
 using System;
 using System.Collections.Generic;
@@ -203,7 +204,15 @@ namespace UnityEngine
                 if (rb.m_RotateTo.HasValue) rb.transform.rotation = rb.m_RotateTo.Value;
                 rb.m_MoveTo = null;
                 rb.m_RotateTo = null;
-                if (!rb.isKinematic) rb.position += rb.velocity * Time.fixedDeltaTime;
+                if (rb.isKinematic) continue;
+                rb.position += rb.velocity * Time.fixedDeltaTime;
+                // The grip of its wheels on the ground: no sideways slide, and no rolling at a braked wheel.
+                foreach (WheelCollider wheel in rb.GetComponentsInChildren<WheelCollider>())
+                    if (rb.velocity != Vector3.zero && wheel.GetGroundHit(out _))
+                    {
+                        rb.velocity -= wheel.transform.right * Vector3.Dot(rb.velocity, wheel.transform.right);
+                        if (wheel.brakeTorque > 0) rb.velocity -= wheel.transform.forward * Vector3.Dot(rb.velocity, wheel.transform.forward);
+                    }
             }
 
             List<BoxCollider> boxes = LiveBoxes();

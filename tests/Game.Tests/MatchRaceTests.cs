@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -60,7 +61,7 @@ public class MatchRaceTests
         using var server = new StandInServer();
         using HostRun save = Saved(server, "{\"id\":2,\"io\":false,\"s\":0", "{\"id\":2,\"io\":true,\"s\":1");
         Boot(save, server);
-        string run = LevelRace(server, Perfect, false);
+        string run = LevelRace(server, () => WinLevel1(Perfect));
         foreach (string name in new[] { "Ann", "Bob", "Cid" }) Upload(server, name, run);
         Do(EnterRookie);
         Drive(60);
@@ -75,8 +76,9 @@ public class MatchRaceTests
     }
 
     // Recorded under a comma-decimal culture, the runs replay anywhere: the opponents drive them to the finish, the
-    // faster run first, while the player, who does not steer, crashes and comes back at once. The first finish starts
-    // the end countdown; the finishers rank first in their order, then the distance decides.
+    // faster run first (the slower one was driven by the clock, holding the drift button wherever it was then), while
+    // the player, who does not steer, crashes and comes back at once. The first finish starts the end countdown; the
+    // finishers rank first in their order, then the distance decides.
     [Fact]
     public void TheOpponentsReplayTheirRunsAndTheFinishersRankFirstInOrderWithTheLosersPenaltyWaivable()
     {
@@ -86,8 +88,8 @@ public class MatchRaceTests
         Boot(save, server);
         CultureInfo culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        string fast = LevelRace(server, Perfect, false);
-        string slow = LevelRace(server, Wide, false);
+        string fast = LevelRace(server, () => WinLevel1(Perfect));
+        string slow = LevelRace(server, WinLevel1ByTheClock);
         CultureInfo.CurrentCulture = culture;
         Assert.Matches("\"x\":\"-?\\d+\\.\\d\\d\"", fast);
         Upload(server, "Ann", fast);
@@ -155,7 +157,7 @@ public class MatchRaceTests
         using var server = new StandInServer();
         using HostRun save = Saved(server, "\"exp\":0,", "\"exp\":150,");
         Boot(save, server);
-        string run = LevelRace(server, Perfect, true);
+        string run = LevelRace(server, () => WinLevel1(Perfect, true));
         foreach (string name in new[] { "Ann", "Bob", "Cid", "Dan" }) Upload(server, name, run);
         int gold = Gold(save);
         Do(EnterRookie);
@@ -188,15 +190,30 @@ public class MatchRaceTests
 
     static int Gold(HostRun save) => int.Parse(Regex.Match(save.Save, "\"gold\":(\\d+)").Groups[1].Value);
 
-    // Races level 1 with the given drifts (after missing the first one and reviving by ad, if asked), goes back to the
-    // menu and returns the run the game uploaded.
-    static string LevelRace(StandInServer server, int drift, bool crashFirst)
+    // Wins level 1 as `win` drives it, goes back to the menu and returns the run the game uploaded.
+    static string LevelRace(StandInServer server, Action win)
     {
-        WinLevel1(drift, crashFirst);
+        win();
         Do("click " + Ui + "UIGameWin/Anchor/btns/btn_main");
         Drive(90);
         string reply = server.Ask("{\"action\":\"FlyCar:GetRealPlayerOperateList\",\"token\":\"\",\"mapId\":1,\"minGrading\":0,\"maxGrading\":9,\"needCount\":1,\"exclue\":\"\"}");
         return ZipHelper.GetDatasetByString((string)JsonNode.Parse(reply)["data"]["otherOperateArr"][0]["operate"]);
+    }
+
+    // Wins level 1 by the clock from the start tap: the drift button held 0.5 s after 26.2 s and again 6 s later.
+    static void WinLevel1ByTheClock()
+    {
+        Do(StartLevel1);
+        foreach (int frames in new[] { 786, 180 })
+        {
+            Drive(frames);
+            Do("press " + DriftButton);
+            Drive(15);
+            Do("release " + DriftButton);
+        }
+        Drive(3000, () => Car(1).curCarState == CarState.Fnish, true);
+        Drive(60);
+        Do("click " + Ui + "UIGameWinMoney/Anchor/btn_no");
     }
 
     // Another player's archive and newest run on level 1, sent as the game sends its own.
