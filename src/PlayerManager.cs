@@ -512,6 +512,7 @@ public class PlayerManager
             num = 0;
         }
         _PlayerData.exp = num;
+        _PlayerData.grading = GetDuanWeiId();
         CarManager.GetInstance().UpdataCarsByType(CommonEnum.BuyCarType.BattleTimeCount, true);
         if (save)
             GetInstance().writeArchive();
@@ -692,6 +693,7 @@ public class PlayerManager
     public void writeLocalArchive()
     {
         localVersion++;
+        _PlayerData.version = localVersion;
         PlayerPrefsManager.GetInstance().SavePlayerData(GetInstance().GetPlayerData());
     }
 

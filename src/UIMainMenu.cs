@@ -256,6 +256,7 @@ public class UIMainMenu : UIPanelBase
         {
             return;
         }
+        item.UpdateData();
         SelectCar(item.GetInfo());
     }
 
@@ -478,7 +479,7 @@ public class UIMainMenu : UIPanelBase
 
     private void OnNoAdBtnClick()
     {
-        GameUIManager.GetInstance().ShowPanel("UIRemoveGuangGao");
+        GameUIManager.GetInstance().ShowPanel("UIRemoveGuangGao", new System.Action(SetTopBtns));
     }
 
     private void OnSetBtnClick()

@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Remove-ads offer panel. The buy button only closes the panel.
+/// Remove-ads offer panel. The buy button opens the store purchase; a paid reply turns ads off,
+/// saves, closes the panel and runs the callback given on show.
 /// </summary>
 public class UIRemoveGuangGao : UIPanelBase
 {
     private UIRemoveGuangGaoView _View;
+    private System.Action _Func;
 
     private void Awake()
     {
@@ -17,12 +19,14 @@ public class UIRemoveGuangGao : UIPanelBase
 
     public override void OnShow(params object[] paramsList)
     {
+        SendEventManager.GetInstance()._GameChangeHandler += OnGameChangeHandler;
+        _Func = paramsList != null && paramsList.Length > 0 ? (System.Action)paramsList[0] : null;
         SetData();
     }
 
     public override void OnClose()
     {
-
+        SendEventManager.GetInstance()._GameChangeHandler -= OnGameChangeHandler;
     }
     private void Clear()
     {
@@ -43,10 +47,32 @@ public class UIRemoveGuangGao : UIPanelBase
     }
     private void OnBuyBtn()
     {
-        CloseWithAni();
+        Camera.main.GetComponent<GooglePay>().BuyGoods(GooglepayGoodsManager.GetInstance().GetGooglePayBuyKey((int)CommonEnum.XiaoMiType.NoAd));
     }
     private void OnClsoedBtn()
     {
         CloseWithAni();
+    }
+
+    private void OnGameChangeHandler(object obj, GameEventArgs e)
+    {
+        if (this == null || gameObject == null || !gameObject.activeInHierarchy)
+        {
+            return;
+        }
+        if (e == null || e.m_type != GameEventArgs.GameEventType.OnUpdateGooglePaySucc || e._GooglePayReceiveMessageData == null)
+        {
+            return;
+        }
+        if (e._GooglePayReceiveMessageData.key == GooglepayGoodsManager.GetInstance().GetGooglePayBuyKey((int)CommonEnum.XiaoMiType.NoAd))
+        {
+            PlayerManager.GetInstance().GetPlayerData().isShowAd = false;
+            PlayerManager.GetInstance().writeArchive();
+            CloseWithAni();
+            if (_Func != null)
+            {
+                _Func();
+            }
+        }
     }
 }

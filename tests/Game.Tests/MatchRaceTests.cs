@@ -52,6 +52,20 @@ public class MatchRaceTests
         Assert.DoesNotContain("UIBattle", shows[2]);
     }
 
+    // A player's tier follows the exp (set here in the cheat panel) to the server, and the room shows it by the
+    // player's run.
+    [Fact]
+    public void AnOpponentsTierIconShowsInTheRoom()
+    {
+        using var server = new StandInServer();
+        using var rival = new HostRun { ServerUrl = server.Url };
+        const string Name = Ui + "UIPlayerName/Anchor/", Exp = Ui + "UIGM/Anchor/duanweijifen/duanweijifen_";
+        rival.Run($"wait 3; click {Menu}top_left/bg_level/btn_gaiming; type {Name}Input ma66qa; click {Name}btn; type {Exp}input 150; click {Exp}btn; wait 1");
+        server.Ask("{\"action\":\"FlyCar:UpdateOperateRecord\",\"token\":\"" + rival.PlayerId + "\",\"mapId\":1,\"operate\":\"x\"}");
+        using var host = new HostRun { ServerUrl = server.Url };
+        Assert.Contains("/have/duanwei  sprite \"duanwei_2\"", host.Run(OpenTiers + "; click " + Tiers + "item(Clone); wait 1; show"));
+    }
+
     // The room fills from the runs on the tier's maps (moving off a map with nobody, when it picked one) and asks
     // again for the empty slot, leaving out the names it has.
     [Fact]

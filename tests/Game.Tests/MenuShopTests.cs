@@ -10,6 +10,7 @@ public class MenuShopTests
     const string Shop = "UI Root/Camera/UIShop/Anchor/ScrollView/Grid/";
     const string HuiYuan = "UI Root/Camera/UIHuiYuan/Anchor/";
     const string Detail = "UI Root/Camera/UIHuiYuanDetail/Anchor/";
+    const string NoAd = "UI Root/Camera/UIRemoveGuangGao/Anchor/";
 
     [Fact]
     public void ABuffIsBoughtWithGoldAndSavedAndTooLittleGoldOpensTheShop()
@@ -95,5 +96,30 @@ public class MenuShopTests
         PlayerManager.GetInstance().GetPlayerData().getViPRewardDay -= 86400;
         SendEventManager.GetInstance().OnUpdateGooglePaySucc(subscribed);
         Assert.NotNull(HostRun.Line(Show(), Detail + "btn"));
+    }
+
+    // At the start the store reports no subscription, so the offer opens; its trial goes to billing, unpaid here.
+    [Fact]
+    public void TheVipOfferOpensAtTheStartAndItsTrialAnswersUnpaid()
+    {
+        using var host = new HostRun();
+        string output = host.Run($"wait 3; click {HuiYuan}view/used/btn_used; show");
+        Assert.Contains($"{HuiYuan}view/used/btn_used/Label  label \"Start free trial\"", output);
+        Assert.Contains("label \"Purchase cancelled\"", output);
+    }
+
+    [Fact]
+    public void RemoveAdsIsBoughtThroughBillingAndAPaidReplyTurnsAdsOff()
+    {
+        if (Again(typeof(MenuShopTests))) return;
+        using HostRun game = AtMenu();
+        Do($"click {Menu}top_left/topbtns/btn_noad; click {NoAd}btn");
+        Assert.Contains("label \"Purchase cancelled\"", Show());
+        GooglePay.NextResult = 0;
+        Do($"click {NoAd}btn");
+        string output = Show();
+        Assert.Null(HostRun.Line(output, Menu + "top_left/topbtns/btn_noad"));
+        Assert.Null(HostRun.Line(output, NoAd + "btn"));
+        Assert.Contains("\"isShowAd\":false", game.Save);
     }
 }

@@ -58,7 +58,6 @@ public class ServerTests
         Assert.Contains("\"name\":\"Player1\"", save);
         string kept = server.Archive(host.PlayerId);
         Assert.Contains("\"name\":\"Player1\"", kept);
-        Assert.Equal(Version(save), Version(kept));
     }
 
     [Fact]
@@ -67,7 +66,7 @@ public class ServerTests
         using var server = new StandInServer();
         using var host = new HostRun { ServerUrl = server.Url };
         host.Run("wait 3");
-        int version = Version(host.Save);
+        int version = Version(server.Archive(host.PlayerId));
 
         // An older local copy is replaced by the server's, and takes its version.
         host.Set("gold", 4321);
@@ -83,6 +82,20 @@ public class ServerTests
         string kept = server.Archive(host.PlayerId);
         Assert.Contains("\"gold\":4321", kept);
         Assert.Equal(50, Version(kept));
+    }
+
+    // The day-1 sign-in claimed with the server down is saved a version ahead, so the next start online keeps it.
+    [Fact]
+    public void ProgressMadeOfflineReachesTheServerOnTheNextStartOnline()
+    {
+        using var server = new StandInServer();
+        using var host = new HostRun { ServerUrl = server.Url };
+        host.Run("wait 3");
+        host.ServerUrl = null;
+        host.Run("wait 3; click UI Root/Camera/UIQianDao/Anchor/btn_reward; wait 0.2");
+        host.ServerUrl = server.Url;
+        Assert.Contains(Menu + "top_right/num  label \"1100\"", host.Run("wait 3; show"));
+        Assert.Contains("\"gold\":1100", server.Archive(host.PlayerId));
     }
 
     [Fact]

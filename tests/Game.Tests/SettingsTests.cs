@@ -126,7 +126,8 @@ public class SettingsTests
         Assert.DoesNotContain("Exception", host.Error);
         Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Hornet\"", output);
         Assert.Contains("{\"id\":102,\"time\":0,\"_have\":true}", host.Save);
-        host.Run($"wait 3; {open}; click {GM}car_jiesuo/car_jiesuoall_btn");
+        output = host.Run($"wait 3; {open}; click {GM}car_jiesuo/car_jiesuoall_btn; click {Menu}items/items/ScrollView/Grid/item(Clone)#4/box; show");
+        Assert.NotNull(HostRun.Line(output, Menu + "items/items/gamestart/have/btn_start"));
         Assert.DoesNotContain("\"_have\":false", host.Save);
         Assert.DoesNotContain("/lock", host.Run("wait 3; show"));
         host.Run($"wait 3; {open}; click {GM}car/car_btn");
