@@ -969,11 +969,11 @@ public class BattleManager
 
 
     /// <summary>
-    /// A match means at least one other racer is recorded (as GamePlay.initAllCar counts it).
+    /// A match means more than one other racer is recorded.
     /// </summary>
     public bool isMatch()
     {
-        return RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict().Count > 0;
+        return RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict().Count > 1;
     }
 
 

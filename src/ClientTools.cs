@@ -236,7 +236,7 @@ public static class ClientTools
     }
 
     /// <summary>
-    /// "id,labKey[,flag];..." to entries by id. Without a third part the flag sprite is "flag_{id}".
+    /// "id,labKey;..." to entries by id; the flag sprite is "flag_{id}".
     /// </summary>
     public static Dictionary<int, CountryData> GetCountryDataDic(string str)
     {
@@ -253,7 +253,7 @@ public static class ClientTools
             CountryData data = new CountryData();
             data.id = id;
             data.lab = items[1];
-            data.flag = items.Count >= 3 ? items[2] : string.Format("flag_{0}", id);
+            data.flag = string.Format("flag_{0}", id);
             dic.Add(id, data);
         }
         return dic;

@@ -6,16 +6,15 @@ public class ItemDataStruct
 {
     public int _Id;
     public int _Num;
-    public int _Type;
 
     public ItemDataStruct()
     {
     }
 
+    // PlayerManager.SetShops passes a type; nothing reads it, so it is not kept.
     public ItemDataStruct(int id, int num, int type = 0)
     {
         _Id = id;
         _Num = num;
-        _Type = type;
     }
 }

@@ -10,7 +10,6 @@ public class MatchingPlayerData
     /// DuanWei (rank tier) id.
     /// </summary>
     public int grading;
-    public int costTime;
     public int useCarId;
     public string operate;
     /// <summary>
@@ -22,12 +21,12 @@ public class MatchingPlayerData
     {
     }
 
+    // The callers pass a cost time of 0; nothing reads it, so it is not kept.
     public MatchingPlayerData(string name, int country, int grading, int costTime, int useCarId, string operate, RobotTraceData data = null)
     {
         this.name = name;
         this.country = country;
         this.grading = grading;
-        this.costTime = costTime;
         this.useCarId = useCarId;
         this.operate = operate;
         this.data = data;

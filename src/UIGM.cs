@@ -273,7 +273,7 @@ public class UIGM : UIPanelBase
                 airCarInfo = CarManager.GetInstance().GetCardInfoByID(carId);
                 // Only a car that is not yet owned is updated, so owning it already changes
                 // nothing.
-                if (airCarInfo != null && !airCarInfo.IsHave())
+                if (!airCarInfo.IsHave())
                 {
                     CarManager.GetInstance().UpdataCarsByInfo(carId, true, 0, true);
                 }

@@ -1,9 +1,6 @@
 using UnityEngine;
 using CommonEnum;
 using CommonDelegate;
-#if UNITY_ANDROID
-#else
-#endif
 using System.Collections.Generic;
 public class UIGMToolsItems : MonoBehaviour
 {

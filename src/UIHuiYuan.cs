@@ -64,14 +64,14 @@ public class UIHuiYuan : UIPanelBase
 
 	private void SetLab()
 	{
-		int vip_fuhuoitem_num = ConstValueDataManager.GetInstance().GetIntValueEx("vip_fuhuoitem_num", 2);
+		int vip_fuhuoitem_num = ConstValueDataManager.GetInstance().GetIntValueEx("vip_fuhuoitem_num", 20);
 		string txt4 = StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_item1", "每日获得{0}个复活道具");
 		// The number is wrapped in an NGUI colour tag, [RRGGBB]text[-], inside the localised
 		// template. Its {0} receives the coloured count.
 		txt4 = string.Format(txt4, string.Format("[{0}]{1}[-]", "FFF04E", vip_fuhuoitem_num));
 		UITools.SetLabText(_lab01, string.Format("[{0}]{1}[-]", "FFFFFF", txt4));
 
-		int vip_jinbi_num = ConstValueDataManager.GetInstance().GetIntValueEx("vip_jinbi_num", 1000);
+		int vip_jinbi_num = ConstValueDataManager.GetInstance().GetIntValueEx("vip_jinbi_num", 20);
 		string txt5 = StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_item2", "每日获得{0}金币");
 		txt5 = string.Format(txt5, string.Format("[{0}]{1}[-]", "FFF04E", ClientTools.GetCountStrByK(vip_jinbi_num)));
 		UITools.SetLabText(_lab02, string.Format("[{0}]{1}[-]", "FFFFFF", txt5));

@@ -386,8 +386,7 @@ public class UIMatchingPlayer : UIPanelBase
             return;
         }
 
-        // Snapshots every player received in this search and still in a slot (not dropped out) for the race.
-        _List.RemoveAll(p => !_Items.Exists(go => go != null && go.GetComponent<UIMatchingPlayerItem>().GetData() == p));
+        // Snapshots every player received in this search for the race.
         MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {
@@ -467,7 +466,6 @@ public class UIMatchingPlayer : UIPanelBase
         }
 
         _IsEndUpdate = true;
-        _List.RemoveAll(p => !_Items.Exists(go => go != null && go.GetComponent<UIMatchingPlayerItem>().GetData() == p));
         MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {

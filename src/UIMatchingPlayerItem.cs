@@ -94,11 +94,14 @@ public class UIMatchingPlayerItem : MonoBehaviour
         {
             return;
         }
+        if (_isOk)
+        {
+            return;
+        }
         time += Time.deltaTime;
 
         // The Range(1, 100) roll gives values from 1 to 99, so a limit of 30 means a 30 in 99
-        // chance of dropping out. Dropping out empties the slot and notifies the parent. A loaded
-        // player still waiting for the room to fill may leave too.
+        // chance of dropping out. Dropping out empties the slot and notifies the parent.
         if(time > 5 && isCalculationExit == false)
         {
             isCalculationExit = true;
@@ -113,10 +116,6 @@ public class UIMatchingPlayerItem : MonoBehaviour
             
             return;
         }
-        if (_isOk)
-        {
-            return;
-        }
         
 
         // Time is truncated before multiplying, so progress jumps in whole-second steps, e.g. 2 s
@@ -129,7 +128,7 @@ public class UIMatchingPlayerItem : MonoBehaviour
         }
         else
         {
-            // Once loading completes, _isOk stops the progress work, so the callback fires once
+            // Once loading completes, _isOk stops further Update work, so the callback fires once
             // per load.
             _isOk = true;
              UITools.SetLabText(_jindulab, string.Format("{0}%", 100));

@@ -123,7 +123,6 @@ namespace UnityEngine
             foreach (var c in m_Coroutines.ToArray()) c.Stop();
         }
 
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             m_Invokes.Add(new Invocation { m_Method = methodName, m_Due = Time.time + time, m_Repeat = repeatRate });

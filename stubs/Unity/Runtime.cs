@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): the player loop (lifecycle messages, coroutines, Invoke, destroys,
+// Stand-in for the Unity engine (UnityEngine): the player loop (lifecycle messages, coroutines, InvokeRepeating, destroys,
 // scene loads), Time, Debug, yield instructions, Instantiate's cloning, and the host entry UnityEngine.StandIn.Player.
 using System;
 using System.Collections;
@@ -10,7 +10,6 @@ using System.Reflection;
 namespace UnityEngine
 {
     public class YieldInstruction { }
-    public class WaitForEndOfFrame : YieldInstruction { }
     public class WaitForFixedUpdate : YieldInstruction { }
     public class WaitForSeconds : YieldInstruction
     {
@@ -47,7 +46,6 @@ namespace UnityEngine
             switch (m_Wait)
             {
                 case WaitForFixedUpdate _: return phase == World.Phase.Fixed;
-                case WaitForEndOfFrame _: return phase == World.Phase.EndOfFrame;
                 case WaitForSeconds _: return phase == World.Phase.Update && Time.frameCount >= m_ReadyFrame && Time.time >= m_ReadyTime;
                 case Coroutine c: return phase == World.Phase.Update && c.m_Done;
                 default: return phase == World.Phase.Update && Time.frameCount >= m_ReadyFrame;
@@ -103,7 +101,7 @@ namespace UnityEngine
 
     internal static class World
     {
-        internal enum Phase { Fixed, Update, EndOfFrame }
+        internal enum Phase { Fixed, Update }
 
         internal static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<Object> s_PendingDestroys = new List<Object>();
@@ -266,7 +264,6 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(Phase.Update);
             Broadcast("LateUpdate", true);
-            RunCoroutines(Phase.EndOfFrame);
 
             Object[] pending = s_PendingDestroys.ToArray();
             s_PendingDestroys.Clear();
