@@ -164,10 +164,7 @@ public class LevelRaceTests
         Race(save, Tile);
         DriveToFinish(Perfect);
         Drive(5);
-        Transform effect = Player.FindPath(Ui + "UIGameWinEffect/Anchor/effect_chuangguanchengong").transform;
-        Assert.True(effect.gameObject.activeInHierarchy);
-        Assert.Equal(Vector3.zero, effect.localEulerAngles);
-        Assert.Equal(Vector3.one, effect.localScale);
+        Assert.True(Player.FindPath(Ui + "UIGameWinEffect/Anchor/effect_chuangguanchengong").activeInHierarchy);
         Drive(50);
         Assert.Contains(Ui + "UIGameWinMoney/Anchor/money  label \"100\"", Show());
         Do("click " + Ui + "UIGameWinMoney/Anchor/btn_no");

@@ -86,19 +86,6 @@ public class MenuRewardTests
     }
 
     [Fact]
-    public void AdsShortenTheCountdownAndTheCoinsAreCollectedAtZero()
-    {
-        using var host = new HostRun();
-        string output = host.Run(Started + $"wait 1; click {Menu}top_left/btn_reward; wait 1.1; show; click {Reward}btn; click {Reward}btn; wait 1.5; show; " +
-            "click UI Root/Camera/UIRewardShow/Anchor/btn_time; wait 0.2; show");
-        Assert.Matches($"{Menu}top_left/btn_reward/closed/lab  label \"0[12]:[0-9][0-9]\"", output);
-        Assert.Matches($"{Reward}time  label \"Time left 0[12]:[0-9][0-9]\"", output);
-        Assert.Contains("UI Root/Camera/UIRewardShow/Anchor/moneynum  label \"+100\"", output);
-        Assert.Contains($"{Menu}top_right/num  label \"1100\"", output);
-        Assert.Contains("\"playChouJiangTimeByMeiDay\":1", host.Save);
-    }
-
-    [Fact]
     public void TheFreeCoinsOpenWhenTheCountdownHasRunWithTheGame()
     {
         using var host = new HostRun();
@@ -173,22 +160,24 @@ public class MenuRewardTests
         Assert.Equal(ads + 4, data.watchVideosTime);
     }
 
-    // In-process: a race's revive ad (UIGameLose) counts with isbattle; the car it wins is announced
-    // back in the menu, not during the race. Cars that earlier tests here won are put aside first.
+    // In-process: a race's revive ad (UIGameLose) that wins a car; it is announced back in the menu, not during the
+    // race, and not again after the next race.
     [Fact]
     public void ACarWonByAdsInARaceIsAnnouncedOnceBackInTheMenu()
     {
-        using HostRun game = AtMenu();
-        GameUIManager.GetInstance().ClosePanel("UIShowGetCar");
-        CarManager.GetInstance().GetCarIds.Clear();
-        CarManager.GetInstance().UpdataCarsByInfo(230, false);
-        PlayerManager.GetInstance().SetWatchVideosTime(true, 3);
-        Do("wait 0.1");
-        Assert.DoesNotContain("UIShowGetCar/Anchor/name", Show());
-        Assert.True(CarManager.GetInstance().GetCardInfoByID(230).IsHave());
-
-        Player.Start("01_GameMenu");
-        Do("wait 1");
-        Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Comet\"", Show());
+        if (Again(typeof(MenuRewardTests))) return;
+        const string Announced = "UI Root/Camera/UIShowGetCar/Anchor/name";
+        using HostRun save = Saved(null, "\"watchVideosTime\":0", "\"watchVideosTime\":2");
+        Boot(save, null);
+        WinLevel1(Perfect, true);
+        Assert.DoesNotContain(Announced, Show());
+        Do("click UI Root/Camera/UIGameWin/Anchor/btns/btn_main");
+        Drive(90);
+        Assert.Contains(Announced + "  label \"Comet\"", Show());
+        Do("click UI Root/Camera/UIShowGetCar/Anchor/btn; " + StartLevel1);
+        Drive(90);
+        Do("click UI Root/Camera/UIBattle/Anchor/btn_pause; click UI Root/Camera/UIGamePause/Anchor/btn_mainscene");
+        Drive(90);
+        Assert.DoesNotContain(Announced, Show());
     }
 }

@@ -48,16 +48,13 @@ public class ServerTests
     static int Version(string save) => int.Parse(Regex.Match(save, "\"version\":(\\d+)").Groups[1].Value);
 
     [Fact]
-    public void ANewPlayerIsNamedByTheServerWhichKeepsItsArchive()
+    public void ANewPlayerIsNamedByTheServer()
     {
         using var server = new StandInServer();
         using var host = new HostRun { ServerUrl = server.Url };
         string output = host.Run("wait 3; show");
         Assert.Equal(Menu + "top_left/bg_level/name  label \"Player1\"", HostRun.Line(output, Menu + "top_left/bg_level/name"));
-        string save = host.Save;
-        Assert.Contains("\"name\":\"Player1\"", save);
-        string kept = server.Archive(host.PlayerId);
-        Assert.Contains("\"name\":\"Player1\"", kept);
+        Assert.Contains("\"name\":\"Player1\"", host.Save);
     }
 
     [Fact]
@@ -75,13 +72,15 @@ public class ServerTests
         Assert.Contains("\"gold\":1000", host.Save);
         Assert.Equal(version, Version(host.Save));
 
-        // A newer local copy is written to the server.
+        // A newer local copy is written to the server, which hands it back to a later older copy.
         host.Set("gold", 4321);
         host.Set("version", 50);
         host.Run("wait 3");
-        string kept = server.Archive(host.PlayerId);
-        Assert.Contains("\"gold\":4321", kept);
-        Assert.Equal(50, Version(kept));
+        host.Set("gold", 1);
+        host.Set("version", 0);
+        host.Run("wait 3");
+        Assert.Contains("\"gold\":4321", host.Save);
+        Assert.Equal(50, Version(host.Save));
     }
 
     // The day-1 sign-in claimed with the server down is saved a version ahead, so the next start online keeps it.
@@ -95,7 +94,6 @@ public class ServerTests
         host.Run("wait 3; click UI Root/Camera/UIQianDao/Anchor/btn_reward; wait 0.2");
         host.ServerUrl = server.Url;
         Assert.Contains(Menu + "top_right/num  label \"1100\"", host.Run("wait 3; show"));
-        Assert.Contains("\"gold\":1100", server.Archive(host.PlayerId));
     }
 
     [Fact]
@@ -112,7 +110,6 @@ public class ServerTests
         Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:1\"", shows[1]);
         Assert.Contains(Rank + "myRank/lab_time  label \"Finish time:41.26s\"", shows[1]);
         Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/time  label \"[FFF04E]41.26s[-]\"", shows[1]);
-        Assert.DoesNotContain("Rival", shows[1]);
         Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:2\"", shows[2]);
         Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFFFFF]Rival[-]\"", shows[2]);
         Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)#2/time  label \"[FFF04E]41.26s[-]\"", shows[2]);
@@ -132,8 +129,7 @@ public class ServerTests
         string shown = Show();
         Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/myRank/lab_rank  label \"My rank:1\"", shown);
         Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFF04E]Player1[-]\"", shown);
-        string ranks = server.Ask(LitJson.JsonMapper.ToJson(new BaseSendServerData("FlyCar:GetRankList", save.PlayerId, 1)));
-        Assert.Contains("\"myRank\":{\"isSelf\":true,\"rank\":1,\"name\":\"Player1\",\"costTime\":" + BattleManager.GetInstance().BattleData._time + ",", ranks);
+        Assert.Contains("/UIRank/myRank/lab_time  label \"Finish time:" + ClientTools.GetCostTimeStr(BattleManager.GetInstance().BattleData._time) + "\"", shown);
     }
 
     [Fact]

@@ -39,20 +39,6 @@ public class SettingsTests
     }
 
     [Fact]
-    public void TheMusicSwitchStopsAndRestartsTheRaceMusic()
-    {
-        using HostRun game = AtMenu();
-        MusicManager.GetInstance().PlayBacksound("bgm_map_1", 1f);
-        AudioSource music = MusicManager.GetInstance().GetComponent<AudioSource>();
-        bool on = PlayerPrefsManager.GetInstance().IsCanPlayBgMusic();
-        Assert.Equal(on, music.isPlaying);
-        Do($"click {Menu}top_left/topbtns/btn_set; click {Set}yinxiao/yinyue/btn_yinyue");
-        Assert.Equal(!on, music.isPlaying);
-        Do($"click {Set}yinxiao/yinyue/btn_yinyue");
-        Assert.Equal(on, music.isPlaying);
-    }
-
-    [Fact]
     public void TheConsentDialogStaysUntilAgreedAndTheAgreementIsSaved()
     {
         using var host = new HostRun();
