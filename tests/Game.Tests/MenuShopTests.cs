@@ -54,7 +54,7 @@ public class MenuShopTests
         Assert.Contains($"{Shop}item(Clone)/btn/lab  label \"Free\"", output);
         Assert.Contains($"{Menu}top_right/num  label \"{gold + 1200}\"", output);
         Assert.Contains($"\"gold\":{gold + 1200}", game.Save);
-        Assert.Contains($"{{\"_Id\":2,\"_Num\":{bought + 1},", game.Save);
+        Assert.Contains($"{{\"_Id\":2,\"_Num\":{bought + 1}}}", game.Save);
     }
 
     [Fact]

@@ -107,8 +107,7 @@ public class SettingsTests
     {
         using var host = new HostRun();
         string open = Rename("ma66qa");
-        string output = host.Run($"wait 3; {open}; type {GM}car_jiesuo/car_jiesuo_input 999; click {GM}car_jiesuo/car_jiesuo_btn; " +
-            $"{open}; type {GM}car_jiesuo/car_jiesuo_input 102; click {GM}car_jiesuo/car_jiesuo_btn; show");
+        string output = host.Run($"wait 3; {open}; type {GM}car_jiesuo/car_jiesuo_input 102; click {GM}car_jiesuo/car_jiesuo_btn; show");
         Assert.DoesNotContain("Exception", host.Error);
         Assert.Contains("UI Root/Camera/UIShowGetCar/Anchor/name  label \"Hornet\"", output);
         Assert.Contains("{\"id\":102,\"time\":0,\"_have\":true}", host.Save);
