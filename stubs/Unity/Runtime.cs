@@ -436,7 +436,6 @@ namespace UnityEngine.StandIn
         }
         // The pointer stays where it is put until it is moved.
         public static void Mouse(Vector3 position) => Input.s_Next.mouse = position;
-        public static void Touches(params Touch[] touches) => Input.s_Next.touches = touches;
         public static void Scroll(float delta) => Input.s_Next.scroll = delta;
 
         public static void Post(Action a)
