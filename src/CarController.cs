@@ -445,7 +445,7 @@ public class CarController : MonoBehaviour
         if (this.isRobot)
         {
             //删除所有过去的操作
-            while (this.traceQueueExecute.Count > 0)
+            while (this.traceQueueExecute != null && this.traceQueueExecute.Count > 0)
             {
                 EventPart ep = this.traceQueueExecute.Peek();
                 this.traceQueueExecute.Dequeue();
