@@ -101,7 +101,7 @@ public class BattleManager
 
 
 
-        float myDis = carCtrArr[idx].getPassDistance();
+        float myDis = myTrans != null ? carCtrArr[idx].getPassDistance() : 0;
 
 
 
@@ -481,8 +481,9 @@ public class BattleManager
        
     }
     /// <summary>
-    /// Restarts on the same map and car, so _BattleData must not be null here. The player's
-    /// distance and rank are reset before the lap and revive counts.
+    /// Restarts on the same map and car, so _BattleData must not be null here. The battle type
+    /// leaves GameEnd first, so that the player's distance and rank are reset, before the lap and
+    /// revive counts.
     /// </summary>
     public void OnSetGamePlayAgainDatas()
     {
@@ -490,6 +491,7 @@ public class BattleManager
         _WanMeiPiaoYi = false;
         _SceneBgName = "";
 
+        _BattleType = CommonEnum.BattleType.Unknow;
         GetInstance().OnUpdataRankByIdAndDistance(1, 0, 0);
 
         _GameRunQuan = 0;
