@@ -752,16 +752,14 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
         }
         else
         {
+            // An unordered non-looping motion is removed once every step has reached its own
+            // count; a finished step stays where it ended while the longer ones go on.
+            isRemoveItem = !info.isLoop;
             for (int i = 0; i < info.runInfoArr.Length; i++)
             {
-                if (exeSportTwo(info, i) && !info.isLoop)
+                if (info.runInfoArr[i].alreadyCount < info.runInfoArr[i].needExeCount && !exeSportTwo(info, i))
                 {
-                    // For unordered non-looping motions only the last step's completion decides
-                    // removal.
-                    if (i == info.runInfoArr.Length - 1)
-                    {
-                        isRemoveItem = true;
-                    }
+                    isRemoveItem = false;
                 }
             }
         }
@@ -964,7 +962,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
         /// Turns each step's duration into ticks of 20; e.g. a duration of 1000 gives 50 ticks. A
         /// Move (type 0) spreads twoV3 - oneV3 over those ticks, while other types spread oneV3. A
         /// trailing ColorVary is not a motion: its duration becomes the colour delay and oneV3.x
-        /// becomes the colour id. A duration under 20 gives 0 ticks and a division by zero.
+        /// becomes the colour id. A duration under 20 gives a single tick.
         /// </summary>
         void initParam()
         {
@@ -980,7 +978,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             for (int i = 0; i < runInfoArr.Length; i++)
             {
                 SportElem sportElem = sportElemArr[i];
-                int needExCount = sportElem.duration / eachRunL;
+                int needExCount = Math.Max(1, sportElem.duration / eachRunL);
                 Vector3 minUnit;
                 if ((int)sportElem.sportType == 0) minUnit = (sportElem.twoV3 - sportElem.oneV3) / needExCount;
                 else minUnit = sportElem.oneV3 / needExCount;

@@ -50,9 +50,8 @@ public class MixedSport : MonoBehaviour
         {
             SportElem elem = sportElemArr[i];
 
-            // A duration under 20 gives 0 steps, and the division below then yields infinite or
-            // NaN steps.
-            int needExeCount = elem.duration / gap;
+            // A duration under 20 gives a single step.
+            int needExeCount = System.Math.Max(1, elem.duration / gap);
             // Move steps cover twoV3 minus oneV3; Turn and SizeVary steps split oneV3 alone, as a
             // total amount.
             Vector3 minUnit = (elem.sportType == SportType.Move) ? ((elem.twoV3 - elem.oneV3) / needExeCount) : (elem.oneV3 / needExeCount);
@@ -91,16 +90,14 @@ public class MixedSport : MonoBehaviour
         }
         else 
         {
-            // Unordered mode steps every element each tick; without looping it ends when the last
-            // element finishes.
+            // Unordered mode steps every unfinished element each tick; without looping it ends
+            // once every element has finished.
+            isEnd = !isLoop;
             for (int i = 0; i < runInfoArr.Length; ++i) 
             {
-                if (sportElemRun(i)) 
+                if (runInfoArr[i].alreadyCount < runInfoArr[i].needExeCount && !sportElemRun(i)) 
                 { 
-                    if (!isLoop && (i == (runInfoArr.Length - 1))) 
-                    {
-                        isEnd = true;
-                    }
+                    isEnd = false;
                 }
             }
         }
@@ -125,7 +122,7 @@ public class MixedSport : MonoBehaviour
         }
 
         // Counts steps, not time, so the result depends on the fixed timestep. Without loop the
-        // counter stays past its target and the element never reports done again.
+        // counter stays at its target and the element is not run again.
         if (++runInfo.alreadyCount == runInfo.needExeCount)
         {
             isExeComplete = true;
