@@ -120,10 +120,10 @@ public class TweenAI : MonoBehaviour
             _posFrom = this.transform.localPosition;
         }
 
-        // Rotation uses world eulerAngles, while the position default is local.
+        // Like the position, the rotation default is local, as the tween applies it.
         if (_rotFrom == Vector3.zero)
         {
-            _rotFrom = this.transform.eulerAngles;
+            _rotFrom = this.transform.localEulerAngles;
         }
 
         // A start scale of one means "use the current scale".
@@ -144,7 +144,7 @@ public class TweenAI : MonoBehaviour
     }
 
     //释放
-    void OnDestory()
+    void OnDestroy()
     {
         SendEventManager.GetInstance()._GameChangeHandler -= OnGameChangeHandler;
     }
