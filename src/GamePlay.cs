@@ -49,7 +49,7 @@ public class GamePlay : SingletonMono<GamePlay>
     {
         SendEventManager.GetInstance()._GameChangeHandler += OnGameChangeHandler;
     }
-    void OnDestory()
+    void OnDestroy()
     {
         SendEventManager.GetInstance()._GameChangeHandler -= OnGameChangeHandler;
     }

@@ -68,7 +68,7 @@ public class MoveAI : MonoBehaviour
     }
 
     //释放
-    void OnDestory()
+    void OnDestroy()
     {
         SendEventManager.GetInstance()._GameChangeHandler -= OnGameChangeHandler;
     }

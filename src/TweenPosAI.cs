@@ -18,7 +18,7 @@ public class TweenPosAI : MonoBehaviour
         SendEventManager.GetInstance()._GameChangeHandler += new GameChangeHandler(OnGameChangeHandler);
     }
 
-    void OnDestory()
+    void OnDestroy()
     {
         SendEventManager.GetInstance()._GameChangeHandler -= OnGameChangeHandler;
     }

@@ -134,7 +134,7 @@ public class ZhangAiWu1AI : MonoBehaviour
     }
 
     //释放
-    void OnDestory()
+    void OnDestroy()
     {
         SendEventManager.GetInstance()._GameChangeHandler -= OnGameChangeHandler;
     }
