@@ -54,7 +54,7 @@ public class UISceneStar : MonoBehaviour
     public List<SceneStarData> GetList()
     {
         // Stars are split by ';' and fields by ','.
-        string poss = "-244,-135,0,0.7,1;-110,358,0,0.6,2;-260,426,0,0.8,1;-314,466,0,1,2;-284,492,0,0.6,1;-180,492,0,0.4,2;-90,526,0,0.4,1;146,462,0.7,2;250,462,0,1,1;226,398,0,1,2;212,196,0,1,1";
+        string poss = "-244,-135,0,0.7,1;-110,358,0,0.6,2;-260,426,0,0.8,1;-314,466,0,1,2;-284,492,0,0.6,1;-180,492,0,0.4,2;-90,526,0,0.4,1;146,462,0,0.7,2;250,462,0,1,1;226,398,0,1,2;212,196,0,1,1";
         
         List<SceneStarData> list = new List<SceneStarData>();
         if (!string.IsNullOrEmpty(poss))
