@@ -94,10 +94,12 @@ public class CameraFollow : MonoBehaviour
             //xz平面角度趋近
             cameraForward.y = 0;
             carForward.y = 0;
+            cameraForward = cameraForward.normalized;
+            carForward = carForward.normalized;
             // The blend uses only the xz directions, so the camera turns toward the car's heading
             // a fraction per step. With smoothSpeed 4 and a 0.02 s step, it moves 8% of the way
             // each time.
-            Vector3 cameraLookAheadV3 = Vector3.Lerp(cameraForward.normalized, carForward.normalized, smoothSpeed * Time.fixedDeltaTime);
+            Vector3 cameraLookAheadV3 = Vector3.Lerp(cameraForward, carForward, smoothSpeed * Time.fixedDeltaTime);
 
             if (!carCtr.enabled)
                 cameraLookAheadV3 = carForward;
