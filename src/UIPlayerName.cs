@@ -48,15 +48,15 @@ public class UIPlayerName : UIPanelBase
         {
             return;
         }
-        // These two exact inputs open other panels instead of renaming and are never sent as a
-        // name.
-        if(name == "ma66qa")
+        // In a development build only, these two exact inputs open the cheat panel or switch the
+        // test mode instead of renaming; elsewhere they are ordinary names.
+        if(Debug.isDebugBuild && name == "ma66qa")
         {
             CloseWithAni();
             GameUIManager.GetInstance().ShowPanel("UIGM");
             return;
         }
-        else if(name == "ma66qq")
+        else if(Debug.isDebugBuild && name == "ma66qq")
         {
             CloseWithAni();
             UIMainMenu.SetTest();

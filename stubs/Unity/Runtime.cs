@@ -97,6 +97,8 @@ namespace UnityEngine
         public static void LogWarning(object message) => Console.Error.WriteLine("[Unity warning] " + message);
         public static void LogError(object message) => Console.Error.WriteLine("[Unity error] " + message);
         public static void LogException(Exception e) => Console.Error.WriteLine("[Unity exception] " + e);
+        // Unity's "Development Build" setting: on when GAME_DEVELOPMENT_BUILD is set non-empty.
+        public static bool isDebugBuild => !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_DEVELOPMENT_BUILD"));
     }
 
     internal static class World

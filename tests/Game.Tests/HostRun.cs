@@ -10,6 +10,8 @@ public sealed class HostRun : IDisposable
 {
     public readonly string DataDir = Directory.CreateTempSubdirectory("game-test-").FullName;
     public string ServerUrl;
+    // Starts the host as a development build (GAME_DEVELOPMENT_BUILD=1), where the rename field opens the cheat panel.
+    public bool Development;
 
     public string Run(string commands, string scene = "01_GameMenu")
     {
@@ -22,6 +24,8 @@ public sealed class HostRun : IDisposable
         info.Environment["GAME_DATA_DIR"] = DataDir;
         info.Environment.Remove("GAME_SERVER_URL");
         if (ServerUrl != null) info.Environment["GAME_SERVER_URL"] = ServerUrl;
+        info.Environment.Remove("GAME_DEVELOPMENT_BUILD");
+        if (Development) info.Environment["GAME_DEVELOPMENT_BUILD"] = "1";
         using Process p = Process.Start(info);
         var err = p.StandardError.ReadToEndAsync();
         p.StandardInput.Write(commands.Replace("; ", "\n") + "\n");

@@ -58,7 +58,7 @@ public class MatchRaceTests
     public void AnOpponentsTierIconShowsInTheRoom()
     {
         using var server = new StandInServer();
-        using var rival = new HostRun { ServerUrl = server.Url };
+        using var rival = new HostRun { ServerUrl = server.Url, Development = true };
         const string Name = Ui + "UIPlayerName/Anchor/", Exp = Ui + "UIGM/Anchor/duanweijifen/duanweijifen_";
         rival.Run($"wait 3; click {Menu}top_left/bg_level/btn_gaiming; type {Name}Input ma66qa; click {Name}btn; type {Exp}input 150; click {Exp}btn; wait 1");
         server.Ask("{\"action\":\"FlyCar:UpdateOperateRecord\",\"token\":\"" + rival.PlayerId + "\",\"mapId\":1,\"operate\":\"x\"}");

@@ -83,7 +83,7 @@ public class SettingsTests
     [Fact]
     public void TheCheatPanelFromTheRenameBoxSetsProgressGoldExpAndReviveItems()
     {
-        using var host = new HostRun();
+        using var host = new HostRun { Development = true };
         string open = Rename("ma66qa");
         string output = host.Run($"wait 3; {open}; type {GM}map/map_input 3; click {GM}map/map_btn; " +
             $"{open}; type {GM}jinbi/jinbi_input -1; click {GM}jinbi/jinbi_btn; type {GM}jinbi/jinbi_input 5000; click {GM}jinbi/jinbi_btn; " +
@@ -103,9 +103,19 @@ public class SettingsTests
     }
 
     [Fact]
-    public void TheCheatPanelUnlocksOneOrAllCarsAndResetsThem()
+    public void OutsideADevelopmentBuildTheCheatNameIsAnOrdinaryName()
     {
         using var host = new HostRun();
+        string output = host.Run($"wait 3; {Rename("ma66qa")}; wait 0.5; show");
+        Assert.Null(HostRun.Line(output, "UI Root/Camera/UIGM"));
+        Assert.Contains(Menu + "top_left/bg_level/name  label \"ma66qa\"", output);
+        Assert.Contains("\"name\":\"ma66qa\"", host.Save);
+    }
+
+    [Fact]
+    public void TheCheatPanelUnlocksOneOrAllCarsAndResetsThem()
+    {
+        using var host = new HostRun { Development = true };
         string open = Rename("ma66qa");
         string output = host.Run($"wait 3; {open}; type {GM}car_jiesuo/car_jiesuo_input 102; click {GM}car_jiesuo/car_jiesuo_btn; show");
         Assert.DoesNotContain("Exception", host.Error);
@@ -134,7 +144,7 @@ public class SettingsTests
     [Fact]
     public void TheNameMa66qqSwitchesTheTestModeAndClearingAllDataStartsAfresh()
     {
-        using var host = new HostRun();
+        using var host = new HostRun { Development = true };
         string output = host.Run($"wait 3; {Rename("ma66qq")}; {Rename("ma66qa")}; show; type {GM}jinbi/jinbi_input 5000; click {GM}jinbi/jinbi_btn; " +
             $"{Rename("ma66qa")}; click {GM}clear/clear_btn; show");
         Assert.NotNull(HostRun.Line(output, GM + "btn_test/open"));
