@@ -259,7 +259,11 @@ public class UIZhuanPan : UIPanelBase
 
     void OnPlayAnim()
     {
-
+        // A tap while the wheel still turns starts nothing.
+        if (isplaying)
+        {
+            return;
+        }
         UITools.setActive(_playbtn, true);
         UITools.setActive(_BtnsPanel, false);
         UITools.setActive(_lab, false);
@@ -306,12 +310,14 @@ public class UIZhuanPan : UIPanelBase
         rotation2.animationCurve = rotation1.animationCurve;
         rotation2.Play();
         mNowTween = rotation2;
+        isplaying = true;
 
     }
 
     void DesTween()
     {
         Destroy(mNowTween);
+        isplaying = false;
         if (_datas.ContainsKey(_RewardIndex))
         {
             TurntableRewardData data = _datas[_RewardIndex];

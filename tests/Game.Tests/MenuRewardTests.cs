@@ -114,9 +114,9 @@ public class MenuRewardTests
         Assert.NotNull(HostRun.Line(output, Menu + "top_left/btn_reward/closed"));
     }
 
-    // In-process, as the wheel's turn is read from its transform: the free spin, then the ad spins up to the day's limit,
-    // each stops on the slot it pays and is counted. Earlier tests in this process may have left their player in
-    // memory, so the spins of the day are cleared first.
+    // In-process, as the wheel's turn is read from its transform: the free spin (tapped again while it turns), then the
+    // ad spins up to the day's limit, each stops on the slot it pays and is counted. Earlier tests in this process may
+    // have left their player in memory, so the spins of the day are cleared first.
     [Fact]
     public void EachSpinStopsOnTheSlotItPaysUpToTheDailyLimit()
     {
@@ -129,7 +129,8 @@ public class MenuRewardTests
         for (int spin = 1; spin <= 5; spin++)
         {
             int gold = PlayerManager.GetInstance().GetGoldCoinCount();
-            Do($"click {ZhuanPan}{(spin == 1 ? "btn_GO" : "btns/btn_shipin")}; wait 6");
+            Do($"click {ZhuanPan}{(spin == 1 ? $"btn_GO; wait 1; click {ZhuanPan}btn_GO" : "btns/btn_shipin")}; wait 6");
+            Assert.Single(GameObject.Find(ZhuanPan + "items").GetComponents<TweenRotation>());
             float z = GameObject.Find(ZhuanPan + "items").transform.localEulerAngles.z;
             string[] slot = slots[Mathf.RoundToInt(z / 45f) % 8].Split(',');
             int prize = int.Parse(slot[1]);
