@@ -112,10 +112,11 @@ public class UIReward : UIPanelBase
     private void SetTimer()
     {
         // If the named timer is still running from an earlier show, this panel only hooks onto it
-        // and keeps its remaining time.
+        // (once, however often it is shown) and keeps its remaining time.
         _TimerCounter = TimerManager.GetInstance().GetTimerCounter(GameManager.GetInstance().GetRewardTimerName());
         if (_TimerCounter != null)
         {
+            _TimerCounter._Del -= OnFlushCountdown;
             _TimerCounter._Del += OnFlushCountdown;
             return;
         }

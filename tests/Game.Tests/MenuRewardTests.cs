@@ -114,6 +114,18 @@ public class MenuRewardTests
         Assert.NotNull(HostRun.Line(output, Menu + "top_left/btn_reward/closed"));
     }
 
+    // In-process, in a fresh load, as the countdown's handlers are read from its timer: the free-coins panel closed and
+    // opened again while the countdown runs is hooked to it once.
+    [Fact]
+    public void TheFreeCoinsPanelOpenedAgainFollowsTheCountdownOnce()
+    {
+        if (Again(typeof(MenuRewardTests))) return;
+        using HostRun game = AtMenu();
+        Do($"click {Menu}top_left/btn_reward; click {Reward}bg/btn_closed; click {Menu}top_left/btn_reward");
+        TimerCounter counter = TimerManager.GetInstance().GetTimerCounter(GameManager.GetInstance().GetRewardTimerName());
+        Assert.Single(counter._Del.GetInvocationList(), d => d.Target is UIReward);
+    }
+
     // In-process, as the wheel's turn is read from its transform: the free spin (tapped again while it turns), then the
     // ad spins up to the day's limit, each stops on the slot it pays and is counted. Earlier tests in this process may
     // have left their player in memory, so the spins of the day are cleared first.
