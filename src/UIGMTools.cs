@@ -754,8 +754,8 @@ public class UIGMTools : UIPanelBase
     }
 
     /// <summary>
-    /// Width and height changes go to the manager's data first. The grid is then rebuilt from the
-    /// input boxes, and these do not reflect the change.
+    /// Width and height changes go to the manager's data first, then to the side's width or height
+    /// input box, from which the grid is rebuilt.
     /// </summary>
     private void OnBtn_LeftchangedwidthClick()
     {
@@ -765,6 +765,7 @@ public class UIGMTools : UIPanelBase
             return;
         }
         UIGMToolsManager.GetInstance().OnChangedGMToolsDatas(CommonEnum.DirectionType.Left, 0, value);
+        UITools.SetInputText(_left_width_input, string.Format("{0}", GetInput_Width(CommonEnum.DirectionType.Left) + value));
         UpdataItems(CommonEnum.DirectionType.Left);
     }
     private void OnBtn_RighchangedwidthClick()
@@ -775,6 +776,7 @@ public class UIGMTools : UIPanelBase
             return;
         }
         UIGMToolsManager.GetInstance().OnChangedGMToolsDatas(CommonEnum.DirectionType.Right, 0, value);
+        UITools.SetInputText(_right_width_input, string.Format("{0}", GetInput_Width(CommonEnum.DirectionType.Right) + value));
         UpdataItems(CommonEnum.DirectionType.Right);
     }
 
@@ -786,6 +788,7 @@ public class UIGMTools : UIPanelBase
             return;
         }
         UIGMToolsManager.GetInstance().OnChangedGMToolsDatas(CommonEnum.DirectionType.Left, value, 0);
+        UITools.SetInputText(_Left_height, string.Format("{0}", GetInput_Height(CommonEnum.DirectionType.Left) + value));
         UpdataItems(CommonEnum.DirectionType.Left);
     }
     private void OnBtn_RighchangedheightClick()
@@ -796,6 +799,7 @@ public class UIGMTools : UIPanelBase
             return;
         }
         UIGMToolsManager.GetInstance().OnChangedGMToolsDatas(CommonEnum.DirectionType.Right, value, 0);
+        UITools.SetInputText(_Right_height, string.Format("{0}", GetInput_Height(CommonEnum.DirectionType.Right) + value));
         UpdataItems(CommonEnum.DirectionType.Right);
     }
 

@@ -41,7 +41,7 @@ public class EditorTests
         using var host = new HostRun();
         string output = host.Run($"wait 1; {Grid("left", 2, 1)}; {Tap(L + "1/1-1")}; click {T}top/colorGrid/item(Clone)#5; " +
             $"{Tap(L + "1/1-2")}; type {L}1/1-1 7; click {T}top/left/changed_height/btn; " +
-            $"type {T}top/left/changed_width/Input 1; click {T}top/left/changed_width/btn; {Grid("left", 3, 2)}; type {T}top/right/width/Input 2; " +
+            $"type {T}top/left/changed_width/Input 1; click {T}top/left/changed_width/btn; type {T}top/right/width/Input 2; " +
             $"type {T}height/lright_Input 2; click {T}top/right/btns/btn_fuzhi; click {T}top/right/btn; show; " +
             $"type {T}height/left_Input 3; click {T}top/left/btns/btn_clear; {Tap(L + "3/3-2")}; show", "GMTools");
         string[] shows = output.Split("UI Root/Camera/UIGMTools\n");
