@@ -102,11 +102,10 @@ public class UIMapView : MonoBehaviour
         this.UIMap_Anchor_Transform = UITools.GetChildComponent<UnityEngine.Transform>(this.gameObject, "Anchor");
         this.Anchor_Texture_UITexture = UITools.GetChildComponent<UITexture>(this.gameObject, "Anchor/Texture");
         this.Anchor_Texture_BoxCollider = UITools.GetChildComponent<UnityEngine.BoxCollider>(this.gameObject, "Anchor/Texture");
-        // These btn_closed lookups are taken under top_left. Each field gets whatever the path it
-        // names resolves to, whatever its field name says.
+        // The close button's parts are all taken under top_left.
         this.Anchor_btn_closed_UISprite = UITools.GetChildComponent<UISprite>(this.gameObject, "Anchor/top_left/btn_closed");
         this.Anchor_btn_closed_BoxCollider = UITools.GetChildComponent<UnityEngine.BoxCollider>(this.gameObject, "Anchor/top_left/btn_closed");
-        this.Anchor_btn_closed_UIEventListener = UITools.GetChildComponent<UIEventListener>(this.gameObject, "Anchor/bg/btn_closed");
+        this.Anchor_btn_closed_UIEventListener = UITools.GetChildComponent<UIEventListener>(this.gameObject, "Anchor/top_left/btn_closed");
         this.Anchor_btn_closed_UIButtonScale = UITools.GetChildComponent<UIButtonScale>(this.gameObject, "Anchor/top_left/btn_closed");
         // The UIPanel and UIScrollView come from the same ScrollView node and must stay on it
         // together.

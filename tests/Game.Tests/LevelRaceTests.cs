@@ -21,7 +21,8 @@ public class LevelRaceTests
     public void TheLevelListShowsTheStarsAndLocksAndATileOpensItsCard()
     {
         using var host = new HostRun();
-        string[] shows = host.Run(ToLevels + "; show; click " + Tile + "#3; show; click " + Tile + "; show").Split(Ui + "UIMainMenu\n");
+        string[] shows = host.Run(ToLevels + "; show; click " + Tile + "#3; show; click " + Tile + "; show; click " + Ui +
+            "UIMapInfo/Anchor/btn_closed; click " + Ui + "UIMap/Anchor/top_left/btn_closed; show").Split(Ui + "UIMainMenu\n");
         Assert.Contains(Ui + "UIMap/Anchor/top_center/star/num  label \"0\"", shows[1]);
         Assert.Contains(Tile + "#3/Label  label \"3\"", shows[1]);
         Assert.Contains(Tile + "#2/lock  sprite", shows[1]);
@@ -32,6 +33,7 @@ public class LevelRaceTests
         Assert.Contains(Card + "UITask/Grid/taskItem(Clone)#3/lab  label \"Make 1 perfect drifts\"", shows[3]);
         Assert.Contains(Card + "map_open/lab_title  label \"Rookie track: learn to steer and drift.\"", shows[3]);
         Assert.Contains(Ui + "UIMapInfo/Anchor/parent/UIRank/nohave/null/Label  label \"No data yet\"", shows[3]);
+        Assert.Null(HostRun.Line(shows[4], Ui + "UIMap"));
     }
 
     // The watched ads count up to the configured number; once the stars earned reach a level's own, one ad opens it.
