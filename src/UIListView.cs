@@ -665,11 +665,6 @@ public class UIListView : MonoBehaviour
         mChildren.Sort(SortByIndex);
         for (int i = 0; i < mChildren.Count; i++)
         {
-            // The first sorted instance is not repositioned here.
-            if (i == 0)
-            {
-                continue;
-            }
             UIListItem item = mChildren[i];
             if (item != null && item.index >= index)
             {
@@ -1225,7 +1220,7 @@ public class UIListView : MonoBehaviour
             }
             else
             {
-                size.y -= mRowCount > 1 ? itemWidth : itemSize;
+                size.y -= itemSize;
             }
         }
         return size;
