@@ -26,10 +26,10 @@ public class UIPiaoZi : MonoBehaviour
     /// <param name="str"></param>
     public void SetData(string str)
     {
-        // Every call starts a new coroutine without stopping earlier ones, so an older timer can
-        // hide a newer message early.
+        // An earlier message's timer is stopped, so it cannot hide this one early.
         UITools.setActive(_Lab, true);
         _Str = str;
+        StopAllCoroutines();
         StartCoroutine(PlayCDTime());
     }
 

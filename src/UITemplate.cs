@@ -21,13 +21,13 @@ public class UITemplate : UIPanelBase
         _Template = UITools.GetChild(gameObject, "Anchor/item");
         UITools.setActive(_Template, false);
         _Parent = UITools.GetChild(gameObject, "Anchor");
-        // This also subscribes in OnShow, so after a show the handler is attached twice, and
-        // OnClose removes only one of them.
+        // OnShow subscribes again only after removing this one, so OnClose leaves none attached.
         SendEventManager.GetInstance()._GameChangeHandler += new GameChangeHandler(OnGameChangeHandler);
     }
     
 	public override void OnShow(params object[] paramsList)
 	{
+		SendEventManager.GetInstance()._GameChangeHandler -= new GameChangeHandler(OnGameChangeHandler);
 		SendEventManager.GetInstance()._GameChangeHandler += new GameChangeHandler(OnGameChangeHandler);
 	}
 
