@@ -16,8 +16,8 @@ public class UIMainMenu : UIPanelBase
     private static bool _IsFristShow = true;
 
     /// <summary>
-    /// Hidden switch reached by renaming the player "ma66qq": flips the SDK test mode, as the GM
-    /// panel's test button does.
+    /// Hidden switch reached in a development build by renaming the player "ma66qq": flips the SDK
+    /// test mode, as the GM panel's test button does.
     /// </summary>
     public static void SetTest()
     {
