@@ -157,8 +157,9 @@ public class UIBattle : UIPanelBase
         UpdateDistance(0, 0);
         List<RankData> list_rankdata = BattleManager.GetInstance().getRankList();
         // Pooled rows are hidden and reused instead of destroyed, so the rank list can be rebuilt
-        // on every show.
+        // on every show; the rows are keyed afresh by order id.
         UITools.HitAllItems(_Items);
+        _DicItems.Clear();
         if (list_rankdata != null && list_rankdata.Count > 0 && _UIGrid != null && _ItemTrans != null)
         {
             for (int i = 0; i < list_rankdata.Count; i++)
@@ -175,8 +176,6 @@ public class UIBattle : UIPanelBase
                     // The row object is renamed to its rank, presumably so the grid sorts rows by
                     // name when it repositions them.
                     script.name = list_rankdata[i]._rank.ToString();
-                    // Dictionary.Add throws if an order id is already present, for example on a
-                    // second show where _DicItems was not emptied.
                     _DicItems.Add(list_rankdata[i]._orderId, script);
                     if (script != null)
                     {
