@@ -32,9 +32,7 @@ public class UIGameLoseView : MonoBehaviour
 		this.UIGameLose_Anchor_Transform = UITools.GetChildComponent<Transform>(base.gameObject, "Anchor", false);
 		this.Anchor_btn_mainscene_BoxCollider = UITools.GetChildComponent<BoxCollider>(base.gameObject, "Anchor/btn_mainscene", false);
 		this.Anchor_btn_mainscene_UIButtonScale = UITools.GetChildComponent<UIButtonScale>(base.gameObject, "Anchor/btn_mainscene", false);
-		// The listener comes from "center/Grid/btns/btn_mainscene", which is not the object the
-		// collider and sprite come from.
-		this.Anchor_btn_mainscene_UIEventListener = UITools.GetChildComponent<UIEventListener>(base.gameObject, "Anchor/center/Grid/btns/btn_mainscene", false);
+		this.Anchor_btn_mainscene_UIEventListener = UITools.GetChildComponent<UIEventListener>(base.gameObject, "Anchor/btn_mainscene", false);
 		this.Anchor_btn_mainscene_UISprite = UITools.GetChildComponent<UISprite>(base.gameObject, "Anchor/btn_mainscene", false);
 		this.Anchor_Grid_UIGrid = UITools.GetChildComponent<UIGrid>(base.gameObject, "Anchor/center/Grid", false);
 		this.Grid_title_UILabel = UITools.GetChildComponent<UILabel>(base.gameObject, "Anchor/center/Grid/title", false);
@@ -46,9 +44,7 @@ public class UIGameLoseView : MonoBehaviour
 		this.btn_fuhuo_desc_UILabel = UITools.GetChildComponent<UILabel>(base.gameObject, "Anchor/center/Grid/btn_fuhuo/desc", false);
 		this.Grid_btn_playeagain_UISprite = UITools.GetChildComponent<UISprite>(base.gameObject, "Anchor/center/Grid/btn_playeagain", false);
 		this.Grid_btn_playeagain_BoxCollider = UITools.GetChildComponent<BoxCollider>(base.gameObject, "Anchor/center/Grid/btn_playeagain", false);
-		// The listener is taken from "btns/btn_playeagain", while the sprite, collider and scale
-		// come from "Grid/btn_playeagain".
-		this.Grid_btn_playeagain_UIEventListener = UITools.GetChildComponent<UIEventListener>(base.gameObject, "Anchor/center/Grid/btns/btn_playeagain", false);
+		this.Grid_btn_playeagain_UIEventListener = UITools.GetChildComponent<UIEventListener>(base.gameObject, "Anchor/center/Grid/btn_playeagain", false);
 		this.Grid_btn_playeagain_UIButtonScale = UITools.GetChildComponent<UIButtonScale>(base.gameObject, "Anchor/center/Grid/btn_playeagain", false);
 		this.btn_playeagain_Label_UILabel = UITools.GetChildComponent<UILabel>(base.gameObject, "Anchor/center/Grid/btn_playeagain/Label", false);
 		// "mask" sits directly under the screen root, not under Anchor.

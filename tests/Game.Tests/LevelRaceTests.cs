@@ -81,16 +81,19 @@ public class LevelRaceTests
     }
 
     [Fact]
-    public void LeavingTheRoadLosesOneAdReviveIsAllowedAndTheMenuButtonGoesBackToTheMenu()
+    public void LeavingTheRoadLosesOneAdReviveIsAllowedPlayAgainRestartsAndTheMenuButtonGoesBackToTheMenu()
     {
         using HostRun host = Saved(1, -1, -1);
         string lose = Ui + "UIGameLose/Anchor/center/Grid/";
-        string output = host.Run(ToLevels + "; click " + Tile + "; " + Start + "; wait 30; show; click " + lose + "btn_fuhuo_shipin; wait 0.5; show; wait 8; show; click " + lose + "btns/btn_mainscene; wait 1; show");
+        string output = host.Run(ToLevels + "; click " + Tile + "; " + Start + "; wait 30; show; click " + lose + "btn_fuhuo_shipin; wait 0.5; show; wait 8; show; click " +
+            lose + "btn_playeagain; wait 0.5; show; wait 30; click " + Ui + "UIGameLose/Anchor/btn_mainscene; wait 1; show");
         int lost = output.IndexOf(lose + "btn_fuhuo_shipin/desc  label \"Revive?\"");
         int revive = output.IndexOf(Ui + "UIGameCDTimeByFuHuo/Anchor/time  texture");
         int lostAgain = output.IndexOf(lose + "title  label", revive);
+        int again = output.IndexOf(Ui + "UIGameCDTime/Anchor/time  texture", lostAgain);
         int menu = output.IndexOf(Ui + "UIMainMenu\n", lostAgain);
-        Assert.True(lost >= 0 && revive > lost && lostAgain > revive && menu > lostAgain, output);
+        Assert.True(lost >= 0 && revive > lost && lostAgain > revive && again > lostAgain && menu > again, output);
+        Assert.DoesNotContain("UIGameLose", output.Substring(again, menu - again));
         Assert.DoesNotContain("btn_fuhuo_shipin", output.Substring(lostAgain));
         Assert.DoesNotContain("UILoading", output.Substring(menu));
         Assert.DoesNotContain("UIGameLose", output.Substring(menu));
