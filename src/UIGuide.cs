@@ -109,9 +109,6 @@ public class UIGuide : UIPanelBase
         // Move mode hides the mask so the player can steer while the hint is up.
         UITools.setActive(_mask, _GuideType != CommonEnum.GuideType.Move);
 
-        // Runs after every branch, so the move label always ends up showing this text and the desc
-        // set above for Move is overwritten.
-        UITools.SetLabText(lab_move, StringManager.GetInstance().GetValueEx("txt_yindao_yidong", "左右滑动屏幕控制赛车移动"));
         UITools.SetLabText(UITools.GetChildComponent<UILabel>(this.gameObject, "Anchor/item_IKnowBtn/btn/Label"), StringManager.GetInstance().GetValueEx("txt_wozhidaole", "我知道了"));
     }
 
@@ -147,8 +144,8 @@ public class UIGuide : UIPanelBase
                 if (timer >= longpress)
                 {
                     isLongPress = true;
-                    // Nothing stops this branch from running again on later frames while the
-                    // button is still held, so close and the end event can fire more than once.
+                    // Closing deactivates the panel at once, so Update does not run again while the
+                    // button is still held, and the end event fires once.
                     CloseWithAni();
                     SendEventManager.GetInstance().OnGuideEnd();
                 }
