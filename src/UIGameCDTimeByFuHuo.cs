@@ -50,7 +50,7 @@ public class UIGameCDTimeByFuHuo : UIPanelBase {
     public void SetData(CommonDelegate.VoidDelegate fuc)
     {
         _Func = fuc;
-        StartCoroutine(PlayCDTime());
+        StartCoroutine("PlayCDTime");
     }
 
     IEnumerator PlayCDTime()
