@@ -249,10 +249,10 @@ public class UIMatchingPlayer : UIPanelBase
     private IEnumerator SetData(List<MatchingPlayerData> list)
     {
         float delay = 0.5f;
-        _List.AddRange(list);
 
-        // Counts how many slot callbacks OnTryGameEnter must see before it re-evaluates.
-        _addcount = list.Count;
+        // Counts how many slot callbacks OnTryGameEnter must see before it re-evaluates: one for
+        // each player placed below.
+        _addcount = 0;
 
         List<UIMatchingPlayerItem> nullItems = new List<UIMatchingPlayerItem>();
         List<int> nullPosIndexList = new List<int>();
@@ -290,8 +290,8 @@ public class UIMatchingPlayer : UIPanelBase
                     break;
                 }
                 // The int Range excludes its upper bound, so with n empty slots the pick is from 0
-                // to n-2. With one empty slot it is 0.
-                int index = UnityEngine.Random.Range(0, nullPosIndexList.Count - 1);
+                // to n-1.
+                int index = UnityEngine.Random.Range(0, nullPosIndexList.Count);
                 if (nullPosIndexList.Count > index)
                 {
                     int nullindex = nullPosIndexList[index];
@@ -300,6 +300,9 @@ public class UIMatchingPlayer : UIPanelBase
                     if (item != null)
                     {
                         item.SetData(list[i]);
+                        // Only the players placed in a slot go into the race.
+                        _List.Add(list[i]);
+                        _addcount++;
                     }
                 }
                 yield return new WaitForSeconds(delay);
@@ -386,7 +389,7 @@ public class UIMatchingPlayer : UIPanelBase
             return;
         }
 
-        // Snapshots every player received in this search for the race.
+        // Snapshots every player placed in this search for the race.
         MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {
