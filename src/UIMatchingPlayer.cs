@@ -506,9 +506,10 @@ public class UIMatchingPlayer : UIPanelBase
 
 
     /// <summary>
-    /// Empties the filled slots one at a time, 0.3 s apart, for a staggered exit animation.
+    /// Empties the filled slots one at a time, 0.3 s apart, for a staggered exit animation, and then
+    /// asks for four players on the new map, so that they find every slot empty.
     /// </summary>
-    private IEnumerator OnPlayerExit()
+    private IEnumerator OnPlayerExit(int mapId)
     {
         float delay = 0.3f;
         if (_Items != null && _Items.Count > 0)
@@ -531,6 +532,7 @@ public class UIMatchingPlayer : UIPanelBase
                 }
             }
         }
+        PlayerManager.GetInstance().onSendGetMatchingPlayers(mapId, _LimitData._Id, _LimitData._Num, 4, "");
     }
     private void OnGameChangeHandler(object obj, GameEventArgs e)
     {
@@ -548,18 +550,18 @@ public class UIMatchingPlayer : UIPanelBase
 
         if (e.m_type == GameEventArgs.GameEventType.OnGetPiPeiPlayerListSucc)
         {
-            // An empty result switches to another map in the same tier and requests four players
-            // again. If no valid map is returned, nothing is retried here.
+            // An empty result switches to another map in the same tier and, once the room is
+            // empty, requests four players again. If no valid map is returned, nothing is retried
+            // here.
             if(MatchingManager.GetInstance()._Players == null || MatchingManager.GetInstance()._Players.Count == 0)
             {
                 int hid = MapManager.GetInstance().GetRandomMapIdByMathId(_MatchingData.id, _MapId);
                 if(MapManager.GetInstance().GetMapDataByID(hid) != null)
                 {
-                    StartCoroutine(OnPlayerExit());
+                    StartCoroutine(OnPlayerExit(hid));
                     Debug.LogError(string.Format("换id {0}-{1}", _MapId, hid));
                     _List.Clear();
                     _MapId = hid;
-                    PlayerManager.GetInstance().onSendGetMatchingPlayers(hid, _LimitData._Id, _LimitData._Num, 4, "");
                 }
             }
             else

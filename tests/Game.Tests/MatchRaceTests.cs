@@ -89,6 +89,27 @@ public class MatchRaceTests
         Assert.Equal(Regex.Matches(shown, "/have/name  label \"(\\w+)\"").Select(m => m.Groups[1].Value).Distinct().Count(), Regex.Matches(shown, "/have/name  label").Count);
     }
 
+    // When the room's map has nobody more, its players leave the room one by one before the next map's are asked
+    // for; the race takes the four shown, each once.
+    [Fact]
+    public void MovingToAnotherMapEmptiesTheRoomBeforeItsPlayersComeAndTheRaceTakesThoseShown()
+    {
+        if (Again(typeof(MatchRaceTests))) return;
+        using var server = new StandInServer();
+        using HostRun save = Saved(server, "{\"id\":2,\"io\":false,\"s\":0", "{\"id\":2,\"io\":true,\"s\":1");
+        Boot(save, server);
+        string run = LevelRace(server, () => WinLevel1(Perfect));
+        foreach (string name in new[] { "Ann", "Bob", "Cid" }) Upload(server, name, run);
+        Do(EnterRookie);
+        while (MapManager.GetInstance()._TempRandomMapIds[0] != 1) Do("click " + Room + "btn_closed; click " + Tiers + "item(Clone)");
+        Drive(60);
+        string[] next = { "Dan", "Eve", "Fay", "Gus" };
+        foreach (string name in next) Upload(server, name, run, 2);
+        Drive(900, () => Show().Contains(Ui + "UIBattle/Anchor/pipei/rank/Grid"), true);
+        string[] racers = Regex.Matches(Show(), @"/rank/Grid/[^/\n]+/name  label ""\[\w+\](\w+)\[-\]""").Select(m => m.Groups[1].Value).Order().ToArray();
+        Assert.Equal(next.Append("Player1").Order(), racers);
+    }
+
     // Recorded under a comma-decimal culture, the runs replay anywhere: the opponents drive them to the finish, the
     // faster run first (the slower one was driven by the clock, holding the drift button wherever it was then), while
     // the player, who does not steer, crashes and comes back at once. The first finish starts the end countdown; the
@@ -230,12 +251,12 @@ public class MatchRaceTests
         Do("click " + Ui + "UIGameWinMoney/Anchor/btn_no");
     }
 
-    // Another player's archive and newest run on level 1, sent as the game sends its own.
-    static void Upload(StandInServer server, string name, string run)
+    // Another player's archive and newest run on a level (1 unless given), sent as the game sends its own.
+    static void Upload(StandInServer server, string name, string run, int mapId = 1)
     {
         server.Ask("{\"action\":\"Flycar:WriteArchive\",\"token\":\"" + name + "\",\"data\":{\"name\":\"" + name + "\",\"country\":2,\"version\":1}}");
         RobotTraceData record = LitJson.JsonMapper.ToObject<RobotTraceData>(run);
-        var data = new BaseSendServerData("FlyCar:UpdateOperateRecord", name, 1) { operate = ZipHelper.GetStringByDataset(run), costTime = record.costTime, useCarId = record.carId };
+        var data = new BaseSendServerData("FlyCar:UpdateOperateRecord", name, mapId) { operate = ZipHelper.GetStringByDataset(run), costTime = record.costTime, useCarId = record.carId };
         server.Ask(LitJson.JsonMapper.ToJson(data));
     }
 }
