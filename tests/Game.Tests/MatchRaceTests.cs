@@ -89,8 +89,8 @@ public class MatchRaceTests
         Assert.Equal(Regex.Matches(shown, "/have/name  label \"(\\w+)\"").Select(m => m.Groups[1].Value).Distinct().Count(), Regex.Matches(shown, "/have/name  label").Count);
     }
 
-    // When the room's map has nobody more, its players leave the room one by one before the next map's are asked
-    // for; the race takes the four shown, each once.
+    // When the room's map (map 1, entered again until the room picks it) has nobody more, its players leave the room
+    // one by one before map 2's are asked for; the race takes the four shown, each once.
     [Fact]
     public void MovingToAnotherMapEmptiesTheRoomBeforeItsPlayersComeAndTheRaceTakesThoseShown()
     {
@@ -103,6 +103,7 @@ public class MatchRaceTests
         Do(EnterRookie);
         while (MapManager.GetInstance()._TempRandomMapIds[0] != 1) Do("click " + Room + "btn_closed; click " + Tiers + "item(Clone)");
         Drive(60);
+        Assert.Equal(3, Regex.Matches(Show(), "/have/name  label \"(Ann|Bob|Cid)\"").Count);
         string[] next = { "Dan", "Eve", "Fay", "Gus" };
         foreach (string name in next) Upload(server, name, run, 2);
         Drive(900, () => Show().Contains(Ui + "UIBattle/Anchor/pipei/rank/Grid"), true);
