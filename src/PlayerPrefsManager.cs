@@ -446,8 +446,8 @@ public class PlayerRankManager
 
     public Dictionary<int, Dictionary<int, PlayerRankDatas>> _rankDic = new Dictionary<int, Dictionary<int, PlayerRankDatas>>();
     /// <summary>
-    /// Snapshot taken from _rankDic after each server reply; it marks which boards have already
-    /// been asked for.
+    /// The boards that a server reply has filled, by map id and country id; locally built boards are
+    /// not in it, so they are still asked for.
     /// </summary>
     public Dictionary<int, Dictionary<int, PlayerRankDatas>> _rankSeverDic = new Dictionary<int, Dictionary<int, PlayerRankDatas>>();
 
@@ -731,8 +731,11 @@ public class PlayerRankManager
             _rankDic.Add(mapid, newdic);
         }
 
-        // Shallow copy: inner country dictionaries are shared with _rankDic.
-        _rankSeverDic = new Dictionary<int, Dictionary<int, PlayerRankDatas>>(_rankDic);
+        if (!_rankSeverDic.ContainsKey(mapid))
+        {
+            _rankSeverDic.Add(mapid, new Dictionary<int, PlayerRankDatas>());
+        }
+        _rankSeverDic[mapid][guojiaid] = data;
         SendEventManager.GetInstance().OnGetRankListSucc();
     }
 

@@ -111,7 +111,7 @@ public class ServerTests
         Assert.Contains(Rank + "myRank/lab_time  label \"Finish time:41.26s\"", shows[1]);
         Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/time  label \"[FFF04E]41.26s[-]\"", shows[1]);
         Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:2\"", shows[2]);
-        Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFFFFF]Rival[-]\"", shows[2]);
+        Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)#2/name  label \"[FFFFFF]Rival[-]\"", shows[2]);
         Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)#2/time  label \"[FFF04E]41.26s[-]\"", shows[2]);
     }
 
@@ -130,6 +130,25 @@ public class ServerTests
         Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/myRank/lab_rank  label \"My rank:1\"", shown);
         Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFF04E]Player1[-]\"", shown);
         Assert.Contains("/UIRank/myRank/lab_time  label \"Finish time:" + ClientTools.GetCostTimeStr(BattleManager.GetInstance().BattleData._time) + "\"", shown);
+    }
+
+    // A level won with the server out of reach is ranked on boards the game builds; once the server is back and has
+    // answered for another map, the next race on that level still fetches its world board for the win screen.
+    [Fact]
+    public void BoardsBuiltWhileTheServerWasOutOfReachAreFetchedOnceItIsBack()
+    {
+        if (Again(typeof(ServerTests))) return;
+        using var server = new StandInServer();
+        server.Ask("{\"action\":\"Flycar:WriteArchive\",\"token\":\"rival\",\"data\":{\"version\":1,\"name\":\"Rival\",\"country\":2}}");
+        server.Ask("{\"action\":\"FlyCar:UpdateOperateRecord\",\"token\":\"rival\",\"mapId\":1,\"isBest\":true,\"costTime\":39000}");
+        using HostRun save = Saved(null);
+        Boot(save, null);
+        WinLevel1(Perfect);
+        PlayerManager.SERVER_URL = server.Url;
+        Do("click UI Root/Camera/UIGameWin/Anchor/btns/btn_main; wait 1; " + OpenLevelCard.Replace("item(Clone)", "item(Clone)#2"));
+        WinLevel1(Perfect);
+        Do("click UI Root/Camera/UIGameWin/Anchor/UIRank/btns/btn_quanqiu; wait 1");
+        Assert.Contains("UI Root/Camera/UIGameWin/Anchor/UIRank/have/ScrollView/Grid/rankItem(Clone)#2/name  label \"[FFFFFF]Rival[-]\"", Show());
     }
 
     [Fact]
