@@ -33,6 +33,7 @@ public class TimerManager : SingletonMono<TimerManager>
     {
         _Timers.Clear();
         _WaitingForRemove.Clear();
+        _TimersEx.Clear();
         _ServerInitTimeStamp = 0;
         _TimeStampInitTime = 0f;
     }
@@ -229,8 +230,8 @@ public class TimerManager : SingletonMono<TimerManager>
     }
 
     /// <summary>
-    /// One timer per owner: an existing one is reset, and the delegate is added again, so repeated
-    /// calls with the same delegate invoke it several times per tick.
+    /// One timer per owner: an existing one is reset (also from inside its own expiry callback, so
+    /// it is no longer removed after that tick), and a delegate it already calls is not added again.
     /// </summary>
     public TimerCounter AddTimerCounter(string owner, int endTime, CommonDelegate.IntAndStringDelegate del, CommonEnum.TimerType type, GameObject obj)
     {
@@ -238,9 +239,11 @@ public class TimerManager : SingletonMono<TimerManager>
         if (counter != null)
         {
             counter._EndTime = endTime;
+            counter._Del -= del;
             counter._Del += del;
             counter._Type = type;
             counter._DelObj = obj;
+            _WaitingForRemove.Remove(counter);
         }
         else
         {
