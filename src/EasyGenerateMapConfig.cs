@@ -28,14 +28,14 @@ public class EasyGenerateMapConfig {
         public string size_min;//"最小值 0.1 表示每个数值为 x/10  ",
         public string size_max;//"最大值 2 表示每个数值为 2",
         /// <summary>
-        /// float.Parse throws on an empty or non-numeric string and follows the current culture's
-        /// decimal separator.
+        /// float.Parse throws on an empty or non-numeric string; the decimal separator is always
+        /// a dot, whatever the device's culture.
         /// </summary>
         public float getMinSize () {
-            return float.Parse (size_min);
+            return float.Parse (size_min, System.Globalization.CultureInfo.InvariantCulture);
         }
         public float getMaxSize () {
-            return float.Parse (size_max);
+            return float.Parse (size_max, System.Globalization.CultureInfo.InvariantCulture);
         }
    }
 

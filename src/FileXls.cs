@@ -27,15 +27,14 @@ public class FileXls
         if (m_txtFile != null)           //读文件
         {
             m_strMyTxt = m_txtFile.text;
-            // Splits on carriage return only, so with CRLF line endings every later line starts
-            // with a newline character.
-            m_strLineArray = m_strMyTxt.Split("\r"[0]);
+            // Splits on CRLF, LF or CR line endings alike.
+            m_strLineArray = m_strMyTxt.Split(new string[] { "\r\n", "\n", "\r" }, System.StringSplitOptions.None);
             string[] tStrArr = m_strLineArray[0].Split(',');
             m_nCount = int.Parse(tStrArr[1]);                                   //记录行数
             m_nLine = int.Parse(tStrArr[2]);                                    //记录列数
             m_strList = null;
-            // Reading starts at the second line; m_nRow is not reset, so a second readText call on
-            // the same object continues from the old row.
+            // Reading starts at the second line, also when the object has read another file before.
+            m_nRow = 0;
             NextLine();
             return true;
         }
@@ -78,7 +77,7 @@ public class FileXls
         float value = 4;
         if (m_nIndex > -1 && m_nIndex < m_nLine)
         {
-            value = float.Parse(m_strList[m_nIndex]);           //得到相应行列数内容
+            value = float.Parse(m_strList[m_nIndex], System.Globalization.CultureInfo.InvariantCulture);           //得到相应行列数内容
                                                                  
         }
         
