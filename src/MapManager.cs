@@ -469,8 +469,8 @@ public class MapManager
         {
             MapInfo info=new MapInfo(newId,star,0);
             info.UpdataMapOpen(GetAllStar());
-            UpdataCarIdByOpenMap(newId);
             _MapInfos.Add(newId, info);
+            UpdataCarIdByOpenMap(newId);
         }
         // Opens the direct successor first, then sweeps every starred map so any successor that
         // now meets its star cost opens too.

@@ -335,7 +335,7 @@ public class PlayerManager
         else
         {
             _PlayerData.playChouJiangDay = cur;
-            _PlayerData.playChouJiangTimeByMeiDay = 1;
+            _PlayerData.playChouJiangTimeByMeiDay = num;
         }
         if (save)
             GetInstance().writeArchive();
@@ -500,6 +500,7 @@ public class PlayerManager
         _PlayerData.loadingDays = string.Format("{0},{1}", _PlayerData.loadingDays, curTime);
 
         CarManager.GetInstance().UpdataCarsByType(CommonEnum.BuyCarType.LoadDays, true);
+        if (save)
             GetInstance().writeArchive();
     }
 
@@ -729,7 +730,10 @@ public class PlayerManager
             {
                 UpdataPlayerName(call.data.name,true);
             }
-            SendEventManager.GetInstance().OnSetPlayerNameSucc();
+            else
+            {
+                SendEventManager.GetInstance().OnSetPlayerNameSucc();
+            }
 
             if (call.data.code == 0) {
                 Debug.Log ("写入服务器成功");

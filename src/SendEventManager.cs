@@ -256,7 +256,7 @@ public class SendEventManager
 
         _GameChangeHandler(this, new GameEventArgs(GameEventArgs.GameEventType.OnGoldCoinBuyGameContinueSucc));
         // The tip is shown after the event here, but before it in the advert variant.
-        ClientTools.ShowTips("txt_jinmbifuhuochengggong");
+        ClientTools.ShowTips(StringManager.GetInstance().GetValue("txt_jinmbifuhuochengggong"));
     }
 
     /// <summary>
@@ -269,7 +269,7 @@ public class SendEventManager
             return;
         }
 
-        ClientTools.ShowTips("txt_guanggaofuhuochengggong");
+        ClientTools.ShowTips(StringManager.GetInstance().GetValue("txt_guanggaofuhuochengggong"));
         _GameChangeHandler(this, new GameEventArgs(GameEventArgs.GameEventType.OnGuangGaoBuyGameContinueSucc));
     }
 

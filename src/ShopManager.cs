@@ -42,8 +42,8 @@ public class ShopManager{
     /// </summary>
     public void InitDatas()
     {
-        // _Dic is not cleared, so a reload keeps entries for ids that were removed.
         _Datas.Clear();
+        _Dic.Clear();
         List<ShopData> datas = TryInitDatas();
        
         if (datas != null && datas.Count > 0)
