@@ -111,7 +111,7 @@ public class ServerTests
         Assert.Contains(Rank + "myRank/lab_time  label \"Finish time:41.26s\"", shows[1]);
         Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/time  label \"[FFF04E]41.26s[-]\"", shows[1]);
         Assert.Contains(Rank + "myRank/lab_rank  label \"My rank:2\"", shows[2]);
-        Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)#2/name  label \"[FFFFFF]Rival[-]\"", shows[2]);
+        Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)/name  label \"[FFFFFF]Rival[-]\"", shows[2]);
         Assert.Contains(Rank + "have/ScrollView/Grid/rankItem(Clone)#2/time  label \"[FFF04E]41.26s[-]\"", shows[2]);
     }
 
