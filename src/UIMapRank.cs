@@ -142,8 +142,8 @@ public class UIMapRank : MonoBehaviour
                 }
             }
         }
-        // In the win screen, data is requested only when none is cached for this map and type;
-        // whatever is cached is drawn at once.
+        // In the win screen, data is requested only when no server reply has filled this map and
+        // type; whatever is held is drawn at once.
         if (_uiName == "UIGameWin")
         {
             if (!PlayerRankManager.GetInstance().IsHaveRankByMapAndType(_mapId, (int)_RankType))

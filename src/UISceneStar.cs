@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -37,16 +38,16 @@ public class UISceneStar : MonoBehaviour
         float size = 0;
         float time = 0;
 
-        // Each star is "x,y,z,size,seconds"; entries with fewer than five fields, or fields that
-        // fail to parse, use 0 for those values.
+        // Each star is "x,y,z,size,seconds", with a dot for decimals whatever the device's culture;
+        // entries with fewer than five fields, or fields that fail to parse, use 0 for those values.
         string[] U3DPosZone = pos.Split(new char[] { ',' });
         if (U3DPosZone != null && U3DPosZone.Length >= 5)
         {
-            float.TryParse(U3DPosZone[0], out posx);
-            float.TryParse(U3DPosZone[1], out posy);
-            float.TryParse(U3DPosZone[2], out posz);
-            float.TryParse(U3DPosZone[3], out size);
-            float.TryParse(U3DPosZone[4], out time);
+            float.TryParse(U3DPosZone[0], NumberStyles.Float, CultureInfo.InvariantCulture, out posx);
+            float.TryParse(U3DPosZone[1], NumberStyles.Float, CultureInfo.InvariantCulture, out posy);
+            float.TryParse(U3DPosZone[2], NumberStyles.Float, CultureInfo.InvariantCulture, out posz);
+            float.TryParse(U3DPosZone[3], NumberStyles.Float, CultureInfo.InvariantCulture, out size);
+            float.TryParse(U3DPosZone[4], NumberStyles.Float, CultureInfo.InvariantCulture, out time);
         }
         return new SceneStarData(posx, posy, posz, size, time);
     }
