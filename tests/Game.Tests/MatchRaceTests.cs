@@ -74,10 +74,7 @@ public class MatchRaceTests
         if (Again(typeof(MatchRaceTests))) return;
         using var server = new StandInServer();
         using HostRun save = Saved(server, "{\"id\":2,\"io\":false,\"s\":0", "{\"id\":2,\"io\":true,\"s\":1");
-        Boot(save, server);
-        string run = LevelRace(server, () => WinLevel1(Perfect));
-        foreach (string name in new[] { "Ann", "Bob", "Cid" }) Upload(server, name, run);
-        Do(EnterRookie);
+        string run = EnterRookieWithThreeRuns(server, save);
         Drive(60);
         string shown = Show();
         foreach (string name in new[] { "Ann", "Bob", "Cid" }) Assert.Contains("/have/name  label \"" + name + "\"", shown);
@@ -97,10 +94,7 @@ public class MatchRaceTests
         if (Again(typeof(MatchRaceTests))) return;
         using var server = new StandInServer();
         using HostRun save = Saved(server, "{\"id\":2,\"io\":false,\"s\":0", "{\"id\":2,\"io\":true,\"s\":1");
-        Boot(save, server);
-        string run = LevelRace(server, () => WinLevel1(Perfect));
-        foreach (string name in new[] { "Ann", "Bob", "Cid" }) Upload(server, name, run);
-        Do(EnterRookie);
+        string run = EnterRookieWithThreeRuns(server, save);
         while (MapManager.GetInstance()._TempRandomMapIds[0] != 1) Do("click " + Room + "btn_closed; click " + Tiers + "item(Clone)");
         Drive(60);
         Assert.Equal(3, Regex.Matches(Show(), "/have/name  label \"(Ann|Bob|Cid)\"").Count);
@@ -250,6 +244,16 @@ public class MatchRaceTests
         Drive(3000, () => Car(1).curCarState == CarState.Fnish, true);
         Drive(60);
         Do("click " + Ui + "UIGameWinMoney/Anchor/btn_no");
+    }
+
+    // Starts on the save, wins level 1, uploads that run as Ann's, Bob's and Cid's and enters the Rookie room; the run.
+    static string EnterRookieWithThreeRuns(StandInServer server, HostRun save)
+    {
+        Boot(save, server);
+        string run = LevelRace(server, () => WinLevel1(Perfect));
+        foreach (string name in new[] { "Ann", "Bob", "Cid" }) Upload(server, name, run);
+        Do(EnterRookie);
+        return run;
     }
 
     // Another player's archive and newest run on a level (1 unless given), sent as the game sends its own.
