@@ -10,7 +10,7 @@ public class UIGM : UIPanelBase
 
     private UIGMView _View;
     private UIInput _mapUIInput;
-    private UIInput _jibiUIInput;
+    private UIInput _jinbiUIInput;
     private UIInput _expUIInput;
     private UIInput _carUIInput;
     private UIInput _carJieSuoUIInput;
@@ -23,7 +23,7 @@ public class UIGM : UIPanelBase
         _View = this.gameObject.AddComponent<UIGMView>();
 
         _expUIInput = _View.duanweijifen_duanweijifen_input_UIInput;
-        _jibiUIInput = _View.jinbi_jinbi_input_UIInput;
+        _jinbiUIInput = _View.jinbi_jinbi_input_UIInput;
         _mapUIInput = _View.map_map_input_UIInput;
         _carUIInput = _View.car_car_input_UIInput;
         _carJieSuoUIInput = _View.car_carjiesuo_input_UIInput;
@@ -57,15 +57,15 @@ public class UIGM : UIPanelBase
     {
         SetWuDiState();
         SetTestState();
-        UITools.ClearInput(_jibiUIInput);
+        UITools.ClearInput(_jinbiUIInput);
         UITools.ClearInput(_fuhuoitem_input);
         UITools.ClearInput(_mapUIInput);
 
         UITools.SetInputText(_mapUIInput, MapManager.GetInstance()._MaxMapId.ToString());
-        UITools.SetInputText(_jibiUIInput, PlayerManager.GetInstance().GetGoldCoinCount().ToString());
+        UITools.SetInputText(_jinbiUIInput, PlayerManager.GetInstance().GetGoldCoinCount().ToString());
         UITools.SetInputText(_fuhuoitem_input, PlayerManager.GetInstance().GetFuHuoItemCount().ToString());
         UITools.SetInputText(_expUIInput, string.Format("{0}", PlayerManager.GetInstance().GetExpDuanWei()));
-        UITools.SetInputText(_carUIInput, string.Format("清空car"));
+        UITools.SetInputText(_carUIInput, "清空car");
         UITools.SetInputDefaultText(_carJieSuoUIInput, "请输入carId");
     }
 
@@ -128,20 +128,20 @@ public class UIGM : UIPanelBase
     private void OnJinBiClick()
     {
 
-        string strjibi = UITools.getInputText(_jibiUIInput);
-        if (!string.IsNullOrEmpty(strjibi))
+        string strJinBi = UITools.getInputText(_jinbiUIInput);
+        if (!string.IsNullOrEmpty(strJinBi))
         {
             // -1 acts as the "no change" value: entering -1 returns without setting coins and
             // leaves the panel open.
-            int jibi = -1;
-            if (int.TryParse(strjibi, out jibi))
+            int jinbi = -1;
+            if (int.TryParse(strJinBi, out jinbi))
             {
-                if (jibi == -1)
+                if (jinbi == -1)
                 {
                     return;
                 }
 
-                PlayerManager.GetInstance().SetGoldCoinCount(jibi, true);
+                PlayerManager.GetInstance().SetGoldCoinCount(jinbi, true);
                 ClientTools.ShowTips("GM 更改货币数量成功！");
             }
         }
@@ -232,9 +232,9 @@ public class UIGM : UIPanelBase
         _wudi_open = UITools.GetChildComponent<Transform>(gameObject, "Anchor/btn_test/open");
         _wudi_closed = UITools.GetChildComponent<Transform>(gameObject, "Anchor/btn_test/closed");
 
-        bool isWudi = SDKManager.GetInstance()._IsTest;
-        UITools.setActive(_wudi_open, isWudi);
-        UITools.setActive(_wudi_closed, !isWudi);
+        bool isTest = SDKManager.GetInstance()._IsTest;
+        UITools.setActive(_wudi_open, isTest);
+        UITools.setActive(_wudi_closed, !isTest);
     }
 
     /// <summary>
@@ -243,7 +243,7 @@ public class UIGM : UIPanelBase
     /// </summary>
     void OnAllCarJieSuoBtnClick()
     {
-        List<CardInfo> lowList = new List<CardInfo>();
+        List<CardInfo> allCarInfos = new List<CardInfo>();
         var cardDataDic = CarManager.GetInstance()._CardDatasDic;
         // The list is emptied first so the Add calls below do not hit duplicate keys.
         CarManager.GetInstance()._CarList.Clear();
@@ -251,11 +251,11 @@ public class UIGM : UIPanelBase
         foreach (int key in cardDataDic.Keys)
         {
             CardInfo newCarInfo = new CardInfo(key,true);
-            lowList.Add(newCarInfo);
+            allCarInfos.Add(newCarInfo);
             CarManager.GetInstance()._CarList.Add(key, newCarInfo);
         }
 
-        PlayerManager.GetInstance().SetCarsInfos(lowList, true);
+        PlayerManager.GetInstance().SetCarsInfos(allCarInfos, true);
 
         ClientTools.ShowTips("获得所有car信息成功，请滑动下car界面，查看！");
     }
@@ -267,13 +267,13 @@ public class UIGM : UIPanelBase
         if (!string.IsNullOrEmpty(strCarId))
         {
             int carId = 0;
-            CardInfo airCarInfo;
+            CardInfo carInfo;
             if (int.TryParse(strCarId, out carId))
             {
-                airCarInfo = CarManager.GetInstance().GetCardInfoByID(carId);
+                carInfo = CarManager.GetInstance().GetCardInfoByID(carId);
                 // Only a car that is not yet owned is updated, so owning it already changes
                 // nothing.
-                if (!airCarInfo.IsHave())
+                if (!carInfo.IsHave())
                 {
                     CarManager.GetInstance().UpdataCarsByInfo(carId, true, 0, true);
                 }
