@@ -87,8 +87,8 @@ public class UIGMView : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		// The last argument is false on every lookup in this method. Whatever that flag controls
-		// in UITools, it is applied the same way to all parts.
+		// The last argument is false on every lookup in this method, so a part missing from the
+		// prefab is left null without a warning in the log.
 		UIGM_Anchor_Transform = UITools.GetChildComponent<Transform>(base.gameObject, "Anchor", false);
 		Anchor_map_Transform = UITools.GetChildComponent<Transform>(base.gameObject, "Anchor/map", false);
 		map_map_btn_UISprite = UITools.GetChildComponent<UISprite>(base.gameObject, "Anchor/map/map_btn", false);
