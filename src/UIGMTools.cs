@@ -863,7 +863,7 @@ public class UIGMTools : UIPanelBase
                         var popItem = _colorItems[i].GetComponent<UIGMToolsColorItem>();
                         if (popItem != null)
                         {
-                            if (popItem.GetColotId() == id)
+                            if (popItem.GetColorId() == id)
                             {
                                 popItem.SetSelect(true);
                             }

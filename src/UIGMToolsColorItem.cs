@@ -13,11 +13,11 @@ public class UIGMToolsColorItem : MonoBehaviour
         UITools.AddOnclick(listener, new EventDelegate.Callback(OnBtnClick));
     }
 
-    public void SetData(int type, IntDelegate func)
+    public void SetData(int colorId, IntDelegate func)
     {
         _Func = func;
-        _colorId = type;
-        UITools.setSpriteName(gameObject.GetComponent<UISprite>(), ClientTools.GetColorNameByType(type));
+        _colorId = colorId;
+        UITools.setSpriteName(gameObject.GetComponent<UISprite>(), ClientTools.GetColorNameByType(colorId));
         // Each new colour starts unselected; the owner marks the chosen one.
         SetSelect(false);
     }
@@ -32,14 +32,14 @@ public class UIGMToolsColorItem : MonoBehaviour
 
     }
 
-    public int GetColotId()
+    public int GetColorId()
     {
         return _colorId;
     }
 
     public void SetSelect(bool isselect)
     {
-        Transform t = UITools.GetChildComponent<Transform>(gameObject, "select");
-        UITools.setActive(t, isselect);
+        Transform selectMark = UITools.GetChildComponent<Transform>(gameObject, "select");
+        UITools.setActive(selectMark, isselect);
     }
 }
