@@ -25,7 +25,7 @@ public class UIGMToolsInput : UIPanelBase
         UITools.AddOnclick(_btn_Right, new EventDelegate.Callback(OnBtnRightClick));
         UITools.AddOnclick(_btn_All, new EventDelegate.Callback(OnBtnAllClick));
         UIEventListener closedbtn = UITools.GetChildComponent<UIEventListener>(gameObject, "Anchor/bg/btn_closed");
-        UITools.AddOnclick(closedbtn, new EventDelegate.Callback(OnClsoedBtnClick));
+        UITools.AddOnclick(closedbtn, new EventDelegate.Callback(OnClosedBtnClick));
         _uiInput_left = UITools.GetChildComponent<UIInput>(gameObject, "Anchor/Input_left");
         _uiInput_right = UITools.GetChildComponent<UIInput>(gameObject, "Anchor/Input_right");
         _uiInput_prefab = UITools.GetChildComponent<UIInput>(gameObject, "Anchor/Input_prefab");
@@ -117,7 +117,7 @@ public class UIGMToolsInput : UIPanelBase
             CloseWithAni();
         }
     }
-    private void OnClsoedBtnClick()
+    private void OnClosedBtnClick()
     {
         CloseWithAni();
     }

@@ -149,9 +149,9 @@ public class UIGMToolsOneItem : MonoBehaviour
         // cell becomes ",5".
         UpdateData(string.Format("{0},{1}", GetStr(), index), UIGMToolsManager.GetInstance()._ColorId);
     }
-    private void onHover(GameObject obj, bool onHover)
+    private void onHover(GameObject obj, bool isOver)
     {
-        if (onHover)
+        if (isOver)
         {
             // Hovering paints while moving: Add acts as a click, and Del clears the cell.
             if (UIGMToolsManager.GetInstance()._onHoverType == CommonEnum.onHoverType.Add)
@@ -170,9 +170,9 @@ public class UIGMToolsOneItem : MonoBehaviour
         }
     }
 
-    private void onPress(GameObject obj, bool isclick)
+    private void onPress(GameObject obj, bool isPressed)
     {
-        if (isclick)
+        if (isPressed)
         {
             _lastTime = ClientTools.GetCurMilliTime();
         }
