@@ -302,16 +302,16 @@ public class PlayerPrefsManager           //本地数据储存管理类
 
             int leftwidth = obj.GetInput_Width(CommonEnum.DirectionType.Left);
             int leftheight = obj.GetInput_Height(CommonEnum.DirectionType.Left);
-            int leftconst = obj.GetInupt_ConstTime(CommonEnum.DirectionType.Left);
-            float leftbili = obj.GetInupt_BiLi(CommonEnum.DirectionType.Left); ;
-            string leftsuoshu = obj.GetInupt_SuoShuName(CommonEnum.DirectionType.Left);
+            int leftconst = obj.GetInput_ConstTime(CommonEnum.DirectionType.Left);
+            float leftbili = obj.GetInput_BiLi(CommonEnum.DirectionType.Left); ;
+            string leftsuoshu = obj.GetInput_SuoShuName(CommonEnum.DirectionType.Left);
             int leftindex = UIGMToolsManager.GetInstance()._LeftIndex;
 
             int rightwidth = obj.GetInput_Width(CommonEnum.DirectionType.Right);
             int rightheight = obj.GetInput_Height(CommonEnum.DirectionType.Right);
-            int rightconst = obj.GetInupt_ConstTime(CommonEnum.DirectionType.Right);
-            float rightbili = obj.GetInupt_BiLi(CommonEnum.DirectionType.Right); ;
-            string rightsuoshu = obj.GetInupt_SuoShuName(CommonEnum.DirectionType.Right);
+            int rightconst = obj.GetInput_ConstTime(CommonEnum.DirectionType.Right);
+            float rightbili = obj.GetInput_BiLi(CommonEnum.DirectionType.Right); ;
+            string rightsuoshu = obj.GetInput_SuoShuName(CommonEnum.DirectionType.Right);
             int rightindex = UIGMToolsManager.GetInstance()._RightIndex;
 
             // Each side is saved only when it has a name; an empty name skips that side.

@@ -50,7 +50,7 @@ public class UIGMTools : UIPanelBase
     private UIInput _Left_height;
     private UIInput _Right_height;
     private UIButton _sousuoBtn;
-    private UIInput _suosuoInout;
+    private UIInput _sousuoInput;
     private UIPanel _PopView;
     private UIGrid _pop_UIGrid;
     private UIEventListener _MaskUIEventListener;
@@ -110,14 +110,14 @@ public class UIGMTools : UIPanelBase
 
         _sousuoBtn = UITools.GetChildComponent<UIButton>(gameObject, "popList/btn_sousuo", false);
         _MaskUIEventListener = UITools.GetChildComponent<UIEventListener>(gameObject, "popList/mask", false);
-        _suosuoInout = UITools.GetChildComponent<UIInput>(gameObject, "popList/sousou/sousou_Input", false);
+        _sousuoInput = UITools.GetChildComponent<UIInput>(gameObject, "popList/sousou/sousou_Input", false);
 
         _PopView = UITools.GetChildComponent<UIPanel>(gameObject, "popList", false);
         _pop_UIGrid = UITools.GetChildComponent<UIGrid>(gameObject, "popList/ScrollView_popList/Grid_popList", false);
         _pop_Item = UITools.GetChildComponent<UIEventListener>(gameObject, "popList/ScrollView_popList/Grid_popList/item_popList", false);
         UITools.setActive(_pop_Item, false);    
 
-        UITools.AddOnclick(_changedWidthHeight_btn, OnChanegdBtnClick);
+        UITools.AddOnclick(_changedWidthHeight_btn, OnChangedBtnClick);
 
         UITools.AddOnclick(_left_ctr_btn, OnLeftCtrBtnClick);
         UITools.AddOnclick(_right_ctr_btn, OnRightCtrBtnClick);
@@ -130,9 +130,9 @@ public class UIGMTools : UIPanelBase
         UITools.AddOnclick(_left_create_btn, OnBtn_LeftCreateClick);
         UITools.AddOnclick(_right_create_btn, OnBtn_RightCreateClick);
         UITools.AddOnclick(_left_changedheight_btn, OnBtn_LeftchangedheightClick);
-        UITools.AddOnclick(_right_changedheight_btn, OnBtn_RighchangedheightClick);
+        UITools.AddOnclick(_right_changedheight_btn, OnBtn_RightchangedheightClick);
         UITools.AddOnclick(_left_changedwidth_btn, OnBtn_LeftchangedwidthClick);
-        UITools.AddOnclick(_right_changedwidth_btn, OnBtn_RighchangedwidthClick);
+        UITools.AddOnclick(_right_changedwidth_btn, OnBtn_RightchangedwidthClick);
         UITools.AddOnclick(_MaskUIEventListener, OnClosedMaskBtnClick);
         UITools.AddOnclick(_left_fuzhi_btn, OnLeftFuZhiBtnClick);
         UITools.AddOnclick(_right_fuzhi_btn, OnRightFuZhiBtnClick);
@@ -179,7 +179,7 @@ public class UIGMTools : UIPanelBase
         UITools.SetInputText(_right_bili_input, string.Format("{0}", ClientTools.GetFloatByTwoDecimalPlaces(value)));
     }
     #region 筛选类型
-    private CommonEnum.DirectionType _SuoSuoType = CommonEnum.DirectionType.Left;
+    private CommonEnum.DirectionType _SouSuoType = CommonEnum.DirectionType.Left;
     public CommonEnum.DirectionType _leftType = CommonEnum.DirectionType.Left;
     public CommonEnum.DirectionType _rightType = CommonEnum.DirectionType.Left;
     #endregion
@@ -207,7 +207,7 @@ public class UIGMTools : UIPanelBase
             str = "[FF0000]正在涂鸦_Cube[-]";
         }
         UITools.SetLabText(_tuyaLab, str);
-        UITools.setActive(_tuyaLab, string.IsNullOrEmpty(str) ? false : true);
+        UITools.setActive(_tuyaLab, !string.IsNullOrEmpty(str));
     }
     private List<GameObject> _LeftItems = new List<GameObject>();
     private List<GameObject> _RightItems = new List<GameObject>();
@@ -290,7 +290,7 @@ public class UIGMTools : UIPanelBase
     /// </summary>
     private void ShowPopScrollView(List<GMToolsSaveDataDic> list,  CommonEnum.DirectionType type)
     {
-        _SuoSuoType = type;
+        _SouSuoType = type;
         UIGMToolsManager.GetInstance()._onHoverType = CommonEnum.onHoverType.UnKnow;
         UpdateTuYaStr();
         if (list == null)
@@ -340,7 +340,7 @@ public class UIGMTools : UIPanelBase
     /// resized by the difference first, then the grid is rebuilt. Left 8 and right 5 adds 3 rows to
     /// the right side.
     /// </summary>
-    private void OnChanegdBtnClick()
+    private void OnChangedBtnClick()
     {
         var left = GetInput_Height(CommonEnum.DirectionType.Left);
         var right = GetInput_Height(CommonEnum.DirectionType.Right);
@@ -637,7 +637,7 @@ public class UIGMTools : UIPanelBase
         UpdataItems(type);
     }
 
-    public string GetInupt_TempName(CommonEnum.DirectionType type)
+    public string GetInput_TempName(CommonEnum.DirectionType type)
     {
         if (type == CommonEnum.DirectionType.Left)
         {
@@ -646,7 +646,7 @@ public class UIGMTools : UIPanelBase
         return UITools.GetLabText(_right_jsonName_btn_Lab);
     }
 
-    public string GetInupt_SuoShuName(CommonEnum.DirectionType type)
+    public string GetInput_SuoShuName(CommonEnum.DirectionType type)
     {
         if (type == CommonEnum.DirectionType.Left)
         {
@@ -655,7 +655,7 @@ public class UIGMTools : UIPanelBase
         return UITools.getInputText(_right_name_input);
     }
 
-    public int GetInupt_ConstTime(CommonEnum.DirectionType type)
+    public int GetInput_ConstTime(CommonEnum.DirectionType type)
     {
         if (type == CommonEnum.DirectionType.Left)
         {
@@ -664,7 +664,7 @@ public class UIGMTools : UIPanelBase
         return UITools.getInputNumber(_right_time_input);
     }
 
-    public float GetInupt_BiLi(CommonEnum.DirectionType type)
+    public float GetInput_BiLi(CommonEnum.DirectionType type)
     {
         if (type == CommonEnum.DirectionType.Left)
         {
@@ -768,7 +768,7 @@ public class UIGMTools : UIPanelBase
         UITools.SetInputText(_left_width_input, string.Format("{0}", GetInput_Width(CommonEnum.DirectionType.Left) + value));
         UpdataItems(CommonEnum.DirectionType.Left);
     }
-    private void OnBtn_RighchangedwidthClick()
+    private void OnBtn_RightchangedwidthClick()
     {
         int value = UITools.getInputNumber(_right_changedwidth_input);
         if (value == 0)
@@ -791,7 +791,7 @@ public class UIGMTools : UIPanelBase
         UITools.SetInputText(_Left_height, string.Format("{0}", GetInput_Height(CommonEnum.DirectionType.Left) + value));
         UpdataItems(CommonEnum.DirectionType.Left);
     }
-    private void OnBtn_RighchangedheightClick()
+    private void OnBtn_RightchangedheightClick()
     {
         int value = UITools.getInputNumber(_right_changedheight_input);
         if (value == 0)
@@ -858,7 +858,7 @@ public class UIGMTools : UIPanelBase
             {
                 if (_colorItems[i] != null)
                 {
-                    if (_colorItems[i].activeInHierarchy == true)
+                    if (_colorItems[i].activeInHierarchy)
                     {
                         var popItem = _colorItems[i].GetComponent<UIGMToolsColorItem>();
                         if (popItem != null)
@@ -939,12 +939,12 @@ public class UIGMTools : UIPanelBase
     /// </summary>
     private void OnBtnShengChengClick()
     {
-        float rightBiLi = GetInupt_BiLi(CommonEnum.DirectionType.Right);
-        string rightName = GetInupt_TempName(CommonEnum.DirectionType.Right);
-        int rightTime = GetInupt_ConstTime(CommonEnum.DirectionType.Right);
-        float leftBiLi = GetInupt_BiLi(CommonEnum.DirectionType.Left);
-        string leftjsonName = GetInupt_TempName(CommonEnum.DirectionType.Left);
-        int leftTime = GetInupt_ConstTime(CommonEnum.DirectionType.Left);
+        float rightBiLi = GetInput_BiLi(CommonEnum.DirectionType.Right);
+        string rightName = GetInput_TempName(CommonEnum.DirectionType.Right);
+        int rightTime = GetInput_ConstTime(CommonEnum.DirectionType.Right);
+        float leftBiLi = GetInput_BiLi(CommonEnum.DirectionType.Left);
+        string leftjsonName = GetInput_TempName(CommonEnum.DirectionType.Left);
+        int leftTime = GetInput_ConstTime(CommonEnum.DirectionType.Left);
         string leftjsonNameStr = "NULL";
         if (!string.IsNullOrEmpty(leftjsonName))
         { 
@@ -1001,7 +1001,7 @@ public class UIGMTools : UIPanelBase
             }
         }
 
-        GameUIManager.GetInstance().ShowPanel("UIGMToolsInput", rightBiLi, rightTime, GetInupt_SuoShuName(CommonEnum.DirectionType.Right), leftjsonNameStr, rightjsonNameStr, new CommonDelegate.GMToolsInputDataDelegate((GMToolsInputData inputData) =>
+        GameUIManager.GetInstance().ShowPanel("UIGMToolsInput", rightBiLi, rightTime, GetInput_SuoShuName(CommonEnum.DirectionType.Right), leftjsonNameStr, rightjsonNameStr, new CommonDelegate.GMToolsInputDataDelegate((GMToolsInputData inputData) =>
         {
             if (inputData == null)
             {
@@ -1015,7 +1015,7 @@ public class UIGMTools : UIPanelBase
             List<GMToolsDataJiSuan> right;
             // Type 0 means both sides are saved. In that case IsCheckDatas must accept the pair or
             // nothing is written. A single-side save passes the same list as both left and right.
-            if ((int)inputData.type == 0)
+            if (inputData.type == CommonEnum.DirectionType.UnKnow)
             {
                 left = UIGMToolsManager.GetInstance().GetDatasUsedChang(CommonEnum.DirectionType.Left, true);
                 right = UIGMToolsManager.GetInstance().GetDatasUsedChang(CommonEnum.DirectionType.Right, true);
@@ -1036,7 +1036,7 @@ public class UIGMTools : UIPanelBase
             }
 
             generateDynEffectFile(inputData.prefabname, inputData.bili, inputData.name, inputData.time, left, right);
-            if ((int)inputData.type == 0)
+            if (inputData.type == CommonEnum.DirectionType.UnKnow)
             {
                 // The manager is reinitialised only after the names are saved, so GetDataByName
                 // can find the templates just written.
@@ -1068,7 +1068,7 @@ public class UIGMTools : UIPanelBase
     /// </summary>
     private void OnSouSuoBtnClick()
     {
-        string inputStr = UITools.getInputText(_suosuoInout);
+        string inputStr = UITools.getInputText(_sousuoInput);
         if (string.IsNullOrEmpty(inputStr))
         {
             ClientTools.ShowTips("请输入字符串");
@@ -1080,7 +1080,7 @@ public class UIGMTools : UIPanelBase
             ClientTools.ShowTips(string.Format("搜索{0}失败,暂无数据",inputStr));
             return;
         }
-        ShowPopScrollView(datas, _SuoSuoType);
+        ShowPopScrollView(datas, _SouSuoType);
     }
 
 
