@@ -448,7 +448,7 @@ public class UIGMTools : UIPanelBase
             }
             else
             {
-                bool istrue = false; //false默认是右的
+                bool hasLeftLayer = false; //false默认是右的
                 if (data.list != null && data.list.Count > 0)
                 {
                     for (int i = 0; i < data.list.Count; i++)
@@ -457,9 +457,9 @@ public class UIGMTools : UIPanelBase
                         {
                             // Once a type-1 layer is found the search stops. A filled layer keeps
                             // Left, and an empty one gives Right.
-                            if (data.list[i].type == 1)
+                            if (data.list[i].type == (int)CommonEnum.DirectionType.Left)
                             {
-                                istrue = true;
+                                hasLeftLayer = true;
                                 if (data.list[i].datas != null && data.list[i].datas.Count != 0)
                                 {
                                     break;
@@ -470,7 +470,7 @@ public class UIGMTools : UIPanelBase
                         }
                     }
                 }
-                if (!istrue)//默认属性设置为右
+                if (!hasLeftLayer)//默认属性设置为右
                 {
                     type = CommonEnum.DirectionType.Right;
                 }
@@ -550,18 +550,18 @@ public class UIGMTools : UIPanelBase
         {
             return;
         }
-        int left_width = 0;
-        int Height = data.Height;
+        int width = 0;
+        int height = data.Height;
         int colorId = data.colorId;
         int time = data.consttime;
         string suoshuname = data.suoshuname;
         string bili = data.bili;
         var list = data.list;
-        int web_index = 0;
+        int startIndex = 0;
         bool isLeft = true;
         if (type == CommonEnum.DirectionType.Left)
         {
-            if (this._leftType == CommonEnum.DirectionType.Right)
+            if (_leftType == CommonEnum.DirectionType.Right)
             {
                 isLeft = false;
             }
@@ -576,64 +576,64 @@ public class UIGMTools : UIPanelBase
 
         if (isLeft)
         {
-            left_width = data.leftWidth;
-            web_index = data.leftIndex;
+            width = data.leftWidth;
+            startIndex = data.leftIndex;
         }
         else
         {
-            left_width = data.rightWidth;
-            web_index = data.rightIndex;
+            width = data.rightWidth;
+            startIndex = data.rightIndex;
         }
-        // These locals shadow the fields of the same names, so one block of code can fill either
-        // side. For the Right side they are swapped to the right-hand inputs and facing flag just
+        // These locals start as the left-hand inputs and facing flag, so one block of code can
+        // fill either side. For the Right side they are swapped to the right-hand ones just
         // below.
-        UIInput _left_name_input = this._left_name_input;
-        UIInput _left_bili_input = UIGMTools._left_bili_input;
-        UIInput _left_time_input = this._left_time_input;
-        UIInput _left_width_input = this._left_width_input;
-        UIInput _Left_height = this._Left_height;
-        CommonEnum.DirectionType _leftType = this._leftType;
+        UIInput nameInput = _left_name_input;
+        UIInput biliInput = _left_bili_input;
+        UIInput timeInput = _left_time_input;
+        UIInput widthInput = _left_width_input;
+        UIInput heightInput = _Left_height;
+        CommonEnum.DirectionType sideType = _leftType;
 
         if (type != CommonEnum.DirectionType.Left)
         {
-            _left_name_input = this._right_name_input;
-            _left_bili_input = UIGMTools._right_bili_input;
-            _left_time_input = this._right_time_input;
-            _left_width_input = this._right_width_input;
-            _Left_height = this._Right_height;
-            _leftType = this._rightType;
+            nameInput = _right_name_input;
+            biliInput = _right_bili_input;
+            timeInput = _right_time_input;
+            widthInput = _right_width_input;
+            heightInput = _Right_height;
+            sideType = _rightType;
         }
 
 
 
-        UITools.SetInputText(_left_bili_input, string.Format("{0}", bili));
-        UITools.SetInputText(_left_name_input, string.Format("{0}", suoshuname));
-        UITools.SetInputText(_left_time_input, string.Format("{0}", time));
-        UITools.SetInputText(_left_width_input, string.Format("{0}", left_width));
-        UITools.SetInputText(_Left_height, string.Format("{0}", Height));
+        UITools.SetInputText(biliInput, string.Format("{0}", bili));
+        UITools.SetInputText(nameInput, string.Format("{0}", suoshuname));
+        UITools.SetInputText(timeInput, string.Format("{0}", time));
+        UITools.SetInputText(widthInput, string.Format("{0}", width));
+        UITools.SetInputText(heightInput, string.Format("{0}", height));
         SetColorItems(colorId);
 
-        List<GMToolsData> value = null;
+        List<GMToolsData> cells = null;
         if (list != null && list.Count > 0)
         {
             for (int i = 0; i < list.Count; i++)
             {
                 // The facing enum is cast to int and compared with the layer's type, so these enum
                 // values must stay in step with the saved layer types.
-                if (list[i].type == (int)_leftType)
+                if (list[i].type == (int)sideType)
                 {
-                    value = new List<GMToolsData>(list[i].datas);
+                    cells = new List<GMToolsData>(list[i].datas);
                     break;
                 }
             }
         }
         // A template with no layer for this facing still loads, as an empty grid.
-        if (value == null)
+        if (cells == null)
         {
-            value = new List<GMToolsData>();
+            cells = new List<GMToolsData>();
         }
 
-        UIGMToolsManager.GetInstance().InitData(type, web_index, colorId, value);
+        UIGMToolsManager.GetInstance().InitData(type, startIndex, colorId, cells);
         UpdataItems(type);
     }
 
@@ -709,40 +709,40 @@ public class UIGMTools : UIPanelBase
     /// </summary>
     private void UpdataItems(CommonEnum.DirectionType type, bool isclear = false)
     {
-        UIGrid left_UIGrid = null;
+        UIGrid grid = null;
         List<GameObject> items = null;
         int height = GetInput_Height(type);
         int width = GetInput_Width(type);
         if (type == CommonEnum.DirectionType.Left)
         {
-            left_UIGrid = _left_UIGrid;
+            grid = _left_UIGrid;
             items = _LeftItems;
         }
         else
         {
-            left_UIGrid = _right_UIGrid;
+            grid = _right_UIGrid;
             items = _RightItems;
         }
 
-        if (left_UIGrid != null && _UIGrid_Item != null)
+        if (grid != null && _UIGrid_Item != null)
         {
             UITools.HitAllItems(items);
             for (var index = 1; index <= height; index++)
             {
-                var item = UITools.GetOneCached(items, left_UIGrid.gameObject, _UIGrid_Item.gameObject);
+                var item = UITools.GetOneCached(items, grid.gameObject, _UIGrid_Item.gameObject);
                 UITools.setActive(item, true);
-                var uIGMToolsItems = item.GetComponent<UIGMToolsItems>();
-                if (uIGMToolsItems == null)
+                var lineItems = item.GetComponent<UIGMToolsItems>();
+                if (lineItems == null)
                 {
-                    uIGMToolsItems = item.AddComponent<UIGMToolsItems>();
+                    lineItems = item.AddComponent<UIGMToolsItems>();
                 }
-                if (uIGMToolsItems != null)
+                if (lineItems != null)
                 {
                     
-                    uIGMToolsItems.SetData(index, width, type, isclear);
+                    lineItems.SetData(index, width, type, isclear);
                 }
 
-                UITools.GridReposition(left_UIGrid);
+                UITools.GridReposition(grid);
             }
             if (type == CommonEnum.DirectionType.Left)
             {
@@ -860,16 +860,16 @@ public class UIGMTools : UIPanelBase
                 {
                     if (_colorItems[i].activeInHierarchy)
                     {
-                        var popItem = _colorItems[i].GetComponent<UIGMToolsColorItem>();
-                        if (popItem != null)
+                        var colorItem = _colorItems[i].GetComponent<UIGMToolsColorItem>();
+                        if (colorItem != null)
                         {
-                            if (popItem.GetColorId() == id)
+                            if (colorItem.GetColorId() == id)
                             {
-                                popItem.SetSelect(true);
+                                colorItem.SetSelect(true);
                             }
                             else
                             {
-                                popItem.SetSelect(false);
+                                colorItem.SetSelect(false);
                             }
                         }
                     }
@@ -890,16 +890,16 @@ public class UIGMTools : UIPanelBase
             UITools.HitAllItems(_colorItems);
             for (int i = 1; i <= 9; i++)
             {
-                GameObject popItemObj = UITools.GetOneCached(_colorItems, _colorGrid.gameObject, _colorItem.gameObject);
-                UITools.setActive(popItemObj, true);
-                UIGMToolsColorItem popItem = popItemObj.GetComponent<UIGMToolsColorItem>();
-                if (popItem == null)
+                GameObject colorItemObj = UITools.GetOneCached(_colorItems, _colorGrid.gameObject, _colorItem.gameObject);
+                UITools.setActive(colorItemObj, true);
+                UIGMToolsColorItem colorItem = colorItemObj.GetComponent<UIGMToolsColorItem>();
+                if (colorItem == null)
                 {
-                    popItem = popItemObj.AddComponent<UIGMToolsColorItem>();
+                    colorItem = colorItemObj.AddComponent<UIGMToolsColorItem>();
                 }
-                if (popItem != null)
+                if (colorItem != null)
                 {
-                    popItem.SetData( i, OnColorBtnClick);
+                    colorItem.SetData( i, OnColorBtnClick);
                 }
                 UITools.GridReposition(_colorGrid);
             }
@@ -1265,12 +1265,12 @@ public class UIGMTools : UIPanelBase
         {
             cubeDic = new Dictionary<CommonEnum.DirectionType, List<GMToolsData>>();
         }
-        foreach (var _dicKey in cubeDic.Keys)
+        foreach (var side in cubeDic.Keys)
         {
-            var lists = cubeDic[_dicKey];
-            if (lists != null && lists.Count > 0)
+            var cells = cubeDic[side];
+            if (cells != null && cells.Count > 0)
             {
-                UIGMToolsManager.GetInstance().OnCalculationCube(lists, out Vector3 vec,  out GMToolsData item);
+                UIGMToolsManager.GetInstance().OnCalculationCube(cells, out Vector3 vec,  out GMToolsData item);
             }
         }
     }
