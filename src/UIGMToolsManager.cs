@@ -207,50 +207,48 @@ public class UIGMToolsManager
     public List<GMToolsDataJiSuan> GetDatasUsedChang(CommonEnum.DirectionType type, bool isshowlog = false)
     {
         //key 指的是每种类型 列表是从左到右从小到大
-        Dictionary<int, List<GMToolsData>> _Output = new Dictionary<int, List<GMToolsData>>();
+        Dictionary<int, List<GMToolsData>> cellsByNumber = new Dictionary<int, List<GMToolsData>>();
         // Result: a single entry for each number that forms a full block, then each cell with
         // those block numbers taken out, and cells that have no block numbers stay as they are.
-        List<GMToolsDataJiSuan> arr_new = new List<GMToolsDataJiSuan>();
-        Dictionary<int, List<GMToolsData>> _OutputCheckH = new Dictionary<int, List<GMToolsData>>();
+        List<GMToolsDataJiSuan> result = new List<GMToolsDataJiSuan>();
+        Dictionary<int, List<GMToolsData>> blockCandidates = new Dictionary<int, List<GMToolsData>>();
 
         //从工具读取数据
-        List<GMToolsData> rarr1 = GetDatas(type);
+        List<GMToolsData> cells = GetDatas(type);
         //log与生成
-        if (rarr1 != null && rarr1.Count > 0)
+        if (cells != null && cells.Count > 0)
         {
-            for (int i = 0; i < rarr1.Count; i++)
+            for (int i = 0; i < cells.Count; i++)
             {
-                if (rarr1[i] != null)
+                if (cells[i] != null)
                 {
-                    GMToolsDataJiSuan temp = new GMToolsDataJiSuan(rarr1[i], Vector3.zero);
-
                     // A cell listing several numbers, such as "3,5", goes under both keys, so one
                     // cell can belong to more than one block.
-                    List<int> tempvalues = rarr1[i].GetList();
+                    List<int> numbers = cells[i].GetList();
                     //原有的磁砖 分类需要重新整理
-                    for (int j = 0; j < tempvalues.Count; j++)
+                    for (int j = 0; j < numbers.Count; j++)
                     {
-                        int ii = tempvalues[j];
-                        if (_Output.ContainsKey(ii))
+                        int number = numbers[j];
+                        if (cellsByNumber.ContainsKey(number))
                         {
-                            _Output[ii].Add(rarr1[i]);
+                            cellsByNumber[number].Add(cells[i]);
                         }
                         else
                         {
                             List<GMToolsData> addValues = new List<GMToolsData>();
-                            addValues.Add(rarr1[i]);
+                            addValues.Add(cells[i]);
 
-                            _Output.Add(ii, addValues);
+                            cellsByNumber.Add(number, addValues);
                         }
 
 
-                        // This builds the same grouping as _Output. _Output is used only for the
-                        // log, and this copy feeds the block search.
-                        if (!_OutputCheckH.ContainsKey(tempvalues[j]))
+                        // This builds the same grouping as cellsByNumber. cellsByNumber is used only
+                        // for the log, and this copy feeds the block search.
+                        if (!blockCandidates.ContainsKey(numbers[j]))
                         {
-                            _OutputCheckH[tempvalues[j]] = new List<GMToolsData>();
+                            blockCandidates[numbers[j]] = new List<GMToolsData>();
                         }
-                        _OutputCheckH[tempvalues[j]].Add(rarr1[i]);
+                        blockCandidates[numbers[j]].Add(cells[i]);
                     }
 
                 }
@@ -258,22 +256,22 @@ public class UIGMToolsManager
         }
 
         //优化1：记录已经成功的大砖块index值
-        List<int> check = new List<int>();
-        foreach (var item in _OutputCheckH)
+        List<int> blockNumbers = new List<int>();
+        foreach (var item in blockCandidates)
         {
-            var numlist = item.Value;
+            var sameNumberCells = item.Value;
 
-            if (numlist == null || numlist.Count == 0)
+            if (sameNumberCells == null || sameNumberCells.Count == 0)
             {
                 continue;
             }
             // A number used by only one cell never counts as a block; that cell goes through the
             // second pass unchanged.
-            if (numlist.Count > 1)
+            if (sameNumberCells.Count > 1)
             {
                 Vector3 vec;
                 GMToolsData leftDownItem;
-                if (OnCalculationCube(numlist, out vec, out leftDownItem))
+                if (OnCalculationCube(sameNumberCells, out vec, out leftDownItem))
                 {
                     if (leftDownItem != null)
                     {
@@ -282,33 +280,33 @@ public class UIGMToolsManager
                         // that value stays in _Dic after this call.
                         leftDownItem.num = index;
                         GMToolsDataJiSuan temp = new GMToolsDataJiSuan(leftDownItem, vec);
-                        arr_new.Add(temp);
+                        result.Add(temp);
 
-                        check.Add(index);
+                        blockNumbers.Add(index);
                     }
                 }
             }
         }
 
         //优化2: 记录不是大砖块index值
-        if (rarr1 != null && rarr1.Count > 0)
+        if (cells != null && cells.Count > 0)
         {
-            for (int i = 0; i < rarr1.Count; i++)
+            for (int i = 0; i < cells.Count; i++)
             {
-                if (rarr1[i] != null)
+                if (cells[i] != null)
                 {
-                    // Two separate parses of the input: left2 is edited while left is iterated, so
-                    // removing items does not break the loop.
-                    List<int> left2 = rarr1[i].GetList();
-                    List<int> left = rarr1[i].GetList();
+                    // Two separate parses of the input: leftover is edited while numbers is iterated,
+                    // so removing items does not break the loop.
+                    List<int> leftover = cells[i].GetList();
+                    List<int> numbers = cells[i].GetList();
 
                     bool isremove = false;
-                    for (int j = 0; j < left.Count; j++)
+                    for (int j = 0; j < numbers.Count; j++)
                     {
-                        if (check.Contains(left[j]))
+                        if (blockNumbers.Contains(numbers[j]))
                         {
                             //三合一不包含的 再导出 3223
-                            left2.Remove(left[j]);
+                            leftover.Remove(numbers[j]);
                             isremove = true;
                         }
                     }
@@ -316,30 +314,30 @@ public class UIGMToolsManager
                     {
                         // If every number of a cell belonged to a block, the cell is dropped; the
                         // block entry already stands for it.
-                        if (left2.Count > 0)
+                        if (leftover.Count > 0)
                         {
-                            string tempstr = "";
-                            for (int j = 0; j < left2.Count; j++)
+                            string leftoverStr = "";
+                            for (int j = 0; j < leftover.Count; j++)
                             {
-                                tempstr += left2[j].ToString();
-                                if (j < left2.Count - 1)
+                                leftoverStr += leftover[j].ToString();
+                                if (j < leftover.Count - 1)
                                 {
-                                    tempstr += ",";
+                                    leftoverStr += ",";
                                 }
                             }
 
                             // Rebuilds the cell with only its leftover numbers and num 0. For
                             // example "3,5" with 3 a block gives "5". num 0 marks it as a cell
                             // IsCheckDatas may append missing numbers to.
-                            GMToolsDataJiSuan qj = new GMToolsDataJiSuan(new GMToolsData(rarr1[i].row, rarr1[i].column, tempstr, rarr1[i].colorId, 0), Vector3.zero);
-                            arr_new.Add(qj);
+                            GMToolsDataJiSuan leftoverCell = new GMToolsDataJiSuan(new GMToolsData(cells[i].row, cells[i].column, leftoverStr, cells[i].colorId, 0), Vector3.zero);
+                            result.Add(leftoverCell);
                         }
                     }
                     else
                     {
                         //都不重合
-                        GMToolsDataJiSuan temp2 = new GMToolsDataJiSuan(rarr1[i], Vector3.zero);
-                        arr_new.Add(temp2);
+                        GMToolsDataJiSuan temp2 = new GMToolsDataJiSuan(cells[i], Vector3.zero);
+                        result.Add(temp2);
                     }
                 }
             }
@@ -350,22 +348,22 @@ public class UIGMToolsManager
         //提示 那边数量大 另一边需要补充的 切割 内容
         if (isshowlog)
         {
-            if (_Output == null)
+            if (cellsByNumber == null)
             {
-                _Output = new Dictionary<int, List<GMToolsData>>();
+                cellsByNumber = new Dictionary<int, List<GMToolsData>>();
             }
 
             // Logs only the number of distinct tile numbers. showlog2 is built but never written
             // to the log.
-            string showlog = _Output.Keys.Count.ToString();
+            string showlog = cellsByNumber.Keys.Count.ToString();
             string showlog2 = "";
-            int gg = 0;
-            foreach (int item in _Output.Keys)
+            int shownCount = 0;
+            foreach (int item in cellsByNumber.Keys)
             {
-                List<GMToolsData> temp = _Output[item];
+                List<GMToolsData> temp = cellsByNumber[item];
                 if (temp != null && temp.Count > 0)
                 {
-                    if (gg == 0)
+                    if (shownCount == 0)
                     {
                         showlog2 = string.Format("{0},{1}个", item, temp.Count);
                     }
@@ -373,7 +371,7 @@ public class UIGMToolsManager
                     {
                         showlog2 = string.Format("{2};{0},{1}个", item, temp.Count, showlog2);
                     }
-                    gg++;
+                    shownCount++;
                 }
             }
 
@@ -392,7 +390,7 @@ public class UIGMToolsManager
             }
         }
 
-        return arr_new;
+        return result;
     }
 
     public List<GMToolsData> GetDatas(CommonEnum.DirectionType type)
