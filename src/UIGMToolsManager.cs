@@ -449,44 +449,44 @@ public class UIGMToolsManager
         // also change the caller's lists.
         newleft = left;
         newright = right;
-        Dictionary<CommonEnum.DirectionType, List<GMToolsDataJiSuan>> tempD = new Dictionary<CommonEnum.DirectionType, List<GMToolsDataJiSuan>>();
-        tempD.Add(CommonEnum.DirectionType.Left, left);
-        tempD.Add(CommonEnum.DirectionType.Right, right);
+        Dictionary<CommonEnum.DirectionType, List<GMToolsDataJiSuan>> sides = new Dictionary<CommonEnum.DirectionType, List<GMToolsDataJiSuan>>();
+        sides.Add(CommonEnum.DirectionType.Left, left);
+        sides.Add(CommonEnum.DirectionType.Right, right);
 
         // Only the keys matter: each side's set of distinct numbers in ascending order, so the
         // "missing" strings come out sorted.
-        SortedDictionary<int, int> tempSortLeft = new SortedDictionary<int, int>();
-        SortedDictionary<int, int> tempSortRight = new SortedDictionary<int, int>();
+        SortedDictionary<int, int> leftNumbers = new SortedDictionary<int, int>();
+        SortedDictionary<int, int> rightNumbers = new SortedDictionary<int, int>();
 
         int leftmax = 0, rightmax = 0;
-        foreach (CommonEnum.DirectionType item in tempD.Keys)
+        foreach (CommonEnum.DirectionType side in sides.Keys)
         {
-            List<GMToolsDataJiSuan> temp2 = tempD[item];
-            if (temp2 != null && temp2.Count > 0)
+            List<GMToolsDataJiSuan> sideList = sides[side];
+            if (sideList != null && sideList.Count > 0)
             {
-                for (int i = 0; i < temp2.Count; i++)
+                for (int i = 0; i < sideList.Count; i++)
                 {
-                    if (temp2[i] != null && temp2[i]._data != null)
+                    if (sideList[i] != null && sideList[i]._data != null)
                     {
-                        List<int> datas = temp2[i]._data.GetList();
-                        if (datas != null && datas.Count > 0)
+                        List<int> numbers = sideList[i]._data.GetList();
+                        if (numbers != null && numbers.Count > 0)
                         {
-                            for (int j = 0; j < datas.Count; j++)
+                            for (int j = 0; j < numbers.Count; j++)
                             {
-                                int value = datas[j];
-                                if (item == CommonEnum.DirectionType.Left)
+                                int value = numbers[j];
+                                if (side == CommonEnum.DirectionType.Left)
                                 {
                                     if (value > leftmax)
                                     {
                                         leftmax = value;
                                     }
-                                    if (tempSortLeft.ContainsKey(value))
+                                    if (leftNumbers.ContainsKey(value))
                                     {
-                                        tempSortLeft[value] = value;
+                                        leftNumbers[value] = value;
                                     }
                                     else
                                     {
-                                        tempSortLeft.Add(value, value);
+                                        leftNumbers.Add(value, value);
                                     }
                                 }
                                 else
@@ -496,13 +496,13 @@ public class UIGMToolsManager
                                         rightmax = value;
                                     }
 
-                                    if (tempSortRight.ContainsKey(value))
+                                    if (rightNumbers.ContainsKey(value))
                                     {
-                                        tempSortRight[value] = value;
+                                        rightNumbers[value] = value;
                                     }
                                     else
                                     {
-                                        tempSortRight.Add(value, value);
+                                        rightNumbers.Add(value, value);
                                     }
                                 }
                             }
@@ -512,33 +512,33 @@ public class UIGMToolsManager
             }
         }
 
-        int leftmax2 = tempSortLeft.Count;
-        int rightmax2 = tempSortRight.Count;
+        int leftCount = leftNumbers.Count;
+        int rightCount = rightNumbers.Count;
         // With nothing on either side, returns before any comparison.
-        if (leftmax2 == 0 && rightmax2 == 0)
+        if (leftCount == 0 && rightCount == 0)
         {
             Debug.LogError(string.Format("您暂未填写数据，请添加后再生成！"));
             return false;
         }
 
         // A mismatch here only logs; the set comparison below decides the result.
-        if (leftmax2 != rightmax2)
+        if (leftCount != rightCount)
         {
-            Debug.LogError(string.Format("两边编号数量不一致! 左：{0},右：{1} -- 需要强制添加数据！", leftmax2, rightmax2));
+            Debug.LogError(string.Format("两边编号数量不一致! 左：{0},右：{1} -- 需要强制添加数据！", leftCount, rightCount));
         }
 
         //过滤map
         string rightstr = "";
-        List<int> rightlistRemove = new List<int>();
-        int tempfor = 0;
+        List<int> rightMissing = new List<int>();
+        int missingCount = 0;
         // Numbers on the left but not the right, such as left {1,2,3} and right {1,3}, give
         // rightstr "2".
-        foreach (int item in tempSortLeft.Keys)
+        foreach (int item in leftNumbers.Keys)
         {
-            if (!tempSortRight.ContainsKey(item))
+            if (!rightNumbers.ContainsKey(item))
             {
-                rightlistRemove.Add(item);
-                if (tempfor == 0)
+                rightMissing.Add(item);
+                if (missingCount == 0)
                 {
                     rightstr = string.Format("{0}", item);
                 }
@@ -546,19 +546,19 @@ public class UIGMToolsManager
                 {
                     rightstr = string.Format("{0},{1}", rightstr, item);
                 }
-                tempfor++;
+                missingCount++;
             }
         }
 
         string leftstr = "";
-        tempfor = 0;
-        List<int> leftlistRemove = new List<int>();
-        foreach (int item in tempSortRight.Keys)
+        missingCount = 0;
+        List<int> leftMissing = new List<int>();
+        foreach (int item in rightNumbers.Keys)
         {
-            if (!tempSortLeft.ContainsKey(item))
+            if (!leftNumbers.ContainsKey(item))
             {
-                leftlistRemove.Add(item);
-                if (tempfor == 0)
+                leftMissing.Add(item);
+                if (missingCount == 0)
                 {
                     leftstr = string.Format("{0}", item);
                 }
@@ -566,17 +566,17 @@ public class UIGMToolsManager
                 {
                     leftstr = string.Format("{0},{1}", leftstr, item);
                 }
-                tempfor++;
+                missingCount++;
             }
         }
 
-        bool leftIsRight = true;
-        bool rightIsRight = true;
+        bool leftComplete = true;
+        bool rightComplete = true;
 
-        if (leftlistRemove != null && leftlistRemove.Count > 0)
+        if (leftMissing != null && leftMissing.Count > 0)
         {
             Debug.LogError(string.Format("左边缺少：{0} ", leftstr));
-            leftIsRight = false;
+            leftComplete = false;
             //额外寻找 隐藏的 补齐数据
             for (int i = 0; i < left.Count; i++)
             {
@@ -587,14 +587,14 @@ public class UIGMToolsManager
                 {
                     left[i]._data.input = string.Format("{0},{1}", left[i]._data.input, leftstr);
                     Debug.LogError(string.Format("额外补齐:{0}", leftstr));
-                    leftIsRight = true;
+                    leftComplete = true;
                     break;
                 }
             }
         }
-        if (rightlistRemove != null && rightlistRemove.Count > 0)
+        if (rightMissing != null && rightMissing.Count > 0)
         {
-            rightIsRight = false;
+            rightComplete = false;
             Debug.LogError(string.Format("右边缺少：{0}", rightstr));
 
             for (int i = 0; i < right.Count; i++)
@@ -603,7 +603,7 @@ public class UIGMToolsManager
                 {
                     right[i]._data.input = string.Format("{0},{1}", right[i]._data.input, rightstr);
                     Debug.LogError(string.Format("额外补齐:{0}", rightstr));
-                    rightIsRight = true;
+                    rightComplete = true;
                     break;
                 }
             }
@@ -613,7 +613,7 @@ public class UIGMToolsManager
         newright = right;
 
         // False if a side was missing numbers and had no num-0 cell to append them to.
-        if (rightIsRight == false || leftIsRight == false)
+        if (!rightComplete || !leftComplete)
         {
             return false;
         }
@@ -631,15 +631,15 @@ public class UIGMToolsManager
         //遍历所有数据 然后修改行列偏移
         if (_Dic.ContainsKey(type))
         {
-            List<GMToolsData> tempdd = _Dic[type];
-            if (tempdd != null && tempdd.Count > 0)
+            List<GMToolsData> cells = _Dic[type];
+            if (cells != null && cells.Count > 0)
             {
-                for (int i = 0; i < tempdd.Count; i++)
+                for (int i = 0; i < cells.Count; i++)
                 {
-                    if (tempdd[i] != null)
+                    if (cells[i] != null)
                     {
-                        GMToolsData temp = new GMToolsData(tempdd[i].row + width, tempdd[i].column + changedHeight, tempdd[i].input, tempdd[i].colorId, tempdd[i].num);
-                        _Dic[type][i] = temp;
+                        GMToolsData moved = new GMToolsData(cells[i].row + width, cells[i].column + changedHeight, cells[i].input, cells[i].colorId, cells[i].num);
+                        _Dic[type][i] = moved;
                     }
                 }
             }
@@ -660,10 +660,10 @@ public class UIGMToolsManager
         int num = 0;
         if (_onHoverType == CommonEnum.onHoverType.BigCube)
         {
-            num = GetInstance().GetIndex(type);
+            num = GetIndex(type);
         }
 
-        GMToolsData temp = new GMToolsData(row, column, input, color, num);
+        GMToolsData cell = new GMToolsData(row, column, input, color, num);
 
         //Cube整合用的
         if (_onHoverType == CommonEnum.onHoverType.BigCube)
@@ -673,12 +673,12 @@ public class UIGMToolsManager
             if (_CubeDic.ContainsKey(type))
             {
                 bool hasOne = false;
-                var templist = _CubeDic[type];
-                if (templist != null && templist.Count > 0)
+                var cubeCells = _CubeDic[type];
+                if (cubeCells != null && cubeCells.Count > 0)
                 {
-                    for (int i = 0; i < templist.Count; i++)
+                    for (int i = 0; i < cubeCells.Count; i++)
                     {
-                        GMToolsData oneData = templist[i];
+                        GMToolsData oneData = cubeCells[i];
                         if (oneData != null)
                         {
                             if (oneData.row == row && oneData.column == column)
@@ -691,33 +691,33 @@ public class UIGMToolsManager
                                 }
                                 else
                                 {
-                                    _CubeDic[type][i] = temp;
+                                    _CubeDic[type][i] = cell;
                                     break;
                                 }
                             }
                         }
                     }
                 }
-                if (hasOne == false)
+                if (!hasOne)
                 {
                     if (!string.IsNullOrEmpty(input))
                     {
-                        if (templist == null)
+                        if (cubeCells == null)
                         {
-                            templist = new List<GMToolsData>();
+                            cubeCells = new List<GMToolsData>();
                         }
-                        templist.Add(temp);
-                        _CubeDic[type] = templist;
+                        cubeCells.Add(cell);
+                        _CubeDic[type] = cubeCells;
                     }
                 }
             }
             else
             {
-                if (string.IsNullOrEmpty(input) == false)
+                if (!string.IsNullOrEmpty(input))
                 {
-                    List<GMToolsData> temp2 = new List<GMToolsData>();
-                    temp2.Add(temp);
-                    _CubeDic.Add(type, temp2);
+                    List<GMToolsData> newList = new List<GMToolsData>();
+                    newList.Add(cell);
+                    _CubeDic.Add(type, newList);
                 }
             }
         }
@@ -727,12 +727,12 @@ public class UIGMToolsManager
         if (_Dic.ContainsKey(type))
         {
             bool hasOne = false;
-            var tempDic_list = _Dic[type];
-            if (tempDic_list != null && tempDic_list.Count > 0)
+            var sideCells = _Dic[type];
+            if (sideCells != null && sideCells.Count > 0)
             {
-                for (int i = 0; i < tempDic_list.Count; i++)
+                for (int i = 0; i < sideCells.Count; i++)
                 {
-                    GMToolsData oneData = tempDic_list[i];
+                    GMToolsData oneData = sideCells[i];
                     if (oneData != null)
                     {
                         if (oneData.row == row && oneData.column == column)
@@ -746,33 +746,33 @@ public class UIGMToolsManager
                             }
                             else
                             {
-                                _Dic[type][i] = temp;
+                                _Dic[type][i] = cell;
                                 break;
                             }
                         }
                     }
                 }
             }
-            if (hasOne == false)
+            if (!hasOne)
             {
                 if (!string.IsNullOrEmpty(input))
                 {
-                    if (tempDic_list == null)
+                    if (sideCells == null)
                     {
-                        tempDic_list = new List<GMToolsData>();
+                        sideCells = new List<GMToolsData>();
                     }
-                    tempDic_list.Add(temp);
-                    _Dic[type] = tempDic_list;
+                    sideCells.Add(cell);
+                    _Dic[type] = sideCells;
                 }
             }
         }
         else
         {
-            if (string.IsNullOrEmpty(input) == false)
+            if (!string.IsNullOrEmpty(input))
             {
-                List<GMToolsData> temp2 = new List<GMToolsData>();
-                temp2.Add(temp);
-                _Dic.Add(type, temp2);
+                List<GMToolsData> newList = new List<GMToolsData>();
+                newList.Add(cell);
+                _Dic.Add(type, newList);
             }
         }
 
