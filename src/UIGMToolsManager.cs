@@ -43,7 +43,7 @@ public class UIGMToolsManager
     /// <summary>
     /// 模板的初始数组
     /// </summary>
-    public GMToolsSaveDataDic _FistData = null;
+    public GMToolsSaveDataDic _FirstData = null;
 
     /// <summary>
     /// 清空 某一侧的 配置
@@ -120,14 +120,14 @@ public class UIGMToolsManager
     public void Init()
     {
         _IsGMTools = true;
-        _FistData = null;
+        _FirstData = null;
         // Reloads saved templates every time the tool opens. The last entry in the list is taken
-        // as the starting template, and on an empty or null list _FistData stays null.
+        // as the starting template, and on an empty or null list _FirstData stays null.
         _Datas = PlayerPrefsManager.GetInstance().getTemplateList();
 
         if (_Datas != null && _Datas.Count > 0)
         {
-            _FistData = _Datas[_Datas.Count - 1];
+            _FirstData = _Datas[_Datas.Count - 1];
         }
     }
 
@@ -800,79 +800,79 @@ public class UIGMToolsManager
             leftDownItem = null;
             return false;
         }
-        int xmax = 0, ymax = 0;
+        int maxColumn = 0, maxRow = 0;
         // 9999 is the starting minimum, so coordinates at or above it would never become the
         // minimum.
-        int xmin = 9999, ymin = 9999;
+        int minRow = 9999, minColumn = 9999;
         for (int i = 0; i < list.Count; i++)
         {
             if (list[i] != null)
             {
-                // xmax and ymin come from columns, ymax and xmin from rows.
-                if (xmax < list[i].column)
+                // The bounds of the cells' rows and columns.
+                if (maxColumn < list[i].column)
                 {
-                    xmax = list[i].column;
+                    maxColumn = list[i].column;
                 }
-                if (ymax < list[i].row)
+                if (maxRow < list[i].row)
                 {
-                    ymax = list[i].row;
+                    maxRow = list[i].row;
                 }
 
-                if (xmin > list[i].row)
+                if (minRow > list[i].row)
                 {
-                    xmin = list[i].row;
+                    minRow = list[i].row;
                 }
-                if (ymin > list[i].column)
+                if (minColumn > list[i].column)
                 {
-                    ymin = list[i].column;
+                    minColumn = list[i].column;
                 }
             }
         }
         // The origin is the cell in the smallest row and the largest column.
-        int targetOriginX = xmax;
-        int targetOriginZ = xmin;
+        int targetOriginX = maxColumn;
+        int targetOriginZ = minRow;
 
 
-        bool isHasLeftTop = false;
+        bool hasOrigin = false;
         int SizeX = 0;
         int SizeZ = 0;
-        string sstr = "";
-        GMToolsData ttempdata = null;
+        string lastInput = "";
+        GMToolsData originCell = null;
         for (int i = 0; i < list.Count; i++)
         {
             if (list[i] != null)
             {
-                sstr = list[i].input;
+                lastInput = list[i].input;
 
                 // Only checks that the origin cell exists. Holes inside the bounding box are not
                 // detected, so a filled L shape also counts as a block.
                 if (list[i].row == targetOriginZ && list[i].column == targetOriginX)
                 {
-                    isHasLeftTop = true;
+                    hasOrigin = true;
 
-                    ttempdata = list[i];
+                    originCell = list[i];
                 }
             }
         }
 
         // Bounding box size: rows 2..4 and columns 5..6 give SizeX 3 and SizeZ 2.
-        SizeX = ymax - xmin + 1;
-        SizeZ = xmax - ymin + 1;
+        SizeX = maxRow - minRow + 1;
+        SizeZ = maxColumn - minColumn + 1;
 
         string str1 = string.Format("原点 x: {0}  y: {1}", targetOriginZ, targetOriginX);
         string str2 = string.Format(" 数量 x: {0}  y: {1}", SizeX, SizeZ);
-        Debug.Log(string.Format("{0} {1}   {2}", sstr, str1, str2));
+        Debug.Log(string.Format("{0} {1}   {2}", lastInput, str1, str2));
 
         vec = new Vector3(SizeX, SizeZ, 0);
 
-        if (isHasLeftTop == false)
+        if (!hasOrigin)
         {
             Debug.LogError("亲，错了，不是矩形啊！！！！！！！ 因为没有 " + str1);
             leftDownItem = null;
             return false;
         }
 
-        leftDownItem = ttempdata;
+        leftDownItem = originCell;
         return true;
     }
 
@@ -891,23 +891,23 @@ public class UIGMToolsManager
             return;
         }
 
-        var row1 = _Dic[type];
-        int row = 0;
-        if (row1 != null && row1.Count > 0)
+        var cells = _Dic[type];
+        int maxRow = 0;
+        if (cells != null && cells.Count > 0)
         {
-            for (int i = 0; i < row1.Count; i++)
+            for (int i = 0; i < cells.Count; i++)
             {
-                GMToolsData temp = row1[i];
-                if (temp != null)
+                GMToolsData cell = cells[i];
+                if (cell != null)
                 {
-                    if (temp.row > row)
+                    if (cell.row > maxRow)
                     {
-                        row = temp.row;
+                        maxRow = cell.row;
                     }
                 }
             }
         }
-        UIGMTools.SetBiLi(type, row);
+        UIGMTools.SetBiLi(type, maxRow);
     }
 
     //每次添加修改数据时 都会判断这侧是否数据总数+1
@@ -937,29 +937,29 @@ public class UIGMToolsManager
             _RightIndex = 1;
         }
 
-        var row1 = _Dic[type];
-        List<int> arr_num = new List<int>();
+        var cells = _Dic[type];
+        List<int> numbers = new List<int>();
 
-        if (row1 != null && row1.Count > 0)
+        if (cells != null && cells.Count > 0)
         {
-            for (int i = 0; i < row1.Count; i++)
+            for (int i = 0; i < cells.Count; i++)
             {
-                GMToolsData temp = row1[i];
-                if (temp != null)
+                GMToolsData cell = cells[i];
+                if (cell != null)
                 {
-                    List<int> tempvalue = temp.GetList();
-                    if (tempvalue != null && tempvalue.Count > 0)
+                    List<int> cellNumbers = cell.GetList();
+                    if (cellNumbers != null && cellNumbers.Count > 0)
                     {
-                        arr_num.AddRange(tempvalue);
+                        numbers.AddRange(cellNumbers);
                     }
                 }
             }
         }
 
-        if (arr_num != null && arr_num.Count > 0)
+        if (numbers != null && numbers.Count > 0)
         {
             //排序
-            arr_num.Sort(delegate (int a, int b)
+            numbers.Sort(delegate (int a, int b)
             {
                 if (a > b)
                 {
@@ -974,20 +974,20 @@ public class UIGMToolsManager
                     return -1;
                 }
             });
-            int jin = 1;
+            int nextIndex = 1;
             int next = 1;
-            for (int i = 0; i < arr_num.Count; i++)
+            for (int i = 0; i < numbers.Count; i++)
             {
                 // Numbers below next are repeats already counted, so they are skipped; the first
                 // number above next ends the run.
-                if (arr_num[i] == next)
+                if (numbers[i] == next)
                 {
-                    jin = next;
+                    nextIndex = next;
                     next += 1;
                 }
                 else
                 {
-                    if (arr_num[i] < next)
+                    if (numbers[i] < next)
                     { }
                     else
                     {
@@ -996,14 +996,14 @@ public class UIGMToolsManager
                 }
             }
 
-            jin = next;
+            nextIndex = next;
             if (type == CommonEnum.DirectionType.Left)
             {
-                _LeftIndex = jin;
+                _LeftIndex = nextIndex;
             }
             else
             {
-                _RightIndex = jin;
+                _RightIndex = nextIndex;
             }
         }
     }
@@ -1065,10 +1065,10 @@ public class GMToolsCubeDatas
     {
     }
 
-    public GMToolsCubeDatas(string rowI, List<GMToolsCubeData> l)
+    public GMToolsCubeDatas(string inputS, List<GMToolsCubeData> cubeList)
     {
-        input = rowI;
-        list = l;
+        input = inputS;
+        list = cubeList;
     }
 }
 
@@ -1197,7 +1197,7 @@ public class GMToolsSaveDataDic
         this.list = data.list;
     }
 
-    public GMToolsSaveDataDic(string template, List<GMToolsSaveData> datas, int left, int right, string namestr, int timef, string bilif,
+    public GMToolsSaveDataDic(string template, List<GMToolsSaveData> datas, int left, int right, string namestr, int timei, string bilistr,
         int colori, int leftw, int rightw, int heighth)
     {
         this.template = template;
@@ -1206,8 +1206,8 @@ public class GMToolsSaveDataDic
         this.rightIndex = right;
 
         this.suoshuname = namestr;
-        this.consttime = timef;
-        this.bili = bilif;
+        this.consttime = timei;
+        this.bili = bilistr;
 
         this.colorId = colori;
         this.leftWidth = leftw;
