@@ -138,12 +138,12 @@ public class UIGMToolsManager
     /// <returns></returns>
     public List<GMToolsSaveDataDic> GetDatasByInput(string name)
     {
-        List<GMToolsSaveDataDic> tempS = new List<GMToolsSaveDataDic>();
+        List<GMToolsSaveDataDic> matches = new List<GMToolsSaveDataDic>();
 
         // A null or empty query returns an empty list instead of matching every template.
         if (string.IsNullOrEmpty(name))
         {
-            return tempS;
+            return matches;
         }
 
         if (_Datas != null && _Datas.Count > 0)
@@ -156,13 +156,13 @@ public class UIGMToolsManager
                     {
                         // Shallow copy: a new wrapper, but it shares the same list of saved sides
                         // with _Datas.
-                        tempS.Add(new GMToolsSaveDataDic(_Datas[i]));//防止创建虚拟数据
+                        matches.Add(new GMToolsSaveDataDic(_Datas[i]));//防止创建虚拟数据
                     }
                 }
             }
         }
 
-        return tempS;
+        return matches;
     }
 
 
@@ -279,8 +279,8 @@ public class UIGMToolsManager
                         // Changes the shared source cell: its num becomes the block number, and
                         // that value stays in _Dic after this call.
                         leftDownItem.num = index;
-                        GMToolsDataJiSuan temp = new GMToolsDataJiSuan(leftDownItem, vec);
-                        result.Add(temp);
+                        GMToolsDataJiSuan block = new GMToolsDataJiSuan(leftDownItem, vec);
+                        result.Add(block);
 
                         blockNumbers.Add(index);
                     }
@@ -336,8 +336,8 @@ public class UIGMToolsManager
                     else
                     {
                         //都不重合
-                        GMToolsDataJiSuan temp2 = new GMToolsDataJiSuan(cells[i], Vector3.zero);
-                        result.Add(temp2);
+                        GMToolsDataJiSuan unchanged = new GMToolsDataJiSuan(cells[i], Vector3.zero);
+                        result.Add(unchanged);
                     }
                 }
             }
@@ -423,12 +423,12 @@ public class UIGMToolsManager
         {
             for (int i = 0; i < datas.Count; i++)
             {
-                GMToolsData temp = datas[i];
-                if (temp != null)
+                GMToolsData cell = datas[i];
+                if (cell != null)
                 {
-                    if (temp.column == column && temp.row == row)
+                    if (cell.column == column && cell.row == row)
                     {
-                        return temp;
+                        return cell;
                     }
                 }
             }
