@@ -100,12 +100,11 @@ public class UIBuff : UIPanelBase
                     {
                         continue;
                     }
-                    // This calls the item's own GetType, which hides object.GetType and returns a
-                    // buff type number.
-                    int type_t = script.GetType();
-                    if(type_t == type)
+                    // The item's buff type number, -1 while it holds no buff.
+                    int itemType = script.GetBuffType();
+                    if(itemType == type)
                     {
-                        script.SetData(BuffManager.GetInstance().GetInfoByType(type_t));
+                        script.SetData(BuffManager.GetInstance().GetInfoByType(itemType));
                         break;
                     }
                 }

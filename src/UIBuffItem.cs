@@ -42,28 +42,28 @@ public class UIBuffItem : MonoBehaviour
         // must succeed.
         if (data == null)
         {
-            BuffData t_data = BuffManager.GetInstance().GetOneDataByType(info.type);
-            name = t_data.GetName();
-            des = t_data.GetDes();
-            money = t_data.GetMoney();
-            _NextData = t_data;
+            BuffData firstData = BuffManager.GetInstance().GetOneDataByType(info.type);
+            name = firstData.GetName();
+            des = firstData.GetDes();
+            money = firstData.GetMoney();
+            _NextData = firstData;
         }
         else
         {
-            BuffData t_data = BuffManager.GetInstance().GetDataById(data.next);
+            BuffData nextData = BuffManager.GetInstance().GetDataById(data.next);
             // No next level means the buff is maxed: the buy button is hidden and the current
             // level is shown.
-            if(t_data == null)
+            if(nextData == null)
             {
                 UITools.setActive(_btn, false);
                 name = data.GetName();
                 des = data.GetDes();
                 money = data.GetMoney();
             }else{
-                _NextData = t_data;
-                name = t_data.GetName();
-                des = t_data.GetDes();
-                money = t_data.GetMoney();
+                _NextData = nextData;
+                name = nextData.GetName();
+                des = nextData.GetDes();
+                money = nextData.GetMoney();
             }
         }
         costmoney = money;
@@ -97,7 +97,7 @@ public class UIBuffItem : MonoBehaviour
         }
     }
 
-    public int GetType()
+    public int GetBuffType()
     {
         if (_Info == null)
         {
