@@ -21,7 +21,7 @@ public class UIEnergyTip : UIPanelBase {
 			{
 				// The effect is kept inactive while being reparented and moved to the UI layer,
 				// then enabled once it is in place.
-				_fullEffectObject.transform.SetParent(_fullTrans.transform);//effect_ui_energyline_full
+				_fullEffectObject.transform.SetParent(_fullTrans);//effect_ui_energyline_full
                 UITools.setActive(_fullEffectObject, false);
 
                 UITools.setUILayer(_fullEffectObject);
@@ -50,7 +50,7 @@ public class UIEnergyTip : UIPanelBase {
         _value = (int)paramsList[0];
         _Func = (CommonDelegate.VoidDelegate)paramsList[1];
 
-        float per = (float)((float)_value / (float)_maxValue);
+        float per = (float)_value / _maxValue;
 
 		// At or above max, the full state with its effect is shown and the slider is left as it
 		// was.
