@@ -13,7 +13,7 @@ public class UIMainMenu : UIPanelBase
     /// <summary>
     /// The daily sign-in and the consent dialog are offered on the first show of each run only.
     /// </summary>
-    private static bool _IsFristShow = true;
+    private static bool _IsFirstShow = true;
 
     /// <summary>
     /// Hidden switch reached in a development build by renaming the player "ma66qq": flips the SDK
@@ -73,9 +73,9 @@ public class UIMainMenu : UIPanelBase
         }
         ids.Clear();
 
-        if (_IsFristShow)
+        if (_IsFirstShow)
         {
-            _IsFristShow = false;
+            _IsFirstShow = false;
             if (PlayerManager.GetInstance().IsCanQianDao())
             {
                 GameUIManager.GetInstance().ShowPanel("UIQianDao");
