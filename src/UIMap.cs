@@ -16,7 +16,7 @@ public class UIMap : UIPanelBase
     List<MapInfo> _List = new List<MapInfo>();
 
     int _canMaxPlayId = 0;
-    int _fristShowMapId = 0;
+    int _firstShowMapId = 0;
     void Awake()
     {
         _View = gameObject.AddComponent<UIMapView>();
@@ -37,13 +37,13 @@ public class UIMap : UIPanelBase
     {
         // Reset on every show so a stale id from an earlier opening is never reused. An id that
         // MapManager does not know leaves it at 0.
-        _fristShowMapId = 0;
+        _firstShowMapId = 0;
         if (paramsList != null && paramsList.Length > 0)
         {
             int showId = (int)paramsList[0];
             if (MapManager.GetInstance().GetMapDataByID(showId) != null)
             {
-                _fristShowMapId = (int)paramsList[0];
+                _firstShowMapId = showId;
             }
         }
         // Subscribed here and removed in OnClose; the two calls must stay paired so a closed panel
@@ -55,10 +55,10 @@ public class UIMap : UIPanelBase
         // opened.
         _canMaxPlayId = MapManager.GetInstance().GetCanPlayMapMaxIdByMaxOpenId(PlayerManager.GetInstance().GetMaxMapId());
         SetItems();
-        if (_fristShowMapId > 0)
+        if (_firstShowMapId > 0)
         {
             // Opens the detail panel straight away for the requested level.
-            ClickItem(_fristShowMapId);
+            ClickItem(_firstShowMapId);
         }
     }
     public override void OnClose()
@@ -87,9 +87,9 @@ public class UIMap : UIPanelBase
                     }
                     if (script != null)
                     {
-                        if (_fristShowMapId > 0)
+                        if (_firstShowMapId > 0)
                         {
-                            if (_fristShowMapId == _List[i].id)
+                            if (_firstShowMapId == _List[i].id)
                             {
                                 curIndex = i;
                             }
@@ -154,10 +154,10 @@ public class UIMap : UIPanelBase
                 {
                     if (_List[i] != null)
                     {
-                        UIMapItem mSc = _Items[i].GetComponent<UIMapItem>();
-                        if (mSc != null && mSc.GetMapId() == e._Int)
+                        UIMapItem mapItem = _Items[i].GetComponent<UIMapItem>();
+                        if (mapItem != null && mapItem.GetMapId() == e._Int)
                         {
-                            mSc.SetData(MapManager.GetInstance().GetMapInfoById(e._Int), _canMaxPlayId, ClickItem);
+                            mapItem.SetData(MapManager.GetInstance().GetMapInfoById(e._Int), _canMaxPlayId, ClickItem);
                             break;
                         }
                     }
