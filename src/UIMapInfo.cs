@@ -18,7 +18,7 @@ public class UIMapInfo : UIPanelBase
         _View = gameObject.AddComponent<UIMapInfoView>();
         UITools.AddOnclick(_View.ScrollView_btn_closed_UIEventListener, OnClosedBtnClick);
         UITools.AddOnclick(_View.map_open_btn_start_UIEventListener, OnStartGameBtnClick);
-        UITools.AddOnclick(_View.map_open_btn_tiaoguobenguan_UIEventListener, OnTiaoGuoBtnGuanBtnClick);
+        UITools.AddOnclick(_View.map_open_btn_tiaoguobenguan_UIEventListener, OnTiaoGuoBenGuanBtnClick);
         UITools.AddOnclick(_View.map_closed_btn_tv_UIEventListener, OnTVBtnClick);
     }
     void Clear()
@@ -73,9 +73,9 @@ public class UIMapInfo : UIPanelBase
         }
         Transform open = _View.ScrollView_map_open_Transform;
         Transform closed = _View.ScrollView_map_closed_Transform;
-        Transform trankTrans = _View.ScrollView_UIRank_Transform;
+        Transform rankTrans = _View.ScrollView_UIRank_Transform;
         Transform taskTrans = _View.ScrollView_UITask_Transform;
-        UILabel openDesc = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/parent/top_center/map_closed/desc", false);
+        UILabel closedDesc = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/parent/top_center/map_closed/desc", false);
         UILabel openLab = _View.map_open_lab_title_UILabel;
         bool isOpen = _MapInfo.IsOpen();
         UITools.setActive(open, isOpen);
@@ -85,7 +85,7 @@ public class UIMapInfo : UIPanelBase
         {
             // The closed state shows the stars needed to unlock, the ad button text and the
             // player's total stars.
-            UITools.SetLabText(openDesc, string.Format(StringManager.GetInstance().GetValueEx("txt_leijihuodekexingxingkejiesuoguanqia", "累计获得{0}颗星 可解锁关卡"), _MapData.GetOpenStar()));
+            UITools.SetLabText(closedDesc, string.Format(StringManager.GetInstance().GetValueEx("txt_leijihuodekexingxingkejiesuoguanqia", "累计获得{0}颗星 可解锁关卡"), _MapData.GetOpenStar()));
             UITools.SetLabText(_View.btn_tv_Label_UILabel, _MapInfo.GetWatchTVstr());
             UITools.SetLabText(openLab, _MapData.GetDesc());
             UITools.SetLabText(_View.star_num_UILabel, MapManager.GetInstance().GetAllStar());
@@ -106,7 +106,7 @@ public class UIMapInfo : UIPanelBase
         {
             if (_UIMapRankScript == null)
             {
-                _UIMapRankScript = trankTrans.gameObject.AddComponent<UIMapRank>();
+                _UIMapRankScript = rankTrans.gameObject.AddComponent<UIMapRank>();
             }
             if (_UIMapRankScript != null)
             {
@@ -145,7 +145,7 @@ public class UIMapInfo : UIPanelBase
         BattleManager.GetInstance().IsFrist = true;
         BattleManager.GetInstance().OnGameStart(_MapInfo.id, _carId, true);
     }
-    void OnTiaoGuoBtnGuanBtnClick()
+    void OnTiaoGuoBenGuanBtnClick()
     {
         ClientTools.ShowTips("txt_gongnengzanweikaiqi");
     }
