@@ -111,12 +111,12 @@ public class UIMapRank : MonoBehaviour
         SetRankType((CommonEnum.RankType)type, true);
     }
     /// <summary>
-    /// Without isfrist, tapping the tab that is already selected does nothing.
+    /// Without isFirst, tapping the tab that is already selected does nothing.
     /// </summary>
-    public void SetRankType(CommonEnum.RankType type, bool isfrist = false)
+    public void SetRankType(CommonEnum.RankType type, bool isFirst = false)
     {
         UITools.setActive(_Item, false);
-        if (!isfrist)
+        if (!isFirst)
         {
             if (_RankType == type)
             {
@@ -176,8 +176,8 @@ public class UIMapRank : MonoBehaviour
         _MyData = mydata;
         bool isMydata = (mydata != null);
         UITools.setActive(_MyRankTrans, isMydata);
-        Transform havergo = UITools.GetChildComponent<Transform>(gameObject, "have", false);
-        Transform noHaveUIgo = UITools.GetChildComponent<Transform>(gameObject, "nohave", false);
+        Transform haveTrans = UITools.GetChildComponent<Transform>(gameObject, "have", false);
+        Transform noHaveTrans = UITools.GetChildComponent<Transform>(gameObject, "nohave", false);
 
         Transform itemTrans = _Item; 
         // Each layout has its own pool so rows are never reused across the two grids.
@@ -191,17 +191,17 @@ public class UIMapRank : MonoBehaviour
             pos = _HaveRankPos;
         }
         UITools.SetTransformPosition(gameObject, pos);
-        UITools.setActive(havergo, isMydata);
-        UITools.setActive(noHaveUIgo, !isMydata);
+        UITools.setActive(haveTrans, isMydata);
+        UITools.setActive(noHaveTrans, !isMydata);
         UITools.setActive(itemTrans, false);
         UIGrid _UIGrid = UITools.GetChildComponent<UIGrid>(gameObject, "have/ScrollView/Grid", false);
         UIScrollView _UIScrollView = UITools.GetChildComponent<UIScrollView>(gameObject, "have/ScrollView", false);
-        Transform _No_uiori = UITools.GetChildComponent<Transform>(gameObject, "have/null", false);
-        if (isMydata == false)
+        Transform _NullTrans = UITools.GetChildComponent<Transform>(gameObject, "have/null", false);
+        if (!isMydata)
         {
             _UIGrid = UITools.GetChildComponent<UIGrid>(gameObject, "nohave/ScrollView/Grid", false);
             _UIScrollView = UITools.GetChildComponent<UIScrollView>(gameObject, "nohave/ScrollView", false);
-            _No_uiori = UITools.GetChildComponent<Transform>(gameObject, "nohave/null", false);
+            _NullTrans = UITools.GetChildComponent<Transform>(gameObject, "nohave/null", false);
         }
         if (_UIGrid == null || itemTrans == null || _UIScrollView == null)
         {
@@ -232,7 +232,7 @@ public class UIMapRank : MonoBehaviour
             }
         }
         // The empty-list placeholder shows only when no non-null row was drawn.
-        UITools.setActive(_No_uiori, (itemsCount > 0 ? false : true));
+        UITools.setActive(_NullTrans, itemsCount == 0);
         UITools.ScrollResetPosition(_UIScrollView);
 		
         // Called after every redraw, including the one after each event.
@@ -246,21 +246,21 @@ public class UIMapRank : MonoBehaviour
         // Both pools are hidden because the chosen layout can switch between draws.
         UITools.HitAllItems(_Items_have);
         UITools.HitAllItems(_Items_nohave);
-        PlayerRankDatas mData = PlayerRankManager.GetInstance().GetRanksByMapIdAndRankType(_mapId, (int)_RankType);
+        PlayerRankDatas rankDatas = PlayerRankManager.GetInstance().GetRanksByMapIdAndRankType(_mapId, (int)_RankType);
         // With no cached data the list stays empty and mydata stays null, so the "nohave" layout
         // shows its placeholder.
         List<PlayerRankData> list = new List<PlayerRankData>();
-        if (mData != null)
+        if (rankDatas != null)
         {
-            list = mData.rankArr;
+            list = rankDatas.rankArr;
         }
         list = ClientTools.onSort(list);
-        PlayerRankData pData = null;
-        if (mData != null)
+        PlayerRankData myRank = null;
+        if (rankDatas != null)
         {
-            pData = mData.myRank;
+            myRank = rankDatas.myRank;
         }
-        SetItems(pData, list);
+        SetItems(myRank, list);
     }
     void OnGameChangeHandler(object obj, GameEventArgs e)
     {
