@@ -12,16 +12,16 @@ public class UIMapRankItem : MonoBehaviour
         UILabel _guojia = UITools.GetChildComponent<UILabel>(gameObject, "guojia", false);
         UILabel _name = UITools.GetChildComponent<UILabel>(gameObject, "name", false);
         UILabel _time = UITools.GetChildComponent<UILabel>(gameObject, "time", false);
-        string r = "";
-        int i = data.GetRank();
+        string rankStr = "";
+        int rank = data.GetRank();
         // A rank of 0 or below shows the "not ranked" text instead of a number.
-        if (i <= 0)
+        if (rank <= 0)
         {
-            r = StringManager.GetInstance().GetValueEx("txt_weishangbang", "未上榜");
+            rankStr = StringManager.GetInstance().GetValueEx("txt_weishangbang", "未上榜");
         }
         else
         {
-            r = string.Format("{0}", i);
+            rankStr = string.Format("{0}", rank);
         }
         string colorStr = "FFFFFF";
         if (data.IsMyself())
@@ -33,7 +33,7 @@ public class UIMapRankItem : MonoBehaviour
         UITools.SetLabText(_guojia, string.Format("[{0}]{1}[-]", colorStr, data.GetGuoJia()));
         UITools.SetLabText(_name, string.Format("[{0}]{1}[-]", colorStr, data.GetName()));
         UITools.SetLabText(_time, string.Format("[{0}]{1}[-]", colorStr, data.GetTimeStr()));
-        UITools.SetLabText(_rank, string.Format("[{0}]{1}[-]", colorStr, r));
+        UITools.SetLabText(_rank, string.Format("[{0}]{1}[-]", colorStr, rankStr));
 
     }
 }
