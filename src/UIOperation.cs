@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIOperation : MonoBehaviour
 {
 
-    private UILabel _operation_TitlteLab;
+    private UILabel _operation_TitleLab;
 
     private UIEventListener _operation_btn_HuaDong;
     private UIEventListener _operation_btn_Click;
@@ -18,7 +18,7 @@ public class UIOperation : MonoBehaviour
 
     private UISlider _operation_huaDong_UISlider;
     private UILabel _operation_huaDong_UISliderValueLab;
-    private UILabel _operation_huaDong_UISliderTitlteLab;
+    private UILabel _operation_huaDong_UISliderTitleLab;
 
     private UIEventListener _operation_click_leftbtn;
     private UIEventListener _operation_click_rightbtn;
@@ -30,7 +30,7 @@ public class UIOperation : MonoBehaviour
     private void Awake()
     {
 
-        _operation_TitlteLab = UITools.GetChildComponent<UILabel>(gameObject, "title");
+        _operation_TitleLab = UITools.GetChildComponent<UILabel>(gameObject, "title");
         _operation_btn_HuaDong = UITools.GetChildComponent<UIEventListener>(gameObject, "btn_huadong");
         _operation_btn_Click = UITools.GetChildComponent<UIEventListener>(gameObject, "btn_click");
         _operation_HuaDong_Select = UITools.GetChildComponent<UISprite>(gameObject, "btn_huadong/select");
@@ -43,7 +43,7 @@ public class UIOperation : MonoBehaviour
 
         _operation_huaDong_UISlider = UITools.GetChildComponent<UISlider>(gameObject, "huadong/slider");
         _operation_huaDong_UISliderValueLab = UITools.GetChildComponent<UILabel>(gameObject, "huadong/lab");
-        _operation_huaDong_UISliderTitlteLab = UITools.GetChildComponent<UILabel>(gameObject, "huadong/title");
+        _operation_huaDong_UISliderTitleLab = UITools.GetChildComponent<UILabel>(gameObject, "huadong/title");
         if (_operation_huaDong_UISlider != null)
         {
             // Cleared before adding so repeated Awake calls or listeners wired in the scene cannot
@@ -58,10 +58,10 @@ public class UIOperation : MonoBehaviour
     /// <summary>
     /// 关闭界面
     /// </summary>
-    public void ClosedUI(bool isrefurshRightScale = true)
+    public void ClosedUI(bool isRefreshRightScale = true)
     {
         // Persists the edited data and then refreshes the car's steering scale; the
-        // isrefurshRightScale argument is ignored.
+        // isRefreshRightScale argument is ignored.
         PlayerPrefsManager.GetInstance().onSaveOperationData(_data);
         CarParam.get().refurshRightScale();
     }
@@ -113,7 +113,7 @@ public class UIOperation : MonoBehaviour
     /// </summary>
     public void SetLab()
     {       
-        UITools.SetLabText(_operation_huaDong_UISliderTitlteLab, StringManager.GetInstance().GetValueEx("txt_huadongsudu", "滑动速度") + ":");
+        UITools.SetLabText(_operation_huaDong_UISliderTitleLab, StringManager.GetInstance().GetValueEx("txt_huadongsudu", "滑动速度") + ":");
     }
     private void onSliderChange()
     {
