@@ -15,13 +15,13 @@ public class UIPlayerName : UIPanelBase
         _View = gameObject.AddComponent<UIPlayerNameView>();
 
         UITools.AddOnclick(_View.Anchor_btn_UIButton, OnBtnClick);
-        UITools.AddOnclick(_View.bg_btn_closed_UIEventListener, OnClsoedBtnClick);
+        UITools.AddOnclick(_View.bg_btn_closed_UIEventListener, OnClosedBtnClick);
         
         _uiInput = _View.Anchor_Input_UIInput;
         if (_uiInput != null)
         {
             // Fires on every edit, so spaces are removed while typing rather than only on confirm.
-            EventDelegate.Add(_uiInput.onChange, MySubmitFunction);
+            EventDelegate.Add(_uiInput.onChange, OnInputChange);
         }
     }
 
@@ -71,16 +71,16 @@ public class UIPlayerName : UIPanelBase
         CloseWithAni();
     }
 
-    private void MySubmitFunction()
+    private void OnInputChange()
     {
         string content = UITools.getInputText(_uiInput);
         if (string.IsNullOrEmpty(content))
         {
             return;
         }
-        bool iscontent = content.Contains(" ");
+        bool hasSpace = content.Contains(" ");
         
-        if (iscontent)
+        if (hasSpace)
         {
             // Writing the cleaned text back triggers onChange again; the second pass finds no
             // space and stops.
@@ -88,7 +88,7 @@ public class UIPlayerName : UIPanelBase
             UITools.SetInputText(_uiInput, content);
         }
     }
-    private void OnClsoedBtnClick()
+    private void OnClosedBtnClick()
     {
         CloseWithAni();
     }
