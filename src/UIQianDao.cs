@@ -273,12 +273,12 @@ public class UIQianDao : UIPanelBase
             {
                 if (_Items[i] != null)
                 {
-                    UIQianDaoItem uIQianDaoItem = _Items[i].GetComponent<UIQianDaoItem>();
+                    UIQianDaoItem item = _Items[i].GetComponent<UIQianDaoItem>();
                     // Matches items by their current data; hidden cached items keep their old day,
                     // but the first match is the one that is shown.
-                    if (uIQianDaoItem.GetDay() == day)
+                    if (item.GetDay() == day)
                     {
-                        return uIQianDaoItem;
+                        return item;
                     }
                 }
             }
