@@ -57,7 +57,6 @@ public class UIQianDaoItem : MonoBehaviour
         }
         _Data = data;
 
-        _Data = data;
         // The day label sprite is picked by name, so a sprite named for each day number must
         // exist.
         UITools.setSpriteName(_lab, string.Format("qiandao_tianshu_{0}", _Data.day));
@@ -66,8 +65,8 @@ public class UIQianDaoItem : MonoBehaviour
         UITools.setActive(_itemTrans, _Data.type == 3);
         if (_Data.type == 3)
         {
-            UITools.SetLabText(_item_num, string.Format("{0}", ClientTools.GetCountStrByK(_Data.num)));
-            UITools.setSpriteName(_item_icon, string.Format("{0}", "icon_fuhuo"));
+            UITools.SetLabText(_item_num, ClientTools.GetCountStrByK(_Data.num));
+            UITools.setSpriteName(_item_icon, "icon_fuhuo");
         }
         else if (_Data.type == 2)
         {
@@ -76,8 +75,8 @@ public class UIQianDaoItem : MonoBehaviour
         }
         else if (_Data.type == 1)
         {
-            UITools.SetLabText(_money_num, string.Format("{0}", ClientTools.GetCountStrByK(_Data.num)));
-            UITools.setSpriteName(_money_icon, string.Format("{0}", "money"));
+            UITools.SetLabText(_money_num, ClientTools.GetCountStrByK(_Data.num));
+            UITools.setSpriteName(_money_icon, "money");
         }
 
         Color color = new Color(1f, 1f, 1f, 1f);
