@@ -122,7 +122,7 @@ public class UIQianDao : UIPanelBase
             _CurDayIndex = canGetIndex;
         }
 
-        #region new
+        #region Day states
         if (newlist != null && newlist.Count > 0)
         {
             // Day numbers count only non-null entries, so a null entry does not leave a gap in the
