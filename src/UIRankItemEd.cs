@@ -12,14 +12,14 @@ public class UIRankItemEd : MonoBehaviour
 
     Transform _selectTrans;
     UITexture _carTex;
-    UILabel _rankTex;
+    UILabel _rankLab;
     UILabel _lab_name;
     UILabel _lab_star;
     UILabel _lab_jinbi;
     UILabel _lab_btn_chengfa;
     UILabel _lab_btn_jinbi;
     UISprite _guojiaSp;
-    UISprite _duanwiSp;
+    UISprite _duanweiSp;
 
     UIEventListener _btnMoney;
     UIEventListener _btnMianChuChengFa;
@@ -28,14 +28,14 @@ public class UIRankItemEd : MonoBehaviour
     {
         _selectTrans = UITools.GetChildComponent<Transform>(this.gameObject, "select");
         _carTex = UITools.GetChildComponent<UITexture>(this.gameObject, "car");
-        _rankTex = UITools.GetChildComponent<UILabel>(this.gameObject, "rank");
+        _rankLab = UITools.GetChildComponent<UILabel>(this.gameObject, "rank");
         _lab_name = UITools.GetChildComponent<UILabel>(this.gameObject, "name");
         _lab_star = UITools.GetChildComponent<UILabel>(this.gameObject, "star/num");
         _lab_jinbi = UITools.GetChildComponent<UILabel>(this.gameObject, "jinbi/num");
         _lab_btn_chengfa = UITools.GetChildComponent<UILabel>(this.gameObject, "btn_chufa/lab");
         _lab_btn_jinbi = UITools.GetChildComponent<UILabel>(this.gameObject, "btn_money/Label");
         _guojiaSp = UITools.GetChildComponent<UISprite>(this.gameObject, "guojia");
-        _duanwiSp = UITools.GetChildComponent<UISprite>(this.gameObject, "duanwei/icon");
+        _duanweiSp = UITools.GetChildComponent<UISprite>(this.gameObject, "duanwei/icon");
 
         _btnMoney = UITools.GetChildComponent<UIEventListener>(this.gameObject, "btn_money");
         _btnMianChuChengFa = UITools.GetChildComponent<UIEventListener>(this.gameObject, "btn_chufa");
@@ -54,7 +54,7 @@ public class UIRankItemEd : MonoBehaviour
             return;
         _Data = data;
 
-        // The value 500 is passed to the render manager as it stands.
+        // The car is rendered to a 500 by 500 texture.
         RenderManager.GetInstance().SetRenderTex(_carTex, data._useCarId, 500);
         UITools.SetLabText(_lab_name, _Data.GetName());
 
@@ -64,7 +64,7 @@ public class UIRankItemEd : MonoBehaviour
         UITools.SetLabText(_lab_btn_jinbi, "X2");
 
         UITools.setSpriteName(_guojiaSp, _Data.GetCountryRes());
-        UITools.setSpriteName(_duanwiSp, _Data.GetDuanWeiRes(), true);
+        UITools.setSpriteName(_duanweiSp, _Data.GetDuanWeiRes(), true);
 
         bool _show_jinbi_btn = false;
         bool _show_chufa_btn = false;
@@ -90,7 +90,7 @@ public class UIRankItemEd : MonoBehaviour
         }
         
         // Uses NGUI colour markup "[RRGGBB]text[-]". For example, rank 5 becomes "[FFFFFF]5[-]".
-        UITools.SetLabText(_rankTex, string.Format("[{0}]{1}[-]", _color, _Data._rank));
+        UITools.SetLabText(_rankLab, string.Format("[{0}]{1}[-]", _color, _Data._rank));
 
 
 
@@ -139,9 +139,9 @@ public class UIRankItemEd : MonoBehaviour
     {
 		// An interstitial is attempted with an empty key before the reward video is requested.
 		SDKManager.GetInstance().TryShowInterstitialAd("");
-		SDKManager.GetInstance().OnShowRewardAd_UIGameMatchResult_Fail_MianChuChengFa(OnMainChuChengFaSucc);
+		SDKManager.GetInstance().OnShowRewardAd_UIGameMatchResult_Fail_MianChuChengFa(OnMianChuChengFaSucc);
     }
-    void OnMainChuChengFaSucc()
+    void OnMianChuChengFaSucc()
     {
         // The waiver is applied only while the button is still active. The button hides itself
         // after the first grant, so a repeated callback adds nothing.
