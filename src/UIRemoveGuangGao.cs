@@ -14,7 +14,7 @@ public class UIRemoveGuangGao : UIPanelBase
         _View = gameObject.AddComponent<UIRemoveGuangGaoView>();
 
         UITools.AddOnclick(_View.Anchor_btn_UIButton, OnBuyBtn);
-        UITools.AddOnclick(_View.bg_btn_closed_UIEventListener, OnClsoedBtn);
+        UITools.AddOnclick(_View.bg_btn_closed_UIEventListener, OnClosedBtn);
     }
 
     public override void OnShow(params object[] paramsList)
@@ -49,7 +49,7 @@ public class UIRemoveGuangGao : UIPanelBase
     {
         Camera.main.GetComponent<GooglePay>().BuyGoods(GooglepayGoodsManager.GetInstance().GetGooglePayBuyKey((int)CommonEnum.XiaoMiType.NoAd));
     }
-    private void OnClsoedBtn()
+    private void OnClosedBtn()
     {
         CloseWithAni();
     }
