@@ -27,7 +27,7 @@ public class UIReward : UIPanelBase
     private static int ONE_TIME;
     private static int REWARD_LIMIT_TIME;
 
-    private int _reemoveTime;
+    private int _removeTime;
     private int _allTime;
 
     private TimerCounter _TimerCounter;
@@ -51,7 +51,7 @@ public class UIReward : UIPanelBase
 
 
         UITools.AddOnclick(_Btn, OnBtnClick);
-        UITools.AddOnclick(_ClosedBtn, OnClsoedBtnClick);
+        UITools.AddOnclick(_ClosedBtn, OnClosedBtnClick);
     }
     public override void OnShow(params object[] paramsList)
     {
@@ -66,9 +66,9 @@ public class UIReward : UIPanelBase
 
         Clear();
         _allTime = ALL_TIME;
-        _reemoveTime = ONE_TIME;
+        _removeTime = ONE_TIME;
         SetTimer();
-        UITools.SetLabText(_BtnStrLab, string.Format("{0}{1}", StringManager.GetInstance().GetValue("txt_yichu"), ClientTools.GetTimer(_reemoveTime)));
+        UITools.SetLabText(_BtnStrLab, string.Format("{0}{1}", StringManager.GetInstance().GetValue("txt_yichu"), ClientTools.GetTimer(_removeTime)));
     }
 
     public override void OnClose()
@@ -100,11 +100,11 @@ public class UIReward : UIPanelBase
     {
         PlayerManager.GetInstance().SetWatchVideosTime(false, 1, true);
         // Example: 120 s left and ONE_TIME 60 leaves 60; a negative result is passed on as it is.
-        _allTime -= _reemoveTime;
+        _allTime -= _removeTime;
         SendEventManager.GetInstance().OnRemoveRewardTimeSucc(_allTime);
         ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_guanklanshipinjianshaoshijianchenggong", "减少时间成功"));
     }
-    private void OnClsoedBtnClick()
+    private void OnClosedBtnClick()
     {
         CloseWithAni();
     }
@@ -120,9 +120,9 @@ public class UIReward : UIPanelBase
             _TimerCounter._Del += OnFlushCountdown;
             return;
         }
-        AddTimeLister(_allTime);
+        AddTimeListener(_allTime);
     }
-    private void AddTimeLister(int time)
+    private void AddTimeListener(int time)
     {
         TimerManager.GetInstance().AddTimerCounter(GameManager.GetInstance().GetRewardTimerName(), GameManager.GetInstance().GetTime(time), OnFlushCountdown, CommonEnum.TimerType.Second, gameObject);
     }
@@ -169,7 +169,7 @@ public class UIReward : UIPanelBase
         {
             _allTime = e._Int;
             // Passes the reduced time to the named timer.
-            AddTimeLister(e._Int);
+            AddTimeListener(e._Int);
         }
     }
 }
