@@ -31,7 +31,7 @@ public class UIRewardShow : UIPanelBase
 
         UITools.AddOnclick(_DoubleBtn, OnDoubleBtnClick);
         UITools.AddOnclick(_ShouJiBtn, OnBtnClick);
-        UITools.AddOnclick(_ClosedBtn, OnClsoedBtnClick);
+        UITools.AddOnclick(_ClosedBtn, OnClosedBtnClick);
     }
     private void Clear()
     {
@@ -74,7 +74,7 @@ public class UIRewardShow : UIPanelBase
         CloseWithAni();
         ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_lingqushuangbeijinglichegngong", "领取双倍奖励成功"));
     }
-    private void OnClsoedBtnClick()
+    private void OnClosedBtnClick()
     {
         CloseWithAni();
     }
