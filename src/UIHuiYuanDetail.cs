@@ -23,7 +23,7 @@ public class UIHuiYuanDetail : UIPanelBase
 
 
 		UITools.AddOnclick(_btn_closed, CloseWithAni);
-		UITools.AddOnclick(_btn_queding, OnQueDingBtnClcik);
+		UITools.AddOnclick(_btn_queding, OnQueDingBtnClick);
 	}
 
 	public override void OnClose()
@@ -50,7 +50,7 @@ public class UIHuiYuanDetail : UIPanelBase
 		_item_num = vip_fuhuoitem_num;
 	}
 
-	private void OnQueDingBtnClcik()
+	private void OnQueDingBtnClick()
 	{
 		// Rewards are added to the current totals rather than replacing them.
 		PlayerManager.GetInstance().SetGoldCoinCount(PlayerManager.GetInstance().GetGoldCoinCount() + _money_num, false);
