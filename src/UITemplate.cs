@@ -38,7 +38,7 @@ public class UITemplate : UIPanelBase
     void OnGameChangeHandler(object obj, GameEventArgs e)
     {
         // This guards against events that arrive after the panel was destroyed or hidden.
-        if (this == null || this.gameObject == null || this.gameObject.activeInHierarchy == false)
+        if (this == null || this.gameObject == null || !this.gameObject.activeInHierarchy)
             return;
 
     }
@@ -66,7 +66,7 @@ public class UITemplate : UIPanelBase
         }
     }
 
-    public void AddTip(int str)
+    public void AddTip(int tipId)
     {
         if (_List.Count == 0)
         {
@@ -75,10 +75,10 @@ public class UITemplate : UIPanelBase
             _TotalTime = UPDATE_TIME;
             _CurIndex = 0;
         }
-        _List.Add(str);
+        _List.Add(tipId);
     }
 
-    private void CreateTip(int str)
+    private void CreateTip(int tipId)
     {
         if (_Template == null)
             return;
@@ -100,7 +100,7 @@ public class UITemplate : UIPanelBase
         // The queue index raises the render queue, so later tips draw above earlier ones. For
         // example, index 2 gives queue 3012.
         tips.SetPanelDepth(_CurIndex);
-        tips.SetData(str);
+        tips.SetData(tipId);
     }
 
     /// <summary>
@@ -114,14 +114,14 @@ public class UITemplate : UIPanelBase
 
         void Awake()
         {
-            GameObject m_EffectWord = Instantiate(Resources.Load(StringDefine.GetEffectPrefabPath("effect_ui_ball"))) as GameObject;
-            m_EffectWord.transform.SetParent(transform);
-            UITools.setActive(m_EffectWord, true);
-            UITools.SetTransformPosition(m_EffectWord, Vector3.zero);
-            UITools.SetTransformRotation(m_EffectWord, Vector3.zero);
-            UITools.SetTransformScale(m_EffectWord, Vector3.one);
-            UITools.setUILayer(m_EffectWord.transform);
-            _Bg = m_EffectWord.transform;
+            GameObject effect = Instantiate(Resources.Load(StringDefine.GetEffectPrefabPath("effect_ui_ball"))) as GameObject;
+            effect.transform.SetParent(transform);
+            UITools.setActive(effect, true);
+            UITools.SetTransformPosition(effect, Vector3.zero);
+            UITools.SetTransformRotation(effect, Vector3.zero);
+            UITools.SetTransformScale(effect, Vector3.one);
+            UITools.setUILayer(effect.transform);
+            _Bg = effect.transform;
         }
 
         public void SetPanelDepth(int index)
@@ -133,7 +133,7 @@ public class UITemplate : UIPanelBase
         /// <summary>
         /// The parameter is unused. The call only restarts the show-then-hide timer.
         /// </summary>
-        public void SetData(int str)
+        public void SetData(int tipId)
         {
             UITools.setActive(this, true);
             StartCoroutine(WaitForSecond());
