@@ -75,19 +75,19 @@ public class UIZhuanPan : UIPanelBase
 
         // Each ';' entry is read as type,num,min,max: type 1 is coins, 2 is a car, 3 is revive
         // items. min..max is the slot's share of the draw 1..100.
-        List<TurntableRewardData> list2 = ClientTools.GetTurntableRewardDatasByStr(ConstValueDataManager.GetInstance().GetStringValueEx("turntable_reward", "1,100,1,20;2,230,21,40;1,500,41,45;1,400,46,53;1,0,54,68;1,1000,69,70;1,100,71,90;1,300,91,100"));
+        List<TurntableRewardData> rewardDatas = ClientTools.GetTurntableRewardDatasByStr(ConstValueDataManager.GetInstance().GetStringValueEx("turntable_reward", "1,100,1,20;2,230,21,40;1,500,41,45;1,400,46,53;1,0,54,68;1,1000,69,70;1,100,71,90;1,300,91,100"));
         _datas.Clear();
 
-        if (list2 != null && list2.Count > 0)
+        if (rewardDatas != null && rewardDatas.Count > 0)
         {
             int index = 1;
-            for (int i = 0; i < list2.Count; i++)
+            for (int i = 0; i < rewardDatas.Count; i++)
             {
-                if (list2[i] != null)
+                if (rewardDatas[i] != null)
                 {
                     // Slots are numbered from 1 in list order, and null entries are skipped, so
                     // later slots shift down.
-                    _datas.Add(index, list2[i]);
+                    _datas.Add(index, rewardDatas[i]);
                     index++;
                 }
             }
@@ -176,18 +176,18 @@ public class UIZhuanPan : UIPanelBase
 
     void updateConfInfo()
     {
-        foreach (var item in _Dic.Keys)
+        foreach (var index in _Dic.Keys)
         {
-            Transform root = _Dic[item];
+            Transform root = _Dic[index];
 
             TurntableRewardData data = null;
-            if (_datas.ContainsKey(item))
+            if (_datas.ContainsKey(index))
             {
-                data = _datas[item];
+                data = _datas[index];
             }
 
             // Slots without config data are hidden instead of showing stale rewards.
-            SetData(root, data, item);
+            SetData(root, data, index);
         }
 
     }
@@ -198,7 +198,7 @@ public class UIZhuanPan : UIPanelBase
             return;
         Transform money = UITools.GetChildComponent<Transform>(item.gameObject, "money");
         Transform car = UITools.GetChildComponent<Transform>(item.gameObject, "car");
-        Transform itemchild1 = UITools.GetChildComponent<Transform>(item.gameObject, "item");
+        Transform itemTrans = UITools.GetChildComponent<Transform>(item.gameObject, "item");
         UILabel itemnum = UITools.GetChildComponent<UILabel>(item.gameObject, "item/num");
         UISprite itemicon = UITools.GetChildComponent<UISprite>(item.gameObject, "item/icon");
 
@@ -217,11 +217,11 @@ public class UIZhuanPan : UIPanelBase
         // Only the child that matches the reward type is visible.
         UITools.setActive(money, data.type == 1);
         UITools.setActive(car, data.type == 2);
-        UITools.setActive(itemchild1, data.type == 3);
+        UITools.setActive(itemTrans, data.type == 3);
         if (data.type == 3)
         {
-            UITools.SetLabText(itemnum, string.Format("{0}", ClientTools.GetCountStrByK(data.num)));
-            UITools.setSpriteName(itemicon, string.Format("icon_fuhuo", ""), true);
+            UITools.SetLabText(itemnum, ClientTools.GetCountStrByK(data.num));
+            UITools.setSpriteName(itemicon, "icon_fuhuo", true);
             UITools.SetTransformScale(itemicon.transform, new Vector3(0.6f, 0.6f, 0.6f));
         }
         else if(data.type == 2)
@@ -231,8 +231,8 @@ public class UIZhuanPan : UIPanelBase
         }
         else if (data.type == 1)
         {
-            UITools.SetLabText(moneynum, string.Format("{0}", ClientTools.GetCountStrByK(data.num)));
-            UITools.setSpriteName(moneyicon, string.Format("{0}", "money"), true);
+            UITools.SetLabText(moneynum, ClientTools.GetCountStrByK(data.num));
+            UITools.setSpriteName(moneyicon, "money", true);
             // This rescales the item icon, not the money icon, which resets any 0.6 scale left on
             // a reused slot.
             UITools.SetTransformScale(itemicon.transform, new Vector3(1f, 1f, 1f));
@@ -243,13 +243,13 @@ public class UIZhuanPan : UIPanelBase
 
     void OnGOBtnClick()
     {
-        if (_IsCanPlay == false)
+        if (!_IsCanPlay)
         {
             ClientTools.ShowTips(_IsCanPlayTips);
             return;
         }
 		// GO only spins for the free daily spin. Paid spins start from the ad callback instead.
-		if (_IsFreeTime == false)
+		if (!_IsFreeTime)
 		{
             ClientTools.ShowTips(_IsCanPlayTips);
             return;
@@ -295,21 +295,21 @@ public class UIZhuanPan : UIPanelBase
             return;
 
         // Slot n sits (n-1) eighths of a turn clockwise from the pointer.
-        float angel = (_RewardIndex - 1) * 360f / _Dic.Count;
-        TweenRotation rotation1 = UITools.GetChildComponent<Transform>(gameObject, "Anchor/items").GetComponent<TweenRotation>();
-        TweenRotation rotation2 = UITools.GetChildComponent<Transform>(gameObject, "Anchor/items").gameObject.AddComponent<TweenRotation>();
-        rotation2.from = new Vector3(0, 0, 0);
+        float angle = (_RewardIndex - 1) * 360f / _Dic.Count;
+        TweenRotation curveTween = UITools.GetChildComponent<Transform>(gameObject, "Anchor/items").GetComponent<TweenRotation>();
+        TweenRotation spinTween = UITools.GetChildComponent<Transform>(gameObject, "Anchor/items").gameObject.AddComponent<TweenRotation>();
+        spinTween.from = new Vector3(0, 0, 0);
         // Five full turns backwards (-1800°), plus the slot angle. With an angle of 45, the target
         // is -1755°.
-        rotation2.to = new Vector3(0, 0, -1800 + angel);
-        rotation2.duration = 5f;
+        spinTween.to = new Vector3(0, 0, -1800 + angle);
+        spinTween.duration = 5f;
         // A fresh tween is added per spin and destroyed in DesTween, so tweens never pile up. The
         // existing tween is used only for its curve.
-        rotation2.callWhenFinished = "DesTween";
-        rotation2.onFinished.Add(new EventDelegate(DesTween));
-        rotation2.animationCurve = rotation1.animationCurve;
-        rotation2.Play();
-        mNowTween = rotation2;
+        spinTween.callWhenFinished = "DesTween";
+        spinTween.onFinished.Add(new EventDelegate(DesTween));
+        spinTween.animationCurve = curveTween.animationCurve;
+        spinTween.Play();
+        mNowTween = spinTween;
         isplaying = true;
 
     }
@@ -359,33 +359,33 @@ public class UIZhuanPan : UIPanelBase
     {
         int count = 0;
         // Intervals scale from the current frame's deltaTime.
-        WaitForSeconds scends = new WaitForSeconds(Time.deltaTime / 2);
+        WaitForSeconds interval = new WaitForSeconds(Time.deltaTime / 2);
         while (count < _Dic.Count*2)
         {
             MoveNext();
             count++;
-            yield return scends;
+            yield return interval;
         }
 
         count = 0;
-         scends = new WaitForSeconds(Time.deltaTime *2);
+         interval = new WaitForSeconds(Time.deltaTime *2);
         while (count < _Dic.Count)
         {
             MoveNext();
             count++;
-            yield return scends;
+            yield return interval;
         }
 
         count = 0;
-        scends = new WaitForSeconds(Time.deltaTime *2);
+        interval = new WaitForSeconds(Time.deltaTime *2);
         while (count < _Dic.Count)
         {
             MoveNext();
             count++;
-            yield return scends;
+            yield return interval;
         }
 
-        scends = new WaitForSeconds(Time.deltaTime*8);
+        interval = new WaitForSeconds(Time.deltaTime*8);
         while (_RewardIndex != _CurSelectItemIndex)
         {
             MoveNext();
@@ -396,7 +396,7 @@ public class UIZhuanPan : UIPanelBase
                     UITools.setSpriteName(_Dic[_CurSelectItemIndex].GetComponent<UISprite>(), "zhuanpan_kuang2");
                 }
             }
-            yield return scends;
+            yield return interval;
         }
 
         _TurnCor = null;
@@ -469,12 +469,12 @@ public class TurntableRewardData
     public int max;
 
     /// <summary>
-    /// Returns true when num falls in the inclusive range [min, max]. For example, 20 matches
+    /// Returns true when value falls in the inclusive range [min, max]. For example, 20 matches
     /// 1..20.
     /// </summary>
-    public bool IsChoice(int num)
+    public bool IsChoice(int value)
     {
-        if (num >= min && num <= max)
+        if (value >= min && value <= max)
         {
             return true;
         }
