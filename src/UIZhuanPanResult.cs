@@ -8,7 +8,7 @@ using System;
 /// </summary>
 public class UIZhuanPanResult : UIPanelBase
 {
-    Transform _effecctParentTrans;
+    Transform _effectParentTrans;
     GameObject _WinLabEffectObj;
     TurntableRewardData _data;
     Action _closedFunc;
@@ -25,13 +25,13 @@ public class UIZhuanPanResult : UIPanelBase
     /// </summary>
     void Awake()
     {
-        _effecctParentTrans = UITools.GetChildComponent<Transform>(gameObject, "Anchor/effect", false);
+        _effectParentTrans = UITools.GetChildComponent<Transform>(gameObject, "Anchor/effect", false);
         // The effect is created once per panel and reused on every show; if the prefab fails to
         // load, later setActive calls get a null object.
         _WinLabEffectObj = Instantiate(Resources.Load(StringDefine.GetEffectPrefabPath("effect_ui_zhuanpan_a"))) as GameObject;
         if (_WinLabEffectObj != null)
         {
-            _WinLabEffectObj.transform.SetParent(_effecctParentTrans.transform);
+            _WinLabEffectObj.transform.SetParent(_effectParentTrans.transform);
             UITools.setActive(_WinLabEffectObj, false);
             UITools.SetTransformPosition(_WinLabEffectObj, Vector3.zero);
             UITools.SetTransformRotation(_WinLabEffectObj, Vector3.zero);
@@ -39,16 +39,16 @@ public class UIZhuanPanResult : UIPanelBase
             _WinLabEffectObj.name = "effect_ui_zhuanpan_a";
             UITools.setActive(_WinLabEffectObj, false);
         }
-        _moneyTrans = UITools.GetChildComponent<Transform>(gameObject.gameObject, "Anchor/reward/money", false);
-        _carTrans = UITools.GetChildComponent<Transform>(gameObject.gameObject, "Anchor/reward/car", false);
-        _itemTrans = UITools.GetChildComponent<Transform>(gameObject.gameObject, "Anchor/reward/item", false);
-        _item_num = UITools.GetChildComponent<UILabel>(gameObject.gameObject, "Anchor/reward/item/num", false);
-        _item_icon = UITools.GetChildComponent<UISprite>(gameObject.gameObject, "Anchor/reward/item/icon", false);
-        _money_num = UITools.GetChildComponent<UILabel>(gameObject.gameObject, "Anchor/reward/money/num", false);
-        _money_icon = UITools.GetChildComponent<UISprite>(gameObject.gameObject, "Anchor/reward/money/icon", false);
-        _car_tex = UITools.GetChildComponent<UITexture>(gameObject.gameObject, "Anchor/reward/car/tex", false);
+        _moneyTrans = UITools.GetChildComponent<Transform>(gameObject, "Anchor/reward/money", false);
+        _carTrans = UITools.GetChildComponent<Transform>(gameObject, "Anchor/reward/car", false);
+        _itemTrans = UITools.GetChildComponent<Transform>(gameObject, "Anchor/reward/item", false);
+        _item_num = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/reward/item/num", false);
+        _item_icon = UITools.GetChildComponent<UISprite>(gameObject, "Anchor/reward/item/icon", false);
+        _money_num = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/reward/money/num", false);
+        _money_icon = UITools.GetChildComponent<UISprite>(gameObject, "Anchor/reward/money/icon", false);
+        _car_tex = UITools.GetChildComponent<UITexture>(gameObject, "Anchor/reward/car/tex", false);
         // Tapping the mask is the only close path wired here.
-        UITools.AddOnclick(UITools.GetChildComponent<UIEventListener>(gameObject.gameObject, "mask", false), onClosed);
+        UITools.AddOnclick(UITools.GetChildComponent<UIEventListener>(gameObject, "mask", false), onClosed);
     }
 
     public override void OnClose()
@@ -89,7 +89,7 @@ public class UIZhuanPanResult : UIPanelBase
         UITools.setActive(_WinLabEffectObj, true);
         // Raises the render queue of the effect subtree to 3025 so the particles draw in front of
         // the panel widgets.
-        Shaderutility.ChangeQueue(_effecctParentTrans.gameObject, 3025);
+        Shaderutility.ChangeQueue(_effectParentTrans.gameObject, 3025);
         // Started by name so it can be stopped by name inside the coroutine.
         StartCoroutine("ShowData");
     }
@@ -116,18 +116,18 @@ public class UIZhuanPanResult : UIPanelBase
         UITools.setActive(_itemTrans, _data.type == 3);
         if (_data.type==3)
         {
-            UITools.SetLabText(_item_num, string.Format("{0}", ClientTools.GetCountStrByK(_data.num)));
-            UITools.setSpriteName(_item_icon, string.Format("icon_fuhuo", ""), true);
+            UITools.SetLabText(_item_num, ClientTools.GetCountStrByK(_data.num));
+            UITools.setSpriteName(_item_icon, "icon_fuhuo", true);
         }
         else if (_data.type == 2)
         {
             // For a car, num is passed to the render manager as the model id rather than a count.
-            NTFrame.SingletonMono<RenderManager>.GetInstance().SetRenderTex(_car_tex, _data.num, 500);
+            RenderManager.GetInstance().SetRenderTex(_car_tex, _data.num, 500);
         }
         else if(_data.type==1)
         {
-            UITools.SetLabText(_money_num, string.Format("{0}", ClientTools.GetCountStrByK(_data.num)));
-            UITools.setSpriteName(_money_icon, string.Format("{0}", "money"), true);
+            UITools.SetLabText(_money_num, ClientTools.GetCountStrByK(_data.num));
+            UITools.setSpriteName(_money_icon, "money", true);
         }
     }
 }
