@@ -63,7 +63,7 @@ public class UIListView : MonoBehaviour
     protected Transform mTran;
     protected UIScrollView mScrollView;
     protected UIPanel mPanel;
-    protected Vector3 mOrcPos;
+    protected Vector3 mOriginPos;
     public UIPanel uiPanel
     {
         get
@@ -181,7 +181,7 @@ public class UIListView : MonoBehaviour
             return;
         }
         mTran = transform;
-        mOrcPos = mTran.localPosition;
+        mOriginPos = mTran.localPosition;
         if (mScrollView == null)
         {
             mScrollView = gameObject.GetComponent<UIScrollView>();
@@ -333,7 +333,7 @@ public class UIListView : MonoBehaviour
         // Move the item in the direction it should go
         Vector3 center = Vector3.Lerp(corners[0], corners[2], 0.5f);
 
-        // If the liste is off, the items should be moved by at least 1 item so they fall into rows
+        // If the list is off, the items should be moved by at least 1 item so they fall into rows
         float extents = itemSize * mRowCount * 0.5f;
         float expExtents = extents * 2f;
 
@@ -506,11 +506,11 @@ public class UIListView : MonoBehaviour
                 mChildren[i].Clear();
             }
         }
-        // Walked backward because Destory removes the item from mChildren. Items go to mCache for
+        // Walked backward because Recycle removes the item from mChildren. Items go to mCache for
         // reuse instead of being destroyed.
         for (int i = mChildren.Count; i > 0; --i)
         {
-            Destory(mChildren[i - 1]);
+            Recycle(mChildren[i - 1]);
         }
         mChildren.Clear();
         MoveToStart();
@@ -600,7 +600,7 @@ public class UIListView : MonoBehaviour
 
         // Bounds are taken before any shifting, so they describe the layout that existed before
         // the removal.
-        int mimIndex = GetMinInstanceIndex();
+        int minIndex = GetMinInstanceIndex();
         int maxIndex = GetMaxInstanceIndex();
 
         //destory list
@@ -620,14 +620,14 @@ public class UIListView : MonoBehaviour
                     item.index = maxIndex;
                     item.tran.localPosition = GetPosition(item.index);
                 }
-                else if (mimIndex > 0)
+                else if (minIndex > 0)
                 {
-                    item.index = mimIndex - 1;
+                    item.index = minIndex - 1;
                     item.tran.localPosition = GetPosition(item.index);
                 }
                 else
                 {
-                    Destory(item);
+                    Recycle(item);
                 }
             }
             else if (item.index > index)
@@ -686,7 +686,7 @@ public class UIListView : MonoBehaviour
         if (!immediately)
         {
             SpringPanel sp =
-            SpringPanel.Begin(gameObject, mOrcPos, 13f);
+            SpringPanel.Begin(gameObject, mOriginPos, 13f);
             sp.strength = 8f;
         }
         else
@@ -703,15 +703,15 @@ public class UIListView : MonoBehaviour
                 }
             }
             mChildren.Sort(SortByIndex);
-            // Moving the transform by bond and the clip offset by the opposite amount keeps the
+            // Moving the transform by shift and the clip offset by the opposite amount keeps the
             // panel's visible area fixed on screen while the content scrolls.
-            Vector3 bond = mOrcPos - mTran.localPosition;
-            mTran.localPosition += bond;
+            Vector3 shift = mOriginPos - mTran.localPosition;
+            mTran.localPosition += shift;
             // A spring with strength 0 stops any running spring so it cannot pull the view back.
-            SpringPanel.Begin(gameObject, mOrcPos, 0);
+            SpringPanel.Begin(gameObject, mOriginPos, 0);
             Vector2 offset = mPanel.clipOffset;
-            offset.x -= bond.x;
-            offset.y -= bond.y;
+            offset.x -= shift.x;
+            offset.y -= shift.y;
             mPanel.clipOffset = offset;
         }
     }
@@ -735,43 +735,43 @@ public class UIListView : MonoBehaviour
         {
             gap = GetTotalSize(0, index);
             SpringPanel sp =
-            SpringPanel.Begin(gameObject, mOrcPos - gap, 13f);
+            SpringPanel.Begin(gameObject, mOriginPos - gap, 13f);
             sp.strength = 8f;
         }
         else
         {
             // index + 1 rows are measured so the target row's far edge is included.
             gap = GetTotalSize(0, index + 1);
-            Vector3 bond = gap - (mOrcPos - mTran.localPosition);
+            Vector3 shift = gap - (mOriginPos - mTran.localPosition);
             if (mScrollView.movement == UIScrollView.Movement.Horizontal)
             {
                 // If the remaining distance is under one clip width, nothing moves. Otherwise the
                 // view stops with the target at the far edge of the clip area.
-                if (Math.Abs(bond.x) < mPanel.baseClipRegion.z)
+                if (Math.Abs(shift.x) < mPanel.baseClipRegion.z)
                 {
                     return;
                 }
                 else
                 {
-                    bond.x -= mPanel.baseClipRegion.z;
+                    shift.x -= mPanel.baseClipRegion.z;
                 }
             }
             else if (mScrollView.movement == UIScrollView.Movement.Vertical)
             {
-                if (Math.Abs(bond.y) < mPanel.baseClipRegion.w)
+                if (Math.Abs(shift.y) < mPanel.baseClipRegion.w)
                 {
                     return;
                 }
                 else
                 {
-                    bond.y += mPanel.baseClipRegion.w;
+                    shift.y += mPanel.baseClipRegion.w;
                 }
             }
-            mTran.localPosition -= bond;
+            mTran.localPosition -= shift;
             SpringPanel.Begin(gameObject, mTran.localPosition, 0);
             Vector2 offset = mPanel.clipOffset;
-            offset.x += bond.x;
-            offset.y += bond.y;
+            offset.x += shift.x;
+            offset.y += shift.y;
             mPanel.clipOffset = offset;
 
             // Renumbers the pool to a window ending at index, or to 0..itemCount when index is
@@ -801,33 +801,33 @@ public class UIListView : MonoBehaviour
     {
         // length 0 measures from row 0 through the last row, so gap is the full content size.
         Vector3 gap = GetTotalSize(0, 0);
-        Vector3 bond = gap - (mOrcPos - mTran.localPosition);
+        Vector3 shift = gap - (mOriginPos - mTran.localPosition);
         if (mScrollView.movement == UIScrollView.Movement.Horizontal)
         {
-            if (Math.Abs(bond.x) < mPanel.baseClipRegion.z)
+            if (Math.Abs(shift.x) < mPanel.baseClipRegion.z)
             {
                 return;
             }
             else
             {
-                bond.x -= mPanel.baseClipRegion.z;
+                shift.x -= mPanel.baseClipRegion.z;
             }
         }
         else if (mScrollView.movement == UIScrollView.Movement.Vertical)
         {
-            if (Math.Abs(bond.y) < mPanel.baseClipRegion.w)
+            if (Math.Abs(shift.y) < mPanel.baseClipRegion.w)
             {
                 return;
             }
             else
             {
-                bond.y += mPanel.baseClipRegion.w;
+                shift.y += mPanel.baseClipRegion.w;
             }
         }
         if (!immediately)
         {
             SpringPanel sp =
-            SpringPanel.Begin(gameObject, mTran.localPosition - bond, 13f);
+            SpringPanel.Begin(gameObject, mTran.localPosition - shift, 13f);
             sp.strength = 8f;
         }
         else
@@ -850,11 +850,11 @@ public class UIListView : MonoBehaviour
                 }
             }
             mChildren.Sort(SortByIndex);
-            mTran.localPosition -= bond;
+            mTran.localPosition -= shift;
             SpringPanel.Begin(gameObject, mTran.localPosition, 0);
             Vector2 offset = mPanel.clipOffset;
-            offset.x += bond.x;
-            offset.y += bond.y;
+            offset.x += shift.x;
+            offset.y += shift.y;
             mPanel.clipOffset = offset;
         }
     }
@@ -911,14 +911,14 @@ public class UIListView : MonoBehaviour
             }
         }
         // instance
-        T _tem = GetInstance<T>();
-        if (_tem == null)
+        T instance = GetInstance<T>();
+        if (instance == null)
         {
             Debug.LogError("ExUIListView GetInstance error");
             return;
         }
-        _tem.index = index;
-        mChildren.Add(_tem);
+        instance.index = index;
+        mChildren.Add(instance);
         //instance next index
         AddInstance<T>(count - 1, index + 1);
     }
@@ -1106,7 +1106,7 @@ public class UIListView : MonoBehaviour
     /// Instances are never destroyed. They are hidden, given index -1 and kept in mCache for
     /// GetInstance.
     /// </summary>
-    protected void Destory(UIListItem item)
+    protected void Recycle(UIListItem item)
     {
         if (item == null)
         {
@@ -1158,9 +1158,9 @@ public class UIListView : MonoBehaviour
             mDynamicSizeItem = GameObject.Instantiate(mPrefabTem) as GameObject;
             mDynamicSizeItem.name = "dynamic";
             mDynamicSizeItem.transform.SetParent(mPrefabTem.transform.parent); 
-            T _tem = mDynamicSizeItem.AddComponent<T>();
-            _tem.isDynamicItemSize = dynamicItemSize;
-            _tem.mListParent = this;
+            T sizeItem = mDynamicSizeItem.AddComponent<T>();
+            sizeItem.isDynamicItemSize = dynamicItemSize;
+            sizeItem.mListParent = this;
 
             UITools.setActive(mDynamicSizeItem, false);
 
@@ -1301,14 +1301,14 @@ public class UIListView : MonoBehaviour
     /// Floored distance in local units from the point to the panel's right edge. localCorners[2] is
     /// the top-right corner.
     /// </summary>
-    public int ToRightDistance(Vector3 wordPos)
+    public int ToRightDistance(Vector3 worldPos)
     {
         if (mPanel == null)
         {
             return 0;
         }
         //panel相对worldpos的坐标
-        Vector3 pos = mTran.InverseTransformPoint(wordPos);
+        Vector3 pos = mTran.InverseTransformPoint(worldPos);
       
         return Mathf.FloorToInt(mPanel.localCorners[2].x - pos.x);
     }
