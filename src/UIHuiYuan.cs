@@ -65,26 +65,26 @@ public class UIHuiYuan : UIPanelBase
 	private void SetLab()
 	{
 		int vip_fuhuoitem_num = ConstValueDataManager.GetInstance().GetIntValueEx("vip_fuhuoitem_num", 20);
-		string txt4 = StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_item1", "每日获得{0}个复活道具");
+		string fuhuoItemText = StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_item1", "每日获得{0}个复活道具");
 		// The number is wrapped in an NGUI colour tag, [RRGGBB]text[-], inside the localised
 		// template. Its {0} receives the coloured count.
-		txt4 = string.Format(txt4, string.Format("[{0}]{1}[-]", "FFF04E", vip_fuhuoitem_num));
-		UITools.SetLabText(_lab01, string.Format("[{0}]{1}[-]", "FFFFFF", txt4));
+		fuhuoItemText = string.Format(fuhuoItemText, string.Format("[{0}]{1}[-]", "FFF04E", vip_fuhuoitem_num));
+		UITools.SetLabText(_lab01, string.Format("[{0}]{1}[-]", "FFFFFF", fuhuoItemText));
 
 		int vip_jinbi_num = ConstValueDataManager.GetInstance().GetIntValueEx("vip_jinbi_num", 20);
-		string txt5 = StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_item2", "每日获得{0}金币");
-		txt5 = string.Format(txt5, string.Format("[{0}]{1}[-]", "FFF04E", ClientTools.GetCountStrByK(vip_jinbi_num)));
-		UITools.SetLabText(_lab02, string.Format("[{0}]{1}[-]", "FFFFFF", txt5));
+		string jinbiText = StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_item2", "每日获得{0}金币");
+		jinbiText = string.Format(jinbiText, string.Format("[{0}]{1}[-]", "FFF04E", ClientTools.GetCountStrByK(vip_jinbi_num)));
+		UITools.SetLabText(_lab02, string.Format("[{0}]{1}[-]", "FFFFFF", jinbiText));
 
-		string txt6 = StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_item3", "移除插屏广告");
-		UITools.SetLabText(_lab03, string.Format("[{0}]{1}[-]", "FFFFFF", txt6));
+		string noAdText = StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_item3", "移除插屏广告");
+		UITools.SetLabText(_lab03, string.Format("[{0}]{1}[-]", "FFFFFF", noAdText));
 
 		UITools.SetLabText(_btn_used_lab, StringManager.GetInstance().GetValueEx("txt_kaishishiyong", "开始试用"));
 
 		int money = ConstValueDataManager.GetInstance().GetIntValueEx("vip_renmimbi", 50);
 		// With money = 50 the price renders as "¥50.00", coloured FF6A47.
-		string txt7 = string.Format(StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_shiyong_desc", "免费试用[FF6A47]3[-]天,此后每周{0}"), string.Format("[{1}]¥{0}.00[-]", money, "FF6A47"));
-		UITools.SetLabText(_btn_used_desc01, string.Format("[{0}]{1}[-]", "0D0A1A", txt7));
+		string trialText = string.Format(StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_shiyong_desc", "免费试用[FF6A47]3[-]天,此后每周{0}"), string.Format("[{1}]¥{0}.00[-]", money, "FF6A47"));
+		UITools.SetLabText(_btn_used_desc01, string.Format("[{0}]{1}[-]", "0D0A1A", trialText));
 
 		UITools.SetLabText(_xieyi_desc, StringManager.GetInstance().GetValueEx("txt_dingyuehuiyuan_xieyi_desc", "隐私政策,使用条款,服务协议"));
 
