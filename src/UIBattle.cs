@@ -28,7 +28,7 @@ public class UIBattle : UIPanelBase
 		_defenLab = _View.chuangguan_lab_defen_num_UILabel;
 		_distanceLab = _View.top_distance_UILabel;
 		_slider = _View.top_slider_UISlider;
-		_levelaLab = _View.top_level_UILabel;
+		_levelLab = _View.top_level_UILabel;
 		_moneyLab = _View.jinbi_num_UILabel;
 		_jiasudaiLab = _View.jiasudai_num_UILabel;
 		_wanmeipiaoyiLab = _View.piaoyi_num_UILabel;
@@ -37,7 +37,7 @@ public class UIBattle : UIPanelBase
 		
 		_distanceLab_pp = _View.pipeiTop_distance_UILabel;
 		_slider_pp = _View.pipeiTop_pipeiSlider_UISlider;
-		_levelaLab_pp = _View.pipeiTop_level_UILabel;
+		_levelLab_pp = _View.pipeiTop_level_UILabel;
 
 		if (_PiaoYiOpenTrans != null)
 		{
@@ -153,7 +153,7 @@ public class UIBattle : UIPanelBase
 
 	void SetPiPei()
 	{
-        UITools.SetLabText(_levelaLab_pp, _MapInfo.GetMapLevel());
+        UITools.SetLabText(_levelLab_pp, _MapInfo.GetMapLevel());
         UpdateDistance(0, 0);
         List<RankData> list_rankdata = BattleManager.GetInstance().getRankList();
         // Pooled rows are hidden and reused instead of destroyed, so the rank list can be rebuilt
@@ -187,16 +187,16 @@ public class UIBattle : UIPanelBase
         UITools.GridReposition(_UIGrid);
     }
 
-    void UpdataItems(int tid)
+    void UpdateItems(int tid)
     {
         // Only existing rows are refreshed with fresh rank data; racers that join after SetPiPei
         // get no row.
-        foreach (var item in _DicItems.Keys)
+        foreach (var orderId in _DicItems.Keys)
         {
-            UIBattlePlayerItem script = _DicItems[item];
+            UIBattlePlayerItem script = _DicItems[orderId];
             if (script != null)
             {
-                RankData data = BattleManager.GetInstance().GetRankDataById(item);
+                RankData data = BattleManager.GetInstance().GetRankDataById(orderId);
                 if (data != null)
                 {
                     script.name = data._rank.ToString();
@@ -214,7 +214,7 @@ public class UIBattle : UIPanelBase
 		UITools.setActive(_View.chuangguan_jinbi_Transform, true);
 		UITools.GridReposition(_View.chuangguan_Grid_UIGrid);
 
-        UITools.SetLabText(_levelaLab, _MapInfo.GetMapLevel());
+        UITools.SetLabText(_levelLab, _MapInfo.GetMapLevel());
 
         UpdateMoney();
         UpdateJiaSuDai();
@@ -297,7 +297,7 @@ public class UIBattle : UIPanelBase
 
         // The time arrives in milliseconds, so 12345 is shown as 12.35s. The label shows time, not
         // distance.
-        float f_time = (float)((float)time / 1000);
+        float f_time = (float)time / 1000;
         f_time = ClientTools.GetFloatByTwoDecimalPlaces(f_time);
         UITools.SetLabText(dislab, string.Format("{0}s", f_time));
     }
@@ -365,7 +365,7 @@ public class UIBattle : UIPanelBase
         }
         else if (e.m_type == GameEventArgs.GameEventType.UpdataPiPeiRunDistanceAndRank)
         {
-            UpdataItems(e._Int);
+            UpdateItems(e._Int);
         }
     }
 
@@ -382,17 +382,17 @@ public class UIBattle : UIPanelBase
 
 		int showNum_ge = 0;
 		int showNum_shi = 0;
-		int zero = 0;
+		int digitCount = 0;
 		// Only one or two digits are drawn; a value of 100 or more puts num / 10 (for example 12)
 		// into the tens slot.
 		if (num >= 1 && num <= 9)
 		{
-			zero = 1;
+			digitCount = 1;
 			showNum_ge = num;
 		}
 		else
 		{
-			zero = 2;
+			digitCount = 2;
 			// For example, 27 shows as 2 in num1 and 7 in num2.
 			showNum_ge = num % 10;
 			showNum_shi = num / 10;
@@ -401,14 +401,14 @@ public class UIBattle : UIPanelBase
 		Transform objNum1 = UITools.GetChildComponent<Transform>(_PerfectEffectObj, "num1", false);
 		Transform objNum2 = UITools.GetChildComponent<Transform>(_PerfectEffectObj, "num2", false);
 
-		UITools.setActive(objNum1, (zero >= 1));
-		UITools.setActive(objNum2, (zero >= 2));
+		UITools.setActive(objNum1, (digitCount >= 1));
+		UITools.setActive(objNum2, (digitCount >= 2));
 
-		if (zero == 1)
+		if (digitCount == 1)
 		{
 			UITools.SetParticleSystemMaterialTransFromAndChild(objNum1, showNum_ge);
 		}
-		else if (zero == 2)
+		else if (digitCount == 2)
 		{
 			UITools.SetParticleSystemMaterialTransFromAndChild(objNum1, showNum_shi);
 			UITools.SetParticleSystemMaterialTransFromAndChild(objNum2, showNum_ge);
@@ -438,12 +438,12 @@ public class UIBattle : UIPanelBase
 		}
 	}
 
-	void SetLongPressActive(bool istrue)
+	void SetLongPressActive(bool active)
 	{
-		UITools.setActive(_LongPressEffectObj, istrue);
+		UITools.setActive(_LongPressEffectObj, active);
 		// The normal and long-press effects are always opposite, so exactly one of them is
 		// showing.
-		UITools.setActive(_NormalEffectObj, (istrue == false));
+		UITools.setActive(_NormalEffectObj, !active);
 	}
 
 	private List<GameObject> _Items = new List<GameObject>();
@@ -451,7 +451,7 @@ public class UIBattle : UIPanelBase
     private UILabel _defenLab;
     private UILabel _distanceLab;
     private UISprite _slider;
-    private UILabel _levelaLab;
+    private UILabel _levelLab;
     private UILabel _moneyLab;
 	private UILabel _jiasudaiLab;
 	private UILabel _wanmeipiaoyiLab;
@@ -461,7 +461,7 @@ public class UIBattle : UIPanelBase
 
     private UILabel _distanceLab_pp;
     private UISprite _slider_pp;
-    private UILabel _levelaLab_pp;
+    private UILabel _levelLab_pp;
 
 	private GameObject _PerfectEffectObj = null;
 	private GameObject _NormalEffectObj = null;
