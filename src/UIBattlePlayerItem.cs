@@ -7,7 +7,7 @@ public class UIBattlePlayerItem : MonoBehaviour
 {
     void Awake()
     {
-        _ranklab = UITools.GetChildComponent<UISprite>(gameObject, "rank", false);
+        _rankSprite = UITools.GetChildComponent<UISprite>(gameObject, "rank", false);
         _guojialab = UITools.GetChildComponent<UILabel>(gameObject, "guojia", false);
         _namelab = UITools.GetChildComponent<UILabel>(gameObject, "name", false);
     }
@@ -41,7 +41,7 @@ public class UIBattlePlayerItem : MonoBehaviour
             color = "FFFFFF";
             sprite = string.Format("{0}", sprite);
         }
-        UITools.setSpriteName(_ranklab, sprite, true);
+        UITools.setSpriteName(_rankSprite, sprite, true);
         UITools.SetLabText(_namelab, string.Format("[{0}]{1}[-]", color, data.GetName()));
         UITools.SetLabText(_guojialab, string.Format("[{0}]{1}[-]", color, data.GetCountryName()));
     }
@@ -70,7 +70,7 @@ public class UIBattlePlayerItem : MonoBehaviour
 
     private RankData _data = null;
 
-    private UISprite _ranklab;
+    private UISprite _rankSprite;
     private UILabel _guojialab;
     private UILabel _namelab;
 
