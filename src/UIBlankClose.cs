@@ -41,12 +41,12 @@ public class UIBlankClose : MonoBehaviour
         {
             return;
         }
-        UIPanel[] pandels = this.gameObject.GetComponentsInParent<UIPanel>();
-        for (int i = 0; i < pandels.Length; i++)
+        UIPanel[] uiPanels = this.gameObject.GetComponentsInParent<UIPanel>();
+        for (int i = 0; i < uiPanels.Length; i++)
         {
-            if (pandels[i].gameObject.transform.parent != null)
+            if (uiPanels[i].gameObject.transform.parent != null)
             {
-                UIPanelBase panel = pandels[i].GetComponent<UIPanelBase>();
+                UIPanelBase panel = uiPanels[i].GetComponent<UIPanelBase>();
                 if (panel != null)
                 {
                     panel.CloseWithAni();
