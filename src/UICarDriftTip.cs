@@ -39,7 +39,7 @@ public class UICarDriftTip : UIPanelBase
 
         // Buff type 2's level id sets the gauge marker width: ids 110 to 200 map to 118 to 162,
         // and any other id keeps 118.
-        BuffInfo info = BuffManager.GetInstance().GetInfoByType(2);
+        BuffInfo info = BuffManager.GetInstance().GetInfoByType((int)BUFF_TYPE.BUF_TYPE_2);
         int width = 118;
         if(info != null && info.GetData() != null)
         {
@@ -98,7 +98,7 @@ public class UICarDriftTip : UIPanelBase
         {
             return 1;
         }
-        return (float)((float)angle / 180);
+        return angle / 180;
     }
 
     private void OnGameChangeHandler(object obj, GameEventArgs e)
