@@ -47,9 +47,9 @@ public class UIGameCDTimeByFuHuo : UIPanelBase {
         StopCoroutine("PlayCDTime");
     }
 
-    public void SetData(CommonDelegate.VoidDelegate fuc)
+    public void SetData(CommonDelegate.VoidDelegate func)
     {
-        _Func = fuc;
+        _Func = func;
         StartCoroutine("PlayCDTime");
     }
 
