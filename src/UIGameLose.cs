@@ -20,7 +20,7 @@ public class UIGameLose : UIPanelBase
     UITexture _FuHuo_Item_tex;
 
 
-    CommonDelegate.VoidDelegate _Fuc;
+    CommonDelegate.VoidDelegate _FuHuoFunc;
 
     void Awake()
     {
@@ -34,7 +34,7 @@ public class UIGameLose : UIPanelBase
         _FuHuo_Item_count_lab = UITools.GetChildComponent<UILabel>(this.gameObject, "Anchor/center/Grid/btn_fuhuo_item/num");
         _FuHuo_Item_tex = UITools.GetChildComponent<UITexture>(this.gameObject, "Anchor/center/Grid/btn_fuhuo_item/sp");
 
-        UITools.AddOnclick(_View.Grid_btn_playeagain_UIEventListener, OnPlayAginBtnClick);
+        UITools.AddOnclick(_View.Grid_btn_playeagain_UIEventListener, OnPlayAgainBtnClick);
         UITools.AddOnclick(_View.Anchor_btn_mainscene_UIEventListener, OnMainBtnClick);
 
 
@@ -56,7 +56,7 @@ public class UIGameLose : UIPanelBase
             return;
         }
 
-        _Fuc = (CommonDelegate.VoidDelegate)paramsList[0];
+        _FuHuoFunc = (CommonDelegate.VoidDelegate)paramsList[0];
         MusicManager.GetInstance().StopBacksound();
 
         // This check comes after the music is stopped, so a missing BattleData still leaves the
@@ -77,7 +77,7 @@ public class UIGameLose : UIPanelBase
     {
         // The completion fraction drives both the fill of the visible revive icon and the percent
         // label below.
-        float _fValue = BattleManager.GetInstance().BattleData.GetWanChengDuValue();
+        float completion = BattleManager.GetInstance().BattleData.GetWanChengDuValue();
        
        
         if (BattleManager.GetInstance().IsCanFuHuo())
@@ -91,7 +91,7 @@ public class UIGameLose : UIPanelBase
             {
                 if (null != _FuHuo_Item_tex)
                 {
-                    _FuHuo_Item_tex.fillAmount = _fValue;
+                    _FuHuo_Item_tex.fillAmount = completion;
                 }
 
                 // Shows cost over owned, e.g. "1/3" when the player holds three items.
@@ -101,7 +101,7 @@ public class UIGameLose : UIPanelBase
             {
                 if (null != _FuHuo_Shipin_tex)
                 {
-                    _FuHuo_Shipin_tex.fillAmount = _fValue;
+                    _FuHuo_Shipin_tex.fillAmount = completion;
                 }
             }
         }
@@ -114,18 +114,18 @@ public class UIGameLose : UIPanelBase
 
         // Rounds up, then caps at 100. For example, 0.421 gives 43, and 1.004 gives 101, which is
         // capped to 100.
-        int _n = Mathf.CeilToInt(_fValue * 100);
-        if (_n >=100)
+        int percent = Mathf.CeilToInt(completion * 100);
+        if (percent >=100)
         {
-            _n = 100;
+            percent = 100;
         }
-        string _tempValue = StringManager.GetInstance().GetValueEx("txt_wanchengbaifenbi", "完成{0}%");      
+        string percentFormat = StringManager.GetInstance().GetValueEx("txt_wanchengbaifenbi", "完成{0}%");      
 
-        UITools.SetLabText(_View.Grid_title_UILabel, string.Format(_tempValue, _n));
+        UITools.SetLabText(_View.Grid_title_UILabel, string.Format(percentFormat, percent));
         UITools.GridReposition(_View.Anchor_Grid_UIGrid);
     }
     
-    void OnPlayAginBtnClick()
+    void OnPlayAgainBtnClick()
     {
 		// Closing and replaying run inside the ad callback, so both wait until the interstitial
 		// step finishes.
@@ -163,8 +163,8 @@ public class UIGameLose : UIPanelBase
     void FuHuoSucc()
     {
         // The revive callback runs before the panel closes and the success tip is shown.
-        if (_Fuc != null)
-            _Fuc();
+        if (_FuHuoFunc != null)
+            _FuHuoFunc();
         this.CloseWithAni();
         ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_fuhuochengong", "复活成功！"));
     }
