@@ -49,10 +49,10 @@ public class UIGameMatchResult : UIPanelBase
         // Defaults to Fail. Only a found entry with rank 3 or better counts as a win, so missing
         // rank data for the player counts as a loss.
         _GameResultType =  CommonEnum.GameResultType.Fail;
-        RankData mySelfRD = BattleManager.GetInstance().GetRankDataById(BattleManager.GetInstance().GetMyorderId());
-        if (mySelfRD != null)
+        RankData myRankData = BattleManager.GetInstance().GetRankDataById(BattleManager.GetInstance().GetMyorderId());
+        if (myRankData != null)
         {
-            if(mySelfRD._rank <= 3)
+            if(myRankData._rank <= 3)
                 _GameResultType = CommonEnum.GameResultType.Win;
         }
         // The result type is decided first because SetData uses both it and this list.
@@ -78,11 +78,11 @@ public class UIGameMatchResult : UIPanelBase
 
     void SetData()
     {
-        string _res = "tex_pipei_lose";
+        string texName = "tex_pipei_lose";
         if (_GameResultType == CommonEnum.GameResultType.Win)
-            _res = "tex_pipei_win";
+            texName = "tex_pipei_win";
 
-        UITools.SetUITexture(_View.Anchor_tex_UITexture, _res);
+        UITools.SetUITexture(_View.Anchor_tex_UITexture, texName);
         UITools.setActive(_View.Ancho_lab_win_UILabel, _GameResultType == CommonEnum.GameResultType.Win);
         UITools.setActive(_View.Ancho_lab_lose_UILabel, _GameResultType == CommonEnum.GameResultType.Fail);
 
@@ -99,11 +99,11 @@ public class UIGameMatchResult : UIPanelBase
                     continue;
                 GameObject item = UITools.GetOneCached(_Items, _UIGrid.gameObject, _ItemTrans.gameObject);
                 UITools.setActive(item, true);
-                UIRankItemEd _UIRankItemEd = item.GetComponent<UIRankItemEd>();
-                if(_UIRankItemEd == null)
-                    _UIRankItemEd = item.AddComponent<UIRankItemEd>();
-                if(_UIRankItemEd != null)
-                    _UIRankItemEd.SetData(_List[i], _List.Count);
+                UIRankItemEd rankItem = item.GetComponent<UIRankItemEd>();
+                if(rankItem == null)
+                    rankItem = item.AddComponent<UIRankItemEd>();
+                if(rankItem != null)
+                    rankItem.SetData(_List[i], _List.Count);
             }
             _UIGrid.Reposition();
         }
