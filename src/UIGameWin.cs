@@ -16,7 +16,7 @@ public class UIGameWin : UIPanelBase
     private int _NextMapId;
 
 
-    private UILabel _TilteLab;
+    private UILabel _TitleLab;
     private UILabel _MoneyLab;
     private UISprite _MoneyIcon;
 
@@ -34,7 +34,7 @@ public class UIGameWin : UIPanelBase
 
     void Awake()
     {
-        _TilteLab = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/title");
+        _TitleLab = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/title");
         _MoneyLab = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/money");
         _MoneyIcon = UITools.GetChildComponent<UISprite>(gameObject, "Anchor/money/icon1");
         _task = UITools.GetChildComponent<Transform>(gameObject, "Anchor/UITask");
@@ -63,7 +63,7 @@ public class UIGameWin : UIPanelBase
     /// </summary>
     public override void OnShow(params object[] paramsList)
     {
-        UITools.SetLabText(_TilteLab, StringManager.GetInstance().GetValueEx("txt_tongguanjiesuan", "通关结算"));
+        UITools.SetLabText(_TitleLab, StringManager.GetInstance().GetValueEx("txt_tongguanjiesuan", "通关结算"));
         UITools.setActive(_Btn_TV, false);
         UITools.setActive(_Btn_TV_Gray, false);
         // The grid is repositioned after hiding the ad buttons so the remaining buttons close the
@@ -138,7 +138,7 @@ public class UIGameWin : UIPanelBase
             {
                 _UIMapRankScript = _rank.gameObject.AddComponent<UIMapRank>();
             }
-            _UIMapRankScript.SetData(_BattleData._mapId, 2, new Vector3(0, -498, 0), new Vector3(0, -378, 0), "UIGameWin");
+            _UIMapRankScript.SetData(_BattleData._mapId, (int)CommonEnum.RankType.QuanGuo, new Vector3(0, -498, 0), new Vector3(0, -378, 0), "UIGameWin");
         }
 
         if (_task != null)
@@ -239,8 +239,8 @@ public class UIGameWin : UIPanelBase
             ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_benguanshizuidaguanqiela", "本关是最大关卡了！"));
             return;
         }
-        MapInfo _mapInfo = MapManager.GetInstance().GetMapInfoById(_NextMapId);
-        if (_mapInfo == null)
+        MapInfo nextMapInfo = MapManager.GetInstance().GetMapInfoById(_NextMapId);
+        if (nextMapInfo == null)
         {
             ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_benguanshizuidaguanqiela", "本关是最大关卡了！"));
             return;
@@ -248,9 +248,9 @@ public class UIGameWin : UIPanelBase
 
         // A locked next map opens its info panel with the current car; an open map starts straight
         // away with the same car.
-        if (!_mapInfo.IsOpen())
+        if (!nextMapInfo.IsOpen())
         {
-            GameUIManager.GetInstance().ShowPanel("UIMapInfo", _mapInfo, _BattleData._carId);
+            GameUIManager.GetInstance().ShowPanel("UIMapInfo", nextMapInfo, _BattleData._carId);
         }
         else
         {
