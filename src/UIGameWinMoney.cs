@@ -11,7 +11,7 @@ public class UIGameWinMoney : UIPanelBase
     private BattleData _BattleData;
 
 
-   private UILabel _TilteLab;
+   private UILabel _TitleLab;
     private UILabel _DescLab;
     private UILabel _noLab;
     private UILabel _rewardLab;
@@ -25,7 +25,7 @@ public class UIGameWinMoney : UIPanelBase
 
     void Awake()
     {
-        _TilteLab = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/title");
+        _TitleLab = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/title");
         _DescLab = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/desc");
         _MoneyLab = UITools.GetChildComponent<UILabel>(gameObject, "Anchor/money");
         _MoneyIcon = UITools.GetChildComponent<UISprite>(gameObject, "Anchor/money/icon1");
@@ -80,7 +80,7 @@ public class UIGameWinMoney : UIPanelBase
         string strNo = StringManager.GetInstance().GetValueEx("txt_noxiexie", "不，谢谢");
         string strReward = StringManager.GetInstance().GetValue("txt_jianglichengyi2");
 
-        UITools.SetLabText(_TilteLab, string.Format(strDigLv, _MapInfo.GetMapLevel()));
+        UITools.SetLabText(_TitleLab, string.Format(strDigLv, _MapInfo.GetMapLevel()));
 
         UITools.SetLabText(_DescLab, strTiaoZhanShengLi);
         UITools.SetLabText(_noLab, strNo);
