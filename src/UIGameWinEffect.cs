@@ -8,19 +8,19 @@ using UnityEngine;
 public class UIGameWinEffect : UIPanelBase
 {
     private GameObject _WinLabEffectObj;
-    private Transform _trans;
-    private Transform _trans_en;
+    private Transform _word;
+    private Transform _word_en;
 
     void Awake()
     {
-        Transform _trans_Cache = UITools.GetChildComponent<Transform>(gameObject, "Anchor");
+        Transform anchor = UITools.GetChildComponent<Transform>(gameObject, "Anchor");
 
         // The effect prefab is loaded and parented once in Awake, hidden until OnShow; if loading
         // fails, every later setActive gets null references.
         _WinLabEffectObj = Instantiate(Resources.Load(StringDefine.GetEffectPrefabPath("effect_chuangguanchengong"))) as GameObject;
         if (_WinLabEffectObj != null)
         {
-            _WinLabEffectObj.transform.SetParent(_trans_Cache.transform);
+            _WinLabEffectObj.transform.SetParent(anchor);
             UITools.setActive(_WinLabEffectObj, false);
             UITools.SetTransformPosition(_WinLabEffectObj, Vector3.zero);
             UITools.SetTransformRotation(_WinLabEffectObj, Vector3.zero);
@@ -28,11 +28,11 @@ public class UIGameWinEffect : UIPanelBase
             _WinLabEffectObj.name = "effect_chuangguanchengong";
             UITools.setActive(_WinLabEffectObj, false);
 
-            _trans = UITools.GetChildComponent<Transform>(_WinLabEffectObj, "word1");
-            _trans_en = UITools.GetChildComponent<Transform>(_WinLabEffectObj, "word1_en");
+            _word = UITools.GetChildComponent<Transform>(_WinLabEffectObj, "word1");
+            _word_en = UITools.GetChildComponent<Transform>(_WinLabEffectObj, "word1_en");
 
-            UITools.setActive(_trans_en, false);
-            UITools.setActive(_trans, false);
+            UITools.setActive(_word_en, false);
+            UITools.setActive(_word, false);
         }
     }
 
@@ -45,8 +45,8 @@ public class UIGameWinEffect : UIPanelBase
         CommonEnum.LanguageType type = GameManager.GetInstance().GetLanguageType();
         // Only one word variant is shown: the English one for English, the other for every other
         // language.
-        UITools.setActive(_trans, type != CommonEnum.LanguageType.English);
-        UITools.setActive(_trans_en, type == CommonEnum.LanguageType.English);
+        UITools.setActive(_word, type != CommonEnum.LanguageType.English);
+        UITools.setActive(_word_en, type == CommonEnum.LanguageType.English);
 
         //--顯示ui
         UITools.setActive(_WinLabEffectObj, true);
