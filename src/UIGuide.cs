@@ -75,23 +75,23 @@ public class UIGuide : UIPanelBase
             //计算面板大小
             var bg = UITools.GetChildComponent<UISprite>(this.gameObject, "Anchor/item_IKnowBtn/bg");
 
-            int temp = 0;
+            int bgWidth = 0;
             if (lab_iknowbtn != null)
             {
-                temp = lab_iknowbtn.width;
+                bgWidth = lab_iknowbtn.width;
             }
 
             // Background width is the label width plus 100, never below 494. For example a 300 px
             // label gives 494 and a 450 px label gives 550.
-            temp += 100;
+            bgWidth += 100;
 
             //默认494
-            if (temp < 494)
+            if (bgWidth < 494)
             {
-                temp = 494;
+                bgWidth = 494;
             }
 
-            UITools.SetWidth(bg, temp);
+            UITools.SetWidth(bg, bgWidth);
         }
         else if (_GuideType == CommonEnum.GuideType.Move)
         {
