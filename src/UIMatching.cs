@@ -23,7 +23,7 @@ public class UIMatching : UIPanelBase
     private void Awake()
     {
         _View = gameObject.AddComponent<UIMatchingView>();
-        UITools.AddOnclick(_View.Anchor_btn_closed_UIEventListener, OnClsoedBtnClick);
+        UITools.AddOnclick(_View.Anchor_btn_closed_UIEventListener, OnClosedBtnClick);
 
         _UIScrollView = _View.Anchor_ScrollView_UIScrollView;
 
@@ -52,7 +52,7 @@ public class UIMatching : UIPanelBase
         {
             if (_Items[i] == null)
                 continue;
-            var tex = _Items[i].gameObject.GetComponent<UITexture>();
+            var tex = _Items[i].GetComponent<UITexture>();
             if (tex == null)
                 continue;
             var color = new Color(1,1,1,127.0f/ 255.0f);
@@ -98,12 +98,12 @@ public class UIMatching : UIPanelBase
                 {
                     if (_List[i] != null)
                     {
-                        GameObject back = UITools.GetOneCached(_Items, _UIGrid.gameObject, _ItemTrans.gameObject);
-                        UITools.setActive(back, true);
-                        UIMatchingItem item = back.GetComponent<UIMatchingItem>();
+                        GameObject itemObj = UITools.GetOneCached(_Items, _UIGrid.gameObject, _ItemTrans.gameObject);
+                        UITools.setActive(itemObj, true);
+                        UIMatchingItem item = itemObj.GetComponent<UIMatchingItem>();
                         if (item == null)
                         {
-                            item = back.AddComponent<UIMatchingItem>();
+                            item = itemObj.AddComponent<UIMatchingItem>();
                         }
                         if (item != null)
                         {
@@ -115,13 +115,13 @@ public class UIMatching : UIPanelBase
                         // tier is centred.
                         if(i == 0)
                         {
-                            targetTrans = back.transform;
+                            targetTrans = itemObj.transform;
                         }
                         else
                         {
                             if (item.IsOpen())
                             {
-                                targetTrans = back.transform;
+                                targetTrans = itemObj.transform;
                             }
                         }
                     }
@@ -142,7 +142,7 @@ public class UIMatching : UIPanelBase
     /// 功能：关闭按鈕，点击则隐藏当前界面
     /// ------------------------------------------------------------
     /// </summary>
-    private void OnClsoedBtnClick()
+    private void OnClosedBtnClick()
     {
         CloseWithAni();
     }
