@@ -74,8 +74,8 @@ public class UIMatchingItem : MonoBehaviour
         UITools.SetUITexture(gameObject.GetComponent<UITexture>(), data.GetRes());
 
         // The mask covers the card unless both requirements pass, matching IsOpen().
-        bool isop = _IsMapOpen && _IsDuanWeiOpen;
-        UITools.setActive(_mask, !isop);
+        bool isOpen = _IsMapOpen && _IsDuanWeiOpen;
+        UITools.setActive(_mask, !isOpen);
         // Stars are pooled children: hide them all, then reactivate exactly GetStar() of them.
         // Zero or a negative count leaves none visible.
         UITools.HitAllItems(_Items);
@@ -113,7 +113,7 @@ public class UIMatchingItem : MonoBehaviour
         // Entering matchmaking needs a currently selected car that the player owns; this is
         // checked before the tier locks.
         var car = CarManager.GetInstance().GetCardInfoByID(BattleManager.GetInstance()._CurCarId);
-        if(car == null || car._have == false)
+        if(car == null || !car._have)
         {
              //您需要先选择一辆已拥有的赛车
             ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_ninxuyaoxuanzeyigeyiyongyoudesaiche", "您需要先选择一辆已拥有的赛车"));
