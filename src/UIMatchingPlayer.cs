@@ -30,7 +30,7 @@ public class UIMatchingPlayer : UIPanelBase
 
     private GameObject _EffectObj;
 
-    private float _updateTime;
+    private float _retryInterval;
 
     /// <summary>
     /// Read from config in OnShow and decremented once per initial request; not read anywhere else
@@ -46,7 +46,7 @@ public class UIMatchingPlayer : UIPanelBase
     {
         // The refetch interval (default 5 s) and the total timeout are both config driven.
         _allwaitTime = ConstValueDataManager.GetInstance().GetIntValueEx("time_allpipei", 20000) / 1000;
-        _updateTime = ConstValueDataManager.GetInstance().GetFloatValueEx("time_intervalGetpipeiwanjiaData", 5);
+        _retryInterval = ConstValueDataManager.GetInstance().GetFloatValueEx("time_intervalGetpipeiwanjiaData", 5);
         _View = gameObject.AddComponent<UIMatchingPlayerView>();
         UITools.AddOnclick(_View.Anchor_btn_closed_UIEventListener, OnClsoedBtnClick);
 
@@ -103,8 +103,8 @@ public class UIMatchingPlayer : UIPanelBase
         // Timers and flags are reset before any early return, so a reopened panel never inherits
         // the previous countdown.
         _IsEndUpdate = false;
-        updatetime = 0;
-        time = 0;
+        retryTimer = 0;
+        waitedTime = 0;
         _IsFrist = true;
         cangetplayercount = ConstValueDataManager.GetInstance().GetIntValueEx("canGetPiPiPlayerTime", 2);
         // Subscribed before the parameter check; OnClose unsubscribes, which keeps add and remove
@@ -162,32 +162,32 @@ public class UIMatchingPlayer : UIPanelBase
 
     }
 
-    float updatetime;
-    float time;
+    float retryTimer;
+    float waitedTime;
     private bool _IsEndUpdate;
     private void Update()
     {
-        updatetime += Time.deltaTime;
-        time += Time.deltaTime;
+        retryTimer += Time.deltaTime;
+        waitedTime += Time.deltaTime;
 
         // The title keeps counting even after updates end, so the elapsed seconds stay visible
         // after a timeout.
-        UITools.SetLabText(_View.Anchor_title_UILabel, string.Format(StringManager.GetInstance().GetValueEx("txt_pipeidesc", "匹配中，已等待{0}s"),(int)time));
+        UITools.SetLabText(_View.Anchor_title_UILabel, string.Format(StringManager.GetInstance().GetValueEx("txt_pipeidesc", "匹配中，已等待{0}s"),(int)waitedTime));
 
         if (_IsEndUpdate)
         {
             return;
         }
-        // Retries every _updateTime seconds, and on every frame once the timeout is reached, until
+        // Retries every _retryInterval seconds, and on every frame once the timeout is reached, until
         // _IsEndUpdate stops it.
-        if (updatetime >= _updateTime || (int)time >= _allwaitTime)
+        if (retryTimer >= _retryInterval || (int)waitedTime >= _allwaitTime)
         {
             TryGameEnter();
-            updatetime = 0;
+            retryTimer = 0;
         }
         // Exact equality on the truncated seconds; this holds for the whole second in which the
         // timeout is reached, and the flag makes the block run once.
-        if ((int)time == _allwaitTime)
+        if ((int)waitedTime == _allwaitTime)
         {
             _IsEndUpdate = true;
 
