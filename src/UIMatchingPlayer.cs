@@ -145,13 +145,13 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if(_Items[i].activeInHierarchy == false)
+                if(!_Items[i].activeInHierarchy)
                     continue;
-                var tex = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
-                if(tex == null)
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
+                if(item == null)
                     continue;
 
-                tex.SetData(null);
+                item.SetData(null);
             }
         }
 
@@ -191,7 +191,7 @@ public class UIMatchingPlayer : UIPanelBase
         {
             _IsEndUpdate = true;
 
-            int ncount = 0;
+            int emptyCount = 0;
             //超时失败
             if (_Items != null && _Items.Count > 0)
             {
@@ -199,18 +199,18 @@ public class UIMatchingPlayer : UIPanelBase
                 {
                     if (_Items[i] == null)
                         continue;
-                    if (_Items[i].activeInHierarchy == false)
+                    if (!_Items[i].activeInHierarchy)
                         continue;
-                    var tex = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
-                    if (tex == null)
+                    var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
+                    if (item == null)
                         continue;
-                    if(tex.GetData() == null)
+                    if(item.GetData() == null)
                     {
-                        ncount++;
+                        emptyCount++;
                     }
                 }
             }
-            if(ncount > 0)
+            if(emptyCount > 0)
             {
                 //匹配失败
                 ClientTools.ShowTips("txt_pipeishibai");
@@ -265,10 +265,10 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if (_Items[i].activeInHierarchy == false)
+                if (!_Items[i].activeInHierarchy)
                     continue;
 
-                var item = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
                 if (item != null)
                 {
                     if(item.GetData() == null)
@@ -338,10 +338,10 @@ public class UIMatchingPlayer : UIPanelBase
             return;
         }
 
-        int ncount = 0;
-        int nSucccount = 0;
-        string ids = "";
-        int val = 0;
+        int emptyCount = 0;
+        int loadingCount = 0;
+        string names = "";
+        int nameCount = 0;
         //还有未匹配到的玩家
         if (_Items != null && _Items.Count > 0)
         {
@@ -349,56 +349,56 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if (_Items[i].activeInHierarchy == false)
+                if (!_Items[i].activeInHierarchy)
                     continue;
-                var tex = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
-                if (tex == null)
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
+                if (item == null)
                     continue;
-                if (tex.GetData() == null)
+                if (item.GetData() == null)
                 {
-                    ncount++;
+                    emptyCount++;
                 }
                 else
                 {
                     // Builds a comma-separated list of already-matched names, e.g. "a,b", so the
                     // server can exclude them from the next batch.
-                    if(val == 0)
+                    if(nameCount == 0)
                     {
-                        ids = tex.GetData().GetName();
+                        names = item.GetData().GetName();
                     }
                     else
                     {
-                        ids = string.Format("{0},{1}", ids, tex.GetData().GetName());
+                        names = string.Format("{0},{1}", names, item.GetData().GetName());
                     }
-                    val++;
-                    if (tex._isOk == false)
+                    nameCount++;
+                    if (!item._isOk)
                     {
-                        nSucccount++;
+                        loadingCount++;
                     }
                 }
             }
         }
-        if(ncount > 0)
+        if(emptyCount > 0)
         {
-            PlayerManager.GetInstance().onSendGetMatchingPlayers(_MapId, _LimitData._Id, _LimitData._Num, ncount, ids);
+            PlayerManager.GetInstance().onSendGetMatchingPlayers(_MapId, _LimitData._Id, _LimitData._Num, emptyCount, names);
             return;
         }
 
-        if(nSucccount > 0)
+        if(loadingCount > 0)
         {
             return;
         }
 
         // Snapshots every player placed in this search for the race.
-        MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
+        MatchingPlayerData[] players = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {
             if(_List[i] != null)
             {
-                arr[i] = _List[i];
+                players[i] = _List[i];
             }
         }
-        RobotTraceSaveManager.getInstance().setOtherPlayerOperateArr(arr);
+        RobotTraceSaveManager.getInstance().setOtherPlayerOperateArr(players);
 
         if (_Func != null)
         {
@@ -420,10 +420,10 @@ public class UIMatchingPlayer : UIPanelBase
         {
             return;
         }
-        int ncount = 0;
-        int nSucccount = 0;
-        string ids = "";
-        int val = 0;
+        int emptyCount = 0;
+        int loadingCount = 0;
+        string names = "";
+        int nameCount = 0;
         //还有未匹配到的玩家
         if (_Items != null && _Items.Count > 0)
         {
@@ -431,53 +431,53 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if (_Items[i].activeInHierarchy == false)
+                if (!_Items[i].activeInHierarchy)
                     continue;
-                var tex = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
-                if (tex == null)
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
+                if (item == null)
                     continue;
-                if (tex.GetData() == null)
+                if (item.GetData() == null)
                 {
-                    ncount++;
+                    emptyCount++;
                 }
                 else
                 {
-                    if (val == 0)
+                    if (nameCount == 0)
                     {
-                        ids = tex.GetData().GetName();
+                        names = item.GetData().GetName();
                     }
                     else
                     {
-                        ids = string.Format("{0},{1}", ids, tex.GetData().GetName());
+                        names = string.Format("{0},{1}", names, item.GetData().GetName());
                     }
-                    val++;
-                    if (tex._isOk == false)
+                    nameCount++;
+                    if (!item._isOk)
                     {
-                        nSucccount++;
+                        loadingCount++;
                     }
                 }
             }
         }
-        if (ncount > 0)
+        if (emptyCount > 0)
         {
             return;
         }
 
-        if (nSucccount > 0)
+        if (loadingCount > 0)
         {
             return;
         }
 
         _IsEndUpdate = true;
-        MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
+        MatchingPlayerData[] players = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {
             if (_List[i] != null)
             {
-                arr[i] = _List[i];
+                players[i] = _List[i];
             }
         }
-        RobotTraceSaveManager.getInstance().setOtherPlayerOperateArr(arr);
+        RobotTraceSaveManager.getInstance().setOtherPlayerOperateArr(players);
 
         if (_Func != null)
         {
@@ -518,10 +518,10 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if (_Items[i].activeInHierarchy == false)
+                if (!_Items[i].activeInHierarchy)
                     continue;
 
-                var item = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
                 if (item != null)
                 {
                     if (item.GetData() != null)
