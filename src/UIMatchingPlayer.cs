@@ -26,7 +26,7 @@ public class UIMatchingPlayer : UIPanelBase
 
     private CommonDelegate.IntDelegate _Func;
 
-    private bool _IsFrist;
+    private bool _IsFirst;
 
     private GameObject _EffectObj;
 
@@ -48,7 +48,7 @@ public class UIMatchingPlayer : UIPanelBase
         _allwaitTime = ConstValueDataManager.GetInstance().GetIntValueEx("time_allpipei", 20000) / 1000;
         _retryInterval = ConstValueDataManager.GetInstance().GetFloatValueEx("time_intervalGetpipeiwanjiaData", 5);
         _View = gameObject.AddComponent<UIMatchingPlayerView>();
-        UITools.AddOnclick(_View.Anchor_btn_closed_UIEventListener, OnClsoedBtnClick);
+        UITools.AddOnclick(_View.Anchor_btn_closed_UIEventListener, OnClosedBtnClick);
 
         _UIGrid = _View.Anchor_Grid_UIGrid;
 
@@ -62,12 +62,12 @@ public class UIMatchingPlayer : UIPanelBase
             // size 4 below must match this count.
             for (int i = 1; i <= 4; i++)
             {
-                GameObject back = UITools.GetOneCached(_Items, _UIGrid.gameObject, _ItemTrans.gameObject);
-                UITools.setActive(back, true);
-                UIMatchingPlayerItem item = back.GetComponent<UIMatchingPlayerItem>();
+                GameObject itemObj = UITools.GetOneCached(_Items, _UIGrid.gameObject, _ItemTrans.gameObject);
+                UITools.setActive(itemObj, true);
+                UIMatchingPlayerItem item = itemObj.GetComponent<UIMatchingPlayerItem>();
                 if (item == null)
                 {
-                    item = back.AddComponent<UIMatchingPlayerItem>();
+                    item = itemObj.AddComponent<UIMatchingPlayerItem>();
                 }
                 if (item != null)
                 {
@@ -81,18 +81,18 @@ public class UIMatchingPlayer : UIPanelBase
         UITools.GridReposition(_UIGrid);
 
         
-        var effgo = UITools.GetChildComponent<Transform>(gameObject, "Anchor/my/effect");
+        var effectParent = UITools.GetChildComponent<Transform>(gameObject, "Anchor/my/effect");
         _EffectObj = UnityEngine.Object.Instantiate(Resources.Load(StringDefine.GetEffectPrefabPath("effect_ui_diandian"))) as GameObject;
         if (_EffectObj != null)
         {
-            _EffectObj.transform.SetParent(effgo);
+            _EffectObj.transform.SetParent(effectParent);
             UITools.setActive(_EffectObj, true);
             UITools.SetTransformPosition(_EffectObj, Vector3.zero);
             UITools.SetTransformRotation(_EffectObj, Vector3.zero);
             UITools.SetTransformScale(_EffectObj, Vector3.one);
         }
         // Render queue is raised so the particle effect draws over the NGUI widgets beneath it.
-        Shaderutility.ChangeQueue(effgo.gameObject, 3020);
+        Shaderutility.ChangeQueue(effectParent.gameObject, 3020);
     }
 
 
@@ -105,7 +105,7 @@ public class UIMatchingPlayer : UIPanelBase
         _IsEndUpdate = false;
         retryTimer = 0;
         waitedTime = 0;
-        _IsFrist = true;
+        _IsFirst = true;
         cangetplayercount = ConstValueDataManager.GetInstance().GetIntValueEx("canGetPiPiPlayerTime", 2);
         // Subscribed before the parameter check; OnClose unsubscribes, which keeps add and remove
         // paired even on the early close path.
@@ -233,13 +233,13 @@ public class UIMatchingPlayer : UIPanelBase
         MatchingPlayerData playerData = new MatchingPlayerData(PlayerManager.GetInstance().GetPlayerName(), PlayerManager.GetInstance().GetPlayerCountryId(), PlayerManager.GetInstance().GetDuanWeiId(),
             0, BattleManager.GetInstance()._CurCarId, "");
 
-        var myview = _View.Anchor_my_UIEventListener.gameObject.GetComponent<UIMatchingPlayerItem>();
-        if(myview == null)
+        var myItem = _View.Anchor_my_UIEventListener.gameObject.GetComponent<UIMatchingPlayerItem>();
+        if(myItem == null)
         {
-            myview = _View.Anchor_my_UIEventListener.gameObject.AddComponent<UIMatchingPlayerItem>();
+            myItem = _View.Anchor_my_UIEventListener.gameObject.AddComponent<UIMatchingPlayerItem>();
         }
-        myview.SetData(playerData,true);
-        UITools.setActive(myview, true);
+        myItem.SetData(playerData,true);
+        UITools.setActive(myItem, true);
     }
 
     /// <summary>
@@ -313,7 +313,7 @@ public class UIMatchingPlayer : UIPanelBase
 
         UITools.GridReposition(_UIGrid);
 
-        if (!_IsFrist)
+        if (!_IsFirst)
         {
             // After the first batch, receiving fewer players than there are empty slots shows the
             // match failure tip.
@@ -323,7 +323,7 @@ public class UIMatchingPlayer : UIPanelBase
                 ClientTools.ShowTips("txt_pipeishibai");
             }
         }
-        _IsFrist = false;
+        _IsFirst = false;
     }
 
     private int _addcount;
@@ -491,7 +491,7 @@ public class UIMatchingPlayer : UIPanelBase
     /// 功能：关闭按鈕，点击则隐藏当前界面
     /// ------------------------------------------------------------
     /// </summary>
-    private void OnClsoedBtnClick()
+    private void OnClosedBtnClick()
     {
         // Closing from inside gameplay returns to the main menu in matchmaking mode instead of
         // just hiding the panel.
@@ -555,13 +555,13 @@ public class UIMatchingPlayer : UIPanelBase
             // here.
             if(MatchingManager.GetInstance()._Players == null || MatchingManager.GetInstance()._Players.Count == 0)
             {
-                int hid = MapManager.GetInstance().GetRandomMapIdByMathId(_MatchingData.id, _MapId);
-                if(MapManager.GetInstance().GetMapDataByID(hid) != null)
+                int newMapId = MapManager.GetInstance().GetRandomMapIdByMathId(_MatchingData.id, _MapId);
+                if(MapManager.GetInstance().GetMapDataByID(newMapId) != null)
                 {
-                    StartCoroutine(OnPlayerExit(hid));
-                    Debug.LogError(string.Format("换id {0}-{1}", _MapId, hid));
+                    StartCoroutine(OnPlayerExit(newMapId));
+                    Debug.LogError(string.Format("换id {0}-{1}", _MapId, newMapId));
                     _List.Clear();
-                    _MapId = hid;
+                    _MapId = newMapId;
                 }
             }
             else
