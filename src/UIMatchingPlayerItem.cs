@@ -16,8 +16,8 @@ public class UIMatchingPlayerItem : MonoBehaviour
     private UILabel _namelab;
     private UILabel _jindulab;
     private UISprite _guojiasp;
-    private UISprite _duanweidp;
-    private UITexture _Tex;
+    private UISprite _duanweisp;
+    private UITexture _CarTex;
     private Transform _nohaveTrans;
 
     private RenderItem _RenderTrans;
@@ -38,8 +38,8 @@ public class UIMatchingPlayerItem : MonoBehaviour
         _jindulab = UITools.GetChildComponent<UILabel>(gameObject, "have/jindu");
         _namelab = UITools.GetChildComponent<UILabel>(gameObject, "have/name");
         _guojiasp = UITools.GetChildComponent<UISprite>(gameObject, "have/guojia");
-        _duanweidp = UITools.GetChildComponent<UISprite>(gameObject, "have/duanwei");
-        _Tex = UITools.GetChildComponent<UITexture>(gameObject, "have/car");
+        _duanweisp = UITools.GetChildComponent<UISprite>(gameObject, "have/duanwei");
+        _CarTex = UITools.GetChildComponent<UITexture>(gameObject, "have/car");
     }
 
     public void SetFunc(CommonDelegate.VoidDelegate func)
@@ -76,12 +76,12 @@ public class UIMatchingPlayerItem : MonoBehaviour
         isCalculationExit = false;
         UITools.SetLabText(_namelab, data.GetName());
         UITools.setSpriteName(_guojiasp, data.GetCountryRes());
-        UITools.setSpriteName(_duanweidp, data.GetDuanWeiRes(),true);
+        UITools.setSpriteName(_duanweisp, data.GetDuanWeiRes(),true);
 
         UITools.setActive(_jindulab, !isMySelf);
 
-        // Car preview render texture; the meaning of 500 is not shown here.
-        NTFrame.SingletonMono<RenderManager>.GetInstance().SetRenderTex(_Tex, data.useCarId, 500);
+        // Car preview render texture, 500 pixels on a side.
+        NTFrame.SingletonMono<RenderManager>.GetInstance().SetRenderTex(_CarTex, data.useCarId, 500);
     }
     private bool isCalculationExit;
     private void Update()
@@ -102,7 +102,7 @@ public class UIMatchingPlayerItem : MonoBehaviour
 
         // The Range(1, 100) roll gives values from 1 to 99, so a limit of 30 means a 30 in 99
         // chance of dropping out. Dropping out empties the slot and notifies the parent.
-        if(time > 5 && isCalculationExit == false)
+        if(time > 5 && !isCalculationExit)
         {
             isCalculationExit = true;
             if(UnityEngine.Random.Range(1, 100) <= _likailimit)
@@ -120,11 +120,11 @@ public class UIMatchingPlayerItem : MonoBehaviour
 
         // Time is truncated before multiplying, so progress jumps in whole-second steps, e.g. 2 s
         // at speed 45 gives 90%. That is 3 s to reach 100 at any speed.
-        int val = (int)time * _jinsuSpeed;
-        if (val < 100)
+        int progress = (int)time * _jinsuSpeed;
+        if (progress < 100)
         {
             _isOk = false;
-            UITools.SetLabText(_jindulab, string.Format("{0}%", val));
+            UITools.SetLabText(_jindulab, string.Format("{0}%", progress));
         }
         else
         {
