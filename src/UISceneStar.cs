@@ -26,7 +26,7 @@ public class UISceneStar : MonoBehaviour
         _List = GetList();
     }
 
-    private SceneStarData GetVector3ByString(string pos)
+    private SceneStarData GetStarDataByString(string pos)
     {
         if (string.IsNullOrEmpty(pos))
         {
@@ -40,14 +40,14 @@ public class UISceneStar : MonoBehaviour
 
         // Each star is "x,y,z,size,seconds", with a dot for decimals whatever the device's culture;
         // entries with fewer than five fields, or fields that fail to parse, use 0 for those values.
-        string[] U3DPosZone = pos.Split(new char[] { ',' });
-        if (U3DPosZone != null && U3DPosZone.Length >= 5)
+        string[] fields = pos.Split(new char[] { ',' });
+        if (fields != null && fields.Length >= 5)
         {
-            float.TryParse(U3DPosZone[0], NumberStyles.Float, CultureInfo.InvariantCulture, out posx);
-            float.TryParse(U3DPosZone[1], NumberStyles.Float, CultureInfo.InvariantCulture, out posy);
-            float.TryParse(U3DPosZone[2], NumberStyles.Float, CultureInfo.InvariantCulture, out posz);
-            float.TryParse(U3DPosZone[3], NumberStyles.Float, CultureInfo.InvariantCulture, out size);
-            float.TryParse(U3DPosZone[4], NumberStyles.Float, CultureInfo.InvariantCulture, out time);
+            float.TryParse(fields[0], NumberStyles.Float, CultureInfo.InvariantCulture, out posx);
+            float.TryParse(fields[1], NumberStyles.Float, CultureInfo.InvariantCulture, out posy);
+            float.TryParse(fields[2], NumberStyles.Float, CultureInfo.InvariantCulture, out posz);
+            float.TryParse(fields[3], NumberStyles.Float, CultureInfo.InvariantCulture, out size);
+            float.TryParse(fields[4], NumberStyles.Float, CultureInfo.InvariantCulture, out time);
         }
         return new SceneStarData(posx, posy, posz, size, time);
     }
@@ -55,20 +55,20 @@ public class UISceneStar : MonoBehaviour
     public List<SceneStarData> GetList()
     {
         // Stars are split by ';' and fields by ','.
-        string poss = "-244,-135,0,0.7,1;-110,358,0,0.6,2;-260,426,0,0.8,1;-314,466,0,1,2;-284,492,0,0.6,1;-180,492,0,0.4,2;-90,526,0,0.4,1;146,462,0,0.7,2;250,462,0,1,1;226,398,0,1,2;212,196,0,1,1";
+        string starList = "-244,-135,0,0.7,1;-110,358,0,0.6,2;-260,426,0,0.8,1;-314,466,0,1,2;-284,492,0,0.6,1;-180,492,0,0.4,2;-90,526,0,0.4,1;146,462,0,0.7,2;250,462,0,1,1;226,398,0,1,2;212,196,0,1,1";
         
         List<SceneStarData> list = new List<SceneStarData>();
-        if (!string.IsNullOrEmpty(poss))
+        if (!string.IsNullOrEmpty(starList))
         {
-            string[] arr = poss.Split(new char[] { ';' });
-            if (arr != null && arr.Length > 0)
+            string[] entries = starList.Split(new char[] { ';' });
+            if (entries != null && entries.Length > 0)
             {
-                for (int i = 0; i < arr.Length; i++)
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    string pos = arr[i];
+                    string pos = entries[i];
                     if (!string.IsNullOrEmpty(pos))
                     {
-                        SceneStarData data = GetVector3ByString(pos);
+                        SceneStarData data = GetStarDataByString(pos);
                         if (data != null)
                         {
                             list.Add(data);
@@ -85,7 +85,7 @@ public class UISceneStar : MonoBehaviour
         // Hides cached copies first, so only the stars built below show.
         UITools.HitAllItems(_Items);
 
-        int size = 0;
+        int starCount = 0;
 
         if (_List != null && _List.Count > 0)
         {
@@ -94,24 +94,24 @@ public class UISceneStar : MonoBehaviour
                 SceneStarData data = _List[i];
                 if (data != null)
                 {
-                    size++;
-                    GameObject obj = UITools.GetOneCached(_Items, _Parent.gameObject, _Item.gameObject);
-                    UITools.setActive(obj, true);
-                    UITools.SetTransformPosition(obj, data._pos);
-                    UITools.SetTransformScale(obj, data._scale);
-                    UITools.SetTransformRotation(obj, Vector3.zero);
-                    TweenAlpha tweens = obj.gameObject.GetComponent<TweenAlpha>();
-                    if (tweens == null)
+                    starCount++;
+                    GameObject star = UITools.GetOneCached(_Items, _Parent.gameObject, _Item.gameObject);
+                    UITools.setActive(star, true);
+                    UITools.SetTransformPosition(star, data._pos);
+                    UITools.SetTransformScale(star, data._scale);
+                    UITools.SetTransformRotation(star, Vector3.zero);
+                    TweenAlpha tween = star.GetComponent<TweenAlpha>();
+                    if (tween == null)
                     {
-                        tweens = obj.gameObject.AddComponent<TweenAlpha>();
+                        tween = star.AddComponent<TweenAlpha>();
                     }
                     // PingPong from 1 to 0 played in reverse makes each star fade back and forth
                     // endlessly over its own duration.
-                    tweens.from = 1f;
-                    tweens.to = 0f;
-                    tweens.duration = data._time;
-                    tweens.style = UITweener.Style.PingPong;
-                    tweens.PlayReverse();
+                    tween.from = 1f;
+                    tween.to = 0f;
+                    tween.duration = data._time;
+                    tween.style = UITweener.Style.PingPong;
+                    tween.PlayReverse();
 
 
                 }
