@@ -59,9 +59,9 @@ public class UITips : UIPanelBase
         }
 
 
-        string m_TipStr = (string)paramsList[0];
+        string tipKey = (string)paramsList[0];
         // paramsList[0] must be a string key, since the cast throws for any other type.
-        AddTip(StringManager.GetInstance().GetValue(m_TipStr));
+        AddTip(StringManager.GetInstance().GetValue(tipKey));
     }
 
 	public override void OnClose()
@@ -110,16 +110,16 @@ public class UITips : UIPanelBase
             if (item != null)
             {
                 item.SetActive(true);
-                UITipsItem tips = item.GetComponent<UITipsItem>();
-                if (tips == null)
+                UITipsItem tipItem = item.GetComponent<UITipsItem>();
+                if (tipItem == null)
                 {
-                    tips = item.AddComponent<UITipsItem>();
+                    tipItem = item.AddComponent<UITipsItem>();
                 }
-                UITools.setActive(tips, true);
+                UITools.setActive(tipItem, true);
                 // index is never reset, so panel depth keeps rising across bursts. Each new tip
                 // therefore sits above every earlier one.
-                tips.SetPanelDepth(index);
-                tips.SetData(str);
+                tipItem.SetPanelDepth(index);
+                tipItem.SetData(str);
             }
         }
         // index advances even when no item could be created.
