@@ -14,7 +14,7 @@ public class UITipsItem : MonoBehaviour
 
     Vector3 _from = Vector3.zero;
     Vector3 _to = new Vector3(0f,100,0f);
-    int _maxWidth = 300;
+    int _minWidth = 300;
 
     float _speed = 230;
     float _duration = 0.8f;
@@ -40,12 +40,12 @@ public class UITipsItem : MonoBehaviour
         UITools.SetLabText(_lab, str);
         // The background is at least 300 + 140 = 440 wide. Wider text grows it, so a 380-wide
         // label gives 520.
-        int lastWidth = _lab.width;
-        if (lastWidth <= _maxWidth)
+        int labelWidth = _lab.width;
+        if (labelWidth <= _minWidth)
         {
-            lastWidth = _maxWidth;
+            labelWidth = _minWidth;
         }
-        _Bg.width = lastWidth + 140;
+        _Bg.width = labelWidth + 140;
         UITools.setActive(this, true);
         // Earlier coroutines are not stopped, so a reused item can be hidden by a previous timer
         // that expires first.
@@ -67,7 +67,7 @@ public class UITipsItem : MonoBehaviour
 
         // At 230 units/s for 0.8 s, the tip travels at most about 184 units, so it reaches _to
         // (0,100,0) before hiding.
-        float PerTempFloat = _speed * Time.deltaTime;
-        this.gameObject.transform.localPosition = Vector3.MoveTowards(this.gameObject.transform.localPosition, _to, PerTempFloat);
+        float step = _speed * Time.deltaTime;
+        this.gameObject.transform.localPosition = Vector3.MoveTowards(this.gameObject.transform.localPosition, _to, step);
     }
 }
