@@ -26,11 +26,11 @@ public class UIMatchingPlayer : UIPanelBase
 
     private CommonDelegate.IntDelegate _Func;
 
-    private bool _IsFrist;
+    private bool _IsFirst;
 
     private GameObject _EffectObj;
 
-    private float _updateTime;
+    private float _retryInterval;
 
     /// <summary>
     /// Read from config in OnShow and decremented once per initial request; not read anywhere else
@@ -46,9 +46,9 @@ public class UIMatchingPlayer : UIPanelBase
     {
         // The refetch interval (default 5 s) and the total timeout are both config driven.
         _allwaitTime = ConstValueDataManager.GetInstance().GetIntValueEx("time_allpipei", 20000) / 1000;
-        _updateTime = ConstValueDataManager.GetInstance().GetFloatValueEx("time_intervalGetpipeiwanjiaData", 5);
+        _retryInterval = ConstValueDataManager.GetInstance().GetFloatValueEx("time_intervalGetpipeiwanjiaData", 5);
         _View = gameObject.AddComponent<UIMatchingPlayerView>();
-        UITools.AddOnclick(_View.Anchor_btn_closed_UIEventListener, OnClsoedBtnClick);
+        UITools.AddOnclick(_View.Anchor_btn_closed_UIEventListener, OnClosedBtnClick);
 
         _UIGrid = _View.Anchor_Grid_UIGrid;
 
@@ -62,12 +62,12 @@ public class UIMatchingPlayer : UIPanelBase
             // size 4 below must match this count.
             for (int i = 1; i <= 4; i++)
             {
-                GameObject back = UITools.GetOneCached(_Items, _UIGrid.gameObject, _ItemTrans.gameObject);
-                UITools.setActive(back, true);
-                UIMatchingPlayerItem item = back.GetComponent<UIMatchingPlayerItem>();
+                GameObject itemObj = UITools.GetOneCached(_Items, _UIGrid.gameObject, _ItemTrans.gameObject);
+                UITools.setActive(itemObj, true);
+                UIMatchingPlayerItem item = itemObj.GetComponent<UIMatchingPlayerItem>();
                 if (item == null)
                 {
-                    item = back.AddComponent<UIMatchingPlayerItem>();
+                    item = itemObj.AddComponent<UIMatchingPlayerItem>();
                 }
                 if (item != null)
                 {
@@ -81,18 +81,18 @@ public class UIMatchingPlayer : UIPanelBase
         UITools.GridReposition(_UIGrid);
 
         
-        var effgo = UITools.GetChildComponent<Transform>(gameObject, "Anchor/my/effect");
+        var effectParent = UITools.GetChildComponent<Transform>(gameObject, "Anchor/my/effect");
         _EffectObj = UnityEngine.Object.Instantiate(Resources.Load(StringDefine.GetEffectPrefabPath("effect_ui_diandian"))) as GameObject;
         if (_EffectObj != null)
         {
-            _EffectObj.transform.SetParent(effgo);
+            _EffectObj.transform.SetParent(effectParent);
             UITools.setActive(_EffectObj, true);
             UITools.SetTransformPosition(_EffectObj, Vector3.zero);
             UITools.SetTransformRotation(_EffectObj, Vector3.zero);
             UITools.SetTransformScale(_EffectObj, Vector3.one);
         }
         // Render queue is raised so the particle effect draws over the NGUI widgets beneath it.
-        Shaderutility.ChangeQueue(effgo.gameObject, 3020);
+        Shaderutility.ChangeQueue(effectParent.gameObject, 3020);
     }
 
 
@@ -103,9 +103,9 @@ public class UIMatchingPlayer : UIPanelBase
         // Timers and flags are reset before any early return, so a reopened panel never inherits
         // the previous countdown.
         _IsEndUpdate = false;
-        updatetime = 0;
-        time = 0;
-        _IsFrist = true;
+        retryTimer = 0;
+        waitedTime = 0;
+        _IsFirst = true;
         cangetplayercount = ConstValueDataManager.GetInstance().GetIntValueEx("canGetPiPiPlayerTime", 2);
         // Subscribed before the parameter check; OnClose unsubscribes, which keeps add and remove
         // paired even on the early close path.
@@ -145,13 +145,13 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if(_Items[i].activeInHierarchy == false)
+                if(!_Items[i].activeInHierarchy)
                     continue;
-                var tex = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
-                if(tex == null)
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
+                if(item == null)
                     continue;
 
-                tex.SetData(null);
+                item.SetData(null);
             }
         }
 
@@ -162,36 +162,36 @@ public class UIMatchingPlayer : UIPanelBase
 
     }
 
-    float updatetime;
-    float time;
+    float retryTimer;
+    float waitedTime;
     private bool _IsEndUpdate;
     private void Update()
     {
-        updatetime += Time.deltaTime;
-        time += Time.deltaTime;
+        retryTimer += Time.deltaTime;
+        waitedTime += Time.deltaTime;
 
         // The title keeps counting even after updates end, so the elapsed seconds stay visible
         // after a timeout.
-        UITools.SetLabText(_View.Anchor_title_UILabel, string.Format(StringManager.GetInstance().GetValueEx("txt_pipeidesc", "匹配中，已等待{0}s"),(int)time));
+        UITools.SetLabText(_View.Anchor_title_UILabel, string.Format(StringManager.GetInstance().GetValueEx("txt_pipeidesc", "匹配中，已等待{0}s"),(int)waitedTime));
 
         if (_IsEndUpdate)
         {
             return;
         }
-        // Retries every _updateTime seconds, and on every frame once the timeout is reached, until
+        // Retries every _retryInterval seconds, and on every frame once the timeout is reached, until
         // _IsEndUpdate stops it.
-        if (updatetime >= _updateTime || (int)time >= _allwaitTime)
+        if (retryTimer >= _retryInterval || (int)waitedTime >= _allwaitTime)
         {
             TryGameEnter();
-            updatetime = 0;
+            retryTimer = 0;
         }
         // Exact equality on the truncated seconds; this holds for the whole second in which the
         // timeout is reached, and the flag makes the block run once.
-        if ((int)time == _allwaitTime)
+        if ((int)waitedTime == _allwaitTime)
         {
             _IsEndUpdate = true;
 
-            int ncount = 0;
+            int emptyCount = 0;
             //超时失败
             if (_Items != null && _Items.Count > 0)
             {
@@ -199,18 +199,18 @@ public class UIMatchingPlayer : UIPanelBase
                 {
                     if (_Items[i] == null)
                         continue;
-                    if (_Items[i].activeInHierarchy == false)
+                    if (!_Items[i].activeInHierarchy)
                         continue;
-                    var tex = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
-                    if (tex == null)
+                    var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
+                    if (item == null)
                         continue;
-                    if(tex.GetData() == null)
+                    if(item.GetData() == null)
                     {
-                        ncount++;
+                        emptyCount++;
                     }
                 }
             }
-            if(ncount > 0)
+            if(emptyCount > 0)
             {
                 //匹配失败
                 ClientTools.ShowTips("txt_pipeishibai");
@@ -233,13 +233,13 @@ public class UIMatchingPlayer : UIPanelBase
         MatchingPlayerData playerData = new MatchingPlayerData(PlayerManager.GetInstance().GetPlayerName(), PlayerManager.GetInstance().GetPlayerCountryId(), PlayerManager.GetInstance().GetDuanWeiId(),
             0, BattleManager.GetInstance()._CurCarId, "");
 
-        var myview = _View.Anchor_my_UIEventListener.gameObject.GetComponent<UIMatchingPlayerItem>();
-        if(myview == null)
+        var myItem = _View.Anchor_my_UIEventListener.gameObject.GetComponent<UIMatchingPlayerItem>();
+        if(myItem == null)
         {
-            myview = _View.Anchor_my_UIEventListener.gameObject.AddComponent<UIMatchingPlayerItem>();
+            myItem = _View.Anchor_my_UIEventListener.gameObject.AddComponent<UIMatchingPlayerItem>();
         }
-        myview.SetData(playerData,true);
-        UITools.setActive(myview, true);
+        myItem.SetData(playerData,true);
+        UITools.setActive(myItem, true);
     }
 
     /// <summary>
@@ -265,10 +265,10 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if (_Items[i].activeInHierarchy == false)
+                if (!_Items[i].activeInHierarchy)
                     continue;
 
-                var item = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
                 if (item != null)
                 {
                     if(item.GetData() == null)
@@ -313,7 +313,7 @@ public class UIMatchingPlayer : UIPanelBase
 
         UITools.GridReposition(_UIGrid);
 
-        if (!_IsFrist)
+        if (!_IsFirst)
         {
             // After the first batch, receiving fewer players than there are empty slots shows the
             // match failure tip.
@@ -323,7 +323,7 @@ public class UIMatchingPlayer : UIPanelBase
                 ClientTools.ShowTips("txt_pipeishibai");
             }
         }
-        _IsFrist = false;
+        _IsFirst = false;
     }
 
     private int _addcount;
@@ -338,10 +338,10 @@ public class UIMatchingPlayer : UIPanelBase
             return;
         }
 
-        int ncount = 0;
-        int nSucccount = 0;
-        string ids = "";
-        int val = 0;
+        int emptyCount = 0;
+        int loadingCount = 0;
+        string names = "";
+        int nameCount = 0;
         //还有未匹配到的玩家
         if (_Items != null && _Items.Count > 0)
         {
@@ -349,56 +349,56 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if (_Items[i].activeInHierarchy == false)
+                if (!_Items[i].activeInHierarchy)
                     continue;
-                var tex = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
-                if (tex == null)
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
+                if (item == null)
                     continue;
-                if (tex.GetData() == null)
+                if (item.GetData() == null)
                 {
-                    ncount++;
+                    emptyCount++;
                 }
                 else
                 {
                     // Builds a comma-separated list of already-matched names, e.g. "a,b", so the
                     // server can exclude them from the next batch.
-                    if(val == 0)
+                    if(nameCount == 0)
                     {
-                        ids = tex.GetData().GetName();
+                        names = item.GetData().GetName();
                     }
                     else
                     {
-                        ids = string.Format("{0},{1}", ids, tex.GetData().GetName());
+                        names = string.Format("{0},{1}", names, item.GetData().GetName());
                     }
-                    val++;
-                    if (tex._isOk == false)
+                    nameCount++;
+                    if (!item._isOk)
                     {
-                        nSucccount++;
+                        loadingCount++;
                     }
                 }
             }
         }
-        if(ncount > 0)
+        if(emptyCount > 0)
         {
-            PlayerManager.GetInstance().onSendGetMatchingPlayers(_MapId, _LimitData._Id, _LimitData._Num, ncount, ids);
+            PlayerManager.GetInstance().onSendGetMatchingPlayers(_MapId, _LimitData._Id, _LimitData._Num, emptyCount, names);
             return;
         }
 
-        if(nSucccount > 0)
+        if(loadingCount > 0)
         {
             return;
         }
 
         // Snapshots every player placed in this search for the race.
-        MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
+        MatchingPlayerData[] players = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {
             if(_List[i] != null)
             {
-                arr[i] = _List[i];
+                players[i] = _List[i];
             }
         }
-        RobotTraceSaveManager.getInstance().setOtherPlayerOperateArr(arr);
+        RobotTraceSaveManager.getInstance().setOtherPlayerOperateArr(players);
 
         if (_Func != null)
         {
@@ -420,10 +420,10 @@ public class UIMatchingPlayer : UIPanelBase
         {
             return;
         }
-        int ncount = 0;
-        int nSucccount = 0;
-        string ids = "";
-        int val = 0;
+        int emptyCount = 0;
+        int loadingCount = 0;
+        string names = "";
+        int nameCount = 0;
         //还有未匹配到的玩家
         if (_Items != null && _Items.Count > 0)
         {
@@ -431,53 +431,53 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if (_Items[i].activeInHierarchy == false)
+                if (!_Items[i].activeInHierarchy)
                     continue;
-                var tex = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
-                if (tex == null)
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
+                if (item == null)
                     continue;
-                if (tex.GetData() == null)
+                if (item.GetData() == null)
                 {
-                    ncount++;
+                    emptyCount++;
                 }
                 else
                 {
-                    if (val == 0)
+                    if (nameCount == 0)
                     {
-                        ids = tex.GetData().GetName();
+                        names = item.GetData().GetName();
                     }
                     else
                     {
-                        ids = string.Format("{0},{1}", ids, tex.GetData().GetName());
+                        names = string.Format("{0},{1}", names, item.GetData().GetName());
                     }
-                    val++;
-                    if (tex._isOk == false)
+                    nameCount++;
+                    if (!item._isOk)
                     {
-                        nSucccount++;
+                        loadingCount++;
                     }
                 }
             }
         }
-        if (ncount > 0)
+        if (emptyCount > 0)
         {
             return;
         }
 
-        if (nSucccount > 0)
+        if (loadingCount > 0)
         {
             return;
         }
 
         _IsEndUpdate = true;
-        MatchingPlayerData[] arr = new MatchingPlayerData[_List.Count];
+        MatchingPlayerData[] players = new MatchingPlayerData[_List.Count];
         for (int i = 0; i < _List.Count; i++)
         {
             if (_List[i] != null)
             {
-                arr[i] = _List[i];
+                players[i] = _List[i];
             }
         }
-        RobotTraceSaveManager.getInstance().setOtherPlayerOperateArr(arr);
+        RobotTraceSaveManager.getInstance().setOtherPlayerOperateArr(players);
 
         if (_Func != null)
         {
@@ -491,7 +491,7 @@ public class UIMatchingPlayer : UIPanelBase
     /// 功能：关闭按鈕，点击则隐藏当前界面
     /// ------------------------------------------------------------
     /// </summary>
-    private void OnClsoedBtnClick()
+    private void OnClosedBtnClick()
     {
         // Closing from inside gameplay returns to the main menu in matchmaking mode instead of
         // just hiding the panel.
@@ -518,10 +518,10 @@ public class UIMatchingPlayer : UIPanelBase
             {
                 if (_Items[i] == null)
                     continue;
-                if (_Items[i].activeInHierarchy == false)
+                if (!_Items[i].activeInHierarchy)
                     continue;
 
-                var item = _Items[i].gameObject.GetComponent<UIMatchingPlayerItem>();
+                var item = _Items[i].GetComponent<UIMatchingPlayerItem>();
                 if (item != null)
                 {
                     if (item.GetData() != null)
@@ -555,13 +555,13 @@ public class UIMatchingPlayer : UIPanelBase
             // here.
             if(MatchingManager.GetInstance()._Players == null || MatchingManager.GetInstance()._Players.Count == 0)
             {
-                int hid = MapManager.GetInstance().GetRandomMapIdByMathId(_MatchingData.id, _MapId);
-                if(MapManager.GetInstance().GetMapDataByID(hid) != null)
+                int newMapId = MapManager.GetInstance().GetRandomMapIdByMathId(_MatchingData.id, _MapId);
+                if(MapManager.GetInstance().GetMapDataByID(newMapId) != null)
                 {
-                    StartCoroutine(OnPlayerExit(hid));
-                    Debug.LogError(string.Format("换id {0}-{1}", _MapId, hid));
+                    StartCoroutine(OnPlayerExit(newMapId));
+                    Debug.LogError(string.Format("换id {0}-{1}", _MapId, newMapId));
                     _List.Clear();
-                    _MapId = hid;
+                    _MapId = newMapId;
                 }
             }
             else
