@@ -254,7 +254,7 @@ namespace UnityEngine
         static void Message(Collider self, Collider other, bool trigger, string phase)
         {
             if (self.m_Destroyed || other.m_Destroyed) return;
-            object arg = trigger ? other : (object)new Collision { collider = other };
+            object arg = trigger ? other : new Collision { collider = other };
             var targets = new List<GameObject> { self.gameObject };
             Rigidbody body = self.attachedRigidbody;
             if (body != null && body.gameObject != self.gameObject) targets.Add(body.gameObject);

@@ -158,7 +158,7 @@ namespace UnityEngine
                         string[] p = line.Split('\t');
                         if (p.Length != 3) continue;
                         string key = Unescape(p[1]), v = Unescape(p[2]);
-                        s_Values[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+                        s_Values[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : v;
                     }
                 return s_Values;
             }
