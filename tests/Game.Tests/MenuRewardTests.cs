@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.StandIn;
 using Xunit;
 using static InProcess;
 
