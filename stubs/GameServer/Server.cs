@@ -21,7 +21,6 @@ namespace GameServerStandIn
             public int BestTime;
             public long BestSeq;
             public string Operate;
-            public int CostTime;
             public int UseCarId;
             public long Seq;
         }
@@ -202,7 +201,6 @@ namespace GameServerStandIn
             else
             {
                 record.Operate = (string)req["operate"];
-                record.CostTime = costTime;
                 record.UseCarId = IntOf(req, "useCarId");
                 record.Seq = m_Seq;
             }
