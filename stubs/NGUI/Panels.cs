@@ -192,10 +192,10 @@ public class SpringPanel : MonoBehaviour
         UIPanel panel = GetComponent<UIPanel>();
         if (panel != null)
         {
-            Vector2 cr = panel.clipOffset;
-            cr.x -= after.x - before.x;
-            cr.y -= after.y - before.y;
-            panel.clipOffset = cr;
+            Vector2 co = panel.clipOffset;
+            co.x -= after.x - before.x;
+            co.y -= after.y - before.y;
+            panel.clipOffset = co;
         }
     }
 }
