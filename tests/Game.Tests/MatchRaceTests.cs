@@ -59,8 +59,8 @@ public class MatchRaceTests
     {
         using var server = new StandInServer();
         using var rival = new HostRun { ServerUrl = server.Url, Development = true };
-        const string Name = Ui + "UIPlayerName/Anchor/", Exp = Ui + "UIGM/Anchor/duanweijifen/duanweijifen_";
-        rival.Run($"wait 3; click {Menu}top_left/bg_level/btn_gaiming; type {Name}Input ma66qa; click {Name}btn; type {Exp}input 150; click {Exp}btn; wait 1");
+        const string NamePanel = Ui + "UIPlayerName/Anchor/", Exp = Ui + "UIGM/Anchor/duanweijifen/duanweijifen_";
+        rival.Run($"wait 3; click {Menu}top_left/bg_level/btn_gaiming; type {NamePanel}Input ma66qa; click {NamePanel}btn; type {Exp}input 150; click {Exp}btn; wait 1");
         server.Ask("{\"action\":\"FlyCar:UpdateOperateRecord\",\"token\":\"" + rival.PlayerId + "\",\"mapId\":1,\"operate\":\"x\"}");
         using var host = new HostRun { ServerUrl = server.Url };
         Assert.Contains("/have/duanwei  sprite \"duanwei_2\"", host.Run(OpenTiers + "; click " + Tiers + "item(Clone); wait 1; show"));
