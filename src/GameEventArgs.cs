@@ -77,34 +77,34 @@ public class GameEventArgs : EventArgs
         m_type = type;
         _String = str;
     }
-    public GameEventArgs(GameEventType type, float str)
+    public GameEventArgs(GameEventType type, float value)
     {
         m_type = type;
-        _float = str;
+        _float = value;
     }
 
-    public GameEventArgs(GameEventType type, int idnex)
+    public GameEventArgs(GameEventType type, int value)
     {
         m_type = type;
-        _Int =idnex;
+        _Int =value;
     }
-    public GameEventArgs(GameEventType type, CarController idnex)
+    public GameEventArgs(GameEventType type, CarController controller)
     {
         m_type = type;
-        car = idnex;
+        car = controller;
     }
     /// <summary>
     /// Carries both a string and a flag in one event.
     /// </summary>
-    public GameEventArgs(GameEventType type, string inff,bool str)
+    public GameEventArgs(GameEventType type, string str,bool flag)
     {
-        _String = inff;
+        _String = str;
         m_type = type;
-        _bool = str;
+        _bool = flag;
     }
-    public GameEventArgs(GameEventType type, RankData str)
+    public GameEventArgs(GameEventType type, RankData data)
     {
         m_type = type;
-        rank = str;
+        rank = data;
     }
 }
