@@ -17,21 +17,21 @@ public class FileXls
     /// <summary>
     /// 读取txt文件。
     /// </summary>
-    /// <param name="test"></param>
+    /// <param name="path"></param>
     /// <returns></returns>
-    public bool readText(string test)
+    public bool readText(string path)
     {        
         // The first line holds header fields, where the second field is the row count and the
         // third is the column count.
-        m_txtFile = (TextAsset)Resources.Load(test, typeof(TextAsset));
+        m_txtFile = (TextAsset)Resources.Load(path, typeof(TextAsset));
         if (m_txtFile != null)           //读文件
         {
             m_strMyTxt = m_txtFile.text;
             // Splits on CRLF, LF or CR line endings alike.
             m_strLineArray = m_strMyTxt.Split(new string[] { "\r\n", "\n", "\r" }, System.StringSplitOptions.None);
-            string[] tStrArr = m_strLineArray[0].Split(',');
-            m_nCount = int.Parse(tStrArr[1]);                                   //记录行数
-            m_nLine = int.Parse(tStrArr[2]);                                    //记录列数
+            string[] header = m_strLineArray[0].Split(',');
+            m_nCount = int.Parse(header[1]);                                   //记录行数
+            m_nLine = int.Parse(header[2]);                                    //记录列数
             m_strList = null;
             // Reading starts at the second line, also when the object has read another file before.
             m_nRow = 0;
@@ -114,12 +114,12 @@ public class FileXls
     {
         m_nIndex = 0;                                   //初始化
         m_nRow++;
-        string mstr = m_strLineArray[m_nRow];
+        string line = m_strLineArray[m_nRow];
         char[] charArr = { ',' };
-        string[] tArr = mstr.Split(charArr);
+        string[] cells = line.Split(charArr);
         // Split always returns at least one element, so this return never happens.
-        if (tArr.Length <= 0)
+        if (cells.Length <= 0)
             return;
-        m_strList = tArr;
+        m_strList = cells;
     }
 }
