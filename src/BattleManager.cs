@@ -891,7 +891,7 @@ public class BattleManager
             return;
         }
 
-        MapManager.GetInstance().OnUpdataMapIndfoByIdAndStar(_BattleData._mapId, _BattleData._calculation_star, false);
+        MapManager.GetInstance().OnUpdataMapInfoByIdAndStar(_BattleData._mapId, _BattleData._calculation_star, false);
 
         int goldcoind = _BattleData._calculation_GoldCoin;
 

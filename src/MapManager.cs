@@ -22,7 +22,7 @@ public class MapManager
     /// </summary>
     private List<List<MapData>> _MapLockCarList = new List<List<MapData>>();
     /// <summary>
-    /// Map ids already handed out by GetRandomMapIdByMathId, so repeated draws avoid them until
+    /// Map ids already handed out by GetRandomMapIdByMatchId, so repeated draws avoid them until
     /// ClearRandomMapIds.
     /// </summary>
     public  List<int> _TempRandomMapIds                        = new List<int>();
@@ -103,7 +103,7 @@ public class MapManager
 
 
 
-    public MapInfo GetFristMapInfo()
+    public MapInfo GetFirstMapInfo()
     {
         // SortedDictionary makes the first entry the lowest id.
         List<MapInfo> list = new List<MapInfo>(_MapInfos.Values);
@@ -129,7 +129,7 @@ public class MapManager
     /// excludeMapId, then records it. Returns -1 when the rank is unknown or every candidate is
     /// used or locked.
     /// </summary>
-    public int GetRandomMapIdByMathId(int id,int excludeMapId=0)
+    public int GetRandomMapIdByMatchId(int id,int excludeMapId=0)
     {
         List<MapData> list = new List<MapData>();
         List<MapInfo> optionalList = new List<MapInfo>();
@@ -210,13 +210,13 @@ public class MapManager
         MapInfo info = MapManager.GetInstance().GetMapInfoById(id);
         if (info == null)
         {
-            MapInfo fristInfo = MapManager.GetInstance().GetFristMapInfo();
-            if (fristInfo == null)
+            MapInfo firstInfo = MapManager.GetInstance().GetFirstMapInfo();
+            if (firstInfo == null)
             {
                 Debug.LogError("没有填写关卡数据");
                 return -1;
             }
-            mapId = fristInfo.GetMapId();
+            mapId = firstInfo.GetMapId();
         }
         else
         {
@@ -323,9 +323,9 @@ public class MapManager
     }
 
     //签到开关解锁车处理关卡
-    public void OnUpdataMaxMapIdBySigin(List<MapInfo> list,int chuangGuanMaxIdd)
+    public void OnUpdataMaxMapIdBySigin(List<MapInfo> list,int chuangGuanMaxId)
     {
-        _MaxMapId = chuangGuanMaxIdd;
+        _MaxMapId = chuangGuanMaxId;
         _MapInfos.Clear();
         if (list != null && list.Count > 0)
         {
@@ -368,13 +368,13 @@ public class MapManager
         }
 
         // The lowest map is always forced open so a new player has something to play.
-        MapInfo fristinfo = GetFristMapInfo();
-        if (fristinfo != null && !fristinfo.IsOpen())
+        MapInfo firstInfo = GetFirstMapInfo();
+        if (firstInfo != null && !firstInfo.IsOpen())
         {
-            _MapInfos[fristinfo.id].io = true;
+            _MapInfos[firstInfo.id].io = true;
         }
 
-        // The max id is recomputed from what is open, so a passed chuangGuanMaxIdd that disagrees
+        // The max id is recomputed from what is open, so a passed chuangGuanMaxId that disagrees
         // with the open state is replaced.
         UpdataMaxMapId(false);//用于防止后台修改玩家数据
         SDKManager.GetInstance().SetMap(_MapInfos);
@@ -384,7 +384,7 @@ public class MapManager
     /// Adds time to the watched-ad count for newId and re-checks unlocking; for example wt 2 plus 1
     /// reaches the default need of 3 and opens the map.
     /// </summary>
-    public void OnUpdataMapIndfoByIdAndTime(int newId,int time,bool issave=true)
+    public void OnUpdataMapInfoByIdAndTime(int newId,int time,bool issave=true)
     {
       if (_MapInfos.ContainsKey(newId))
       {
@@ -447,7 +447,7 @@ public class MapManager
     /// <summary>
     /// Only a better star result is applied; equal or fewer stars return early with nothing saved.
     /// </summary>
-    public void OnUpdataMapIndfoByIdAndStar(int newId,int star,bool issave=false)
+    public void OnUpdataMapInfoByIdAndStar(int newId,int star,bool issave=false)
     {
         if (_MapInfos.ContainsKey(newId))
         {
@@ -586,7 +586,7 @@ public class MapManager
     /// Debug override: every map up to mapid gets 3 stars and is opened, all later maps are reset,
     /// and ad counts are cleared.
     /// </summary>
-    public void OnUpdataMapIndfoByGM(int mapid,bool issave)
+    public void OnUpdataMapInfoByGM(int mapid,bool issave)
     {
         _MaxMapId = mapid;
         

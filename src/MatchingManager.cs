@@ -4,7 +4,7 @@ using LitJson;
 
 /// <summary>
 /// Match tiers (json/Matching). A tier's maps are the maps whose belong_to is the tier id
-/// (MapManager.GetRandomMapIdByMathId); its prizes are listed by finishing rank.
+/// (MapManager.GetRandomMapIdByMatchId); its prizes are listed by finishing rank.
 /// </summary>
 public class MatchingManager
 {
@@ -97,7 +97,7 @@ public class MatchingManager
             return;
         }
         MapManager.GetInstance().ClearRandomMapIds();
-        int mapId = MapManager.GetInstance().GetRandomMapIdByMathId(id);
+        int mapId = MapManager.GetInstance().GetRandomMapIdByMatchId(id);
         if (MapManager.GetInstance().GetMapDataByID(mapId) == null)
         {
             ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_pipeimeiyouditu", "暂无可匹配的赛道"));

@@ -93,7 +93,7 @@ public class UIGM : UIPanelBase
                 {
                     return;
                 }
-                MapManager.GetInstance().OnUpdataMapIndfoByGM(mapId, true);
+                MapManager.GetInstance().OnUpdataMapInfoByGM(mapId, true);
                 ClientTools.ShowTips(string.Format("GM 开启关卡{0}成功", mapId));
             }
         }

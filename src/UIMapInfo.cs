@@ -162,7 +162,7 @@ public class UIMapInfo : UIPanelBase
     /// </summary>
     void onRewardSucc_SDK()
     {
-        MapManager.GetInstance().OnUpdataMapIndfoByIdAndTime(_MapInfo.id, 1,true);
+        MapManager.GetInstance().OnUpdataMapInfoByIdAndTime(_MapInfo.id, 1,true);
         ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_guankanshipinjiesuomapsucc", "观看视频成功！"));
     }
 

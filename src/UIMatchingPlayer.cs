@@ -555,7 +555,7 @@ public class UIMatchingPlayer : UIPanelBase
             // here.
             if(MatchingManager.GetInstance()._Players == null || MatchingManager.GetInstance()._Players.Count == 0)
             {
-                int hid = MapManager.GetInstance().GetRandomMapIdByMathId(_MatchingData.id, _MapId);
+                int hid = MapManager.GetInstance().GetRandomMapIdByMatchId(_MatchingData.id, _MapId);
                 if(MapManager.GetInstance().GetMapDataByID(hid) != null)
                 {
                     StartCoroutine(OnPlayerExit(hid));
