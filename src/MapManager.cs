@@ -253,19 +253,19 @@ public class MapManager
         {
             for (int i = 0; i < lockList.Count; i++)
             {
-                bool isall = false;
-                List<MapData> templist = lockList[i];
-                if (templist != null && templist.Count>0)
+                bool found = false;
+                List<MapData> run = lockList[i];
+                if (run != null && run.Count>0)
                 {
-                    for(int j=0;j<templist.Count;j++)
+                    for(int j=0;j<run.Count;j++)
                     {
-                        if (templist[j] != null)
+                        if (run[j] != null)
                         {
-                            if (templist[j].id ==id)
+                            if (run[j].id ==id)
                             {
                                 index = j;
-                                isall = true;
-                                list = templist;
+                                found = true;
+                                list = run;
                                 isLock = true;
                                 // Once the run's closing map is open its car is treated as
                                 // unlocked, so no text is shown.
@@ -282,7 +282,7 @@ public class MapManager
                     }
                 
                 }
-                if (isall)
+                if (found)
                 {
                     break;
                 }
@@ -360,8 +360,8 @@ public class MapManager
                     int id = datalist[j].id;
                     if (!_MapInfos.ContainsKey(id))
                     {
-                        MapInfo info2 = new MapInfo(id, 0, 0);                        
-                        _MapInfos.Add(info2.id, info2);
+                        MapInfo newInfo = new MapInfo(id, 0, 0);                        
+                        _MapInfos.Add(newInfo.id, newInfo);
                     }
                 }
             }
@@ -669,10 +669,10 @@ public class MapManager
         tempList = ClientTools.onSort(tempList);
         if (tempList != null)
         {
-            int ind= index - 1;
-            if (0 <= ind && ind <= tempList.Count - 1)
+            int listIndex= index - 1;
+            if (0 <= listIndex && listIndex <= tempList.Count - 1)
             {
-                return tempList[ind];
+                return tempList[listIndex];
             }
         }
         return null;
@@ -733,29 +733,29 @@ public class MapManager
     }
     void CheckMapByCar()
     {
-        List<List<MapData>> _AddString = new List<List<MapData>>();
-        List<MapData> templist = new List<MapData>();
-        List<MapData> tempMaps = new List<MapData>(_Dic.Values);
-        if (tempMaps != null && tempMaps.Count > 0)
+        List<List<MapData>> runs = new List<List<MapData>>();
+        List<MapData> run = new List<MapData>();
+        List<MapData> maps = new List<MapData>(_Dic.Values);
+        if (maps != null && maps.Count > 0)
         {
-            for (int i = 0; i < tempMaps.Count; i++)
+            for (int i = 0; i < maps.Count; i++)
             {
-                if (tempMaps[i] != null)
+                if (maps[i] != null)
                 {
-                   int carId= tempMaps[i].carid;
+                   int carId= maps[i].carid;
                    CardData carData = CarManager.GetInstance().GetDataById(carId);
                    // Maps after the last car map form no run and never show a lock text.
-                   templist.Add(tempMaps[i]);
+                   run.Add(maps[i]);
                    if (carData != null)
                    {
-                       _AddString.Add(templist);
-                       templist = new List<MapData>();
+                       runs.Add(run);
+                       run = new List<MapData>();
                    }
                 }
             }
         } 
         _MapLockCarList.Clear();
-        _MapLockCarList.AddRange(_AddString);
+        _MapLockCarList.AddRange(runs);
     }
 
 
@@ -1039,36 +1039,36 @@ public class MapData
     public Dictionary<int,CarPosRotData> GetCarPosRotDatas()
     {
         Dictionary<int, CarPosRotData> dic=new Dictionary<int, CarPosRotData>();
-        List<Vector3> list = ClientTools.GetVector3ListByString(car1);
-        List<Vector3> list2 = ClientTools.GetVector3ListByString(car2);
-        List<Vector3> list3 = ClientTools.GetVector3ListByString(car3);
-        List<Vector3> list4 = ClientTools.GetVector3ListByString(car4);
-        List<Vector3> list5 = ClientTools.GetVector3ListByString(car5);
+        List<Vector3> car1List = ClientTools.GetVector3ListByString(car1);
+        List<Vector3> car2List = ClientTools.GetVector3ListByString(car2);
+        List<Vector3> car3List = ClientTools.GetVector3ListByString(car3);
+        List<Vector3> car4List = ClientTools.GetVector3ListByString(car4);
+        List<Vector3> car5List = ClientTools.GetVector3ListByString(car5);
 
        CarPosRotData data;
-       if (list != null && list.Count >= 2)
+       if (car1List != null && car1List.Count >= 2)
        {
-           data = new CarPosRotData(list[0], list[1]);
+           data = new CarPosRotData(car1List[0], car1List[1]);
            dic.Add(1,data);
        }
-       if (list2 != null && list2.Count >= 2)
+       if (car2List != null && car2List.Count >= 2)
        {
-           data = new CarPosRotData(list2[0], list2[1]);
+           data = new CarPosRotData(car2List[0], car2List[1]);
            dic.Add(2, data);
        }
-       if (list3 != null && list3.Count >= 2)
+       if (car3List != null && car3List.Count >= 2)
        {
-           data = new CarPosRotData(list3[0], list3[1]);
+           data = new CarPosRotData(car3List[0], car3List[1]);
            dic.Add(3, data);
        }
-       if (list4 != null && list4.Count >= 2)
+       if (car4List != null && car4List.Count >= 2)
        {
-           data = new CarPosRotData(list4[0], list4[1]);
+           data = new CarPosRotData(car4List[0], car4List[1]);
            dic.Add(4, data);
        }
-       if (list5 != null && list5.Count >= 2)
+       if (car5List != null && car5List.Count >= 2)
        {
-           data = new CarPosRotData(list5[0], list5[1]);
+           data = new CarPosRotData(car5List[0], car5List[1]);
            dic.Add(5, data);
        }
        return dic;
