@@ -377,19 +377,19 @@ public static class ClientTools
     /// <summary>
     /// Metres as kilometres with two decimals: 0 gives "0KM", 1234 gives "1.23KM".
     /// </summary>
-    public static string GetDanceStr(int meter)
+    public static string GetDistanceStr(int meter)
     {
         return string.Format("{0}KM", GetFloatByTwoDecimalPlaces(meter / 1000f));
     }
 
     public static float GetFloatByTwoDecimalPlaces(float value)
     {
-        return (float)Math.Round((double)value, 2, MidpointRounding.AwayFromZero);
+        return (float)Math.Round(value, 2, MidpointRounding.AwayFromZero);
     }
 
     public static float GetFloatByOneDecimalPlaces(float value)
     {
-        return (float)Math.Round((double)value, 1, MidpointRounding.AwayFromZero);
+        return (float)Math.Round(value, 1, MidpointRounding.AwayFromZero);
     }
 
     /// <summary>

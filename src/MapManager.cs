@@ -905,7 +905,7 @@ public class MapInfo
 
    public string GetTotalLengthStr()
    {
-       return ClientTools.GetDanceStr(GetTotalLength());
+       return ClientTools.GetDistanceStr(GetTotalLength());
    }  
 
    public string GetMusicName()

@@ -291,7 +291,7 @@ public class UIBattle : UIPanelBase
             per = 0;
         }
 
-        string juli_str = ClientTools.GetDanceStr(juli);
+        string juli_str = ClientTools.GetDistanceStr(juli);
         BattleManager.GetInstance().OnUpdataDistance(juli, juli_str, per, time);
         UITools.SetSlider(slider, per);
 
