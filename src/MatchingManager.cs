@@ -75,7 +75,7 @@ public class MatchingManager
         return null;
     }
 
-    public void SetMatchcingPlayers(IEnumerable<MatchingPlayerData> players)
+    public void SetMatchingPlayers(IEnumerable<MatchingPlayerData> players)
     {
         _Players = players != null ? new List<MatchingPlayerData>(players) : new List<MatchingPlayerData>();
         SendEventManager.GetInstance().OnGetPiPeiPlayerListSucc();
@@ -148,7 +148,7 @@ public class MatchingData
         return StringManager.GetInstance().GetValue(name);
     }
 
-    public int GetTiket()
+    public int GetTicket()
     {
         return tiket;
     }

@@ -57,10 +57,10 @@ public class MatchingPlayerData
 
     public string GetDuanWeiRes()
     {
-        DuanWeiData d = DuanWeiManager.GetInstance().GetDataById(grading);
-        if (d != null)
+        DuanWeiData tier = DuanWeiManager.GetInstance().GetDataById(grading);
+        if (tier != null)
         {
-            return d.icon;
+            return tier.icon;
         }
         return "";
     }

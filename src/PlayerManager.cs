@@ -888,7 +888,7 @@ public class PlayerManager
         if (call.data == null)
             return;
 
-        MatchingManager.GetInstance().SetMatchcingPlayers(call.data.otherOperateArr);
+        MatchingManager.GetInstance().SetMatchingPlayers(call.data.otherOperateArr);
     }
 
     public void onSendEditPlayerName(string name) {

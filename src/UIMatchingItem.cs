@@ -70,7 +70,7 @@ public class UIMatchingItem : MonoBehaviour
             UITools.SetLabText(_desclab, string.Format("{0}", _duanweidesc));
         }
         UITools.SetLabText(_namelab, data.GetName());
-        UITools.SetLabText(_menpiaolab, string.Format("{0}：{1}", StringManager.GetInstance().GetValueEx("txt_menpiao", "门票"), data.GetTiket()));
+        UITools.SetLabText(_menpiaolab, string.Format("{0}：{1}", StringManager.GetInstance().GetValueEx("txt_menpiao", "门票"), data.GetTicket()));
         UITools.SetUITexture(gameObject.GetComponent<UITexture>(), data.GetRes());
 
         // The mask covers the card unless both requirements pass, matching IsOpen().
