@@ -471,9 +471,9 @@ public class CarController : MonoBehaviour
     {
         if (!this.isRobot) //关闭漂移声音
         {
-            MusicManager.GetInstance().StopMutexSoundEffet(CarParam.DRIFT_SOUND);
-            MusicManager.GetInstance().StopMutexSoundEffet(CarParam.SPEED_UP);
-            MusicManager.GetInstance().StopMutexSoundEffet(CarParam.ENGINE_SOUND);
+            MusicManager.GetInstance().StopMutexSoundEffect(CarParam.DRIFT_SOUND);
+            MusicManager.GetInstance().StopMutexSoundEffect(CarParam.SPEED_UP);
+            MusicManager.GetInstance().StopMutexSoundEffect(CarParam.ENGINE_SOUND);
         }
     }
     /** 打开或关闭加速效果 **/
@@ -535,12 +535,12 @@ public class CarController : MonoBehaviour
                 this.recordTrack(!isJustReleaseShift ? CarController.HoldShift : CarController.ReleaseShift, Vector3.zero);
                 if (!isJustReleaseShift)
                 {
-                    MusicManager.GetInstance().PlayMutextSoundEffect(CarParam.DRIFT_SOUND, CarParam.DRIFT_SOUND);
+                    MusicManager.GetInstance().PlayMutexSoundEffect(CarParam.DRIFT_SOUND, CarParam.DRIFT_SOUND);
                 }
                 else
                 {
                     SendEventManager.GetInstance().OnTrySEndDrift();
-                    MusicManager.GetInstance().StopMutexSoundEffet(CarParam.DRIFT_SOUND);
+                    MusicManager.GetInstance().StopMutexSoundEffect(CarParam.DRIFT_SOUND);
                 }
             }
         }
@@ -634,7 +634,7 @@ public class CarController : MonoBehaviour
                     this.rightMoveEffect.SetActive(false);
                     this.smoke.SetActive(false);
                     if (!this.isRobot)//关闭引擎
-                        MusicManager.GetInstance().StopMutexSoundEffet(CarParam.ENGINE_SOUND);
+                        MusicManager.GetInstance().StopMutexSoundEffect(CarParam.ENGINE_SOUND);
                 }
                 return;
             case CarState.LeftShiting:
@@ -999,7 +999,7 @@ public class CarController : MonoBehaviour
             this.endQuickenTime = ClientTools.GetCurMilliTime() + quickenTime;
             if (!this.isRobot)
             {
-                MusicManager.GetInstance().PlayMutextSoundEffect(CarParam.SPEED_UP, CarParam.SPEED_UP);
+                MusicManager.GetInstance().PlayMutexSoundEffect(CarParam.SPEED_UP, CarParam.SPEED_UP);
                 SendEventManager.GetInstance().OnSetSceneBgTex();
             }
             // Only zone boosts count toward quickenCount; perfect-drift and energy boosts do not.
@@ -1011,7 +1011,7 @@ public class CarController : MonoBehaviour
             this.endQuickenTime = 0;
             this.openOrCloseQuickenEffect(false, type);
             if (!this.isRobot)
-                MusicManager.GetInstance().StopMutexSoundEffet(CarParam.SPEED_UP);
+                MusicManager.GetInstance().StopMutexSoundEffect(CarParam.SPEED_UP);
         }
     }
 
@@ -1345,7 +1345,7 @@ public class CarController : MonoBehaviour
         this.curCarId = curCarId;
         this.buffDict = buffDict;
         if (!this.isRobot)//开启引擎
-            MusicManager.GetInstance().PlayMutextSoundEffect(CarParam.ENGINE_SOUND, CarParam.ENGINE_SOUND);
+            MusicManager.GetInstance().PlayMutexSoundEffect(CarParam.ENGINE_SOUND, CarParam.ENGINE_SOUND);
         if (this.mainCamera != null)
         {
             this.cameraFollow = mainCamera.GetComponent<CameraFollow>();

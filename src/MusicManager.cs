@@ -123,7 +123,7 @@ public class MusicManager : SingletonMono<MusicManager>
     /// <summary>
     /// Loops the clip under key; a key already playing that clip is left as it is.
     /// </summary>
-    public void PlayMutextSoundEffect(string key, string name)
+    public void PlayMutexSoundEffect(string key, string name)
     {
         if (!PlayerPrefsManager.GetInstance().OnGetGameYiXiaoState())
         {
@@ -149,7 +149,7 @@ public class MusicManager : SingletonMono<MusicManager>
         source.Play();
     }
 
-    public void StopMutexSoundEffet(string key)
+    public void StopMutexSoundEffect(string key)
     {
         AudioSource source;
         if (m_MutexSources.TryGetValue(key, out source) && source != null)
