@@ -539,7 +539,7 @@ public class CarController : MonoBehaviour
                 }
                 else
                 {
-                    SendEventManager.GetInstance().OnTrySEndDrift();
+                    SendEventManager.GetInstance().OnTryEndDrift();
                     MusicManager.GetInstance().StopMutexSoundEffect(CarParam.DRIFT_SOUND);
                 }
             }

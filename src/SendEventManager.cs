@@ -206,7 +206,7 @@ public class SendEventManager
     }
 
     //刷新游戏语言触发事件
-    public void OnUpdatalLanguage()
+    public void OnUpdataLanguage()
     {
         if (_GameChangeHandler == null)
         {
@@ -346,7 +346,7 @@ public class SendEventManager
         _GameChangeHandler(this, new GameEventArgs(GameEventArgs.GameEventType.OnStartDrift));
     }
 
-    public void OnTrySEndDrift()
+    public void OnTryEndDrift()
     {
         if (_GameChangeHandler == null)
         {

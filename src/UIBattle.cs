@@ -434,7 +434,7 @@ public class UIBattle : UIPanelBase
 		}
 		else
 		{
-			SendEventManager.GetInstance().OnTrySEndDrift();
+			SendEventManager.GetInstance().OnTryEndDrift();
 		}
 	}
 

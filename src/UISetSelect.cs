@@ -82,7 +82,7 @@ public class UISetSelect : UIPanelBase
             {
                 PlayerManager.GetInstance().SetCountryId(_SelectData.id, true);
             }
-            SendEventManager.GetInstance().OnUpdatalLanguage();
+            SendEventManager.GetInstance().OnUpdataLanguage();
         }
         CloseWithAni();
     }
