@@ -622,7 +622,7 @@ public class PlayerManager
     {
         PlayerData data = new PlayerData();
         data.version = localVersion;
-        string rawjson = JsonMapper.ToJson(new sendSeverData("Flycar:ReadArchive", GetInstance().GetDefaultPlayerId(), "", data));
+        string rawjson = JsonMapper.ToJson(new sendSeverData(StringDefine.ReadArchive, GetInstance().GetDefaultPlayerId(), "", data));
         var request = new HTTPRequest(new System.Uri(SERVER_URL), HTTPMethods.Post, onRequestReadFinished);
         request.RawData = Encoding.UTF8.GetBytes(rawjson);
         request.Send();
@@ -701,7 +701,7 @@ public class PlayerManager
     private void writeServerArchive()
 	{
         _PlayerData.version = localVersion;
-		string rawjson = JsonMapper.ToJson(new sendSeverData("Flycar:WriteArchive", GetInstance().GetDefaultPlayerId(),"",_PlayerData));
+		string rawjson = JsonMapper.ToJson(new sendSeverData(StringDefine.WriteArchive, GetInstance().GetDefaultPlayerId(),"",_PlayerData));
         var request = new HTTPRequest(new System.Uri(SERVER_URL), HTTPMethods.Post, onRequestWriteFinished);
         request.RawData = Encoding.UTF8.GetBytes(rawjson);
         request.Send();
@@ -762,7 +762,7 @@ public class PlayerManager
     {
         string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("FlyCar:UpdateOperateRecord", playerID,traceData.mapId);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.UpdateOperateRecord, playerID,traceData.mapId);
         data.isBest = isBest;
         data.operate = ZipHelper.GetStringByDataset(operate);
         data.revive = traceData.revive;
@@ -811,7 +811,7 @@ public class PlayerManager
 
         string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("FlyCar:GetRankList", playerID, mapId);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.GetRankList, playerID, mapId);
         data.country = counrtyId;
 
         string rawjson = JsonMapper.ToJson(data);
@@ -854,7 +854,7 @@ public class PlayerManager
 
 		string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("FlyCar:GetRealPlayerOperateList", playerID, mapId);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.GetRealPlayerOperateList, playerID, mapId);
         data.minGrading = minGrading;
         data.maxGrading = maxGrading;
         data.needCount = needCount;
@@ -897,7 +897,7 @@ public class PlayerManager
 
         string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("Flycar:EditPlayerName", playerID);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.EditPlayerName, playerID);
         data.newName = name;
 
         string rawjson = JsonMapper.ToJson(data);
@@ -933,7 +933,7 @@ public class PlayerManager
     {
         string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("Flycar:clearData", playerID);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.ClearData, playerID);
 
         string rawjson = JsonMapper.ToJson(data);
         new HTTPRequest(new System.Uri(SERVER_URL), HTTPMethods.Post)
