@@ -9,14 +9,14 @@ public class PlayerManager
     private PlayerData _PlayerData;
     private int localVersion;
     public bool _IsLoadingSucc;
-    private bool IsFristLogin;
+    private bool IsLoginLogged;
     public bool isnewPlayer;
 
     private static PlayerManager m_Manager;
     public static string SERVER_URL = "http://archive-server.example/";
 
     public Dictionary<int, CountryData> _CountryDataDic = new Dictionary<int, CountryData>();
-    public Dictionary<int, CountryData> _LanguesDataDic = new Dictionary<int, CountryData>();
+    public Dictionary<int, CountryData> _LanguagesDataDic = new Dictionary<int, CountryData>();
 
     public bool IsCanQianDao()
     {
@@ -84,9 +84,9 @@ public class PlayerManager
     {
         int haveCount = GetRewardsCount();
 
-        int maxLimiCount = ConstValueDataManager.GetInstance().GetIntValueEx("reward_limit_playtime", 3);
+        int maxLimitCount = ConstValueDataManager.GetInstance().GetIntValueEx("reward_limit_playtime", 3);
 
-        return haveCount < maxLimiCount;
+        return haveCount < maxLimitCount;
     }
 
     public int GetRewardsCount()
@@ -251,18 +251,18 @@ public class PlayerManager
 
     public int GetDuanWeiId()
     {
-        DuanWeiData d = GetDuanWeiData();
-        if (d != null)
-            return d.id;
+        DuanWeiData data = GetDuanWeiData();
+        if (data != null)
+            return data.id;
 
         return 0;
     }
 
     public string GetDuanWeiRes()
     {
-        DuanWeiData d = GetDuanWeiData();
-        if (d != null)
-            return d.icon;
+        DuanWeiData data = GetDuanWeiData();
+        if (data != null)
+            return data.icon;
 
         return "";
     }
@@ -298,10 +298,10 @@ public class PlayerManager
             GetInstance().writeArchive();
     }
 
-    public void SetIsShowChaPing(bool isAgaree, bool save = true)
+    public void SetIsShowChaPing(bool isChaPing, bool save = true)
     {
         if (_PlayerData != null)
-            _PlayerData.isChaPing = isAgaree;
+            _PlayerData.isChaPing = isChaPing;
         if (save)
             GetInstance().writeArchive();
     }
@@ -590,7 +590,7 @@ public class PlayerManager
 
     public void readArchive()
     {
-        IsFristLogin = false;
+        IsLoginLogged = false;
 
         readLocalArchive();
         if (!isnewPlayer)
@@ -678,9 +678,9 @@ public class PlayerManager
                 updateLocalArchive();
             }
         }
-        if (!IsFristLogin)
+        if (!IsLoginLogged)
         {
-            IsFristLogin = true;
+            IsLoginLogged = true;
             SDKManager.GetInstance().LogLogin(_PlayerData.id + "", _PlayerData.grading + "");
         }
     }
@@ -750,9 +750,9 @@ public class PlayerManager
                 }
             }
         }
-        if (!IsFristLogin)
+        if (!IsLoginLogged)
         {
-            IsFristLogin = true;
+            IsLoginLogged = true;
             SDKManager.GetInstance().LogRegister(_PlayerData.id + "", "", 0, Gender.FEMALE);
         }
     }
@@ -804,7 +804,7 @@ public class PlayerManager
 
 	public void onSendGetRankDatas(int mapId,int type){
 
-        int counrtyId = PlayerRankManager.GetInstance().GetCountyIdByRankType(type);
+        int countryId = PlayerRankManager.GetInstance().GetCountyIdByRankType(type);
         MapData mapData = MapManager.GetInstance().GetMapDataByID(mapId);
         if (mapData == null)
             return;
@@ -812,7 +812,7 @@ public class PlayerManager
         string playerID = GetInstance().GetDefaultPlayerId();
 
         BaseSendServerData data = new BaseSendServerData(StringDefine.GetRankList, playerID, mapId);
-        data.country = counrtyId;
+        data.country = countryId;
 
         string rawjson = JsonMapper.ToJson(data);
         var request = new HTTPRequest(new System.Uri(SERVER_URL), HTTPMethods.Post, onSendGetRankDatasSucc);
@@ -960,10 +960,10 @@ public class PlayerManager
         return new List<CountryData>(_CountryDataDic.Values);
     }
 
-    public List<CountryData> GetLanguesDatas()
+    public List<CountryData> GetLanguagesDatas()
     {
         initDatas();
-        return new List<CountryData>(_LanguesDataDic.Values);
+        return new List<CountryData>(_LanguagesDataDic.Values);
     }
 
     private void initDatas()
@@ -972,9 +972,9 @@ public class PlayerManager
         {
             _CountryDataDic = ClientTools.GetCountryDataDic(ConstValueDataManager.GetInstance().GetStringValueEx("countrys", "1,txt_countryname_1;2,txt_countryname_2;3,txt_countryname_3;4,txt_countryname_4;5,txt_countryname_5;6,txt_countryname_6;7,txt_countryname_7;8,txt_countryname_8;9,txt_countryname_9;"));
         }
-        if (_LanguesDataDic == null || _LanguesDataDic.Count == 0)
+        if (_LanguagesDataDic == null || _LanguagesDataDic.Count == 0)
         {
-            _LanguesDataDic = ClientTools.GetCountryDataDic(ConstValueDataManager.GetInstance().GetStringValueEx("Language", "1,txt_countrylanguage_1;2,txt_countrylanguage_2;3,txt_countrylanguage_3;"));
+            _LanguagesDataDic = ClientTools.GetCountryDataDic(ConstValueDataManager.GetInstance().GetStringValueEx("Language", "1,txt_countrylanguage_1;2,txt_countrylanguage_2;3,txt_countrylanguage_3;"));
         }
     }
 
@@ -997,9 +997,9 @@ public class PlayerManager
     {
         initDatas();
 
-        if (_LanguesDataDic.ContainsKey(id))
+        if (_LanguagesDataDic.ContainsKey(id))
         {
-            CountryData data = _LanguesDataDic[id];
+            CountryData data = _LanguagesDataDic[id];
             if (data != null)
             {
                 return data.GetLanguage();
@@ -1096,7 +1096,7 @@ public class PlayerData
         watchVideosTime = 0;
         _fuhuoItemCount = 0;
         shop = new List<ItemDataStruct>();
-        playChouJiangTimeByMeiDay = 0; ;
+        playChouJiangTimeByMeiDay = 0;
         playChouJiangDay = 0;
         BuyVIPTime = 0;
         getViPRewardDay = 0;

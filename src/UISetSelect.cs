@@ -40,7 +40,7 @@ public class UISetSelect : UIPanelBase
     {
         _SelectData = null;
         UITools.SetCachedItemHide(_Items);
-        List<CountryData> list = _IsYuYan ? PlayerManager.GetInstance().GetLanguesDatas() : PlayerManager.GetInstance().GetCountryDatas();
+        List<CountryData> list = _IsYuYan ? PlayerManager.GetInstance().GetLanguagesDatas() : PlayerManager.GetInstance().GetCountryDatas();
         Transform target = null;
         for (int i = 0; i < list.Count; i++)
         {
