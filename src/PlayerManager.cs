@@ -804,7 +804,7 @@ public class PlayerManager
 
 	public void onSendGetRankDatas(int mapId,int type){
 
-        int countryId = PlayerRankManager.GetInstance().GetCountyIdByRankType(type);
+        int countryId = PlayerRankManager.GetInstance().GetCountryIdByRankType(type);
         MapData mapData = MapManager.GetInstance().GetMapDataByID(mapId);
         if (mapData == null)
             return;

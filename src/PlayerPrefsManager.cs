@@ -17,7 +17,7 @@ public class PlayerPrefsManager           //本地数据储存管理类
 
     /// <summary>
     /// Cached list of templates; filled once from disk by getTemplateList and then only updated in
-    /// memory and by saveTemlateFile, never reloaded.
+    /// memory and by saveTemplateFile, never reloaded.
     /// </summary>
     static List<GMToolsSaveDataDic> templateLs;
 
@@ -38,7 +38,6 @@ public class PlayerPrefsManager           //本地数据储存管理类
     /// </summary>
     public void Clear()
     {
-        string _id = PlayerManager.GetInstance().GetPlayerId();
         // Wipes every PlayerPrefs key, not just this player's, so music, effects, control mode,
         // best times and the player data all reset together.
         PlayerPrefs.DeleteAll();
@@ -180,13 +179,13 @@ public class PlayerPrefsManager           //本地数据储存管理类
         string playerId = PlayerManager.GetInstance().GetPlayerId();
         string key = string.Format("{0}{1}", playerId, "caozuo_data");
         string json = PlayerPrefs.GetString(key);
-        OperationData m_data = null;
+        OperationData data = null;
      
         if (!string.IsNullOrEmpty(json))
         {
-            m_data = JsonMapper.ToObject<OperationData>(json);
+            data = JsonMapper.ToObject<OperationData>(json);
         }
-        if (m_data == null)
+        if (data == null)
         {
             float rightScale = ConstValueDataManager.GetInstance().GetFloatValueEx("rightScale", 0.003f);
             // Config value is scaled by 10 then cut to two decimals. Example: 0.003 gives 0.03.
@@ -201,9 +200,9 @@ public class PlayerPrefsManager           //本地数据储存管理类
 
             // The default is returned but not saved; it is rebuilt on each call until
             // onSaveOperationData stores one.
-            m_data = new OperationData(initType, rightScale.ToString());
+            data = new OperationData(initType, rightScale.ToString());
         }
-        return m_data;
+        return data;
     }
 
     public void onSaveOperationData(OperationData data)
@@ -249,8 +248,6 @@ public class PlayerPrefsManager           //本地数据储存管理类
     /// <returns></returns>
     public GMToolsSaveDataDic GetGMToolsDatas()
     {
-        // dic is never used; the result comes straight from PlayerPrefs.
-        Dictionary<CommonEnum.DirectionType, List<GMToolsData>> dic = new Dictionary<CommonEnum.DirectionType, List<GMToolsData>>();
         // Keyed by device id rather than player id, so these tool settings are shared by every
         // account on the device.
         string playerId = UnityEngine.SystemInfo.deviceUniqueIdentifier;
@@ -268,11 +265,11 @@ public class PlayerPrefsManager           //本地数据储存管理类
     {
 
         // Saves only while the UIGMTools panel is open; otherwise nothing is written.
-        UIPanelBase guimainpanel = GameUIManager.GetInstance().GetPanel("UIGMTools");
-        if (guimainpanel != null)
+        UIPanelBase panel = GameUIManager.GetInstance().GetPanel("UIGMTools");
+        if (panel != null)
         {
-            UIGMTools obj = guimainpanel as UIGMTools;
-            if (obj == null)
+            UIGMTools gmTools = panel as UIGMTools;
+            if (gmTools == null)
             {
                 return;
             }
@@ -288,30 +285,30 @@ public class PlayerPrefsManager           //本地数据储存管理类
                 GMToolsSaveData data;
                 if (key == CommonEnum.DirectionType.Left)
                 {
-                    data = new GMToolsSaveData((int)obj._leftType, dic[key]);
+                    data = new GMToolsSaveData((int)gmTools._leftType, dic[key]);
                     leftsaves.Add(data);
                 }
                 else
                 {
-                    data = new GMToolsSaveData((int)obj._rightType, dic[key]);
+                    data = new GMToolsSaveData((int)gmTools._rightType, dic[key]);
                     rightsaves.Add(data);
                 }
             }
 
-            int colorid = obj._ColorId;
+            int colorid = gmTools._ColorId;
 
-            int leftwidth = obj.GetInput_Width(CommonEnum.DirectionType.Left);
-            int leftheight = obj.GetInput_Height(CommonEnum.DirectionType.Left);
-            int leftconst = obj.GetInupt_ConstTime(CommonEnum.DirectionType.Left);
-            float leftbili = obj.GetInupt_BiLi(CommonEnum.DirectionType.Left); ;
-            string leftsuoshu = obj.GetInupt_SuoShuName(CommonEnum.DirectionType.Left);
+            int leftwidth = gmTools.GetInput_Width(CommonEnum.DirectionType.Left);
+            int leftheight = gmTools.GetInput_Height(CommonEnum.DirectionType.Left);
+            int leftconst = gmTools.GetInupt_ConstTime(CommonEnum.DirectionType.Left);
+            float leftbili = gmTools.GetInupt_BiLi(CommonEnum.DirectionType.Left);
+            string leftsuoshu = gmTools.GetInupt_SuoShuName(CommonEnum.DirectionType.Left);
             int leftindex = UIGMToolsManager.GetInstance()._LeftIndex;
 
-            int rightwidth = obj.GetInput_Width(CommonEnum.DirectionType.Right);
-            int rightheight = obj.GetInput_Height(CommonEnum.DirectionType.Right);
-            int rightconst = obj.GetInupt_ConstTime(CommonEnum.DirectionType.Right);
-            float rightbili = obj.GetInupt_BiLi(CommonEnum.DirectionType.Right); ;
-            string rightsuoshu = obj.GetInupt_SuoShuName(CommonEnum.DirectionType.Right);
+            int rightwidth = gmTools.GetInput_Width(CommonEnum.DirectionType.Right);
+            int rightheight = gmTools.GetInput_Height(CommonEnum.DirectionType.Right);
+            int rightconst = gmTools.GetInupt_ConstTime(CommonEnum.DirectionType.Right);
+            float rightbili = gmTools.GetInupt_BiLi(CommonEnum.DirectionType.Right);
+            string rightsuoshu = gmTools.GetInupt_SuoShuName(CommonEnum.DirectionType.Right);
             int rightindex = UIGMToolsManager.GetInstance()._RightIndex;
 
             // Each side is saved only when it has a name; an empty name skips that side.
@@ -319,14 +316,14 @@ public class PlayerPrefsManager           //本地数据储存管理类
             {
                 // leftwidth is passed twice in the argument list; the right side below does the
                 // same with rightwidth.
-                GMToolsSaveDataDic datadic = new GMToolsSaveDataDic(leftjsonname, leftsaves, leftindex, 0, leftsuoshu, leftconst, leftbili.ToString(), colorid, leftwidth, leftwidth, leftheight);
-                saveTemlateFile(datadic);
+                GMToolsSaveDataDic leftDataDic = new GMToolsSaveDataDic(leftjsonname, leftsaves, leftindex, 0, leftsuoshu, leftconst, leftbili.ToString(), colorid, leftwidth, leftwidth, leftheight);
+                saveTemplateFile(leftDataDic);
             }
             if (!string.IsNullOrEmpty(rightjsonname))
             {
 
-                GMToolsSaveDataDic datadic1 = new GMToolsSaveDataDic(rightjsonname, rightsaves, rightindex, 0, rightsuoshu, rightconst, rightbili.ToString(), colorid, rightwidth, rightwidth, rightheight);
-                saveTemlateFile(datadic1);
+                GMToolsSaveDataDic rightDataDic = new GMToolsSaveDataDic(rightjsonname, rightsaves, rightindex, 0, rightsuoshu, rightconst, rightbili.ToString(), colorid, rightwidth, rightwidth, rightheight);
+                saveTemplateFile(rightDataDic);
             }
         }
     }
@@ -334,7 +331,7 @@ public class PlayerPrefsManager           //本地数据储存管理类
     /// <summary>
     /// 保存模版文件到本地
     /// </summary>
-    public void saveTemlateFile(GMToolsSaveDataDic data)
+    public void saveTemplateFile(GMToolsSaveDataDic data)
     {
         // Entries are matched by template name; the first match is replaced in the cached list,
         // otherwise the entry is appended.
@@ -384,15 +381,15 @@ public class PlayerPrefsManager           //本地数据储存管理类
             string filePath = Application.dataPath + "/guanqia_part/temlateFile";
             if (System.IO.Directory.Exists(filePath))
             {
-                System.IO.DirectoryInfo fo = new System.IO.DirectoryInfo(filePath);
-                foreach (System.IO.FileInfo file in fo.GetFiles("*.json"))
+                System.IO.DirectoryInfo folder = new System.IO.DirectoryInfo(filePath);
+                foreach (System.IO.FileInfo file in folder.GetFiles("*.json"))
                 {
-                    System.IO.StreamReader sr = file.OpenText();
-                    // Files that parse to null are still added, which is why saveTemlateFile
+                    System.IO.StreamReader reader = file.OpenText();
+                    // Files that parse to null are still added, which is why saveTemplateFile
                     // checks each entry for null.
-                    GMToolsSaveDataDic data = JsonMapper.ToObject<GMToolsSaveDataDic>(sr.ReadToEnd());
+                    GMToolsSaveDataDic data = JsonMapper.ToObject<GMToolsSaveDataDic>(reader.ReadToEnd());
                     templateLs.Add(data);
-                    sr.Close();
+                    reader.Close();
                 }
 
             }
@@ -449,13 +446,13 @@ public class PlayerRankManager
     /// The boards that a server reply has filled, by map id and country id; locally built boards are
     /// not in it, so they are still asked for.
     /// </summary>
-    public Dictionary<int, Dictionary<int, PlayerRankDatas>> _rankSeverDic = new Dictionary<int, Dictionary<int, PlayerRankDatas>>();
+    public Dictionary<int, Dictionary<int, PlayerRankDatas>> _rankServerDic = new Dictionary<int, Dictionary<int, PlayerRankDatas>>();
 
     /// <summary>
     /// World maps to country 0; any other type value means the player's own country, whatever
     /// number is passed.
     /// </summary>
-    public int GetCountyIdByRankType(int type)
+    public int GetCountryIdByRankType(int type)
     {
         if (type == (int)CommonEnum.RankType.QuanQiu)
         {
@@ -472,7 +469,7 @@ public class PlayerRankManager
     {
         // Passes the country id as a rank type; that resolves to the player's country unless the
         // id equals the World enum value.
-        int guojia = GetCountyIdByRankType(PlayerManager.GetInstance().GetPlayerCountryId());
+        int guojia = GetCountryIdByRankType(PlayerManager.GetInstance().GetPlayerCountryId());
         if (_rankDic.ContainsKey(mapid))
         {
             Dictionary<int, PlayerRankDatas> dic = _rankDic[mapid];
@@ -493,7 +490,7 @@ public class PlayerRankManager
 
     public PlayerRankDatas GetRanksByMapIdAndRankType(int mapid, int type)
     {
-        int guojia = GetCountyIdByRankType(type);
+        int guojia = GetCountryIdByRankType(type);
         if (_rankDic.ContainsKey(mapid))
         {
             Dictionary<int, PlayerRankDatas> dic = _rankDic[mapid];
@@ -510,10 +507,10 @@ public class PlayerRankManager
 
     public bool IsHaveRankByMapAndType(int mapid, int type)
     {
-        int guojia = GetCountyIdByRankType(type);
-        if (_rankSeverDic.ContainsKey(mapid))
+        int guojia = GetCountryIdByRankType(type);
+        if (_rankServerDic.ContainsKey(mapid))
         {
-            Dictionary<int, PlayerRankDatas> dic = _rankSeverDic[mapid];
+            Dictionary<int, PlayerRankDatas> dic = _rankServerDic[mapid];
             if (dic != null)
             {
                 if (dic.ContainsKey(guojia))
@@ -537,7 +534,7 @@ public class PlayerRankManager
             PlayerManager.GetInstance().onSendGetRankDatas(mapid, type);
         }
 
-        // The country id is used as the rank type, which GetCountyIdByRankType maps back to the
+        // The country id is used as the rank type, which GetCountryIdByRankType maps back to the
         // player's country.
         type = PlayerManager.GetInstance().GetPlayerCountryId();
         if (!IsHaveRankByMapAndType(mapid, type))
@@ -548,7 +545,7 @@ public class PlayerRankManager
 
     public bool IsNeedGetData(int mapid, int type)
     {
-        int guojia = GetCountyIdByRankType(type);
+        int guojia = GetCountryIdByRankType(type);
         if (_rankDic.ContainsKey(mapid))
         {
             Dictionary<int, PlayerRankDatas> dic = _rankDic[mapid];
@@ -584,7 +581,7 @@ public class PlayerRankManager
         if (_rankDic.ContainsKey(map))
         {
             Dictionary<int, PlayerRankDatas> dic = _rankDic[map];
-            int worldguojia = PlayerRankManager.GetInstance().GetCountyIdByRankType((int)CommonEnum.RankType.QuanQiu);
+            int worldguojia = PlayerRankManager.GetInstance().GetCountryIdByRankType((int)CommonEnum.RankType.QuanQiu);
             // Adds an empty world board so the update loop below also records this run there.
             if (!dic.ContainsKey(worldguojia))
             {
@@ -642,25 +639,25 @@ public class PlayerRankManager
         // the ranks are recounted.
         if (data.myRank != null && data.myRank.rank <= 0)
         {
-            PlayerRankData md = GetMyRank(data.mapId);
-            if (md != null)
+            PlayerRankData localRank = GetMyRank(data.mapId);
+            if (localRank != null)
             {
-                bool add = false;
+                bool found = false;
                 for (int i = 0; i < data.rankArr.Count; i++)
                 {
-                    PlayerRankData mydata = data.rankArr[i];
-                    if (mydata != null && mydata.isSelf)
+                    PlayerRankData entry = data.rankArr[i];
+                    if (entry != null && entry.isSelf)
                     {
-                        add = true;
+                        found = true;
                         // Replaces the server's self entry with the local one instead of adding a
                         // duplicate.
-                        data.rankArr[i] = md;
+                        data.rankArr[i] = localRank;
                         break;
                     }
                 }
-                if (!add)
+                if (!found)
                 {
-                    data.rankArr.Add(md);
+                    data.rankArr.Add(localRank);
                 }
                 data.rankArr = ClientTools.onSort(data.rankArr);
                 if (data.rankArr != null && data.rankArr.Count > 0)
@@ -684,20 +681,20 @@ public class PlayerRankManager
             }
             else
             {
-                bool add = false;
+                bool found = false;
                 if (data.rankArr != null && data.rankArr.Count > 0)
                 {
                     for (int i = 0; i < data.rankArr.Count; i++)
                     {
                         if (data.rankArr[i] != null && data.rankArr[i].isSelf)
                         {
-                            add = true;
+                            found = true;
                             data.myRank = data.rankArr[i];
                             break;
                         }
                     }
                 }
-                if (!add)
+                if (!found)
                 {
                     // Without local or server self data the player is shown as unranked.
                     data.myRank = null;
@@ -731,11 +728,11 @@ public class PlayerRankManager
             _rankDic.Add(mapid, newdic);
         }
 
-        if (!_rankSeverDic.ContainsKey(mapid))
+        if (!_rankServerDic.ContainsKey(mapid))
         {
-            _rankSeverDic.Add(mapid, new Dictionary<int, PlayerRankDatas>());
+            _rankServerDic.Add(mapid, new Dictionary<int, PlayerRankDatas>());
         }
-        _rankSeverDic[mapid][guojiaid] = data;
+        _rankServerDic[mapid][guojiaid] = data;
         SendEventManager.GetInstance().OnGetRankListSucc();
     }
 
@@ -803,18 +800,18 @@ public class PlayerRankDatas
         {
             newList = new List<PlayerRankData>();
         }
-        bool add = false;
+        bool found = false;
         for (int i = 0; i < newList.Count; i++)
         {
             if (newList[i] != null)
             {
-                PlayerRankData mydata = newList[i];
-                if (mydata.IsMyself())
+                PlayerRankData entry = newList[i];
+                if (entry.IsMyself())
                 {
-                    add = true;
+                    found = true;
                     // A slower or equal run leaves the board untouched; only a faster time
                     // replaces the saved one.
-                    if (mydata.costTime <= time)
+                    if (entry.costTime <= time)
                     {
                         return;
                     }
@@ -822,13 +819,13 @@ public class PlayerRankDatas
                     {
                         // The existing entry is changed in place, and since it is shared with the
                         // old rankArr the old list changes too.
-                        mydata.costTime = time;
+                        entry.costTime = time;
                     }
                     break;
                 }
             }
         }
-        if (!add)
+        if (!found)
         {
             newList.Add(myNewRank);
         }
@@ -904,7 +901,7 @@ public class PlayerRankData
     {
         // Milliseconds to seconds. Example: 41257 ms gives 41.257, shown as "41.26s" when rounding
         // to two places.
-        float value = (float)(costTime / 1000f);
+        float value = costTime / 1000f;
         value = ClientTools.GetFloatByTwoDecimalPlaces(value);
         return string.Format("{0}s", value);
     }
