@@ -1004,7 +1004,7 @@ public class BattleManager
 
         if (_RankDic.ContainsKey(id))
         {
-            _RankDic[id].Updatadata(dis, time);
+            _RankDic[id].UpdateData(dis, time);
               
             int[] tempRanks = GetInstance().sortRankByOrderId(id);
 
@@ -1046,7 +1046,7 @@ public class BattleManager
     {
         if (_RankDic.ContainsKey(orderid))
         {
-            _RankDic[orderid].UpdtaGoldCoin(addnum);
+            _RankDic[orderid].UpdateGoldCoin(addnum);
         }
     }
 
@@ -1054,7 +1054,7 @@ public class BattleManager
     {
         if (_RankDic.ContainsKey(orderid))
         {
-            _RankDic[orderid].UpdtaWanMeiPiaoYi(addnum);
+            _RankDic[orderid].UpdateWanMeiPiaoYi(addnum);
         }
     }
 
@@ -1062,7 +1062,7 @@ public class BattleManager
     {
         if (_RankDic.ContainsKey(orderid))
         {
-            _RankDic[orderid].UpdtaJaiSuDai(addnum);
+            _RankDic[orderid].UpdateJiaSuDai(addnum);
         }
     }
 

@@ -33,11 +33,11 @@ public class RankData
     public RankData()
     {
     }
-    public RankData(int rank, int id, bool ismyslfe, MatchingPlayerData data)
+    public RankData(int rank, int id, bool isMyself, MatchingPlayerData data)
     {
         _rank = rank;
         _orderId = id;
-        _ismySelf = ismyslfe;
+        _ismySelf = isMyself;
         _playername = data.GetName();
         _countryId = data.country;
         _duanweiid = data.grading;
@@ -68,7 +68,7 @@ public class RankData
         _exp += (int)add;
     }
 
-    public void Updatadata(float dis, int time)
+    public void UpdateData(float dis, int time)
     {
         _distance = dis;
         _costTime = time;
@@ -81,21 +81,21 @@ public class RankData
     /// <summary>
     /// Adds to the coin total rather than replacing it, unlike the other reward setters.
     /// </summary>
-    public void UpdtaGoldCoin(int add)
+    public void UpdateGoldCoin(int add)
     {
         _goldcoin += add;
     }
 
-    public void UpdtaWanMeiPiaoYi(int num)
+    public void UpdateWanMeiPiaoYi(int num)
     {
         _wanmeipiaoyi = num;
     }
 
-    public void UpdtaJaiSuDai(int num)
+    public void UpdateJiaSuDai(int num)
     {
         _jiasudai = num;
     }
-    public void UpdtaStar(int star)
+    public void UpdateStar(int star)
     {
         _star = star;
     }
