@@ -166,7 +166,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
                         string prefabPath = child.param.paramArr[0];
                         if (!matrixCacheDict.ContainsKey(prefabPath))
                         {
-                            GameObject go = Resources.Load(StringDefine.GetMapTerainPath(prefabPath)) as GameObject;
+                            GameObject go = Resources.Load(StringDefine.GetMapTerrainPath(prefabPath)) as GameObject;
                             matrixCacheDict.Add(prefabPath, go);
                             if (go == null)
                             {
@@ -847,7 +847,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
                 string matStr = ClientTools.GetColorMaterial(info.color);
                 if (!materialCacheDict.ContainsKey(matStr))
                 {
-                    string mPath = StringDefine.GetMeterialPrefabPath(matStr);
+                    string mPath = StringDefine.GetMaterialPrefabPath(matStr);
                     materialCacheDict.Add(matStr, Resources.Load(mPath) as Material);
                 }
                 renderer.material = materialCacheDict[matStr];
@@ -1045,7 +1045,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
                 {
                     if (!materialCacheDict.ContainsKey(matStr))
                     {
-                        string mPath = StringDefine.GetMeterialPrefabPath(matStr);
+                        string mPath = StringDefine.GetMaterialPrefabPath(matStr);
                         materialCacheDict.Add(matStr, Resources.Load(mPath) as Material);
                     }
                     render.material = materialCacheDict[matStr];

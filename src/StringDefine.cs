@@ -95,9 +95,9 @@ public class StringDefine
     public const string PATH_EFFECT = @"Prefabs/effect/";
     public const string PATH_SMOKE = @"Prefabs/smoke/";
     /// <summary>
-    /// The constant is named MASK but points at the "mark" folder, and GetMarkPath reads it.
+    /// The "mark" folder, read by GetMarkPath.
     /// </summary>
-    public const string PATH_MASK = @"Prefabs/mark/";
+    public const string PATH_MARK = @"Prefabs/mark/";
     public static string GetEffectPrefabPath(string str)
     {
         return string.Format("{0}{1}", StringDefine.PATH_EFFECT, str);
@@ -106,7 +106,7 @@ public class StringDefine
     {
         return string.Format("{0}{1}", StringDefine.PATH_TEXTURE, str);
     }
-    public static string GetMeterialPrefabPath(string str)
+    public static string GetMaterialPrefabPath(string str)
     {
         return string.Format("{0}{1}", StringDefine.PATH_MATERIAL, str);
     }
@@ -122,7 +122,7 @@ public class StringDefine
     {
         return string.Format("{0}MapFiles/{1}", StringDefine.PATH_MAP, str);
     }
-    public static string GetMapTerainPath(string str)
+    public static string GetMapTerrainPath(string str)
     {
         return string.Format("{0}Terrain/{1}", StringDefine.PATH_MAP, str);
     }
@@ -136,7 +136,7 @@ public class StringDefine
     }
     public static string GetMarkPath(string str)
     {
-        return string.Format("{0}{1}", StringDefine.PATH_MASK, str);
+        return string.Format("{0}{1}", StringDefine.PATH_MARK, str);
     }
     public static string GetSmokePath(string str)
     {

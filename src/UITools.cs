@@ -594,7 +594,7 @@ public static class UITools
                 {
                     continue;
                 }
-                Material mat = Resources.Load<Material>(StringDefine.GetMeterialPrefabPath(matName));
+                Material mat = Resources.Load<Material>(StringDefine.GetMaterialPrefabPath(matName));
                 if (mat != null)
                 {
                     mats[j] = mat;
