@@ -38,15 +38,15 @@ public class StringManager
     {
         if (_Datas.ContainsKey(key))
         {
-            LangStringData t = _Datas[key];
-            if (t != null)
+            LangStringData data = _Datas[key];
+            if (data != null)
             {
-                string v = t.GetValue();
-                if (string.IsNullOrEmpty(v))
+                string text = data.GetValue();
+                if (string.IsNullOrEmpty(text))
                 {
                     return GetStrByWrap(key);
                 }
-                return GetStrByWrap(v);
+                return GetStrByWrap(text);
             }
         }
         return GetStrByWrap(defaultstr);
@@ -59,15 +59,15 @@ public class StringManager
     {
         if (_Datas.ContainsKey(key))
         {
-            LangStringData t = _Datas[key];
-            if (t != null)
+            LangStringData data = _Datas[key];
+            if (data != null)
             {
-                string v = t.GetValue();
-                if(string.IsNullOrEmpty(v))
+                string text = data.GetValue();
+                if(string.IsNullOrEmpty(text))
                 {
                     return GetStrByWrap(key);
                 }
-                return GetStrByWrap(v);
+                return GetStrByWrap(text);
             }
         }
         return GetStrByWrap(key);
@@ -78,10 +78,10 @@ public class StringManager
     {
         if (_Datas.ContainsKey(key))
         {
-            LangStringData t = _Datas[key];
-            if (t != null)
+            LangStringData data = _Datas[key];
+            if (data != null)
             {
-                return GetStrByWrap(t.chinese);
+                return GetStrByWrap(data.chinese);
             }
         }
         return GetStrByWrap(key);
@@ -92,10 +92,10 @@ public class StringManager
     {
         if (_Datas.ContainsKey(key))
         {
-            LangStringData t = _Datas[key];
-            if (t != null)
+            LangStringData data = _Datas[key];
+            if (data != null)
             {
-                return GetStrByWrap(t.chinese);
+                return GetStrByWrap(data.chinese);
             }
         }
         return GetStrByWrap(defaultStr);
@@ -133,10 +133,10 @@ public class StringManager
             {
                 if (datas[i]!=null)
                 {
-                    LangStringData temp = datas[i];
-                    if (!_Datas.ContainsKey(temp.id))
+                    LangStringData data = datas[i];
+                    if (!_Datas.ContainsKey(data.id))
                     {
-                        _Datas.Add(temp.id, temp);
+                        _Datas.Add(data.id, data);
                     }
                 }
             }
@@ -153,11 +153,10 @@ public class StringManager
         TextAsset asset = Resources.Load("json/LangString") as TextAsset;
         if (asset != null)
         {
-            string InitializationConfigs = asset.text;
-            if (!string.IsNullOrEmpty(InitializationConfigs))
+            string json = asset.text;
+            if (!string.IsNullOrEmpty(json))
             {
-                List<LangStringData> datas =JsonMapper.ToObject<List<LangStringData>>(InitializationConfigs);
-                return datas;
+                return JsonMapper.ToObject<List<LangStringData>>(json);
 
             }
         }
