@@ -390,7 +390,7 @@ public class CarController : MonoBehaviour
                     MusicManager.GetInstance().PlaySoundEffect(CarParam.EAT_GOLD);
                     if (BattleManager.GetInstance().GamePatternType == CommonEnum.GamePatternType.ChuangGuan)//闯关模式检测动画
                     {
-                        GameUIManager.GetInstance().ShowUIUITemplate();
+                        GameUIManager.GetInstance().ShowUITemplate();
                     }
                 }
                 break;

@@ -168,27 +168,27 @@ public class GameUIManager
 
             // The prefab path is "view/" plus the registered name, so each registered name must
             // match a prefab in Resources/view.
-            GameObject prefab = GameObject.Instantiate(Resources.Load<GameObject>("view/" + module._PanelName));
-            prefab.gameObject.name = module._PanelName;
+            GameObject instance = GameObject.Instantiate(Resources.Load<GameObject>("view/" + module._PanelName));
+            instance.gameObject.name = module._PanelName;
             Transform parent = uiRootTransform;
             // worldPositionStays is true, so the position and scale are reset explicitly right
             // after reparenting.
-            prefab.transform.SetParent(parent, true);
-            UITools.SetTransformPosition(prefab, Vector3.zero);
+            instance.transform.SetParent(parent, true);
+            UITools.SetTransformPosition(instance, Vector3.zero);
             // Screens are scaled by 4 when _IsGMTools is set, and otherwise get unit scale.
             if (UIGMToolsManager.GetInstance()._IsGMTools)
             {
-                UITools.SetTransformScale(prefab, new Vector3(4, 4, 4));
+                UITools.SetTransformScale(instance, new Vector3(4, 4, 4));
             }
             else
             {
-                UITools.SetTransformScale(prefab, Vector3.one);
+                UITools.SetTransformScale(instance, Vector3.one);
             }
             // The screen's behaviour is added at runtime from the registered type, so the prefab
             // itself does not need to carry it.
-            UIPanelBase _panel = prefab.AddComponent(module._Component) as UIPanelBase;
-            _LoadedPanel.Add(panelType, _panel);
-            return _panel;
+            UIPanelBase newPanel = instance.AddComponent(module._Component) as UIPanelBase;
+            _LoadedPanel.Add(panelType, newPanel);
+            return newPanel;
         }
         return panel;
     }
@@ -212,20 +212,20 @@ public class GameUIManager
     /// Opens UITemplate if needed and adds a tip with argument 1. OnShow is called only when the
     /// panel was inactive, so repeat calls only add tips.
     /// </summary>
-    public void ShowUIUITemplate()
+    public void ShowUITemplate()
     {
         UIPanelBase panel = GetPanel("UITemplate");
         if (panel != null)
         {
-            UITemplate temp = panel.GetComponent<UITemplate>();
-            if (temp!=null)
+            UITemplate template = panel.GetComponent<UITemplate>();
+            if (template!=null)
             {
                 if (!panel.isActiveAndEnabled)
                 {
                     UITools.setActive(panel,true);
                     panel.OnShow();
                 }
-                temp.AddTip(1);
+                template.AddTip(1);
             }
         }
     }
