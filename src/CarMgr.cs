@@ -23,7 +23,7 @@ public class CarManager
 
         // Falls back to 101 when the constant table has no "carid_initialvalue" entry; if no
         // loaded car has that id, nothing starts owned.
-        int id = ConstValueDataManager.GetInstance().GetIntValueEx("carid_initialvalue", 101);
+        int startCarId = ConstValueDataManager.GetInstance().GetIntValueEx("carid_initialvalue", 101);
 
         List<CardData> datas = new List<CardData>(_CardDatasDic.Values);
         if (datas != null && datas.Count > 0)
@@ -32,19 +32,19 @@ public class CarManager
             {
                 if (datas[i] != null)
                 {
-                    int _id = datas[i].id;
+                    int carId = datas[i].id;
                     CardInfo info = null;
-                    if (_id == id)
+                    if (carId == startCarId)
                     {
-                        info = new CardInfo(_id, true, 0);
+                        info = new CardInfo(carId, true, 0);
                     }
                     else
                     {
-                        info = new CardInfo(_id, false, 0);
+                        info = new CardInfo(carId, false, 0);
                     }
-                    if (!cars.ContainsKey(_id))
+                    if (!cars.ContainsKey(carId))
                     {
-                        cars.Add(_id, info);
+                        cars.Add(carId, info);
                     }
                 }
             }
@@ -81,8 +81,8 @@ public class CarManager
             {
                 if (datas[i] != null)
                 {
-                    int _id = datas[i].id;
-                    CardInfo info = new CardInfo(_id, false, 0);
+                    int carId = datas[i].id;
+                    CardInfo info = new CardInfo(carId, false, 0);
                     if (!_CarList.ContainsKey(info.id))
                     {
                         _CarList.Add(info.id, info);
@@ -113,24 +113,24 @@ public class CarManager
     /// </summary>
     public List<CardInfo> GetCardInfos(bool ishave = true, bool isnohave = true)
     {
-        List<CardInfo> _all = new List<CardInfo>(_CarList.Values);
-        List<CardInfo> temp_have = new List<CardInfo>();
-        List<CardInfo> temp_nohave = new List<CardInfo>();
-        if (_all != null && _all.Count > 0)
+        List<CardInfo> cars = new List<CardInfo>(_CarList.Values);
+        List<CardInfo> owned = new List<CardInfo>();
+        List<CardInfo> notOwned = new List<CardInfo>();
+        if (cars != null && cars.Count > 0)
         {
-            for (int i = 0; i < _all.Count; i++)
+            for (int i = 0; i < cars.Count; i++)
             {
-                if (_all[i] != null )
+                if (cars[i] != null )
                 {
-                    if (_all[i].GetUnlockState() != (int)CommonEnum.BuyCarType.PlayerLevel)
+                    if (cars[i].GetUnlockState() != (int)CommonEnum.BuyCarType.PlayerLevel)
                     {
-                        if (_all[i]._have)
+                        if (cars[i]._have)
                         {
-                            temp_have.Add(_all[i]);
+                            owned.Add(cars[i]);
                         }
                         else
                         {
-                            temp_nohave.Add(_all[i]);
+                            notOwned.Add(cars[i]);
                         }
                     }
                 }
@@ -139,18 +139,18 @@ public class CarManager
 
         // Sorting runs per group so owned cars always come before unowned ones whatever the sort
         // key.
-        temp_have = ClientTools.onSort(temp_have);
-        temp_nohave = ClientTools.onSort(temp_nohave);
-        _all = new List<CardInfo>();
+        owned = ClientTools.onSort(owned);
+        notOwned = ClientTools.onSort(notOwned);
+        cars = new List<CardInfo>();
         if (ishave)
         {
-            _all.AddRange(temp_have);
+            cars.AddRange(owned);
         }
         if (isnohave)
         {
-            _all.AddRange(temp_nohave);
+            cars.AddRange(notOwned);
         }
-        return _all;
+        return cars;
     }
    
     /// <summary>
@@ -160,18 +160,18 @@ public class CarManager
     public bool UpdataCarsByType(CommonEnum.BuyCarType type,bool isshow = false)
     {
         // Only unowned cars are checked, so a car that is already owned never reports again.
-        List<CardInfo> _all = CarManager.GetInstance().GetCardInfos(false, true);//获取没有获得过得车辆。
-        if (_all == null || _all.Count == 0)
+        List<CardInfo> notOwned = CarManager.GetInstance().GetCardInfos(false, true);//获取没有获得过得车辆。
+        if (notOwned == null || notOwned.Count == 0)
         {
             return false;
         }
         bool result = false;
-        for (int i = 0; i < _all.Count; i++)
+        for (int i = 0; i < notOwned.Count; i++)
         {
-            if (_all[i] != null && _all[i].GetUnlockState() == (int)type)
+            if (notOwned[i] != null && notOwned[i].GetUnlockState() == (int)type)
             {
-                _all[i].CheckOpenState(isshow);
-                if (_all[i].IsHave())
+                notOwned[i].CheckOpenState(isshow);
+                if (notOwned[i].IsHave())
                 {
                     result = true;
                 }
@@ -183,17 +183,17 @@ public class CarManager
     /// Pushes the current ad-watch count into every unowned ad-unlock car and saves the archive
     /// once if any of them became owned.
     /// </summary>
-    public void UpdateCarByWhatchCD(bool isbattle)
+    public void UpdateCarByWatchCD(bool isbattle)
     {
         int time = PlayerManager.GetInstance().GetWatchVideosTime();
         bool issave = false;
-        if (_WhatchCDCars != null && _WhatchCDCars.Count > 0)
+        if (_WatchCDCars != null && _WatchCDCars.Count > 0)
         {
-            for (int i = 0; i < _WhatchCDCars.Count; i++)
+            for (int i = 0; i < _WatchCDCars.Count; i++)
             {
-                if (_WhatchCDCars[i] != null)
+                if (_WatchCDCars[i] != null)
                 {
-                    CardInfo info = GetCardInfoByID(_WhatchCDCars[i].id);
+                    CardInfo info = GetCardInfoByID(_WatchCDCars[i].id);
                     // Assumes every car in the ad list also has an entry in the owned-car list; a
                     // missing entry gives a null here.
                     if (!info.IsHave())
@@ -201,12 +201,12 @@ public class CarManager
                         // The panel is shown only outside a race; the newly owned ids are kept in
                         // GetCarIds instead.
                         UpdataCarsByInfo(info.id, false, time, false, !isbattle);
-                        if (GetCardInfoByID(_WhatchCDCars[i].id).IsHave())
+                        if (GetCardInfoByID(_WatchCDCars[i].id).IsHave())
                         {
                             issave = true;
                             // GetCarIds is never cleared here, so ids accumulate until other code
                             // empties it.
-                            GetCarIds.Add(_WhatchCDCars[i].id);
+                            GetCarIds.Add(_WatchCDCars[i].id);
                         }
                     }
                 }
@@ -266,13 +266,13 @@ public class CarManager
 
     /// <summary>
     /// Loads the car data; ids repeated in the file keep their first entry, and ad-unlock cars are
-    /// also listed in _WhatchCDCars.
+    /// also listed in _WatchCDCars.
     /// </summary>
     public void InitDatas()
     {
         // Only the ad list is cleared, so calling this again keeps earlier entries in
         // _CardDatasDic.
-        _WhatchCDCars.Clear();
+        _WatchCDCars.Clear();
         List<CardData> datas = TryInitDatas();
 
         if (datas != null && datas.Count > 0)
@@ -290,7 +290,7 @@ public class CarManager
 
                     if (data.unlock_state == (int)CommonEnum.BuyCarType.Video)
                     {
-                        _WhatchCDCars.Add(data);
+                        _WatchCDCars.Add(data);
                     }
                 }
             }
@@ -303,10 +303,10 @@ public class CarManager
     /// </summary>
     List<CardData> TryInitDatas()
     {
-        TextAsset mapsJson = Resources.Load("json/Car") as TextAsset;
-        if (mapsJson != null)
+        TextAsset carsJson = Resources.Load("json/Car") as TextAsset;
+        if (carsJson != null)
         {
-            string text = mapsJson.text;
+            string text = carsJson.text;
             if (!string.IsNullOrEmpty(text))
             {
                 return JsonMapper.ToObject<List<CardData>>(text);
@@ -337,7 +337,7 @@ public class CarManager
         return m_Manager;
     }
 
-    public List<CardData> _WhatchCDCars = new List<CardData>();
+    public List<CardData> _WatchCDCars = new List<CardData>();
     /// <summary>
     /// Keyed by car id; SortedDictionary keeps every listing in ascending id order.
     /// </summary>
@@ -600,10 +600,10 @@ public class CardData
     /// </summary>
     public Vector3 GetGetMoneyEffectPos()
     {
-        List<Vector3> temp = ClientTools.GetVector3ListByString(getgoldcoinposandrot);
-        if (temp != null && temp.Count >= 1)
+        List<Vector3> vectors = ClientTools.GetVector3ListByString(getgoldcoinposandrot);
+        if (vectors != null && vectors.Count >= 1)
         {
-            return temp[0];
+            return vectors[0];
         }
         return ConstValueDataManager.GetInstance().GetVector3ValueEx("money_effect_pos", new Vector3(0.1f, 1f, -2f) );
     }
@@ -612,10 +612,10 @@ public class CardData
     /// </summary>
     public Vector3 GetGetMoneyEffectRot()
     {
-        List<Vector3> temp = ClientTools.GetVector3ListByString(getgoldcoinposandrot);
-        if (temp != null && temp.Count >= 2)
+        List<Vector3> vectors = ClientTools.GetVector3ListByString(getgoldcoinposandrot);
+        if (vectors != null && vectors.Count >= 2)
         {
-            return temp[1];
+            return vectors[1];
         }
         return ConstValueDataManager.GetInstance().GetVector3ValueEx("money_effect_rot", new Vector3(0f, 180f, 0f));
     }

@@ -409,7 +409,7 @@ public class PlayerManager
         _PlayerData.watchVideosTime += time;
 
         GetInstance().writeLocalArchive();
-        CarManager.GetInstance().UpdateCarByWhatchCD(isbattle);
+        CarManager.GetInstance().UpdateCarByWatchCD(isbattle);
         if (save)
             GetInstance().writeServerArchive();
     }

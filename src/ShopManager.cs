@@ -68,10 +68,10 @@ public class ShopManager{
     /// </summary>
     List<ShopData> TryInitDatas()
     {
-        TextAsset mapsJson = Resources.Load("json/Shop") as TextAsset;
-        if (mapsJson != null)
+        TextAsset shopJson = Resources.Load("json/Shop") as TextAsset;
+        if (shopJson != null)
         {
-            string text = mapsJson.text;
+            string text = shopJson.text;
             if (!string.IsNullOrEmpty(text))
             {
                 return JsonMapper.ToObject<List<ShopData>>(text);
