@@ -158,7 +158,7 @@ public class UIBattle : UIPanelBase
         List<RankData> list_rankdata = BattleManager.GetInstance().getRankList();
         // Pooled rows are hidden and reused instead of destroyed, so the rank list can be rebuilt
         // on every show; the rows are keyed afresh by order id.
-        UITools.HitAllItems(_Items);
+        UITools.HideAllItems(_Items);
         _DicItems.Clear();
         if (list_rankdata != null && list_rankdata.Count > 0 && _UIGrid != null && _ItemTrans != null)
         {

@@ -253,7 +253,7 @@ public class UIGMTools : UIPanelBase
         UITools.ClearLab(_left_jsonName_btn_Lab);
         UITools.ClearInput(_Left_height);
         _leftData = null;
-        UITools.HitAllItems(_LeftItems);
+        UITools.HideAllItems(_LeftItems);
     }
 
     private void clearRightUI()
@@ -265,7 +265,7 @@ public class UIGMTools : UIPanelBase
         UITools.ClearLab(_right_jsonName_btn_Lab);
         UITools.ClearInput(_Right_height);
         _rightData = null;
-        UITools.HitAllItems(_RightItems);
+        UITools.HideAllItems(_RightItems);
     }
 
     /// <summary>
@@ -307,7 +307,7 @@ public class UIGMTools : UIPanelBase
         {
             return;
         }
-        UITools.HitAllItems(_popItems);
+        UITools.HideAllItems(_popItems);
         UITools.setActive(_PopView, true);
         for (int i = 0; i < list.Count; i++)
         {
@@ -726,7 +726,7 @@ public class UIGMTools : UIPanelBase
 
         if (left_UIGrid != null && _UIGrid_Item != null)
         {
-            UITools.HitAllItems(items);
+            UITools.HideAllItems(items);
             for (var index = 1; index <= height; index++)
             {
                 var item = UITools.GetOneCached(items, left_UIGrid.gameObject, _UIGrid_Item.gameObject);
@@ -887,7 +887,7 @@ public class UIGMTools : UIPanelBase
     {
         if (_colorGrid != null)
         {
-            UITools.HitAllItems(_colorItems);
+            UITools.HideAllItems(_colorItems);
             for (int i = 1; i <= 9; i++)
             {
                 GameObject popItemObj = UITools.GetOneCached(_colorItems, _colorGrid.gameObject, _colorItem.gameObject);

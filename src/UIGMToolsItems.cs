@@ -24,7 +24,7 @@ public class UIGMToolsItems : MonoBehaviour
         if (_Item == null) return;
         if (_Grid != null && _Item != null)
         {
-            UITools.HitAllItems(_Items);
+            UITools.HideAllItems(_Items);
             for (int i = 1; i <= count; i++)
             {
                 GameObject go = UITools.GetOneCached(_Items, _Grid.gameObject, _Item.gameObject);

@@ -88,7 +88,7 @@ public class UIGameMatchResult : UIPanelBase
 
         // Pooled rows are hidden first and reused through GetOneCached, so showing the panel again
         // does not stack extra rows.
-        UITools.HitAllItems(_Items);
+        UITools.HideAllItems(_Items);
         if (null != _List && _List.Count > 0 && null != _UIGrid && null != _ItemTrans)
         {
             for (int i = 0; i < _List.Count; i++)

@@ -207,7 +207,7 @@ public class UIMapRank : MonoBehaviour
         {
             return;
         }
-        UITools.HitAllItems(_Items);
+        UITools.HideAllItems(_Items);
         int itemsCount = 0;
         if (list != null && list.Count > 0)
         {
@@ -244,8 +244,8 @@ public class UIMapRank : MonoBehaviour
     void UpdataItems()
     {
         // Both pools are hidden because the chosen layout can switch between draws.
-        UITools.HitAllItems(_Items_have);
-        UITools.HitAllItems(_Items_nohave);
+        UITools.HideAllItems(_Items_have);
+        UITools.HideAllItems(_Items_nohave);
         PlayerRankDatas mData = PlayerRankManager.GetInstance().GetRanksByMapIdAndRankType(_mapId, (int)_RankType);
         // With no cached data the list stays empty and mydata stays null, so the "nohave" layout
         // shows its placeholder.

@@ -25,7 +25,7 @@ public class UIMapTask : MonoBehaviour
     /// </summary>
     public void SetData(List<ItemDataStruct> list, List<ItemDataStruct> datas = null)
     {
-        UITools.HitAllItems(_Items);
+        UITools.HideAllItems(_Items);
         UITools.setActive(_UIItem, false);
         int itemsCount = 0;
         if (list != null && list.Count > 0 && _UIGrid != null && _UIItem != null)

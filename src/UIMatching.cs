@@ -87,7 +87,7 @@ public class UIMatching : UIPanelBase
     {
         // Pooled items are hidden first and reused by GetOneCached, so showing the panel again
         // does not grow the grid.
-        UITools.HitAllItems(_Items);
+        UITools.HideAllItems(_Items);
 
         Transform targetTrans = null;
         if (_List != null && _List.Count > 0)

@@ -78,7 +78,7 @@ public class UIMatchingItem : MonoBehaviour
         UITools.setActive(_mask, !isop);
         // Stars are pooled children: hide them all, then reactivate exactly GetStar() of them.
         // Zero or a negative count leaves none visible.
-        UITools.HitAllItems(_Items);
+        UITools.HideAllItems(_Items);
 
         int star = _data.GetStar();
         if (_UIGrid != null && _Item != null)

@@ -83,7 +83,7 @@ public class UISceneStar : MonoBehaviour
     private void Start()
     {
         // Hides cached copies first, so only the stars built below show.
-        UITools.HitAllItems(_Items);
+        UITools.HideAllItems(_Items);
 
         int size = 0;
 

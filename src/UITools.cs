@@ -332,7 +332,7 @@ public static class UITools
         return item;
     }
 
-    public static void HitAllItems(List<GameObject> items)
+    public static void HideAllItems(List<GameObject> items)
     {
         if (items == null)
         {
@@ -346,7 +346,7 @@ public static class UITools
 
     public static void SetCachedItemHide(List<GameObject> items)
     {
-        HitAllItems(items);
+        HideAllItems(items);
     }
 
     public static void GridReposition(UIGrid grid)
