@@ -196,8 +196,8 @@ public class TimerManager : SingletonMono<TimerManager>
         int times = Mathf.CeilToInt(Time.realtimeSinceStartup - gSendTime);
         if (stamp == 0)
         {
-            DateTime dtStartTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            stamp = Convert.ToInt32((DateTime.UtcNow - dtStartTime).TotalSeconds);
+            DateTime unixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            stamp = Convert.ToInt32((DateTime.UtcNow - unixEpoch).TotalSeconds);
         }
 
         _TimeStampInitTime = Time.realtimeSinceStartup;
