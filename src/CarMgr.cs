@@ -55,19 +55,19 @@ public class CarManager
     /// Replaces the owned-car list with the saved list, dropping entries whose id no longer exists
     /// in the car data, then adds every remaining configured car as not owned.
     /// </summary>
-    public void OnUpdataCarsBySigin(List<CardInfo> plist)
+    public void OnUpdataCarsBySignin(List<CardInfo> savedCars)
     {
         _CarList.Clear();
-        if (plist != null && plist.Count > 0)
+        if (savedCars != null && savedCars.Count > 0)
         {
-            for (int i = 0; i < plist.Count; i++)
+            for (int i = 0; i < savedCars.Count; i++)
             {
-                if (plist[i] != null && GetDataById(plist[i].id) != null)
+                if (savedCars[i] != null && GetDataById(savedCars[i].id) != null)
                 {
                     // The first entry wins when the saved list repeats an id.
-                    if (!_CarList.ContainsKey(plist[i].id))
+                    if (!_CarList.ContainsKey(savedCars[i].id))
                     {
-                        _CarList.Add(plist[i].id, plist[i]);
+                        _CarList.Add(savedCars[i].id, savedCars[i]);
                     }
                 }
             }
@@ -344,7 +344,7 @@ public class CarManager
     public SortedDictionary<int, CardData> _CardDatasDic = new SortedDictionary<int, CardData>();//赛车数据列表
     /// <summary>
     /// Holds the player's state per car id, always covering every configured car after
-    /// OnUpdataCarsBySigin.
+    /// OnUpdataCarsBySignin.
     /// </summary>
     public SortedDictionary<int, CardInfo> _CarList = new SortedDictionary<int, CardInfo>();
 

@@ -323,7 +323,7 @@ public class MapManager
     }
 
     //签到开关解锁车处理关卡
-    public void OnUpdataMaxMapIdBySigin(List<MapInfo> list,int chuangGuanMaxId)
+    public void OnUpdataMaxMapIdBySignin(List<MapInfo> list,int chuangGuanMaxId)
     {
         _MaxMapId = chuangGuanMaxId;
         _MapInfos.Clear();

@@ -578,8 +578,8 @@ public class PlayerManager
             _PlayerData = new PlayerData();
             _PlayerData.Init();
         }
-        CarManager.GetInstance().OnUpdataCarsBySigin(_PlayerData.cars);
-        MapManager.GetInstance().OnUpdataMaxMapIdBySigin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
+        CarManager.GetInstance().OnUpdataCarsBySignin(_PlayerData.cars);
+        MapManager.GetInstance().OnUpdataMaxMapIdBySignin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
 
         BuffManager.GetInstance().onUpdateInfosByLoading(_PlayerData.buffs);
     }
@@ -669,8 +669,8 @@ public class PlayerManager
                 string curName = _PlayerData.name;
 
                 _PlayerData = call.data.archive;
-                CarManager.GetInstance().OnUpdataCarsBySigin(_PlayerData.cars);
-                MapManager.GetInstance().OnUpdataMaxMapIdBySigin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
+                CarManager.GetInstance().OnUpdataCarsBySignin(_PlayerData.cars);
+                MapManager.GetInstance().OnUpdataMaxMapIdBySignin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
 
                 _PlayerData.name = curName;
                 localVersion = call.data.archive.version;
@@ -739,8 +739,8 @@ public class PlayerManager
                 Debug.Log ("写入服务器成功");
             } else if (call.data.code == 1) {
                 _PlayerData = call.data.archive;
-                CarManager.GetInstance().OnUpdataCarsBySigin(_PlayerData.cars);
-                MapManager.GetInstance().OnUpdataMaxMapIdBySigin(_PlayerData.mapInfos,_PlayerData.maxChuangGuanMapid);
+                CarManager.GetInstance().OnUpdataCarsBySignin(_PlayerData.cars);
+                MapManager.GetInstance().OnUpdataMaxMapIdBySignin(_PlayerData.mapInfos,_PlayerData.maxChuangGuanMapid);
                 localVersion = call.data.archive.version;
                 updateLocalArchive();
 
