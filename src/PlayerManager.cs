@@ -1078,7 +1078,7 @@ public class PlayerData
         id = PlayerManager.GetInstance().GetDefaultPlayerId();
         name = "";
         country = ConstValueDataManager.GetInstance().GetIntValueEx("default_country_id",1);
-        language = ConstValueDataManager.GetInstance().GetIntValueEx("default_language_id", 3);
+        language = ConstValueDataManager.GetInstance().GetIntValueEx("default_language_id", (int)CommonEnum.LanguageType.English);
         isShowAd = true;
         diamond = ConstValueDataManager.GetInstance().GetIntValueEx("diamond_initialvalue",1000);
         gold = ConstValueDataManager.GetInstance().GetIntValueEx("gold_initialvalue", 1000);

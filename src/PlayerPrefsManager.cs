@@ -191,11 +191,11 @@ public class PlayerPrefsManager           //本地数据储存管理类
             // Config value is scaled by 10 then cut to two decimals. Example: 0.003 gives 0.03.
             rightScale = rightScale * 10;
             rightScale = ClientTools.GetFloatByTwoDecimalPlaces(rightScale);
-            int initType = ConstValueDataManager.GetInstance().GetIntValueEx("initial_caozuotype", 1);
-            // Only mode 2 is kept from config; any other value falls back to mode 1.
-            if (initType != 2)
+            int initType = ConstValueDataManager.GetInstance().GetIntValueEx("initial_caozuotype", (int)CommonEnum.OperationType.HuaDong);
+            // Only the tap mode (2) is kept from config; any other value falls back to swiping (1).
+            if (initType != (int)CommonEnum.OperationType.Click)
             {
-                initType = 1;
+                initType = (int)CommonEnum.OperationType.HuaDong;
             }
 
             // The default is returned but not saved; it is rebuilt on each call until
