@@ -4,7 +4,7 @@ using LitJson;
 
 /// <summary>
 /// Match tiers (json/Matching). A tier's maps are the maps whose belong_to is the tier id
-/// (MapManager.GetRandomMapIdByMathId); its prizes are listed by finishing rank.
+/// (MapManager.GetRandomMapIdByMatchId); its prizes are listed by finishing rank.
 /// </summary>
 public class MatchingManager
 {
@@ -75,7 +75,7 @@ public class MatchingManager
         return null;
     }
 
-    public void SetMatchcingPlayers(IEnumerable<MatchingPlayerData> players)
+    public void SetMatchingPlayers(IEnumerable<MatchingPlayerData> players)
     {
         _Players = players != null ? new List<MatchingPlayerData>(players) : new List<MatchingPlayerData>();
         SendEventManager.GetInstance().OnGetPiPeiPlayerListSucc();
@@ -97,7 +97,7 @@ public class MatchingManager
             return;
         }
         MapManager.GetInstance().ClearRandomMapIds();
-        int mapId = MapManager.GetInstance().GetRandomMapIdByMathId(id);
+        int mapId = MapManager.GetInstance().GetRandomMapIdByMatchId(id);
         if (MapManager.GetInstance().GetMapDataByID(mapId) == null)
         {
             ClientTools.ShowTips(StringManager.GetInstance().GetValueEx("txt_pipeimeiyouditu", "暂无可匹配的赛道"));
@@ -148,7 +148,7 @@ public class MatchingData
         return StringManager.GetInstance().GetValue(name);
     }
 
-    public int GetTiket()
+    public int GetTicket()
     {
         return tiket;
     }

@@ -9,14 +9,14 @@ public class PlayerManager
     private PlayerData _PlayerData;
     private int localVersion;
     public bool _IsLoadingSucc;
-    private bool IsFristLogin;
+    private bool IsLoginLogged;
     public bool isnewPlayer;
 
     private static PlayerManager m_Manager;
     public static string SERVER_URL = "http://archive-server.example/";
 
     public Dictionary<int, CountryData> _CountryDataDic = new Dictionary<int, CountryData>();
-    public Dictionary<int, CountryData> _LanguesDataDic = new Dictionary<int, CountryData>();
+    public Dictionary<int, CountryData> _LanguagesDataDic = new Dictionary<int, CountryData>();
 
     public bool IsCanQianDao()
     {
@@ -84,9 +84,9 @@ public class PlayerManager
     {
         int haveCount = GetRewardsCount();
 
-        int maxLimiCount = ConstValueDataManager.GetInstance().GetIntValueEx("reward_limit_playtime", 3);
+        int maxLimitCount = ConstValueDataManager.GetInstance().GetIntValueEx("reward_limit_playtime", 3);
 
-        return haveCount < maxLimiCount;
+        return haveCount < maxLimitCount;
     }
 
     public int GetRewardsCount()
@@ -251,18 +251,18 @@ public class PlayerManager
 
     public int GetDuanWeiId()
     {
-        DuanWeiData d = GetDuanWeiData();
-        if (d != null)
-            return d.id;
+        DuanWeiData data = GetDuanWeiData();
+        if (data != null)
+            return data.id;
 
         return 0;
     }
 
     public string GetDuanWeiRes()
     {
-        DuanWeiData d = GetDuanWeiData();
-        if (d != null)
-            return d.icon;
+        DuanWeiData data = GetDuanWeiData();
+        if (data != null)
+            return data.icon;
 
         return "";
     }
@@ -298,10 +298,10 @@ public class PlayerManager
             GetInstance().writeArchive();
     }
 
-    public void SetIsShowChaPing(bool isAgaree, bool save = true)
+    public void SetIsShowChaPing(bool isChaPing, bool save = true)
     {
         if (_PlayerData != null)
-            _PlayerData.isChaPing = isAgaree;
+            _PlayerData.isChaPing = isChaPing;
         if (save)
             GetInstance().writeArchive();
     }
@@ -409,7 +409,7 @@ public class PlayerManager
         _PlayerData.watchVideosTime += time;
 
         GetInstance().writeLocalArchive();
-        CarManager.GetInstance().UpdateCarByWhatchCD(isbattle);
+        CarManager.GetInstance().UpdateCarByWatchCD(isbattle);
         if (save)
             GetInstance().writeServerArchive();
     }
@@ -578,8 +578,8 @@ public class PlayerManager
             _PlayerData = new PlayerData();
             _PlayerData.Init();
         }
-        CarManager.GetInstance().OnUpdataCarsBySigin(_PlayerData.cars);
-        MapManager.GetInstance().OnUpdataMaxMapIdBySigin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
+        CarManager.GetInstance().OnUpdataCarsBySignin(_PlayerData.cars);
+        MapManager.GetInstance().OnUpdataMaxMapIdBySignin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
 
         BuffManager.GetInstance().onUpdateInfosByLoading(_PlayerData.buffs);
     }
@@ -590,7 +590,7 @@ public class PlayerManager
 
     public void readArchive()
     {
-        IsFristLogin = false;
+        IsLoginLogged = false;
 
         readLocalArchive();
         if (!isnewPlayer)
@@ -622,7 +622,7 @@ public class PlayerManager
     {
         PlayerData data = new PlayerData();
         data.version = localVersion;
-        string rawjson = JsonMapper.ToJson(new sendSeverData("Flycar:ReadArchive", GetInstance().GetDefaultPlayerId(), "", data));
+        string rawjson = JsonMapper.ToJson(new sendSeverData(StringDefine.ReadArchive, GetInstance().GetDefaultPlayerId(), "", data));
         var request = new HTTPRequest(new System.Uri(SERVER_URL), HTTPMethods.Post, onRequestReadFinished);
         request.RawData = Encoding.UTF8.GetBytes(rawjson);
         request.Send();
@@ -669,8 +669,8 @@ public class PlayerManager
                 string curName = _PlayerData.name;
 
                 _PlayerData = call.data.archive;
-                CarManager.GetInstance().OnUpdataCarsBySigin(_PlayerData.cars);
-                MapManager.GetInstance().OnUpdataMaxMapIdBySigin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
+                CarManager.GetInstance().OnUpdataCarsBySignin(_PlayerData.cars);
+                MapManager.GetInstance().OnUpdataMaxMapIdBySignin(_PlayerData.mapInfos, _PlayerData.maxChuangGuanMapid);
 
                 _PlayerData.name = curName;
                 localVersion = call.data.archive.version;
@@ -678,9 +678,9 @@ public class PlayerManager
                 updateLocalArchive();
             }
         }
-        if (!IsFristLogin)
+        if (!IsLoginLogged)
         {
-            IsFristLogin = true;
+            IsLoginLogged = true;
             SDKManager.GetInstance().LogLogin(_PlayerData.id + "", _PlayerData.grading + "");
         }
     }
@@ -701,7 +701,7 @@ public class PlayerManager
     private void writeServerArchive()
 	{
         _PlayerData.version = localVersion;
-		string rawjson = JsonMapper.ToJson(new sendSeverData("Flycar:WriteArchive", GetInstance().GetDefaultPlayerId(),"",_PlayerData));
+		string rawjson = JsonMapper.ToJson(new sendSeverData(StringDefine.WriteArchive, GetInstance().GetDefaultPlayerId(),"",_PlayerData));
         var request = new HTTPRequest(new System.Uri(SERVER_URL), HTTPMethods.Post, onRequestWriteFinished);
         request.RawData = Encoding.UTF8.GetBytes(rawjson);
         request.Send();
@@ -739,8 +739,8 @@ public class PlayerManager
                 Debug.Log ("写入服务器成功");
             } else if (call.data.code == 1) {
                 _PlayerData = call.data.archive;
-                CarManager.GetInstance().OnUpdataCarsBySigin(_PlayerData.cars);
-                MapManager.GetInstance().OnUpdataMaxMapIdBySigin(_PlayerData.mapInfos,_PlayerData.maxChuangGuanMapid);
+                CarManager.GetInstance().OnUpdataCarsBySignin(_PlayerData.cars);
+                MapManager.GetInstance().OnUpdataMaxMapIdBySignin(_PlayerData.mapInfos,_PlayerData.maxChuangGuanMapid);
                 localVersion = call.data.archive.version;
                 updateLocalArchive();
 
@@ -750,9 +750,9 @@ public class PlayerManager
                 }
             }
         }
-        if (!IsFristLogin)
+        if (!IsLoginLogged)
         {
-            IsFristLogin = true;
+            IsLoginLogged = true;
             SDKManager.GetInstance().LogRegister(_PlayerData.id + "", "", 0, Gender.FEMALE);
         }
     }
@@ -762,7 +762,7 @@ public class PlayerManager
     {
         string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("FlyCar:UpdateOperateRecord", playerID,traceData.mapId);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.UpdateOperateRecord, playerID,traceData.mapId);
         data.isBest = isBest;
         data.operate = ZipHelper.GetStringByDataset(operate);
         data.revive = traceData.revive;
@@ -804,15 +804,15 @@ public class PlayerManager
 
 	public void onSendGetRankDatas(int mapId,int type){
 
-        int counrtyId = PlayerRankManager.GetInstance().GetCountyIdByRankType(type);
+        int countryId = PlayerRankManager.GetInstance().GetCountryIdByRankType(type);
         MapData mapData = MapManager.GetInstance().GetMapDataByID(mapId);
         if (mapData == null)
             return;
 
         string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("FlyCar:GetRankList", playerID, mapId);
-        data.country = counrtyId;
+        BaseSendServerData data = new BaseSendServerData(StringDefine.GetRankList, playerID, mapId);
+        data.country = countryId;
 
         string rawjson = JsonMapper.ToJson(data);
         var request = new HTTPRequest(new System.Uri(SERVER_URL), HTTPMethods.Post, onSendGetRankDatasSucc);
@@ -854,7 +854,7 @@ public class PlayerManager
 
 		string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("FlyCar:GetRealPlayerOperateList", playerID, mapId);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.GetRealPlayerOperateList, playerID, mapId);
         data.minGrading = minGrading;
         data.maxGrading = maxGrading;
         data.needCount = needCount;
@@ -888,7 +888,7 @@ public class PlayerManager
         if (call.data == null)
             return;
 
-        MatchingManager.GetInstance().SetMatchcingPlayers(call.data.otherOperateArr);
+        MatchingManager.GetInstance().SetMatchingPlayers(call.data.otherOperateArr);
     }
 
     public void onSendEditPlayerName(string name) {
@@ -897,7 +897,7 @@ public class PlayerManager
 
         string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("Flycar:EditPlayerName", playerID);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.EditPlayerName, playerID);
         data.newName = name;
 
         string rawjson = JsonMapper.ToJson(data);
@@ -933,7 +933,7 @@ public class PlayerManager
     {
         string playerID = GetInstance().GetDefaultPlayerId();
 
-        BaseSendServerData data = new BaseSendServerData("Flycar:clearData", playerID);
+        BaseSendServerData data = new BaseSendServerData(StringDefine.ClearData, playerID);
 
         string rawjson = JsonMapper.ToJson(data);
         new HTTPRequest(new System.Uri(SERVER_URL), HTTPMethods.Post)
@@ -960,10 +960,10 @@ public class PlayerManager
         return new List<CountryData>(_CountryDataDic.Values);
     }
 
-    public List<CountryData> GetLanguesDatas()
+    public List<CountryData> GetLanguagesDatas()
     {
         initDatas();
-        return new List<CountryData>(_LanguesDataDic.Values);
+        return new List<CountryData>(_LanguagesDataDic.Values);
     }
 
     private void initDatas()
@@ -972,9 +972,9 @@ public class PlayerManager
         {
             _CountryDataDic = ClientTools.GetCountryDataDic(ConstValueDataManager.GetInstance().GetStringValueEx("countrys", "1,txt_countryname_1;2,txt_countryname_2;3,txt_countryname_3;4,txt_countryname_4;5,txt_countryname_5;6,txt_countryname_6;7,txt_countryname_7;8,txt_countryname_8;9,txt_countryname_9;"));
         }
-        if (_LanguesDataDic == null || _LanguesDataDic.Count == 0)
+        if (_LanguagesDataDic == null || _LanguagesDataDic.Count == 0)
         {
-            _LanguesDataDic = ClientTools.GetCountryDataDic(ConstValueDataManager.GetInstance().GetStringValueEx("Language", "1,txt_countrylanguage_1;2,txt_countrylanguage_2;3,txt_countrylanguage_3;"));
+            _LanguagesDataDic = ClientTools.GetCountryDataDic(ConstValueDataManager.GetInstance().GetStringValueEx("Language", "1,txt_countrylanguage_1;2,txt_countrylanguage_2;3,txt_countrylanguage_3;"));
         }
     }
 
@@ -997,9 +997,9 @@ public class PlayerManager
     {
         initDatas();
 
-        if (_LanguesDataDic.ContainsKey(id))
+        if (_LanguagesDataDic.ContainsKey(id))
         {
-            CountryData data = _LanguesDataDic[id];
+            CountryData data = _LanguagesDataDic[id];
             if (data != null)
             {
                 return data.GetLanguage();
@@ -1078,7 +1078,7 @@ public class PlayerData
         id = PlayerManager.GetInstance().GetDefaultPlayerId();
         name = "";
         country = ConstValueDataManager.GetInstance().GetIntValueEx("default_country_id",1);
-        language = ConstValueDataManager.GetInstance().GetIntValueEx("default_language_id", 3);
+        language = ConstValueDataManager.GetInstance().GetIntValueEx("default_language_id", (int)CommonEnum.LanguageType.English);
         isShowAd = true;
         diamond = ConstValueDataManager.GetInstance().GetIntValueEx("diamond_initialvalue",1000);
         gold = ConstValueDataManager.GetInstance().GetIntValueEx("gold_initialvalue", 1000);
@@ -1096,7 +1096,7 @@ public class PlayerData
         watchVideosTime = 0;
         _fuhuoItemCount = 0;
         shop = new List<ItemDataStruct>();
-        playChouJiangTimeByMeiDay = 0; ;
+        playChouJiangTimeByMeiDay = 0;
         playChouJiangDay = 0;
         BuyVIPTime = 0;
         getViPRewardDay = 0;

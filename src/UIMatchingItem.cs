@@ -70,7 +70,7 @@ public class UIMatchingItem : MonoBehaviour
             UITools.SetLabText(_desclab, string.Format("{0}", _duanweidesc));
         }
         UITools.SetLabText(_namelab, data.GetName());
-        UITools.SetLabText(_menpiaolab, string.Format("{0}：{1}", StringManager.GetInstance().GetValueEx("txt_menpiao", "门票"), data.GetTiket()));
+        UITools.SetLabText(_menpiaolab, string.Format("{0}：{1}", StringManager.GetInstance().GetValueEx("txt_menpiao", "门票"), data.GetTicket()));
         UITools.SetUITexture(gameObject.GetComponent<UITexture>(), data.GetRes());
 
         // The mask covers the card unless both requirements pass, matching IsOpen().
@@ -78,7 +78,7 @@ public class UIMatchingItem : MonoBehaviour
         UITools.setActive(_mask, !isOpen);
         // Stars are pooled children: hide them all, then reactivate exactly GetStar() of them.
         // Zero or a negative count leaves none visible.
-        UITools.HitAllItems(_Items);
+        UITools.HideAllItems(_Items);
 
         int star = _data.GetStar();
         if (_UIGrid != null && _Item != null)
