@@ -116,9 +116,9 @@ public class BattleManager
             // The track axis is taken from my heading: x when the x part of forward rounds to a
             // non-zero value, otherwise z. The sign of that part says whether "ahead" means a
             // larger or a smaller coordinate.
-            bool isXZDir = Mathf.Round(myDir.x) != 0 ? true : false;
+            bool isAlongX = Mathf.Round(myDir.x) != 0;
 
-            bool isXYZPxZore = isXZDir ? myDir.x > 0:myDir.z >0;
+            bool isAheadPositive = isAlongX ? myDir.x > 0:myDir.z >0;
 
 
       
@@ -140,22 +140,22 @@ public class BattleManager
                     if (Mathf.Abs(hisDis - myDis) < trackAheadDis){
 
 
-                        if (isXZDir){
+                        if (isAlongX){
 
-                            if (isXYZPxZore &&  hisTrans.position.x > myTrans.position.x){
+                            if (isAheadPositive &&  hisTrans.position.x > myTrans.position.x){
 
                                
                                 rank ++;
-                            }else if(!isXYZPxZore &&  hisTrans.position.x < myTrans.position.x){
+                            }else if(!isAheadPositive &&  hisTrans.position.x < myTrans.position.x){
 
                                 rank ++;
                             }
                         }else{
 
-                            if (isXYZPxZore &&  hisTrans.position.z > myTrans.position.z){
+                            if (isAheadPositive &&  hisTrans.position.z > myTrans.position.z){
 
                                 rank ++;
-                            }else if(!isXYZPxZore &&  hisTrans.position.z < myTrans.position.z){
+                            }else if(!isAheadPositive &&  hisTrans.position.z < myTrans.position.z){
 
                                 rank ++;
                             }
@@ -191,7 +191,7 @@ public class BattleManager
         // Order id 2 ranked 4th gives {1,3,4,2,5}.
         if (rankValue != orderId){
 
-            int p = rankValue;
+            int carried = rankValue;
             rankArr[orderIdx] = orderId;
 
             if (orderIdx < myIdx){
@@ -199,18 +199,18 @@ public class BattleManager
                 for (int i = orderIdx + 1; i <= myIdx; i++)
                 {
 
-                    int v = rankArr[i];
-                    rankArr[i] = p;
-                    p = v;
+                    int next = rankArr[i];
+                    rankArr[i] = carried;
+                    carried = next;
                 }
             }else{
 
                 for (int i = orderIdx - 1; i >= myIdx; i--)
                 {
 
-                    int v = rankArr[i];
-                    rankArr[i] = p;
-                    p = v;
+                    int next = rankArr[i];
+                    rankArr[i] = carried;
+                    carried = next;
                 }
             }
         }
@@ -231,7 +231,7 @@ public class BattleManager
     /// </summary>
     public void OnGameState(bool isEnabled)
     {
-        if (isEnabled == false)
+        if (!isEnabled)
         {
             BattleType = CommonEnum.BattleType.GameYinDao;
         }
@@ -269,14 +269,14 @@ public class BattleManager
                 continue;
             }
 
-           CarController p = carCtrArr[i];
+           CarController carCtr = carCtrArr[i];
            // Cars are touched only when their state actually changes. On pause, the last point and
            // effects/BGM are also reset.
-           if (p != null && p.enabled != isEnabled){
-                p.enabled = isEnabled;
-                if (isEnabled == false){
-                    p.resetLastPointX();
-                    p.stopEffectAndBGM();
+           if (carCtr != null && carCtr.enabled != isEnabled){
+                carCtr.enabled = isEnabled;
+                if (!isEnabled){
+                    carCtr.resetLastPointX();
+                    carCtr.stopEffectAndBGM();
                 }
             }
             if (orderId > 0){
@@ -922,12 +922,12 @@ public class BattleManager
     {
 
         orderId--;
-        Transform p = carTransArr[orderId];
-        if (p != null)
+        Transform carTrans = carTransArr[orderId];
+        if (carTrans != null)
         {
 
             UnityEngine.Object.Destroy(carCtrArr[orderId]);
-            UnityEngine.Object.Destroy(p.gameObject);
+            UnityEngine.Object.Destroy(carTrans.gameObject);
         }
 
 
