@@ -17,7 +17,7 @@ public class BattleManager
     public int LastCarId = 0;
     public int _CurCarId = 0;
     public int _CurMatchId = 0;
-    private bool _IsFrist;
+    private bool _IsFirst;
     private bool _WanMeiPiaoYi;
     private bool _YinDaoPiaoYiSucc;
     private string _SceneBgName = "";
@@ -291,15 +291,15 @@ public class BattleManager
         return UITools.GetIdByObj(go, "Car") == GetMyorderId();
     }
 
-    public bool IsFrist
+    public bool IsFirst
     {
         get
         {
-            return _IsFrist;
+            return _IsFirst;
         }
         set
         {
-            _IsFrist = value;
+            _IsFirst = value;
         }
     }
 
@@ -512,7 +512,7 @@ public class BattleManager
         _FuHuoTime = 0;
     }
 
-    private void FristAddMyRankToDic()
+    private void FirstAddMyRankToDic()
     {
         _RankDic.Clear();
 
@@ -530,7 +530,7 @@ public class BattleManager
         // Clears the rank table and puts the player in as rank 1, so it must run before robots are
         // added. Robots then take ranks 2 onward in dictionary order. Dictionary.Add throws if a
         // robot shares the player's order id.
-        FristAddMyRankToDic();
+        FirstAddMyRankToDic();
 
         Dictionary<int, MatchingPlayerData> uDataDic = RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict();
         if (uDataDic != null && uDataDic.Count > 0){
@@ -720,7 +720,7 @@ public class BattleManager
 
         GetInstance().LastCarId = 0;
 
-        FristAddMyRankToDic();
+        FirstAddMyRankToDic();
 
         GameEnter(mapid, carid, uimainhuad);
 
@@ -761,12 +761,12 @@ public class BattleManager
             if (value != null)
             {
 
-                int pigid = value._orderId;
+                int orderId = value._orderId;
                 rank++;
                 value._rank = rank;
-                if (_RankDic.ContainsKey(pigid))
+                if (_RankDic.ContainsKey(orderId))
                 {
-                    _RankDic.Remove(pigid);
+                    _RankDic.Remove(orderId);
                 }
                 endlist.Add(rank, value);
                 str = string.Format("{0} ， 第{1}名：{2}", str, rank, value.GetName());
@@ -777,16 +777,16 @@ public class BattleManager
         }
 
 
-        List<RankData> rsankDatas = new List<RankData>(_RankDic.Values);
+        List<RankData> rankDatas = new List<RankData>(_RankDic.Values);
       
 
-        rsankDatas = ClientTools.onSort(rsankDatas);
+        rankDatas = ClientTools.onSort(rankDatas);
 
-        if (rsankDatas != null && rsankDatas.Count > 0){
+        if (rankDatas != null && rankDatas.Count > 0){
 
-            for (int i = 0; i < rsankDatas.Count; i++)
+            for (int i = 0; i < rankDatas.Count; i++)
             {
-                RankData data = rsankDatas[i];
+                RankData data = rankDatas[i];
                 if (data != null){
 
                     rank ++;
@@ -819,11 +819,11 @@ public class BattleManager
                     if (endlist.ContainsKey(endRank))
                     {
                         RankData data = endlist[endRank];
-                        endlist[endRank]._goldcoin = item._Id;
-                        endlist[endRank]._exp = item._Num;
+                        data._goldcoin = item._Id;
+                        data._exp = item._Num;
 
-                        endlist[endRank].UpdateMoneyBuff();
-                        endlist[endRank].UpdateExpBuff();
+                        data.UpdateMoneyBuff();
+                        data.UpdateExpBuff();
                     }
                 }
             }
@@ -893,12 +893,12 @@ public class BattleManager
 
         MapManager.GetInstance().OnUpdataMapIndfoByIdAndStar(_BattleData._mapId, _BattleData._calculation_star, false);
 
-        int goldcoind = _BattleData._calculation_GoldCoin;
+        int goldCoin = _BattleData._calculation_GoldCoin;
 
 
         
 
-        PlayerManager.GetInstance().SetGoldCoinCount(PlayerManager.GetInstance().GetGoldCoinCount() + goldcoind, false);
+        PlayerManager.GetInstance().SetGoldCoinCount(PlayerManager.GetInstance().GetGoldCoinCount() + goldCoin, false);
 
         // Saved after the coin update so the reward is persisted.
         PlayerManager.GetInstance().writeLocalArchive();
@@ -1008,13 +1008,13 @@ public class BattleManager
               
             int[] tempRanks = GetInstance().sortRankByOrderId(id);
 
-            long curC = ClientTools.GetCurMilliTime();
+            long now = ClientTools.GetCurMilliTime();
             // Positions are recomputed on every call, but rank numbers and the match-mode event go
             // out at most once per 800 ms. The distance event below is sent on every call.
-            if (curC >= _updateRankTime)
+            if (now >= _updateRankTime)
             {
 
-                _updateRankTime = curC + 800;
+                _updateRankTime = now + 800;
 
                 for (int i = 0; i < tempRanks.Length; i++)
                 {

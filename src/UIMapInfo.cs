@@ -142,7 +142,7 @@ public class UIMapInfo : UIPanelBase
         GameUIManager.GetInstance().ClosePanel("UIMap");
         GameUIManager.GetInstance().ClosePanel("UIMainMenu");
         RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict().Clear();
-        BattleManager.GetInstance().IsFrist = true;
+        BattleManager.GetInstance().IsFirst = true;
         BattleManager.GetInstance().OnGameStart(_MapInfo.id, _carId, true);
     }
     void OnTiaoGuoBtnGuanBtnClick()
