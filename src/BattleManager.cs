@@ -449,7 +449,7 @@ public class BattleManager
     {
         if (BattleData != null)
         {
-            _BattleData.SetTimeAndistance(distance, distanceStr, distanceValue,time);
+            _BattleData.SetTimeAndDistance(distance, distanceStr, distanceValue,time);
         }
     }
 
@@ -1110,7 +1110,7 @@ public class BattleData
     public int _jiasudaiNum = 0;
     public int _wanMeiPiaoYiNum = 0;
 
-    public int _mathId;
+    public int _matchId;
 
 
     public int _calculation_GoldCoin = 0;
@@ -1183,11 +1183,11 @@ public class BattleData
 
     }
 
-    public void SetTimeAndistance(int d, string str, float slider,int time)
+    public void SetTimeAndDistance(int distance, string distanceStr, float distanceValue,int time)
     {
-        _distanceNum = d;
-        _distanceStr = str;
-        _distanceValue = slider;
+        _distanceNum = distance;
+        _distanceStr = distanceStr;
+        _distanceValue = distanceValue;
         _time = time;
 
     }
@@ -1248,9 +1248,9 @@ public class BattleData
             return;
         }
         List<ItemDataStruct> taskDataList = _MapData.GetTaskList();
-        List<ItemDataStruct> endStantardList = GetCurTaskValueList(taskDataList);
+        List<ItemDataStruct> achievedList = GetCurTaskValueList(taskDataList);
 
-        int star = CalculationMapStar(taskDataList, endStantardList);
+        int star = CalculationMapStar(taskDataList, achievedList);
         _calculation_star = star;
 
         OnCalculationGoldCoinData(_calculation_star, moneyAppendScale);
@@ -1280,18 +1280,18 @@ public class BattleData
         int oldStar = MapManager.GetInstance().GetStarById(_mapId);
         if (star > oldStar)
         {
-            int used = (star - oldStar) * _MapData.money;
+            int coins = (star - oldStar) * _MapData.money;
             // A negative product is clamped to zero before scaling.
-            if (used <= 0)
+            if (coins <= 0)
             {
-                used = 0;
+                coins = 0;
             }
 
-            float dvalue = (used * moneyAppendScale);
+            float bonus = (coins * moneyAppendScale);
 
-            used = used + (int)dvalue;
+            coins = coins + (int)bonus;
 
-            _calculation_GoldCoin = used;
+            _calculation_GoldCoin = coins;
 
         }
         else
@@ -1311,38 +1311,38 @@ public class BattleData
 
             for (int i = 0; i < list.Count; i++)
             {
-                ItemDataStruct item1 = list[i];
-                if (item1 != null)
+                ItemDataStruct task = list[i];
+                if (task != null)
                 {
 
-                    int id1 = item1._Id;
+                    int taskId = task._Id;
 
-                    int num = 0;
+                    int value = 0;
 
 
                     // Task ids map to gold eaten (2), pickup count (3), drift count (4) and a
                     // fixed 1 for id 1. Any other id yields 0.
-                    if (id1 == 2)
+                    if (taskId == 2)
                     {
-                        num = GetEatGoldNum();
+                        value = GetEatGoldNum();
                     }
-                    else if (id1 == 3)
+                    else if (taskId == 3)
                     {
 
-                        num = _jiasudaiNum;
+                        value = _jiasudaiNum;
                     }
-                    else if (id1 == 4)
+                    else if (taskId == 4)
                     {
-                        num = _wanMeiPiaoYiNum;
+                        value = _wanMeiPiaoYiNum;
                     }
-                    else if (id1 == 1)
+                    else if (taskId == 1)
                     {
-                        num = 1;
+                        value = 1;
                     }
 
                     
-                    ItemDataStruct item2 = new ItemDataStruct(id1,num);
-                    endlist.Add(item2);
+                    ItemDataStruct achieved = new ItemDataStruct(taskId,value);
+                    endlist.Add(achieved);
 
                 }
             }
@@ -1358,15 +1358,15 @@ public class BattleData
     /// </summary>
     private int CalculationMapStar(List<ItemDataStruct> list, List<ItemDataStruct> valuelist)
     {
-        int num = 0;
+        int star = 0;
         if (list != null && list.Count > 0)
         {
 
             for (int i = 0; i < list.Count; i++)
             {
 
-                ItemDataStruct item1 = list[i];
-                if (item1 != null)
+                ItemDataStruct task = list[i];
+                if (task != null)
                 {
 
                     if (valuelist != null && valuelist.Count > 0)
@@ -1374,13 +1374,13 @@ public class BattleData
 
                         for (int j = 0; j < valuelist.Count; j++)
                         {
-                            ItemDataStruct item2 = valuelist[j];
-                            if (item2 != null)
+                            ItemDataStruct achieved = valuelist[j];
+                            if (achieved != null)
                             {
 
-                                if (item1._Id == item2._Id && item2._Num >= item1._Num)
+                                if (task._Id == achieved._Id && achieved._Num >= task._Num)
                                 {
-                                    num++;
+                                    star++;
                                     break;
                                 }
                             }
@@ -1389,6 +1389,6 @@ public class BattleData
                 }
             }
         }
-        return num;
+        return star;
     }
 }
