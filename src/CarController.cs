@@ -62,7 +62,7 @@ public class CarController : MonoBehaviour
     bool isDie = false;
     bool isTakeRevivePoint = true;
     bool isJustReleaseShift = true;
-    int slitherLength = (int)(Screen.width / 5); //判断为滑动的阀值
+    int slitherLength = Screen.width / 5; //判断为滑动的阀值
     bool isOpenCarPhysics = true;
     Queue<Vector3> clickMoveQueue = null; //记录点击位移操作
 
@@ -163,7 +163,7 @@ public class CarController : MonoBehaviour
                 float targetVal = 0.0f;
                 // The car only ever faces along a world axis, so the rounded right vector tells
                 // whether sideways means x or z.
-                bool isX = (Mathf.Round(localVector3.x) != 0) ? true : false;
+                bool isX = Mathf.Round(localVector3.x) != 0;
                 if (isX)
                 {
                     targetVal = Convert.ToSingle(ep.x, System.Globalization.CultureInfo.InvariantCulture);
@@ -177,7 +177,7 @@ public class CarController : MonoBehaviour
 
                 // NearTarget is consumed on the step where loopCount reaches ep.c. Before that it
                 // keeps steering toward its target.
-                isRemove = this.loopCount >= ep.c ? true : false;
+                isRemove = this.loopCount >= ep.c;
 
                 float dis = Mathf.Abs(targetVal - curVal);
                 // Spreads the remaining gap evenly over the steps left, so the car lands on the
@@ -301,16 +301,16 @@ public class CarController : MonoBehaviour
             // Compares wheel positions along the car's right axis to tell which side the finish
             // road lies on. That decides the turn direction.
             if (this.wheelModelArr[0].position.x < this.wheelModelArr[1].position.x)
-                this.isFinishLeft = (this.transform.position.x > finishPos.x) ? true : false;
+                this.isFinishLeft = this.transform.position.x > finishPos.x;
             else
-                this.isFinishLeft = (this.transform.position.x > finishPos.x) ? false : true;
+                this.isFinishLeft = !(this.transform.position.x > finishPos.x);
         }
         else if (Mathf.Round(carRight.z) != 0)
         {
             if (this.wheelModelArr[0].position.z < this.wheelModelArr[1].position.z)
-                this.isFinishLeft = (this.transform.position.z > finishPos.z) ? true : false;
+                this.isFinishLeft = this.transform.position.z > finishPos.z;
             else
-                this.isFinishLeft = (this.transform.position.z > finishPos.z) ? false : true;
+                this.isFinishLeft = !(this.transform.position.z > finishPos.z);
         }
         //单机胜利
         if (BattleManager.GetInstance().OnGameTryWin(1))
@@ -592,7 +592,7 @@ public class CarController : MonoBehaviour
             Physics.Raycast(this.wheelModelArr[i].position + Vector3.up, -Vector3.up, out hit, 15f);
             // Rays start 1 unit above each wheel and reach 15 down. Hits on objects whose name
             // contains "Car" do not count as ground.
-            wheelTouchArr[i] = ((hit.transform != null && !hit.transform.name.Contains("Car"))) ? true : false;
+            wheelTouchArr[i] = hit.transform != null && !hit.transform.name.Contains("Car");
             if (!isRet && wheelTouchArr[i])
                 isRet = true;
         }
@@ -818,7 +818,7 @@ public class CarController : MonoBehaviour
             {
                 // quickenType selects both the scale and the buff that adds to it.
                 quickenScale = this.quickenType == 1 ? CarParam.get().quickenScale : this.quickenType == 2 ? CarParam.get().quicken2Scale : CarParam.get().quicken3Scale;
-                BUFF_TYPE addBuffType = (BUFF_TYPE) (this.quickenType == 1? BUFF_TYPE.BUF_TYPE_5 : this.quickenType == 2 ? BUFF_TYPE.BUF_TYPE_3 : BUFF_TYPE.BUF_TYPE_7);
+                BUFF_TYPE addBuffType = this.quickenType == 1? BUFF_TYPE.BUF_TYPE_5 : this.quickenType == 2 ? BUFF_TYPE.BUF_TYPE_3 : BUFF_TYPE.BUF_TYPE_7;
                 quickenScale += this.calcBuffAddition(addBuffType);
             }
             else
@@ -1049,7 +1049,7 @@ public class CarController : MonoBehaviour
             {
                 // A drift is perfect if it is within 5 degrees of 90, plus the BUF_TYPE_2 bonus. A
                 // miss resets the streak.
-                if ((Mathf.Abs(90 - angle) < (float)(5f + this.calcBuffAddition(BUFF_TYPE.BUF_TYPE_2))))
+                if ((Mathf.Abs(90 - angle) < (5f + this.calcBuffAddition(BUFF_TYPE.BUF_TYPE_2))))
                 {
                     this.perfectShiftCount++;
                     this.addPerfectCount();
