@@ -23,7 +23,7 @@ public class CarController : MonoBehaviour
     /** 核心状态 **/
     public CarState curCarState;
 
-    bool isHoldShiting = false;
+    bool isHoldShifting = false;
 
     const int LeftRightMove = 1;
     const int HoldShift = 2;
@@ -47,7 +47,7 @@ public class CarController : MonoBehaviour
     //记录当前车的Y角度值
     int curYAngle;
     //记录四个轮子是否接触地面
-    bool flIsRold, frIsRold, rlIsRold, rrIsRold;
+    bool flIsGrounded, frIsGrounded, rlIsGrounded, rrIsGrounded;
     //记录前进速度
     float forwardScaleGather;
 
@@ -85,7 +85,7 @@ public class CarController : MonoBehaviour
     float passDistance = 0;
     float moveCorrectAngle = 0;
 
-    bool isBeginCheckShiftState = false, isBreakShiftCtrType3 = false;
+    bool isBeginCheckShiftState = false, isBreakHoldShift = false;
 
     float beginPointX = 0, lastPointX = 0;
 
@@ -158,12 +158,12 @@ public class CarController : MonoBehaviour
             EventPart ep = this.traceQueueExecute.Peek();
             if (ep.t == NearTarget)
             { //靠近终点
-                Vector3 localVector3 = this.transform.right.normalized;
+                Vector3 rightDir = this.transform.right.normalized;
                 float curVal = 0.0f;
                 float targetVal = 0.0f;
                 // The car only ever faces along a world axis, so the rounded right vector tells
                 // whether sideways means x or z.
-                bool isX = Mathf.Round(localVector3.x) != 0;
+                bool isX = Mathf.Round(rightDir.x) != 0;
                 if (isX)
                 {
                     targetVal = Convert.ToSingle(ep.x, System.Globalization.CultureInfo.InvariantCulture);
@@ -218,7 +218,7 @@ public class CarController : MonoBehaviour
                 {
                     Vector3 newPos = new Vector3(Convert.ToSingle(ep.x, System.Globalization.CultureInfo.InvariantCulture), this.transform.position.y, Convert.ToSingle(ep.z, System.Globalization.CultureInfo.InvariantCulture));
                     this.carRigidbody.MovePosition(newPos);
-                    this.setIsShifing(false);
+                    this.setIsShifting(false);
                     this.setHoldShifting(false);
                 }
                 else if (ep.t == SectionTag)
@@ -249,9 +249,9 @@ public class CarController : MonoBehaviour
         { //进入漂移区域
             // Entering a drift area while the screen is already held marks the hold as carried in
             // from outside the area.
-            if (this.isHoldShiting)
-                this.setIsBreakHoldShif(true);
-            this.checkNoobGuid(true);
+            if (this.isHoldShifting)
+                this.setIsBreakHoldShift(true);
+            this.checkNoobGuide(true);
         }
     }
 
@@ -276,10 +276,10 @@ public class CarController : MonoBehaviour
     }
     void setHoldShifting(bool keyState)
     {
-        if (this.isHoldShiting != keyState)
-            this.isHoldShiting = keyState;
+        if (this.isHoldShifting != keyState)
+            this.isHoldShifting = keyState;
     }
-    public void setIsShifing(bool keyState)
+    public void setIsShifting(bool keyState)
     {
         if (this.isShifting != keyState)
         {
@@ -419,7 +419,7 @@ public class CarController : MonoBehaviour
     {
         this.changeCarState(CarState.NotInArea);
         this.setHoldShifting(false);
-        this.setIsShifing(false);
+        this.setIsShifting(false);
     }
 
     void OnGameEnd()
@@ -550,33 +550,33 @@ public class CarController : MonoBehaviour
     float moveConvertTurn(Vector3 moveV3)
     {
         bool isX;
-        float localAbs = 0.0f;
-        float retIsRevert = 0.0f;
+        float rightComponent = 0.0f;
+        float tilt = 0.0f;
         if (Mathf.Round(this.transform.right.normalized.x) != 0)
         {
-            localAbs = this.transform.right.normalized.x;
+            rightComponent = this.transform.right.normalized.x;
             isX = true;
         }
         else
         {
-            localAbs = this.transform.right.normalized.z;
+            rightComponent = this.transform.right.normalized.z;
             isX = false;
         }
 
-        // Only the sign of moveSad is used; the 1.5 factor does not change the result. The
+        // Only the sign of signedMove is used; the 1.5 factor does not change the result. The
         // returned tilt equals the move size, with its sign flipped when the car's right points
         // along the negative axis.
-        float moveSad = isX ? (moveV3.x * 1.5f) : (moveV3.z * 1.5f);
-        float absProduct = isX ? (Mathf.Abs(moveV3.x)) : (Mathf.Abs(moveV3.z));
-        if (localAbs > 0)
+        float signedMove = isX ? (moveV3.x * 1.5f) : (moveV3.z * 1.5f);
+        float absMove = isX ? (Mathf.Abs(moveV3.x)) : (Mathf.Abs(moveV3.z));
+        if (rightComponent > 0)
         {
-            retIsRevert = moveSad > 0 ? absProduct : -absProduct;
+            tilt = signedMove > 0 ? absMove : -absMove;
         }
         else
         {
-            retIsRevert = moveSad > 0 ? -absProduct : absProduct;
+            tilt = signedMove > 0 ? -absMove : absMove;
         }
-        return retIsRevert;
+        return tilt;
     }
 
     /** 判断是否接触地面 **/
@@ -584,7 +584,7 @@ public class CarController : MonoBehaviour
     {
         if (this.curCarState == CarState.Over)
             return false;
-        bool isRet = false;
+        bool isAnyTouch = false;
         RaycastHit hit;
         int length = this.wheelModelArr.Length;
         for (int i = 0; i < length; i++)
@@ -593,10 +593,10 @@ public class CarController : MonoBehaviour
             // Rays start 1 unit above each wheel and reach 15 down. Hits on objects whose name
             // contains "Car" do not count as ground.
             wheelTouchArr[i] = hit.transform != null && !hit.transform.name.Contains("Car");
-            if (!isRet && wheelTouchArr[i])
-                isRet = true;
+            if (!isAnyTouch && wheelTouchArr[i])
+                isAnyTouch = true;
         }
-        return isRet;
+        return isAnyTouch;
     }
 
     void carCtr()
@@ -639,10 +639,10 @@ public class CarController : MonoBehaviour
                 return;
             case CarState.LeftShiting:
                 {
-                    if (this.isHoldShiting)
+                    if (this.isHoldShifting)
                     {
                         this.changeIsJustReleaseShift(false);
-                        this.setIsShifing(true); //进入向左漂移状态
+                        this.setIsShifting(true); //进入向左漂移状态
                         // Each held step adds shiftingAngle. Any turn past 90 degrees is kept in
                         // leftCorrect and turned back after release.
                         this.angleLeft += CarParam.get().shiftingAngle; //记录左拐角度
@@ -661,10 +661,10 @@ public class CarController : MonoBehaviour
                 break;
             case CarState.RightShiting:
                 {
-                    if (this.isHoldShiting)
+                    if (this.isHoldShifting)
                     {
                         this.changeIsJustReleaseShift(false);
-                        this.setIsShifing(true); //进入向右漂移状态
+                        this.setIsShifting(true); //进入向右漂移状态
                         this.angleRight += CarParam.get().shiftingAngle; //记录右拐角度
                         this.checkGuide(2, this.angleRight);
                         if (this.angleRight > 90)
@@ -707,29 +707,29 @@ public class CarController : MonoBehaviour
         {
             // The sideways move also tilts the model. moveCorrectAngle sums the tilt so it can be
             // undone later.
-            float verificity = this.moveConvertTurn(horMove);
-            this.moveCorrectAngle += verificity;
-            this.revealTurn(verificity);
+            float turnAngle = this.moveConvertTurn(horMove);
+            this.moveCorrectAngle += turnAngle;
+            this.revealTurn(turnAngle);
         }
         else if(this.moveCorrectAngle != 0f)
         {
             // With no sideways input, the model tilt returns toward zero by at most 1 degree per
             // step. Example: 2.5 goes to 1.5, then 0.5, then 0.
-            float verificity = this.moveCorrectAngle > 0f? (((this.moveCorrectAngle - 1f) > 0) ? -1f : -this.moveCorrectAngle)
+            float turnAngle = this.moveCorrectAngle > 0f? (((this.moveCorrectAngle - 1f) > 0) ? -1f : -this.moveCorrectAngle)
                 :((this.moveCorrectAngle + 1f) < 0) ? 1f : this.moveCorrectAngle * -1; 
-            this.moveCorrectAngle += verificity;
-            this.revealTurn(verificity);
+            this.moveCorrectAngle += turnAngle;
+            this.revealTurn(turnAngle);
         }
-        this.flIsRold = flWheelCollider.GetGroundHit(out WheelHit flhit);
-        this.frIsRold = frWheelCollider.GetGroundHit(out WheelHit frhit);
-        this.rlIsRold = rlWheelCollider.GetGroundHit(out WheelHit rlhit);
-        this.rrIsRold = rrWheelCollider.GetGroundHit(out WheelHit rrhit);
+        this.flIsGrounded = flWheelCollider.GetGroundHit(out WheelHit flhit);
+        this.frIsGrounded = frWheelCollider.GetGroundHit(out WheelHit frhit);
+        this.rlIsGrounded = rlWheelCollider.GetGroundHit(out WheelHit rlhit);
+        this.rrIsGrounded = rrWheelCollider.GetGroundHit(out WheelHit rrhit);
 
         if (!this.isShifting)
         {
             // Runs once two diagonal wheels are grounded, which is treated as the drift having
             // ended.
-            if ((this.flIsRold && this.rrIsRold) || (this.frIsRold && this.rlIsRold))
+            if ((this.flIsGrounded && this.rrIsGrounded) || (this.frIsGrounded && this.rlIsGrounded))
             { //等轮子离开地面时，处理
                 this.changeIsJustReleaseShift(true);
                 if (this.angleLeft > 0)
@@ -743,9 +743,9 @@ public class CarController : MonoBehaviour
                         {
                             // Turns back the overshoot in steps of at most correctAngle. Example:
                             // overshoot 7 with correctAngle 5 turns back 5, then 2.
-                            float verificity = this.leftCorrect >= CarParam.get().correctAngle ? CarParam.get().correctAngle : this.leftCorrect;
-                            this.leftCorrect -= verificity;
-                            this.carTurn(verificity, true); //自动修正方向
+                            float turnAngle = this.leftCorrect >= CarParam.get().correctAngle ? CarParam.get().correctAngle : this.leftCorrect;
+                            this.leftCorrect -= turnAngle;
+                            this.carTurn(turnAngle, true); //自动修正方向
                         }
                         else
                         {
@@ -767,9 +767,9 @@ public class CarController : MonoBehaviour
                         // A drift released between 60 and 90 degrees is completed automatically.
                         // Each step is capped so the total lands exactly on 90. Example: angle 88
                         // with correctAngle 5 turns 2.
-                        float verificity = (this.angleLeft + CarParam.get().correctAngle) > 90 ? (90 - this.angleLeft) : CarParam.get().correctAngle;
-                        this.angleLeft += verificity;
-                        this.carTurn(-verificity, true); //自动修正方向
+                        float turnAngle = (this.angleLeft + CarParam.get().correctAngle) > 90 ? (90 - this.angleLeft) : CarParam.get().correctAngle;
+                        this.angleLeft += turnAngle;
+                        this.carTurn(-turnAngle, true); //自动修正方向
                         this.carRigidbody.velocity = this.carRigidbody.transform.right * CarParam.get().shiftingInertia; //速度干预
                     }
                 }
@@ -782,9 +782,9 @@ public class CarController : MonoBehaviour
                         {
                             // Same overshoot correction as the left drift, in the opposite
                             // direction.
-                            float verificity = this.rightCorrect >= CarParam.get().correctAngle ? CarParam.get().correctAngle : this.rightCorrect;
-                            this.rightCorrect -= verificity;
-                            this.carTurn(-verificity, true); //自动修正方向
+                            float turnAngle = this.rightCorrect >= CarParam.get().correctAngle ? CarParam.get().correctAngle : this.rightCorrect;
+                            this.rightCorrect -= turnAngle;
+                            this.carTurn(-turnAngle, true); //自动修正方向
                         }
                         else
                         {
@@ -803,9 +803,9 @@ public class CarController : MonoBehaviour
                     else if (this.angleRight >= 60 && this.angleRight < 90) //向右车速干预
                     {
                         // Same automatic completion as the left drift, in the opposite direction.
-                        float verificity = (this.angleRight + CarParam.get().correctAngle) > 90 ? (90 - this.angleRight) : CarParam.get().correctAngle;
-                        this.angleRight += verificity;
-                        this.carTurn(verificity, true); //自动修正方向
+                        float turnAngle = (this.angleRight + CarParam.get().correctAngle) > 90 ? (90 - this.angleRight) : CarParam.get().correctAngle;
+                        this.angleRight += turnAngle;
+                        this.carTurn(turnAngle, true); //自动修正方向
                         this.carRigidbody.velocity = -this.carRigidbody.transform.right * CarParam.get().shiftingInertia; //速度干预
                     }
                 }
@@ -837,7 +837,7 @@ public class CarController : MonoBehaviour
         gatherNormalized.y = 0;
         this.forwardScaleGather = (CarParam.get().forwardScale + calcBuffAddition(BUFF_TYPE.BUF_TYPE_1)) * quickenScale * this.shiftSpeed;
         Vector3 forwardV3 = gatherNormalized * this.forwardScaleGather;
-        if (!this.flIsRold && !this.frIsRold && !this.rlIsRold && !this.rrIsRold)
+        if (!this.flIsGrounded && !this.frIsGrounded && !this.rlIsGrounded && !this.rrIsGrounded)
         { //四个轮子都接触不到地面
             this.awayGroundCount++;
         }
@@ -955,7 +955,7 @@ public class CarController : MonoBehaviour
                 if(rp.distance >= needDis)
                 {
                     this.prepareDesPart = "";
-                    this.StartCoroutine(this.callDestoryPart(int.Parse(arrVal[0])));
+                    this.StartCoroutine(this.callDestroyPart(int.Parse(arrVal[0])));
                 }
             }
             //补全坐标
@@ -976,12 +976,12 @@ public class CarController : MonoBehaviour
         }
     }
 
-    IEnumerator callDestoryPart(int desIndex)
+    IEnumerator callDestroyPart(int desIndex)
     {
         // Destroys the part after the next physics step, not while road collisions are still being
         // handled.
         yield return new WaitForFixedUpdate();
-        DynamicCreateSceneManager.GetInstance().callDestoryPart(desIndex);
+        DynamicCreateSceneManager.GetInstance().callDestroyPart(desIndex);
     }
     public RevivePoint getRevivePoint()
     {
@@ -1015,13 +1015,13 @@ public class CarController : MonoBehaviour
         }
     }
 
-    void closeAllQuickenEffect(int rid = 0)
+    void closeAllQuickenEffect(int keepType = 0)
     {
-        // Boost types run from 1 to 3 and match quickenEffectArr slots 0 to 2. rid of 0 or less
+        // Boost types run from 1 to 3 and match quickenEffectArr slots 0 to 2. keepType of 0 or less
         // turns off all of them.
         for (int i = 1; i <= this.quickenEffectArr.Length; i++)
         {
-            if (rid <= 0 || i != rid)
+            if (keepType <= 0 || i != keepType)
                 this.openOrCloseQuicken(false, i);
         }
     }
@@ -1090,20 +1090,20 @@ public class CarController : MonoBehaviour
     {
         return this.passDistance;
     }
-    void setIsBreakHoldShif(bool isholdShif)
+    void setIsBreakHoldShift(bool isBreakHoldShift)
     {
-        if (this.isBreakShiftCtrType3 != isholdShif)
-            this.isBreakShiftCtrType3 = isholdShif;
+        if (this.isBreakHoldShift != isBreakHoldShift)
+            this.isBreakHoldShift = isBreakHoldShift;
     }
     void shiftingControl()
     {
         // Hold input matters only inside a drift area.
         if (this.curCarState != CarState.LeftShiting && this.curCarState != CarState.RightShiting)
             return;
-        if (!this.flIsRold && !this.frIsRold && !this.rlIsRold && !this.rrIsRold)
+        if (!this.flIsGrounded && !this.frIsGrounded && !this.rlIsGrounded && !this.rrIsGrounded)
         {
             this.setHoldShifting(false);
-            this.setIsShifing(false);
+            this.setIsShifting(false);
             return;
         }
         if (CarParam.get().curRunPlatform == RunPlatform.Android)
@@ -1111,15 +1111,15 @@ public class CarController : MonoBehaviour
             if (Input.touchCount > 0)
             {
                 // Only the first touch counts. Lifting it ends the hold.
-                if (this.isHoldShiting && Input.touches[0].phase == TouchPhase.Ended)
+                if (this.isHoldShifting && Input.touches[0].phase == TouchPhase.Ended)
                 {
                     this.setHoldShifting(false);
-                    this.setIsShifing(false);
+                    this.setIsShifting(false);
                     return;
                 }
                 // Moved or Stationary turns holding on even if the hold was cleared during this
                 // touch.
-                if ((!this.isHoldShiting && Input.touches[0].phase == TouchPhase.Began)
+                if ((!this.isHoldShifting && Input.touches[0].phase == TouchPhase.Began)
                 || (Input.touches[0].phase == TouchPhase.Moved || Input.touches[0].phase == TouchPhase.Stationary))
                 {
                     this.setHoldShifting(true);
@@ -1129,14 +1129,14 @@ public class CarController : MonoBehaviour
         }
         else if (CarParam.get().curRunPlatform == RunPlatform.PC)
         {
-            if (this.isHoldShiting && Input.GetMouseButtonUp(0))
+            if (this.isHoldShifting && Input.GetMouseButtonUp(0))
             {
                 this.setHoldShifting(false);
-                this.setIsShifing(false);
+                this.setIsShifting(false);
                 return;
             }
 
-            if (!this.isHoldShiting && Input.GetMouseButton(0))
+            if (!this.isHoldShifting && Input.GetMouseButton(0))
             {
                 this.setHoldShifting(true);
             }
@@ -1148,7 +1148,7 @@ public class CarController : MonoBehaviour
         {
             // Sideways input is ignored while either side is off the ground, and the swipe origin
             // is reset.
-            if ((!this.flIsRold && !this.rlIsRold) || (!this.frIsRold && !this.rrIsRold)) //如果没在水平面
+            if ((!this.flIsGrounded && !this.rlIsGrounded) || (!this.frIsGrounded && !this.rrIsGrounded)) //如果没在水平面
             {
                 if (this.lastPointX != 0)
                     this.resetLastPointX();
@@ -1187,15 +1187,15 @@ public class CarController : MonoBehaviour
         if (moveVal != 0)
         {
             bool isX;
-            float localAbs = 0.0f;
+            float rightComponent = 0.0f;
             if (Mathf.Round(this.transform.right.normalized.x) != 0)
             {
-                localAbs = this.transform.right.normalized.x;
+                rightComponent = this.transform.right.normalized.x;
                 isX = true;
             }
             else
             {
-                localAbs = this.transform.right.normalized.z;
+                rightComponent = this.transform.right.normalized.z;
                 isX = false;
             }
             if (clickMoveQueue == null)
@@ -1205,9 +1205,9 @@ public class CarController : MonoBehaviour
             // total.
             float allPer = 4 / joinCount;
             if (moveVal > 0)
-                allPer = (localAbs > 0) ? allPer : -allPer;
+                allPer = (rightComponent > 0) ? allPer : -allPer;
             else
-                allPer = (localAbs > 0) ? -allPer : allPer;
+                allPer = (rightComponent > 0) ? -allPer : allPer;
             for (int i = 0; i < joinCount; i++)
             {
                 Vector3 moveV3 = isX ? new Vector3(allPer, 0, 0) : new Vector3(0, 0, allPer);
@@ -1218,15 +1218,15 @@ public class CarController : MonoBehaviour
     Vector3 followHorMove(bool isHold)
     {
         bool isX;
-        float localAbs = 0.0f;
+        float rightComponent = 0.0f;
         if (Mathf.Round(this.transform.right.normalized.x) != 0)
         {
-            localAbs = this.transform.right.normalized.x;
+            rightComponent = this.transform.right.normalized.x;
             isX = true;
         }
         else
         {
-            localAbs = this.transform.right.normalized.z;
+            rightComponent = this.transform.right.normalized.z;
             isX = false;
         }
         float diffDis = 0f;
@@ -1240,11 +1240,11 @@ public class CarController : MonoBehaviour
                     // lastPointX of 0 means no swipe origin, so the first moved frame only sets
                     // it.
                     if (this.lastPointX == 0) this.lastPointX = curPos;
-                    float disTemp = curPos - this.lastPointX;
+                    float swipeDelta = curPos - this.lastPointX;
                     // Moves under half a pixel are ignored. The sign follows the car's right axis
                     // so a rightward swipe moves the car to its right.
-                    diffDis = Mathf.Abs(disTemp) > 0.5f ? (localAbs * disTemp * CarParam.get().rightScale) : 0;
-                    if (disTemp != 0)
+                    diffDis = Mathf.Abs(swipeDelta) > 0.5f ? (rightComponent * swipeDelta * CarParam.get().rightScale) : 0;
+                    if (swipeDelta != 0)
                         this.lastPointX = curPos;
                 }
             }
@@ -1264,9 +1264,9 @@ public class CarController : MonoBehaviour
                 {
                     float curPos = Input.mousePosition.x;
                     if (this.lastPointX == 0) this.lastPointX = curPos;
-                    float disTemp = curPos - this.lastPointX;
-                    diffDis = Mathf.Abs(disTemp) > 0.5f ? (localAbs * disTemp * CarParam.get().rightScale) : 0;
-                    if (disTemp != 0)
+                    float swipeDelta = curPos - this.lastPointX;
+                    diffDis = Mathf.Abs(swipeDelta) > 0.5f ? (rightComponent * swipeDelta * CarParam.get().rightScale) : 0;
+                    if (swipeDelta != 0)
                         this.lastPointX = curPos;
                 }
             }
@@ -1407,7 +1407,7 @@ public class CarController : MonoBehaviour
         this.prepareDesPart = dieKeepData.prepareDesPart;
     }
 
-    void checkNoobGuid(bool isShow)
+    void checkNoobGuide(bool isShow)
     {
         if (this.guideType == GUIDE_TYPE.Guide1)
         {
@@ -1427,7 +1427,7 @@ public class CarController : MonoBehaviour
             {
                 this.isGuide2 = true;
                 this.setHoldShifting(false);
-                this.setIsShifing(false);
+                this.setIsShifting(false);
                 GameUIManager.GetInstance().TryShowUIGuide(CommonEnum.GuideType.Text_IKnowBtn, "txt_yindao_wanmeipiaoyi", false);
                 BattleManager.GetInstance().YinDaoPiaoYiSucc = true;
             }

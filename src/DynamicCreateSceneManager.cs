@@ -625,7 +625,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
                     {
                         if(lastCarCtr.getPassDistance() >= sdpart.desDistance)
                         {
-                            callDestoryPart(j);
+                            callDestroyPart(j);
                         }
                     }
                 }
@@ -637,7 +637,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
     /// 销毁前面的场景快
     /// </summary>
     /// <param name="partIndex">销毁哪个索引前的场景</param>
-    public void callDestoryPart(int partIndex)
+    public void callDestroyPart(int partIndex)
     {
         StayDestoryPart sdpart = stayDestroyPartArr[partIndex];
         if (sdpart != null && sdpart.partName != null)
