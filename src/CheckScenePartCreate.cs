@@ -53,7 +53,7 @@ public class CheckScenePartCreate : MonoBehaviour
 		}
 		else if (type == 2)
 		{
-			NTFrame.SingletonMono<DynamicCreateSceneManager>.GetInstance().dynPartMoudleDeal(false);
+			NTFrame.SingletonMono<DynamicCreateSceneManager>.GetInstance().dynPartModuleDeal(false);
 		}
 		else if (type == 3)
 		{

@@ -19,8 +19,8 @@ public class ParamWrap
 public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateSceneManager>
 {
     const int CREATE_PART_COUNT = 3;
-    const int FOREOR_DISTANCE = 500;
-    const int DESTORY_MOVE_DISTANCE = 40;
+    const int CREATE_AHEAD_DISTANCE = 500;
+    const int DESTROY_MOVE_DISTANCE = 40;
     const int POOL_INIT_SIZE = 60;
 
     Transform curScene;
@@ -29,7 +29,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
     Dictionary<int, List<UserGameObj>> partOccupyDict;
 
     //运动物体池
-    Queue<SportInfo> sortPool;
+    Queue<SportInfo> sportPool;
     Dictionary<int, SportInfo> exeSportDict;
     int runSportIndex = 0;
     int roadOrderIndex = 0;
@@ -39,14 +39,14 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
     Dictionary<string, List<SportInfo>> curSceneHinderDict;
     Dictionary<int, List<string>> partHinderKeyDict;
     List<PartScene> partList;
-    string[] mouduleIndexArr;
-    int[] createMouduleDistanceArr;//如果模块不销毁，下一个模块在什么位置生成
-    int mouduleArrIndex = 0;
+    string[] moduleIndexArr;
+    int[] createModuleDistanceArr;//如果模块不销毁，下一个模块在什么位置生成
+    int moduleArrIndex = 0;
     int partIndex;
     int groupIndex;
 
     long checkDynSceneChangeTime;
-    StayDestoryPart[] stayDestroyPartArr;
+    StayDestroyPart[] stayDestroyPartArr;
 
     Transform abidingPart = null;
     bool isBeginCreatePart = false;
@@ -66,7 +66,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
         abidingPartIndex = 0;
         abidingGroupIndex = 0;
         loadPrefabIndex = 0;
-        mouduleArrIndex = 0;
+        moduleArrIndex = 0;
         partIndex = 0;
         groupIndex = 0;
     }
@@ -84,7 +84,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             if (text != null)
             {
                 resetParam();
-                curScene = new GameObject((resName)).transform;
+                curScene = new GameObject(resName).transform;
 
                 string str = text.text;
                 partList = JsonMapper.ToObject<List<PartScene>>(str);
@@ -99,41 +99,41 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
                     materialCacheDict = new Dictionary<string, Material>(9);
                     curSceneHinderDict = new Dictionary<string, List<SportInfo>>();
                     partHinderKeyDict = new Dictionary<int, List<string>>(partList.Count);
-                    sortPool = new Queue<SportInfo>(POOL_INIT_SIZE);
+                    sportPool = new Queue<SportInfo>(POOL_INIT_SIZE);
                     exeSportDict = new Dictionary<int, SportInfo>(POOL_INIT_SIZE);
 
                     // Groups parts into modules of CREATE_PART_COUNT (3) parts; e.g. 7 parts gives
                     // 3 modules ("0,1,2", "3,4,5", "6"), and fewer than 3 parts gives a single
                     // module.
-                    int count = partList.Count < 3 ? 1 : (partList.Count % 3 == 0 ? partList.Count / 3 : partList.Count / 3 + 1);
-                    mouduleIndexArr = new string[count];
-                    createMouduleDistanceArr = new int[count];
+                    int count = partList.Count < CREATE_PART_COUNT ? 1 : (partList.Count % CREATE_PART_COUNT == 0 ? partList.Count / CREATE_PART_COUNT : partList.Count / CREATE_PART_COUNT + 1);
+                    moduleIndexArr = new string[count];
+                    createModuleDistanceArr = new int[count];
                     // One slot per part except part 0, so slot n-1 tracks part n; part 0 never
                     // gets a slot.
-                    stayDestroyPartArr = new StayDestoryPart[partList.Count - 1];
+                    stayDestroyPartArr = new StayDestroyPart[partList.Count - 1];
 
                     int otherInd = 0;
-                    for (int j = 0; j < mouduleIndexArr.Length; j++)
+                    for (int j = 0; j < moduleIndexArr.Length; j++)
                     {
-                        string moudlePartStr = "";
+                        string modulePartStr = "";
                         int createCount = 0;
                         while (createCount < CREATE_PART_COUNT && otherInd < partList.Count)
                         {
-                            moudlePartStr += otherInd++;
+                            modulePartStr += otherInd++;
                             if (++createCount < CREATE_PART_COUNT && otherInd < partList.Count)
                             {
-                                moudlePartStr += ",";
+                                modulePartStr += ",";
                             }
                         }
-                        mouduleIndexArr[j] = moudlePartStr;
+                        moduleIndexArr[j] = modulePartStr;
                         // Pass distance at which the next module starts building, taken from the
-                        // last part index in this module times 400 minus FOREOR_DISTANCE; e.g. the
+                        // last part index in this module times 400 minus CREATE_AHEAD_DISTANCE; e.g. the
                         // module ending at part 2 gives 400*2-500 = 300.
-                        createMouduleDistanceArr[j] = (400 * ((otherInd - 1)) - FOREOR_DISTANCE);
+                        createModuleDistanceArr[j] = (400 * ((otherInd - 1)) - CREATE_AHEAD_DISTANCE);
                     }
 
                     //首先创建第一模块的场景
-                    dynPartMoudleDeal(true);
+                    dynPartModuleDeal(true);
                 }
             }
         }
@@ -184,11 +184,11 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
     /// creates the CheckScenePartCreate driver; otherwise each call builds one group of one part,
     /// keeping its place in abidingPartIndex and abidingGroupIndex across calls.
     /// </summary>
-    public void dynPartMoudleDeal(bool isOnce)
+    public void dynPartModuleDeal(bool isOnce)
     {
-        if (curScene == null || partList == null || mouduleArrIndex >= mouduleIndexArr.Length) return;
+        if (curScene == null || partList == null || moduleArrIndex >= moduleIndexArr.Length) return;
 
-        string[] index_arr = mouduleIndexArr[mouduleArrIndex].Split(",".ToCharArray());
+        string[] index_arr = moduleIndexArr[moduleArrIndex].Split(",".ToCharArray());
         if (isOnce)
         {
             for (int i = 0; i < index_arr.Length; i++)
@@ -203,7 +203,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
 
                 if (partIndex > 0 && stayDestroyPartArr[partIndex - 1] == null)
                 {
-                    stayDestroyPartArr[partIndex - 1] = new StayDestoryPart(partScene.name);
+                    stayDestroyPartArr[partIndex - 1] = new StayDestroyPart(partScene.name);
                 }
                 Transform partTran = takeObjCache().transform;
                 partTran.name = partScene.name;
@@ -219,7 +219,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             checkPartCreate = curScene.gameObject.AddComponent<CheckScenePartCreate>();
             checkPartCreate.SetIsBeginCreate(false);
             checkPartCreate.SetIsLoad(true);
-            mouduleArrIndex++;
+            moduleArrIndex++;
             return;
         }
 
@@ -236,7 +236,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             // range here.
             if(stayDestroyPartArr[partIndex - 1] == null)
             {
-                stayDestroyPartArr[partIndex - 1] = new StayDestoryPart(partScene.name);
+                stayDestroyPartArr[partIndex - 1] = new StayDestroyPart(partScene.name);
             }
 
             // The part's root is created on the first group only; abidingPart is cleared once the
@@ -293,7 +293,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             // trigger distance.
             isBeginCreatePart = false;
             checkPartCreate.SetIsBeginCreate(false);
-            mouduleArrIndex++;
+            moduleArrIndex++;
         }
     }
 
@@ -385,8 +385,8 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             }
         }else if(checkType == 2)
         {
-            Dictionary<string, GameObject> ownDict1 = new Dictionary<string, GameObject>();
-            Dictionary<string, List<BaseData>> ownDict2 = new Dictionary<string, List<BaseData>>();
+            Dictionary<string, GameObject> ownerObjDict = new Dictionary<string, GameObject>();
+            Dictionary<string, List<BaseData>> ownedChildDict = new Dictionary<string, List<BaseData>>();
             int index = 0;
 
             for (int j = 0; j < groupData.childList.Count; j++)
@@ -399,14 +399,14 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
                     if (child.own.Contains("_Self"))
                     {
                         string key = child.own.Replace("_Self", "");
-                        ownDict1.Add(key, childInit(child, key, parent));
+                        ownerObjDict.Add(key, childInit(child, key, parent));
                     }else
                     {
-                        if (!ownDict2.ContainsKey(child.own))
+                        if (!ownedChildDict.ContainsKey(child.own))
                         {
-                            ownDict2.Add(child.own, new List<BaseData>());
+                            ownedChildDict.Add(child.own, new List<BaseData>());
                         }
-                        ownDict2[child.own].Add(child);
+                        ownedChildDict[child.own].Add(child);
                     }
                 }else
                 {
@@ -417,15 +417,15 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
 
             // Runs after the whole list is walked, so an owner may come after its children in the
             // data. A child whose owner has no "_Self" entry throws KeyNotFoundException.
-            foreach (KeyValuePair<string, List<BaseData>> item in ownDict2)
+            foreach (KeyValuePair<string, List<BaseData>> item in ownedChildDict)
             {
                 int index2 = 0;
-                Transform parent2 = ownDict1[item.Key].transform;
+                Transform ownerTran = ownerObjDict[item.Key].transform;
                 for(int j = 0; j < item.Value.Count; j++)
                 {
                     BaseData child = item.Value[j];
                     string childName = "child_" + (index2++);
-                    childInit(child, childName, parent2);
+                    childInit(child, childName, ownerTran);
                 }
             }
 
@@ -517,18 +517,18 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
     {
         Vector3 defR = UITools.converV3(data.r.x, data.r.y, data.r.z);
         Vector3 defS = UITools.converV3(data.s.x, data.s.y, data.s.z);
-        GameObject parentT = takeObjCache();
-        parentT.name = childName;
-        UITools.setTransParent(parentT.transform, parent, true);
-        UITools.SetTransformWorldRotation(parentT, defR);
-        UITools.SetTransformScale(parentT, Vector3.one);
-        parentT.transform.position = UITools.converV3(data.script.center.x, data.script.center.y, data.script.center.z);
+        GameObject pivot = takeObjCache();
+        pivot.name = childName;
+        UITools.setTransParent(pivot.transform, parent, true);
+        UITools.SetTransformWorldRotation(pivot, defR);
+        UITools.SetTransformScale(pivot, Vector3.one);
+        pivot.transform.position = UITools.converV3(data.script.center.x, data.script.center.y, data.script.center.z);
 
-        UITools.setTransParent(childObj.transform, parentT.transform, true);
+        UITools.setTransParent(childObj.transform, pivot.transform, true);
         UITools.SetTransformWorldRotation(childObj, defR);
         UITools.SetTransformScale(childObj, defS);
         childObj.transform.position = UITools.converV3(data.p.x, data.p.y, data.p.z);
-        addDynHinder(parentT, data.script, defR, defS);
+        addDynHinder(pivot, data.script, defR, defS);
     }
 
     /// <summary>
@@ -590,13 +590,13 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             myCarCtr = BattleManager.GetInstance().GetCarCtrByOrderId(arr[0]);
             lastCarCtr = BattleManager.GetInstance().GetCarCtrByOrderId(arr[arr.Length - 1]);
         }
-        // Needs mouduleArrIndex of at least 1, which holds after generateScene has built the first
+        // Needs moduleArrIndex of at least 1, which holds after generateScene has built the first
         // module.
-        int checkDis = createMouduleDistanceArr[mouduleArrIndex - 1];
-        if (myCarCtr.getPassDistance() >= checkDis && !isBeginCreatePart && mouduleArrIndex < mouduleIndexArr.Length)
+        int checkDis = createModuleDistanceArr[moduleArrIndex - 1];
+        if (myCarCtr.getPassDistance() >= checkDis && !isBeginCreatePart && moduleArrIndex < moduleIndexArr.Length)
         {
             isBeginCreatePart = true;
-            int partIndex = Int32.Parse(mouduleIndexArr[mouduleArrIndex].Split(",".ToCharArray())[0]);
+            int partIndex = Int32.Parse(moduleIndexArr[moduleArrIndex].Split(",".ToCharArray())[0]);
             // The first part of the next module spreads its groups over about 4000; e.g. 8 groups
             // gives 500.
             int interval = (4000 ) / partList[partIndex].groupList.Count;
@@ -608,18 +608,18 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
         {
             for (int j = 0; j < stayDestroyPartArr.Length; j++)
             {
-                StayDestoryPart sdpart = stayDestroyPartArr[j];
+                StayDestroyPart sdpart = stayDestroyPartArr[j];
                 if (sdpart != null && sdpart.partName != null)
                 {
-                    RevivePoint lrp = lastCarCtr.getRevivePoint();
+                    RevivePoint lastRevivePoint = lastCarCtr.getRevivePoint();
                     // A part is freed in two steps: when the last car's revive point marks it
                     // passed, a destroy distance 40 ahead is recorded, and the part is freed once
                     // the last car reaches that distance.
                     if (sdpart.desDistance == 0)
                     {
-                        if (lrp.passDestroyDict.ContainsKey(j))
+                        if (lastRevivePoint.passDestroyDict.ContainsKey(j))
                         {
-                            sdpart.desDistance = lastCarCtr.getPassDistance() + DESTORY_MOVE_DISTANCE;
+                            sdpart.desDistance = lastCarCtr.getPassDistance() + DESTROY_MOVE_DISTANCE;
                         }
                     }else
                     {
@@ -639,10 +639,10 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
     /// <param name="partIndex">销毁哪个索引前的场景</param>
     public void callDestroyPart(int partIndex)
     {
-        StayDestoryPart sdpart = stayDestroyPartArr[partIndex];
+        StayDestroyPart sdpart = stayDestroyPartArr[partIndex];
         if (sdpart != null && sdpart.partName != null)
         {
-            if (curScene != null && mouduleIndexArr != null && partHinderKeyDict != null)
+            if (curScene != null && moduleIndexArr != null && partHinderKeyDict != null)
             {
                 layAllOccupyObj(partIndex);
 
@@ -670,7 +670,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
         {
             for (int j = 0; j < stayDestroyPartArr.Length; j++)
             {
-                StayDestoryPart sdpart = stayDestroyPartArr[j];
+                StayDestroyPart sdpart = stayDestroyPartArr[j];
                 if (sdpart != null && partName == sdpart.partName)
                 {
                     return j;
@@ -863,14 +863,14 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
     /// <summary>
     /// 给动态节点添加运动信息
     /// </summary>
-    void addDynHinder(GameObject tran, MixedSportData data, Vector3 defR, Vector3 defS)
+    void addDynHinder(GameObject pivot, MixedSportData data, Vector3 defR, Vector3 defS)
     {
         // The key uses the part and group currently being built, which must match the key handed
         // to activateHinderArr.
         string hinderKey = string.Format("{0}_{1}_{2}", partIndex, groupIndex, data.belongName);
-        tran.transform.position = UITools.converV3(data.center.x, data.center.y, data.center.z);
-        UITools.SetTransformWorldRotation(tran, defR);
-        UITools.SetTransformScale(tran, Vector3.one);
+        pivot.transform.position = UITools.converV3(data.center.x, data.center.y, data.center.z);
+        UITools.SetTransformWorldRotation(pivot, defR);
+        UITools.SetTransformScale(pivot, Vector3.one);
 
         bool isSport = true;
         // A node moves only if at least one step has oneV3 different from twoV3; nodes with no
@@ -896,7 +896,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
         if (isSport)
         {
             SportInfo sportInfo = takeSportInfoObj();
-            mixedSportDataConvertMixedSport(tran.transform, data, sportInfo);
+            mixedSportDataConvertMixedSport(pivot.transform, data, sportInfo);
             if (!string.IsNullOrEmpty(data.belongName))
             {
                 if (!curSceneHinderDict.ContainsKey(hinderKey))
@@ -914,11 +914,11 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
         }
     }
 
-    class StayDestoryPart
+    class StayDestroyPart
     {
         public string partName;
         public float desDistance;
-        public StayDestoryPart(string partName) { this.partName = partName; }
+        public StayDestroyPart(string partName) { this.partName = partName; }
     }
 
     class RunInfo
@@ -980,7 +980,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
                 SportElem sportElem = sportElemArr[i];
                 int needExCount = Math.Max(1, sportElem.duration / eachRunL);
                 Vector3 minUnit;
-                if ((int)sportElem.sportType == 0) minUnit = (sportElem.twoV3 - sportElem.oneV3) / needExCount;
+                if (sportElem.sportType == MixedSport.SportType.Move) minUnit = (sportElem.twoV3 - sportElem.oneV3) / needExCount;
                 else minUnit = sportElem.oneV3 / needExCount;
                 runInfoArr[i] = new RunInfo(needExCount, minUnit);
             }
@@ -1030,10 +1030,10 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             {
                 for (int i = 0; i < obj.transform.childCount; i++)
                 {
-                    Transform cld = obj.transform.GetChild(i);
-                    if (cld.name.Contains("money") && !cld.gameObject.activeInHierarchy)
+                    Transform child = obj.transform.GetChild(i);
+                    if (child.name.Contains("money") && !child.gameObject.activeInHierarchy)
                     {
-                        cld.gameObject.SetActive(true);
+                        child.gameObject.SetActive(true);
                     }
                 }
             }else if (key.Contains("special_box_"))
@@ -1058,7 +1058,7 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
             {
                 obj = GameObject.CreatePrimitive(PrimitiveType.Cube);
                 // Only the trigger collider is kept; the cube's mesh renderer is removed.
-                GameObject.Destroy((obj.GetComponent<MeshRenderer>()));
+                GameObject.Destroy(obj.GetComponent<MeshRenderer>());
                 obj.GetComponent<BoxCollider>().isTrigger = true;
             }
             else if(objType == "Prefab")
@@ -1111,14 +1111,14 @@ public class DynamicCreateSceneManager : NTFrame.SingletonMono<DynamicCreateScen
     //运动物体池对象管理
     SportInfo takeSportInfoObj()
     {
-        if (sortPool.Count <= 0)
+        if (sportPool.Count <= 0)
             return new SportInfo();
         else
-            return sortPool.Dequeue();
+            return sportPool.Dequeue();
     }
 
     void laySportInfoObj(SportInfo laySport)
     {
-        sortPool.Enqueue(laySport);
+        sportPool.Enqueue(laySport);
     }
 }
