@@ -72,9 +72,9 @@ public class GamePlay : SingletonMono<GamePlay>
         if (e.m_type == GameEventArgs.GameEventType.OnRobotAgain)
         {
             float delay = ConstValueDataManager.GetInstance().GetFloatValueEx("txt_daojishidelay", 0.5f) * 3.0f;
-            int value = e._Int;
-            this.initCar(value, true);
-            StartCoroutine(OnWaitSencond(delay, value));
+            int orderId = e._Int;
+            this.initCar(orderId, true);
+            StartCoroutine(OnWaitSecond(delay, orderId));
         }
         else if (e.m_type == GameEventArgs.GameEventType.OnUpdatePerfectPiaoYiEffect  || e.m_type == GameEventArgs.GameEventType.OnSetSceneBgTex)
         {
@@ -89,7 +89,7 @@ public class GamePlay : SingletonMono<GamePlay>
     /// <summary>
     /// Resumes only the one rival whose order id is given, not the whole field.
     /// </summary>
-    IEnumerator OnWaitSencond(float delay,int orderId)
+    IEnumerator OnWaitSecond(float delay,int orderId)
     {
         yield return new WaitForSeconds(delay);
         BattleManager.GetInstance().robotPauseOrRun(true, orderId);
@@ -139,13 +139,13 @@ public class GamePlay : SingletonMono<GamePlay>
             return;
         }
 
-        Camera ca = GetMainCamera();
-        if (ca == null)
+        Camera mainCamera = GetMainCamera();
+        if (mainCamera == null)
         {
             return;
         }
-        ca.transform.localPosition = mapdata.GetCameraPos();
-        _CameraFollow = ca.gameObject.AddComponent<CameraFollow>();
+        mainCamera.transform.localPosition = mapdata.GetCameraPos();
+        _CameraFollow = mainCamera.gameObject.AddComponent<CameraFollow>();
 
         // The three speed-up effects are parented to the camera and start hidden; they are found
         // later by the names set below.
@@ -155,9 +155,9 @@ public class GamePlay : SingletonMono<GamePlay>
         quickobj1.SetActive(false);
         quickobj2.SetActive(false);
         quickobj3.SetActive(false);
-        UITools.setTransParent(quickobj1.transform, ca.transform);
-        UITools.setTransParent(quickobj2.transform, ca.transform);
-        UITools.setTransParent(quickobj3.transform, ca.transform);
+        UITools.setTransParent(quickobj1.transform, mainCamera.transform);
+        UITools.setTransParent(quickobj2.transform, mainCamera.transform);
+        UITools.setTransParent(quickobj3.transform, mainCamera.transform);
         quickobj1.name = "CameraQuicken01";
         quickobj2.name = "CameraQuicken02";
         quickobj3.name = "CameraQuicken03";
@@ -165,7 +165,7 @@ public class GamePlay : SingletonMono<GamePlay>
         _WinEffectObj = UnityEngine.Object.Instantiate(Resources.Load(StringDefine.GetEffectPrefabPath("effect_celebrate"))) as GameObject;
         if (_WinEffectObj != null)
         {
-            _WinEffectObj.transform.SetParent(ca.transform);
+            _WinEffectObj.transform.SetParent(mainCamera.transform);
             UITools.setEffectScaleScript(_WinEffectObj);
             UITools.setActive(_WinEffectObj, false);
             UITools.SetTransformPosition(_WinEffectObj, ConstValueDataManager.GetInstance().GetVector3ValueEx("effect_win_pos", new Vector3(0, 0, 31)));
@@ -310,7 +310,7 @@ public class GamePlay : SingletonMono<GamePlay>
     {
         int mapId = BattleManager.GetInstance().BattleData._mapId;
         List<int> robotlist = new List<int>(RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict().Keys);
-        isMatch = robotlist.Count > 0 ? true : false;
+        isMatch = robotlist.Count > 0;
         initCar(1, false);
         foreach (int orderId in robotlist)
         {
@@ -333,27 +333,27 @@ public class GamePlay : SingletonMono<GamePlay>
     /// </summary>
     void createSceneBuilding()
     {
-        GameObject mapTrans = new GameObject("BuildingGroup");
-        Transform bg = mapTrans.transform;
-        bg.SetParent(_MapTrans);
+        GameObject buildingGroup = new GameObject("BuildingGroup");
+        Transform buildingGroupTrans = buildingGroup.transform;
+        buildingGroupTrans.SetParent(_MapTrans);
         GameObject prefab_building = Resources.Load("Prefabs/sceneFill/building") as GameObject;
 
-        foreach (Transform tran in ClientTools.GetChildComponent<Transform>(_MapTrans.gameObject, "Road"))
+        foreach (Transform roadPiece in ClientTools.GetChildComponent<Transform>(_MapTrans.gameObject, "Road"))
         {
             Vector3 center = Vector3.zero;
-            Transform[] arr = tran.GetComponentsInChildren<Transform>();
+            Transform[] children = roadPiece.GetComponentsInChildren<Transform>();
             List<Transform> beginEndPos = new List<Transform>();
-            if (arr.Length > 20)
+            if (children.Length > 20)
             {
-                foreach (Transform a in arr)
+                foreach (Transform child in children)
                 {
-                    center = center + a.position;
-                    if (a.name.IndexOf("road") != -1)
+                    center = center + child.position;
+                    if (child.name.IndexOf("road") != -1)
                     {
-                        beginEndPos.Add(a);
+                        beginEndPos.Add(child);
                     }
                 }
-                center = center / arr.Length;
+                center = center / children.Length;
 
                 // Needs at least two children named "road". Their x values decide whether the
                 // piece runs along x or along z.
@@ -390,8 +390,8 @@ public class GamePlay : SingletonMono<GamePlay>
                 {
                     zong = true;
                 }
-                int heng_num = heng == true ? (int)(Mathf.Abs(fourPos[0].x - fourPos[1].x) / 10) : (int)(Mathf.Abs(fourPos[0].z - fourPos[1].z) / 10);
-                int shu_num = zong == true ? (int)(Mathf.Abs(fourPos[0].z - fourPos[2].z) / 10) : (int)(Mathf.Abs(fourPos[0].x - fourPos[2].x) / 10);
+                int heng_num = heng ? (int)(Mathf.Abs(fourPos[0].x - fourPos[1].x) / 10) : (int)(Mathf.Abs(fourPos[0].z - fourPos[1].z) / 10);
+                int shu_num = zong ? (int)(Mathf.Abs(fourPos[0].z - fourPos[2].z) / 10) : (int)(Mathf.Abs(fourPos[0].x - fourPos[2].x) / 10);
                 for (int i = 0; i < heng_num; i++)
                 {
                     for (int j = 0; j < shu_num; j++)
@@ -401,7 +401,7 @@ public class GamePlay : SingletonMono<GamePlay>
                         float pz = 0;
                         // Lowers each building by 64 - H/2 in integer maths, e.g. H = 100 gives y
                         // = -14.
-                        int offetY = -(64 - buildingH / 2);
+                        int offsetY = -(64 - buildingH / 2);
 
                         if (heng)
                         {
@@ -420,16 +420,16 @@ public class GamePlay : SingletonMono<GamePlay>
                             px = fourPos[0].x < fourPos[2].x ? fourPos[0].x + 30 * j : fourPos[0].x - 30 * j;
                         }
 
-                        Vector3 CurVector = new Vector3(px, offetY, pz);
-                        Rectangle r3 = new Rectangle();
-                        r3.left = CurVector.x - 5;
-                        r3.right = CurVector.x + 5;
-                        r3.top = CurVector.z + 5;
-                        r3.bottom = CurVector.z - 5;
+                        Vector3 buildingPos = new Vector3(px, offsetY, pz);
+                        Rectangle footprint = new Rectangle();
+                        footprint.left = buildingPos.x - 5;
+                        footprint.right = buildingPos.x + 5;
+                        footprint.top = buildingPos.z + 5;
+                        footprint.bottom = buildingPos.z - 5;
                         bool overlap = false;
                         foreach (Rectangle r in overlapList)
                         {
-                            if (isRectOverlap(r, r3))
+                            if (isRectOverlap(r, footprint))
                             {
                                 overlap = true;
                                 break;
@@ -437,14 +437,14 @@ public class GamePlay : SingletonMono<GamePlay>
                         }
                         if (!overlap)
                         {
-                            overlapList.Add(r3);
+                            overlapList.Add(footprint);
 
                             {
-                                GameObject go1 = GameObject.Instantiate<GameObject>(prefab_building);
-                                go1.name = "Building";
-                                go1.transform.SetParent(bg);
-                                go1.transform.localScale = new Vector3(10, buildingH, 10);
-                                go1.transform.position = CurVector;
+                                GameObject building = GameObject.Instantiate<GameObject>(prefab_building);
+                                building.name = "Building";
+                                building.transform.SetParent(buildingGroupTrans);
+                                building.transform.localScale = new Vector3(10, buildingH, 10);
+                                building.transform.position = buildingPos;
                             }
                         }
                     }
@@ -501,7 +501,7 @@ public class GamePlay : SingletonMono<GamePlay>
     /// The buff dictionary is built and the old car for this order id is removed before the card is
     /// checked, so a missing card leaves no car for that id.
     /// </summary>
-    private void LoadCar(int orderId, int carId,Vector3 p, Vector3 r, List<EventPart> traceList, string[] buffInfo,DieKeepData dieKeepData = null)
+    private void LoadCar(int orderId, int carId,Vector3 pos, Vector3 rot, List<EventPart> traceList, string[] buffInfo,DieKeepData dieKeepData = null)
     {
         // A car counts as revived exactly when death data is passed in.
         bool isRevive = dieKeepData != null;
@@ -509,17 +509,17 @@ public class GamePlay : SingletonMono<GamePlay>
         bool isRobot = orderId != 1;
         GUIDE_TYPE guideType = getGuideType(isRobot);
         //贡献BUFF信息
-        Dictionary<BUFF_TYPE, BuffBar> buffinfo = MatchBuffManager.getInstance().initMatchBuff(buffInfo);
+        Dictionary<BUFF_TYPE, BuffBar> buffDict = MatchBuffManager.getInstance().initMatchBuff(buffInfo);
         BattleManager.GetInstance().removeCarTrans(orderId);
         CardInfo card = CarManager.GetInstance().GetCardInfoByID(carId);
         if (card == null)
         {
             return;
         }
-        UnityEngine.Object o = Resources.Load(StringDefine.GetCarPrefabPath(card.GetData().model_name), typeof(UnityEngine.Object));
-        if (o != null)
+        UnityEngine.Object prefab = Resources.Load(StringDefine.GetCarPrefabPath(card.GetData().model_name), typeof(UnityEngine.Object));
+        if (prefab != null)
         {
-            GameObject carGo = UnityEngine.Object.Instantiate(o) as GameObject;
+            GameObject carGo = UnityEngine.Object.Instantiate(prefab) as GameObject;
             if (!isRevive)
             {
                 // Collisions with the hinder layer are re-enabled only on a fresh start; a revive
@@ -528,33 +528,33 @@ public class GamePlay : SingletonMono<GamePlay>
             }
             int layer = CarParam.get().getCarLayerByOrderId(orderId);
             // Layers are set on children and grandchildren only, not on the root or deeper levels.
-            foreach (Transform t in carGo.transform)
+            foreach (Transform child in carGo.transform)
             {
-                if (t.childCount > 0)
+                if (child.childCount > 0)
                 {
-                    foreach (Transform tt in t)
+                    foreach (Transform grandChild in child)
                     {
-                        tt.gameObject.layer = layer;
+                        grandChild.gameObject.layer = layer;
                     }
                 }
                 else
                 {
-                    t.gameObject.layer = layer;
+                    child.gameObject.layer = layer;
                 }
             }
 
             Transform combinedCarTrans = carGo.transform;
             combinedCarTrans.name = "Car" + orderId;
             combinedCarTrans.tag = "Car";
-            UITools.SetTransformPosition(combinedCarTrans, p);
-            UITools.SetTransformRotation(combinedCarTrans, r);
+            UITools.SetTransformPosition(combinedCarTrans, pos);
+            UITools.SetTransformRotation(combinedCarTrans, rot);
             CarController carCtr = combinedCarTrans.gameObject.AddComponent<CarController>();
             // The controller stays disabled until the race or revive countdown starts the cars
             // through robotPauseOrRun.
             carCtr.enabled = false;
             BattleManager.GetInstance().addCarTrans(orderId, combinedCarTrans);
             // The car is registered with BattleManager before initMustInfo runs.
-            carCtr.initMustInfo(orderId, GetMainCamera(), isRobot, isMatch, guideType, BattleManager.GetInstance().BattleData._mapId, carId, traceList, buffinfo);
+            carCtr.initMustInfo(orderId, GetMainCamera(), isRobot, isMatch, guideType, BattleManager.GetInstance().BattleData._mapId, carId, traceList, buffDict);
             carCtr.extendsBeforeData(dieKeepData);
             if (!isRobot)
             {
@@ -870,12 +870,12 @@ public class GamePlay : SingletonMono<GamePlay>
                     BattleManager.GetInstance().robotPauseOrRun(false, -1);
                     BattleManager.GetInstance().OnGamePiPeiResult(_endIds);
 
-                    RankData mrankdata = BattleManager.GetInstance().GetRankDataById(BattleManager.GetInstance().GetMyorderId());
-                    if (mrankdata == null)
+                    RankData myRankData = BattleManager.GetInstance().GetRankDataById(BattleManager.GetInstance().GetMyorderId());
+                    if (myRankData == null)
                         return;
 
                     // A top-three finish plays the celebrate effect before the results.
-                    if (mrankdata._rank <= 3)
+                    if (myRankData._rank <= 3)
                     {
                         UITools.setActive(_WinEffectObj, true);
                         StartCoroutine("ShowUIPiPeiWin");
@@ -916,7 +916,7 @@ public class GamePlay : SingletonMono<GamePlay>
             }
             else
             {
-                isShowGM = panel.isActiveAndEnabled == true ? false : true;
+                isShowGM = !panel.isActiveAndEnabled;
             }
 
             if (isShowGM)
