@@ -4,7 +4,7 @@
 /// </summary>
 public class CarParam
 {
-    public const string FNISH = "finish";
+    public const string FINISH = "finish";
     public const string EAT_GOLD = "eat_gold";
     public const string EXPLOSION = "explosion";
     public const string DRIFT_SOUND = "drift";
@@ -62,7 +62,7 @@ public class CarParam
     {
         // Same key and default as the energy bar (UIEnergyTip).
         energy_max = ConstValueDataManager.GetInstance().GetIntValueEx("energy_max", 100);
-        refurshRightScale();
+        refreshRightScale();
     }
 
     public static CarParam get()
@@ -78,7 +78,7 @@ public class CarParam
     /// Reads the player's control settings; the stored factor is ten times the scale
     /// (PlayerPrefsManager.onGetOperationData).
     /// </summary>
-    public void refurshRightScale()
+    public void refreshRightScale()
     {
         OperationData data = PlayerPrefsManager.GetInstance().onGetOperationData();
         moveType = data._type == 1 ? CommonEnum.OperationType.HuaDong : CommonEnum.OperationType.Click;

@@ -829,7 +829,7 @@ public class GamePlay : SingletonMono<GamePlay>
             {
                 closedBattleUI();
                 MusicManager.GetInstance().StopBacksound();
-                MusicManager.GetInstance().PlayBacksound(CarParam.FNISH, 0.5f, false);
+                MusicManager.GetInstance().PlayBacksound(CarParam.FINISH, 0.5f, false);
                 BattleManager.GetInstance().OnGameWin(moneyAppendScale, expAppendScale);
                 UITools.setActive(_WinEffectObj, true);
                 GameUIManager.GetInstance().ShowPanel("UIGameWinEffect");

@@ -63,7 +63,7 @@ public class UIOperation : MonoBehaviour
         // Persists the edited data and then refreshes the car's steering scale; the
         // isrefurshRightScale argument is ignored.
         PlayerPrefsManager.GetInstance().onSaveOperationData(_data);
-        CarParam.get().refurshRightScale();
+        CarParam.get().refreshRightScale();
     }
     /// <summary>
     /// ------------------------------------------------------------
