@@ -54,14 +54,14 @@ public class DynamicBoxAI : MonoBehaviour
     /// </summary>
     private void OnCreateBox()
     {
-        GameObject newObj = GameObject.Instantiate(_Prefab.gameObject) as GameObject;
+        GameObject newObj = GameObject.Instantiate(_Prefab.gameObject);
 
         // Without a "point" child the copy is still made, but it stays at the prefab's own
         // placement.
         if (newObj != null && _ParentPoint != null)
         {
             Transform newTrans = newObj.transform;
-            newTrans.parent = _ParentPoint.transform;
+            newTrans.parent = _ParentPoint;
             newTrans.localPosition = Vector3.zero;
             newTrans.localRotation = Quaternion.identity;
             newTrans.localScale = Vector3.one;

@@ -19,7 +19,7 @@ public class Move : MonoBehaviour
     {
         target = new Vector3(target_XPos, transform.position.y, transform.position.z);
 
-        init_pos = new Vector3(init_XPos, transform.position.y, transform.position.z); ;
+        init_pos = new Vector3(init_XPos, transform.position.y, transform.position.z);
         // Takes one step in Start, using that frame's deltaTime.
         transform.position = Vector3.MoveTowards(transform.position, target, MoveSpeed * Time.deltaTime);
     }

@@ -64,7 +64,7 @@ public class RenderManager : SingletonMono<RenderManager>
         {
             GameObject go = new GameObject(cardata.id.ToString());
             go.transform.parent = uiRootTransform.gameObject.transform;
-            UITools.SetTransformPosition(go, new Vector3(_OffsetX, _OffsetY, _OffsetZ)); ;
+            UITools.SetTransformPosition(go, new Vector3(_OffsetX, _OffsetY, _OffsetZ));
 
             RenderTexture render = new RenderTexture(size, size, 16);
             render.format = RenderTextureFormat.ARGB32;
@@ -85,7 +85,7 @@ public class RenderManager : SingletonMono<RenderManager>
             renderCamera.targetTexture = render;
 
             List<Vector3> lightVs = new List<Vector3>();
-            float _light = 8f;
+            float lightIntensity = 8f;
             if (!string.IsNullOrEmpty(cardata.light))
             {
                 // Format is "position;rotation;intensity": entries 0 and 1 are vectors, and any
@@ -95,17 +95,17 @@ public class RenderManager : SingletonMono<RenderManager>
                 {
                     for (int i = 0; i < lightarr.Length; i++)
                     {
-                        string lightname = lightarr[i];
-                        if (!string.IsNullOrEmpty(lightname))
+                        string lightEntry = lightarr[i];
+                        if (!string.IsNullOrEmpty(lightEntry))
                         {
                             if (i == 0 || i == 1)
                             {
-                                Vector3 light = ClientTools.GetVector3ByString(lightname);
+                                Vector3 light = ClientTools.GetVector3ByString(lightEntry);
                                 lightVs.Add(light);
                             }
                             else
                             {
-                                float.TryParse(lightname, out _light);
+                                float.TryParse(lightEntry, out lightIntensity);
                             }
 
                         }
@@ -126,14 +126,14 @@ public class RenderManager : SingletonMono<RenderManager>
                 light.type = LightType.Spot;
                 light.range = 24.62f;
                 light.spotAngle = 56f;
-                light.intensity = _light;
+                light.intensity = lightIntensity;
                 light.bounceIntensity = 0f;
                 light.cullingMask = 1 << 11;
             }
 
-            var item = Instantiate(Resources.Load(StringDefine.GetCarPrefabPath(cardata.model_name))) as GameObject;
+            var carModel = Instantiate(Resources.Load(StringDefine.GetCarPrefabPath(cardata.model_name))) as GameObject;
 
-            var rigidbody = item.GetComponent<Rigidbody>();
+            var rigidbody = carModel.GetComponent<Rigidbody>();
             if (rigidbody != null)
             {
                 // Kinematic and no gravity so the model stays put for the preview.
@@ -141,11 +141,11 @@ public class RenderManager : SingletonMono<RenderManager>
                 rigidbody.useGravity = false;
             }
 
-            UITools.setTransParent(item.transform, go.transform, true);
-            UITools.SetTransformPosition(item, cardata.GetPos());
-            UITools.SetTransformRotation(item, cardata.GetRot());
-            UITools.SetTransformScale(item, new Vector3(1f, 1f, 1f));
-            UITools.SetLayer(item, 11);
+            UITools.setTransParent(carModel.transform, go.transform, true);
+            UITools.SetTransformPosition(carModel, cardata.GetPos());
+            UITools.SetTransformRotation(carModel, cardata.GetRot());
+            UITools.SetTransformScale(carModel, new Vector3(1f, 1f, 1f));
+            UITools.SetLayer(carModel, 11);
 
             _OffsetY += 100;
 
@@ -153,7 +153,7 @@ public class RenderManager : SingletonMono<RenderManager>
             data.trans = go.transform;
             data.cam = renderCamera;
             data.tex = render;
-            data.carTrans = item.transform;
+            data.carTrans = carModel.transform;
             data.carId = id;
             _carDic.Add(id, data);
         }
