@@ -44,15 +44,15 @@ public class RobotTraceSaveManager
             List<RobotTraceData> oldList = JsonMapper.ToObject<List<RobotTraceData>>(ta.text);
             foreach (var dataItem in oldList)
             {
-                List<RobotTraceData> temp = null;
+                List<RobotTraceData> mapList = null;
                 // Runs are grouped by map in the order they appear in the file.
-                dataDic.TryGetValue(dataItem.mapId, out temp);
-                if(temp == null)
+                dataDic.TryGetValue(dataItem.mapId, out mapList);
+                if(mapList == null)
                 {
-                    temp = new List<RobotTraceData>();
-                    dataDic.Add(dataItem.mapId, temp);
+                    mapList = new List<RobotTraceData>();
+                    dataDic.Add(dataItem.mapId, mapList);
                 }
-                temp.Add(dataItem);
+                mapList.Add(dataItem);
             }
         }
 
@@ -161,36 +161,36 @@ public class RobotTraceSaveManager
         }
         else
         {
-            RobotTraceData dataTemp = new RobotTraceData();
+            RobotTraceData sameIdData = new RobotTraceData();
             for (int i = 0; i < list.Count; i++)
             {
                 var item = list[i];
                 // The same id on the same map replaces the earlier run instead of adding a second.
                 if(item.id == data.id)
                 {
-                    dataTemp = item;
+                    sameIdData = item;
                     break;
                 }
             }
             // Only a match with a non-zero id is removed, so runs with id 0 pile up.
-            if(dataTemp.id!=0)
+            if(sameIdData.id!=0)
             {
-                list.Remove(dataTemp);
+                list.Remove(sameIdData);
             }
         }
 
         list.Add(data);
 
-        var temp = new List<RobotTraceData>();
+        var allData = new List<RobotTraceData>();
         // Every map is written, so the file always holds the whole cache.
         foreach (var item in dataDic.Values)
         {
-            temp = temp.Concat(item).ToList();
+            allData = allData.Concat(item).ToList();
         }
 
-        string json = JsonMapper.ToJson(temp);
+        string json = JsonMapper.ToJson(allData);
         File.WriteAllText(DATA_FILE_PATH, json, System.Text.Encoding.UTF8);
-        Debug.Log("保存机器人数据成功,Count:" + temp.Count);
+        Debug.Log("保存机器人数据成功,Count:" + allData.Count);
     }
 
 
@@ -265,11 +265,11 @@ public class RobotTraceData
 public struct  EventPart
 {
     /// <summary>
-    /// 类型
+    /// 时间
     /// </summary>
     public int c;
     /// <summary>
-    /// 时间
+    /// 类型
     /// </summary>
     public int t;
     /// <summary>
@@ -277,7 +277,7 @@ public struct  EventPart
     /// </summary>
     public string x;
     /// <summary>
-    /// 坐标Y
+    /// 坐标Z
     /// </summary>
     public string z;
 
