@@ -414,7 +414,7 @@ public class BattleManager
         {
             SendEventManager.GetInstance().OnUpdateGameJiaSuDai();
         }
-        OnUpdataRankJaiSuDai(orderid, num);
+        OnUpdataRankJiaSuDai(orderid, num);
     }
 
     public void OnAddGameWanMeiPiaoYi(int orderid, int num,bool issend = true)
@@ -458,13 +458,13 @@ public class BattleManager
     /// A finish ends that car's race in both the single-race and the match mode (a finish is
     /// terminal). Only a lap mode would add the laps up to the configured count.
     /// </summary>
-    public bool OnGameTryWin(int time = 1)
+    public bool OnGameTryWin(int laps = 1)
     {
         if (_GamePatternType == CommonEnum.GamePatternType.ChuangGuan || _GamePatternType == CommonEnum.GamePatternType.PiPei)
         {
             return true;
         }
-        _GameRunQuan = _GameRunQuan + time;
+        _GameRunQuan = _GameRunQuan + laps;
 
         int needroundCount = ConstValueDataManager.GetInstance().GetIntValueEx("txt_wujinmap_quan", 3);
 
@@ -1058,7 +1058,7 @@ public class BattleManager
         }
     }
 
-    public void OnUpdataRankJaiSuDai(int orderid, int addnum)
+    public void OnUpdataRankJiaSuDai(int orderid, int addnum)
     {
         if (_RankDic.ContainsKey(orderid))
         {

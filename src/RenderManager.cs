@@ -48,8 +48,8 @@ public class RenderManager : SingletonMono<RenderManager>
     /// </summary>
     public void SetRenderTex(UITexture uitexture, int id, int size)
     {
-        CardData cardata = CarManager.GetInstance().GetDataById(id);
-        if (cardata == null)
+        CardData cardData = CarManager.GetInstance().GetDataById(id);
+        if (cardData == null)
         {
             return;
         }
@@ -62,7 +62,7 @@ public class RenderManager : SingletonMono<RenderManager>
         }
         else
         {
-            GameObject go = new GameObject(cardata.id.ToString());
+            GameObject go = new GameObject(cardData.id.ToString());
             go.transform.parent = uiRootTransform.gameObject.transform;
             UITools.SetTransformPosition(go, new Vector3(_OffsetX, _OffsetY, _OffsetZ));
 
@@ -86,11 +86,11 @@ public class RenderManager : SingletonMono<RenderManager>
 
             List<Vector3> lightVs = new List<Vector3>();
             float lightIntensity = 8f;
-            if (!string.IsNullOrEmpty(cardata.light))
+            if (!string.IsNullOrEmpty(cardData.light))
             {
                 // Format is "position;rotation;intensity": entries 0 and 1 are vectors, and any
                 // later entry sets the intensity, with the last one winning.
-                string[] lightarr = cardata.light.Split(';');
+                string[] lightarr = cardData.light.Split(';');
                 if (lightarr != null && lightarr.Length > 0)
                 {
                     for (int i = 0; i < lightarr.Length; i++)
@@ -131,7 +131,7 @@ public class RenderManager : SingletonMono<RenderManager>
                 light.cullingMask = 1 << 11;
             }
 
-            var carModel = Instantiate(Resources.Load(StringDefine.GetCarPrefabPath(cardata.model_name))) as GameObject;
+            var carModel = Instantiate(Resources.Load(StringDefine.GetCarPrefabPath(cardData.model_name))) as GameObject;
 
             var rigidbody = carModel.GetComponent<Rigidbody>();
             if (rigidbody != null)
@@ -142,8 +142,8 @@ public class RenderManager : SingletonMono<RenderManager>
             }
 
             UITools.setTransParent(carModel.transform, go.transform, true);
-            UITools.SetTransformPosition(carModel, cardata.GetPos());
-            UITools.SetTransformRotation(carModel, cardata.GetRot());
+            UITools.SetTransformPosition(carModel, cardData.GetPos());
+            UITools.SetTransformRotation(carModel, cardData.GetRot());
             UITools.SetTransformScale(carModel, new Vector3(1f, 1f, 1f));
             UITools.SetLayer(carModel, 11);
 

@@ -14,20 +14,20 @@ public class Shaderutility
             return;
         }
 
-        Renderer[] rds = go.GetComponentsInChildren<Renderer>();
+        Renderer[] renderers = go.GetComponentsInChildren<Renderer>();
 
-        if (rds == null)
+        if (renderers == null)
         {
             return;
         }
 
-        for (int i = 0; i < rds.Length; i++)
+        for (int i = 0; i < renderers.Length; i++)
         {
             // Renderer.materials returns instanced copies, so shared materials are not changed,
             // but the getter allocates a new array on each access.
-            for (int j = 0; j < rds[i].materials.Length; j++)
+            for (int j = 0; j < renderers[i].materials.Length; j++)
             {
-                rds[i].materials[j].renderQueue = queue;
+                renderers[i].materials[j].renderQueue = queue;
             }
         }
     }
