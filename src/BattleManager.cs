@@ -17,7 +17,7 @@ public class BattleManager
     public int LastCarId = 0;
     public int _CurCarId = 0;
     public int _CurMatchId = 0;
-    private bool _IsFrist;
+    private bool _IsFirst;
     private bool _WanMeiPiaoYi;
     private bool _YinDaoPiaoYiSucc;
     private string _SceneBgName = "";
@@ -116,9 +116,9 @@ public class BattleManager
             // The track axis is taken from my heading: x when the x part of forward rounds to a
             // non-zero value, otherwise z. The sign of that part says whether "ahead" means a
             // larger or a smaller coordinate.
-            bool isXZDir = Mathf.Round(myDir.x) != 0 ? true : false;
+            bool isAlongX = Mathf.Round(myDir.x) != 0;
 
-            bool isXYZPxZore = isXZDir ? myDir.x > 0:myDir.z >0;
+            bool isAheadPositive = isAlongX ? myDir.x > 0:myDir.z >0;
 
 
       
@@ -140,22 +140,22 @@ public class BattleManager
                     if (Mathf.Abs(hisDis - myDis) < trackAheadDis){
 
 
-                        if (isXZDir){
+                        if (isAlongX){
 
-                            if (isXYZPxZore &&  hisTrans.position.x > myTrans.position.x){
+                            if (isAheadPositive &&  hisTrans.position.x > myTrans.position.x){
 
                                
                                 rank ++;
-                            }else if(!isXYZPxZore &&  hisTrans.position.x < myTrans.position.x){
+                            }else if(!isAheadPositive &&  hisTrans.position.x < myTrans.position.x){
 
                                 rank ++;
                             }
                         }else{
 
-                            if (isXYZPxZore &&  hisTrans.position.z > myTrans.position.z){
+                            if (isAheadPositive &&  hisTrans.position.z > myTrans.position.z){
 
                                 rank ++;
-                            }else if(!isXYZPxZore &&  hisTrans.position.z < myTrans.position.z){
+                            }else if(!isAheadPositive &&  hisTrans.position.z < myTrans.position.z){
 
                                 rank ++;
                             }
@@ -191,7 +191,7 @@ public class BattleManager
         // Order id 2 ranked 4th gives {1,3,4,2,5}.
         if (rankValue != orderId){
 
-            int p = rankValue;
+            int carried = rankValue;
             rankArr[orderIdx] = orderId;
 
             if (orderIdx < myIdx){
@@ -199,18 +199,18 @@ public class BattleManager
                 for (int i = orderIdx + 1; i <= myIdx; i++)
                 {
 
-                    int v = rankArr[i];
-                    rankArr[i] = p;
-                    p = v;
+                    int next = rankArr[i];
+                    rankArr[i] = carried;
+                    carried = next;
                 }
             }else{
 
                 for (int i = orderIdx - 1; i >= myIdx; i--)
                 {
 
-                    int v = rankArr[i];
-                    rankArr[i] = p;
-                    p = v;
+                    int next = rankArr[i];
+                    rankArr[i] = carried;
+                    carried = next;
                 }
             }
         }
@@ -231,7 +231,7 @@ public class BattleManager
     /// </summary>
     public void OnGameState(bool isEnabled)
     {
-        if (isEnabled == false)
+        if (!isEnabled)
         {
             BattleType = CommonEnum.BattleType.GameYinDao;
         }
@@ -269,14 +269,14 @@ public class BattleManager
                 continue;
             }
 
-           CarController p = carCtrArr[i];
+           CarController carCtr = carCtrArr[i];
            // Cars are touched only when their state actually changes. On pause, the last point and
            // effects/BGM are also reset.
-           if (p != null && p.enabled != isEnabled){
-                p.enabled = isEnabled;
-                if (isEnabled == false){
-                    p.resetLastPointX();
-                    p.stopEffectAndBGM();
+           if (carCtr != null && carCtr.enabled != isEnabled){
+                carCtr.enabled = isEnabled;
+                if (!isEnabled){
+                    carCtr.resetLastPointX();
+                    carCtr.stopEffectAndBGM();
                 }
             }
             if (orderId > 0){
@@ -291,15 +291,15 @@ public class BattleManager
         return UITools.GetIdByObj(go, "Car") == GetMyorderId();
     }
 
-    public bool IsFrist
+    public bool IsFirst
     {
         get
         {
-            return _IsFrist;
+            return _IsFirst;
         }
         set
         {
-            _IsFrist = value;
+            _IsFirst = value;
         }
     }
 
@@ -414,7 +414,7 @@ public class BattleManager
         {
             SendEventManager.GetInstance().OnUpdateGameJiaSuDai();
         }
-        OnUpdataRankJaiSuDai(orderid, num);
+        OnUpdataRankJiaSuDai(orderid, num);
     }
 
     public void OnAddGameWanMeiPiaoYi(int orderid, int num,bool issend = true)
@@ -449,7 +449,7 @@ public class BattleManager
     {
         if (BattleData != null)
         {
-            _BattleData.SetTimeAndistance(distance, distanceStr, distanceValue,time);
+            _BattleData.SetTimeAndDistance(distance, distanceStr, distanceValue,time);
         }
     }
 
@@ -458,13 +458,13 @@ public class BattleManager
     /// A finish ends that car's race in both the single-race and the match mode (a finish is
     /// terminal). Only a lap mode would add the laps up to the configured count.
     /// </summary>
-    public bool OnGameTryWin(int time = 1)
+    public bool OnGameTryWin(int laps = 1)
     {
         if (_GamePatternType == CommonEnum.GamePatternType.ChuangGuan || _GamePatternType == CommonEnum.GamePatternType.PiPei)
         {
             return true;
         }
-        _GameRunQuan = _GameRunQuan + time;
+        _GameRunQuan = _GameRunQuan + laps;
 
         int needroundCount = ConstValueDataManager.GetInstance().GetIntValueEx("txt_wujinmap_quan", 3);
 
@@ -512,7 +512,7 @@ public class BattleManager
         _FuHuoTime = 0;
     }
 
-    private void FristAddMyRankToDic()
+    private void FirstAddMyRankToDic()
     {
         _RankDic.Clear();
 
@@ -530,7 +530,7 @@ public class BattleManager
         // Clears the rank table and puts the player in as rank 1, so it must run before robots are
         // added. Robots then take ranks 2 onward in dictionary order. Dictionary.Add throws if a
         // robot shares the player's order id.
-        FristAddMyRankToDic();
+        FirstAddMyRankToDic();
 
         Dictionary<int, MatchingPlayerData> uDataDic = RobotTraceSaveManager.getInstance().getOtherPlayerOperateDict();
         if (uDataDic != null && uDataDic.Count > 0){
@@ -720,7 +720,7 @@ public class BattleManager
 
         GetInstance().LastCarId = 0;
 
-        FristAddMyRankToDic();
+        FirstAddMyRankToDic();
 
         GameEnter(mapid, carid, uimainhuad);
 
@@ -761,12 +761,12 @@ public class BattleManager
             if (value != null)
             {
 
-                int pigid = value._orderId;
+                int orderId = value._orderId;
                 rank++;
                 value._rank = rank;
-                if (_RankDic.ContainsKey(pigid))
+                if (_RankDic.ContainsKey(orderId))
                 {
-                    _RankDic.Remove(pigid);
+                    _RankDic.Remove(orderId);
                 }
                 endlist.Add(rank, value);
                 str = string.Format("{0} ， 第{1}名：{2}", str, rank, value.GetName());
@@ -777,16 +777,16 @@ public class BattleManager
         }
 
 
-        List<RankData> rsankDatas = new List<RankData>(_RankDic.Values);
+        List<RankData> rankDatas = new List<RankData>(_RankDic.Values);
       
 
-        rsankDatas = ClientTools.onSort(rsankDatas);
+        rankDatas = ClientTools.onSort(rankDatas);
 
-        if (rsankDatas != null && rsankDatas.Count > 0){
+        if (rankDatas != null && rankDatas.Count > 0){
 
-            for (int i = 0; i < rsankDatas.Count; i++)
+            for (int i = 0; i < rankDatas.Count; i++)
             {
-                RankData data = rsankDatas[i];
+                RankData data = rankDatas[i];
                 if (data != null){
 
                     rank ++;
@@ -819,11 +819,11 @@ public class BattleManager
                     if (endlist.ContainsKey(endRank))
                     {
                         RankData data = endlist[endRank];
-                        endlist[endRank]._goldcoin = item._Id;
-                        endlist[endRank]._exp = item._Num;
+                        data._goldcoin = item._Id;
+                        data._exp = item._Num;
 
-                        endlist[endRank].UpdateMoneyBuff();
-                        endlist[endRank].UpdateExpBuff();
+                        data.UpdateMoneyBuff();
+                        data.UpdateExpBuff();
                     }
                 }
             }
@@ -893,12 +893,12 @@ public class BattleManager
 
         MapManager.GetInstance().OnUpdataMapInfoByIdAndStar(_BattleData._mapId, _BattleData._calculation_star, false);
 
-        int goldcoind = _BattleData._calculation_GoldCoin;
+        int goldCoin = _BattleData._calculation_GoldCoin;
 
 
         
 
-        PlayerManager.GetInstance().SetGoldCoinCount(PlayerManager.GetInstance().GetGoldCoinCount() + goldcoind, false);
+        PlayerManager.GetInstance().SetGoldCoinCount(PlayerManager.GetInstance().GetGoldCoinCount() + goldCoin, false);
 
         // Saved after the coin update so the reward is persisted.
         PlayerManager.GetInstance().writeLocalArchive();
@@ -922,12 +922,12 @@ public class BattleManager
     {
 
         orderId--;
-        Transform p = carTransArr[orderId];
-        if (p != null)
+        Transform carTrans = carTransArr[orderId];
+        if (carTrans != null)
         {
 
             UnityEngine.Object.Destroy(carCtrArr[orderId]);
-            UnityEngine.Object.Destroy(p.gameObject);
+            UnityEngine.Object.Destroy(carTrans.gameObject);
         }
 
 
@@ -1008,13 +1008,13 @@ public class BattleManager
               
             int[] tempRanks = GetInstance().sortRankByOrderId(id);
 
-            long curC = ClientTools.GetCurMilliTime();
+            long now = ClientTools.GetCurMilliTime();
             // Positions are recomputed on every call, but rank numbers and the match-mode event go
             // out at most once per 800 ms. The distance event below is sent on every call.
-            if (curC >= _updateRankTime)
+            if (now >= _updateRankTime)
             {
 
-                _updateRankTime = curC + 800;
+                _updateRankTime = now + 800;
 
                 for (int i = 0; i < tempRanks.Length; i++)
                 {
@@ -1058,7 +1058,7 @@ public class BattleManager
         }
     }
 
-    public void OnUpdataRankJaiSuDai(int orderid, int addnum)
+    public void OnUpdataRankJiaSuDai(int orderid, int addnum)
     {
         if (_RankDic.ContainsKey(orderid))
         {
@@ -1110,7 +1110,7 @@ public class BattleData
     public int _jiasudaiNum = 0;
     public int _wanMeiPiaoYiNum = 0;
 
-    public int _mathId;
+    public int _matchId;
 
 
     public int _calculation_GoldCoin = 0;
@@ -1183,11 +1183,11 @@ public class BattleData
 
     }
 
-    public void SetTimeAndistance(int d, string str, float slider,int time)
+    public void SetTimeAndDistance(int distance, string distanceStr, float distanceValue,int time)
     {
-        _distanceNum = d;
-        _distanceStr = str;
-        _distanceValue = slider;
+        _distanceNum = distance;
+        _distanceStr = distanceStr;
+        _distanceValue = distanceValue;
         _time = time;
 
     }
@@ -1248,9 +1248,9 @@ public class BattleData
             return;
         }
         List<ItemDataStruct> taskDataList = _MapData.GetTaskList();
-        List<ItemDataStruct> endStantardList = GetCurTaskValueList(taskDataList);
+        List<ItemDataStruct> achievedList = GetCurTaskValueList(taskDataList);
 
-        int star = CalculationMapStar(taskDataList, endStantardList);
+        int star = CalculationMapStar(taskDataList, achievedList);
         _calculation_star = star;
 
         OnCalculationGoldCoinData(_calculation_star, moneyAppendScale);
@@ -1280,18 +1280,18 @@ public class BattleData
         int oldStar = MapManager.GetInstance().GetStarById(_mapId);
         if (star > oldStar)
         {
-            int used = (star - oldStar) * _MapData.money;
+            int coins = (star - oldStar) * _MapData.money;
             // A negative product is clamped to zero before scaling.
-            if (used <= 0)
+            if (coins <= 0)
             {
-                used = 0;
+                coins = 0;
             }
 
-            float dvalue = (used * moneyAppendScale);
+            float bonus = (coins * moneyAppendScale);
 
-            used = used + (int)dvalue;
+            coins = coins + (int)bonus;
 
-            _calculation_GoldCoin = used;
+            _calculation_GoldCoin = coins;
 
         }
         else
@@ -1311,38 +1311,38 @@ public class BattleData
 
             for (int i = 0; i < list.Count; i++)
             {
-                ItemDataStruct item1 = list[i];
-                if (item1 != null)
+                ItemDataStruct task = list[i];
+                if (task != null)
                 {
 
-                    int id1 = item1._Id;
+                    int taskId = task._Id;
 
-                    int num = 0;
+                    int value = 0;
 
 
                     // Task ids map to gold eaten (2), pickup count (3), drift count (4) and a
                     // fixed 1 for id 1. Any other id yields 0.
-                    if (id1 == 2)
+                    if (taskId == 2)
                     {
-                        num = GetEatGoldNum();
+                        value = GetEatGoldNum();
                     }
-                    else if (id1 == 3)
+                    else if (taskId == 3)
                     {
 
-                        num = _jiasudaiNum;
+                        value = _jiasudaiNum;
                     }
-                    else if (id1 == 4)
+                    else if (taskId == 4)
                     {
-                        num = _wanMeiPiaoYiNum;
+                        value = _wanMeiPiaoYiNum;
                     }
-                    else if (id1 == 1)
+                    else if (taskId == 1)
                     {
-                        num = 1;
+                        value = 1;
                     }
 
                     
-                    ItemDataStruct item2 = new ItemDataStruct(id1,num);
-                    endlist.Add(item2);
+                    ItemDataStruct achieved = new ItemDataStruct(taskId,value);
+                    endlist.Add(achieved);
 
                 }
             }
@@ -1358,15 +1358,15 @@ public class BattleData
     /// </summary>
     private int CalculationMapStar(List<ItemDataStruct> list, List<ItemDataStruct> valuelist)
     {
-        int num = 0;
+        int star = 0;
         if (list != null && list.Count > 0)
         {
 
             for (int i = 0; i < list.Count; i++)
             {
 
-                ItemDataStruct item1 = list[i];
-                if (item1 != null)
+                ItemDataStruct task = list[i];
+                if (task != null)
                 {
 
                     if (valuelist != null && valuelist.Count > 0)
@@ -1374,13 +1374,13 @@ public class BattleData
 
                         for (int j = 0; j < valuelist.Count; j++)
                         {
-                            ItemDataStruct item2 = valuelist[j];
-                            if (item2 != null)
+                            ItemDataStruct achieved = valuelist[j];
+                            if (achieved != null)
                             {
 
-                                if (item1._Id == item2._Id && item2._Num >= item1._Num)
+                                if (task._Id == achieved._Id && achieved._Num >= task._Num)
                                 {
-                                    num++;
+                                    star++;
                                     break;
                                 }
                             }
@@ -1389,6 +1389,6 @@ public class BattleData
                 }
             }
         }
-        return num;
+        return star;
     }
 }
